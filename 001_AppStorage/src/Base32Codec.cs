@@ -1,0 +1,225 @@
+using System;
+using System.IO;
+using System.Text;
+
+namespace App.Storage
+{
+    internal sealed class Base32Codec : CodecBase
+    {
+        private static readonly uint[] Weights;
+
+        /// <summary>
+        /// An empty string is valid. Null throws instead of returning false.
+        /// </summary>
+        public static bool IsValid(string @string)
+        {
+            if (@string == null)
+            {
+                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(5173), ResourceTables.GetIntAt(488)));
+            }
+
+            for (var index = 0; index < LengthOf.ont(@string); index++)
+            {
+                if (!fiu.yuo(CharAccessor.pgs(@string, index)))
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        public string EncodeToString(byte[] @bytes)
+        {
+            if (@bytes == null)
+            {
+                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(40991), ResourceTables.GetIntAt(1084)));
+            }
+
+            // Groups of ResourceTables.GetIntAt(5) bytes are packed into a uint and written as one
+            // block of characters.
+            StringBuilder sb = InstanceHolder122.uuv(@bytes.Length * ResourceTables.GetIntAt(13) / ResourceTables.GetIntAt(5));
+
+            uint buf = 0;
+            var next = 0;
+            for (var read = 0; read < @bytes.Length; read++)
+            {
+                var @byte = @bytes[read];
+                buf |= (uint)@byte << ((ResourceTables.GetIntAt(27) - next * ResourceTables.GetIntAt(6)) & ResourceTables.GetIntAt(26));
+                next++;
+
+                if (next == ResourceTables.GetIntAt(5))
+                {
+                    // An all-zero full group is written as the single character
+                    // ResourceTables.GetIntAt(108), not as a full block.
+                    if (buf == 0)
+                    {
+                        CharAppender.pty(sb, (char)ResourceTables.GetIntAt(108));
+                    }
+                    else
+                    {
+                        fiv.yuq(sb, buf, 0);
+                    }
+
+                    next = 0;
+                    buf = 0;
+                }
+            }
+
+            if (next > 0)
+            {
+                // For a trailing partial group, the count of missing bytes tells AppendBlock how
+                // many characters to cut.
+                fiv.yuq(sb, buf, ResourceTables.GetIntAt(5) - next);
+            }
+
+            return BuilderResult.pge(sb);
+        }
+
+        public byte[] DecodeFromString(string hash)
+        {
+            if (hash == null)
+            {
+                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(5173), ResourceTables.GetIntAt(488)));
+            }
+
+            MemoryStream os = fiw.yus(LengthOf.ont(hash) * ResourceTables.GetIntAt(5) / ResourceTables.GetIntAt(13));
+            try
+            {
+                var next = 0;
+                uint buf = 0;
+
+                for (var read = 0; read < LengthOf.ont(hash); read++)
+                {
+                    var @char = CharAccessor.pgs(hash, read);
+
+                    // The zero shortcut is honoured only at the start of a group; elsewhere it
+                    // goes through the normal range check.
+                    if (@char == ResourceTables.GetIntAt(108) && next == 0)
+                    {
+                        fix.yuu(os, buf, 0);
+                        continue;
+                    }
+
+                    if (@char < ResourceTables.GetIntAt(105) || @char > ResourceTables.GetIntAt(380))
+                    {
+                        throw fiy.yuw(StringResolver.tuz(ConstantsHelper.occ(41007), ResourceTables.GetIntAt(1085)));
+                    }
+
+                    try
+                    {
+                        // Checked arithmetic turns a group whose value exceeds uint into an error
+                        // instead of silently wrapping.
+                        buf = checked(buf + (uint)((long)Weights[next] * (@char - ResourceTables.GetIntAt(105))));
+                    }
+                    catch (OverflowException ex)
+                    {
+                        throw fiz.yuy(StringResolver.tuz(ConstantsHelper.occ(41044), ResourceTables.GetIntAt(1086)), ex);
+                    }
+
+                    next++;
+
+                    if (next == ResourceTables.GetIntAt(13))
+                    {
+                        fix.yuu(os, buf, 0);
+                        next = 0;
+                        buf = 0;
+                    }
+                }
+
+                // A trailing group of exactly one character is rejected.
+                if (next == 1)
+                {
+                    throw fiy.yuw(StringResolver.tuz(ConstantsHelper.occ(41105), ResourceTables.GetIntAt(1087)));
+                }
+
+                if (next > 1)
+                {
+                    // Missing positions are filled with ResourceTables.GetIntAt(102). WriteBlock
+                    // then drops as many trailing bytes as characters were missing.
+                    for (var shift = next; shift < ResourceTables.GetIntAt(13); shift++)
+                    {
+                        try
+                        {
+                            buf = checked(buf + unchecked((uint)ResourceTables.GetIntAt(102)) * Weights[shift]);
+                        }
+                        catch (OverflowException ex)
+                        {
+                            throw fiz.yuy(StringResolver.tuz(ConstantsHelper.occ(41282), ResourceTables.GetIntAt(1088)), ex);
+                        }
+                    }
+
+                    fix.yuu(os, buf, ResourceTables.GetIntAt(13) - next);
+                }
+
+                // The bytes are read out before the finally block disposes the stream.
+                return StreamReader2.ubn(os);
+            }
+            finally
+            {
+                if (os != null)
+                {
+                    DisposeHelper.pbw(os);
+                }
+            }
+        }
+
+        public bool IsAlphabetChar(char @char)
+        {
+            return fiu.yuo(@char);
+        }
+
+        private static bool IsCodeChar(char @char)
+        {
+            if (@char < ResourceTables.GetIntAt(105) || @char > ResourceTables.GetIntAt(380))
+            {
+                return @char == ResourceTables.GetIntAt(108);
+            }
+
+            return true;
+        }
+
+        private static void AppendBlock(StringBuilder @to, uint @in, int @as)
+        {
+            var @out = new char[ResourceTables.GetIntAt(13)];
+
+            var index = ResourceTables.GetIntAt(5);
+            while (index >= 0)
+            {
+                @out[index] = (char)((int)(@in % (uint)ResourceTables.GetIntAt(170)) + ResourceTables.GetIntAt(105));
+                @in = @in / (uint)ResourceTables.GetIntAt(170);
+                index--;
+            }
+
+            if (@as != 0)
+            {
+                Array.Resize(ref @out, ResourceTables.GetIntAt(13) - @as);
+            }
+
+            fja.yva(@to, @out);
+        }
+
+        private static void WriteBlock(Stream @to, uint @in, int @as)
+        {
+            dcg.uhn(@to, (byte)(@in >> ResourceTables.GetIntAt(27)));
+            if (@as == ResourceTables.GetIntAt(14))
+            {
+                return;
+            }
+
+            dcg.uhn(@to, (byte)((int)(@in >> ResourceTables.GetIntAt(21)) & ResourceTables.GetIntAt(28)));
+            if (@as == ResourceTables.GetIntAt(4))
+            {
+                return;
+            }
+
+            dcg.uhn(@to, (byte)((int)(@in >> ResourceTables.GetIntAt(6)) & ResourceTables.GetIntAt(28)));
+            if (@as == 1)
+            {
+                return;
+            }
+
+            dcg.uhn(@to, (byte)((int)@in & ResourceTables.GetIntAt(28)));
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using System.IO.Compression;
+
+namespace App.Storage
+{
+    internal static class ByteCompressor
+    {
+    }
+}

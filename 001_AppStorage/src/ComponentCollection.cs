@@ -1,0 +1,35 @@
+using System.Collections.Generic;
+using System.Collections.ObjectModel;
+
+namespace App.Storage
+{
+    /// <summary>
+    /// Components keyed by the string read from each item. KeyedCollection throws when an item with
+    /// an existing key is added, so keys must be unique.
+    /// </summary>
+    internal sealed class ComponentCollection : KeyedCollection<string, Observable>
+    {
+        public Observable FindByName(string name)
+        {
+            Observable result = null;
+            IDictionary<string, Observable> dictionary = DictionaryAccessor.Get(this);
+            // The lookup dictionary may be null, for example while the collection is empty. In
+            // that case, or when the name is absent, this returns null instead of throwing like
+            // the indexer.
+            if (dictionary == null)
+            {
+                return null;
+            }
+            if (DictionaryLookup.TryGet(DictionaryAccessor.Get(this), name, ref result))
+            {
+                return result;
+            }
+            return null;
+        }
+
+        protected override string GetKeyForItem(Observable item)
+        {
+            return InstanceHolder431.Read(item);
+        }
+    }
+}

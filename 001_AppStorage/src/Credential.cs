@@ -1,0 +1,139 @@
+namespace App.Storage
+{
+	internal sealed class Credential
+	{
+		/// <summary>
+		/// Chains with EntityName.lxp as the scope, so this form never passes a null scope.
+		/// </summary>
+		public Credential(ByteSource2 issuer, CertificateInfo subject, EntityName domain) : this(issuer, subject, domain, EntityName.lxp)
+		{
+		}
+
+		/// <summary>
+		/// Passes null as the data; the full constructor checks the other four parts for null but
+		/// not the data.
+		/// </summary>
+		public Credential(ByteSource2 issuer, CertificateInfo subject, EntityName domain, EntityName scope) : this(issuer, subject, domain, scope, null)
+		{
+		}
+
+		public Credential(ByteSource2 issuer, CertificateInfo subject, EntityName domain, EntityName scope, byte[] data)
+		{
+			// All four checks run before any field is set, so a refused call leaves no half-built
+			// credential.
+			if (issuer == null)
+			{
+				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(40065), ResourceTables.GetIntAt(1355)));
+			}
+			if (subject == null)
+			{
+				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(58649), ResourceTables.GetIntAt(1448)));
+			}
+			if (domain == null)
+			{
+				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(40773), ResourceTables.GetIntAt(1365)));
+			}
+			if (scope == null)
+			{
+				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(58645), ResourceTables.GetIntAt(1449)));
+			}
+			this.IssuerKey = issuer;
+			this.Data = SingletonHolder0862.aaxu(data);
+			this.SubjectKey = subject;
+			this.DomainKey = domain;
+			this.ScopeKey = scope;
+		}
+
+		public ByteSource2 Issuer
+		{
+			get
+			{
+				return this.IssuerKey;
+			}
+		}
+
+		public CertificateInfo Subject
+		{
+			get
+			{
+				return this.SubjectKey;
+			}
+		}
+
+		public EntityName Domain
+		{
+			get
+			{
+				return this.DomainKey;
+			}
+		}
+
+		public EntityName Scope
+		{
+			get
+			{
+				return this.ScopeKey;
+			}
+		}
+
+		public byte[] CloneData()
+		{
+			return SingletonHolder0862.aaxu(this.Data);
+		}
+
+		public override bool Equals(object obj)
+		{
+			if (obj == this)
+			{
+				return true;
+			}
+			Credential other = obj as Credential;
+			// Also covers a null argument, since "as" yields null for it.
+			if (other == null)
+			{
+				return false;
+			}
+			return SingletonHolder0872.aaxw(this, other);
+		}
+
+		/// <summary>
+		/// Compares the same five parts that GetHashCode combines; add or drop a part in both
+		/// places, or equal credentials could hash apart.
+		/// </summary>
+		protected bool FieldsEqual(Credential other)
+		{
+			if (!ArrayEquality.rxb(this.IssuerKey, other.IssuerKey))
+			{
+				return false;
+			}
+			if (!ArrayEquality.rxb(this.SubjectKey, other.SubjectKey))
+			{
+				return false;
+			}
+			if (!ArrayEquality.rxb(this.DomainKey, other.DomainKey))
+			{
+				return false;
+			}
+			if (!ArrayEquality.rxb(this.ScopeKey, other.ScopeKey))
+			{
+				return false;
+			}
+			return SingletonHolder0882.aaxy(this.Data, other.Data);
+		}
+
+		public override int GetHashCode()
+		{
+			return SingletonHolder005.wae(this.IssuerKey) ^ SingletonHolder005.wae(this.SubjectKey) ^ SingletonHolder005.wae(this.DomainKey) ^ SingletonHolder005.wae(this.ScopeKey) ^ SingletonHolder0892.aaya(this.Data);
+		}
+
+		internal ByteSource2 IssuerKey;
+
+		internal byte[] Data;
+
+		internal CertificateInfo SubjectKey;
+
+		internal EntityName DomainKey;
+
+		internal EntityName ScopeKey;
+	}
+}

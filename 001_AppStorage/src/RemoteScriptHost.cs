@@ -1,0 +1,326 @@
+using System;
+using System.CodeDom.Compiler;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Security.Permissions;
+using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using NorneZo.Scripting;
+using NorneZo.Data;
+
+namespace App.Storage
+{
+    internal class RemoteScriptHost : MarshalByRefObject
+    {
+        private string _name;
+        private AppDomain _domain;
+        string _txt;
+        private PlcScriptBase _script;
+        private IGridContainer parent;
+        private Control _parent;
+
+        private Dictionary<int, NativeResource> _statii = new Dictionary<int, NativeResource>();
+        public RemoteScriptHost(IGridContainer parent)
+        {
+            this.parent = parent;
+            _txt = parent.ScriptName;
+            _parent = parent as Control;
+        }
+
+        public string ScriptName
+        {
+            get { return _name; }
+            set { _name = value; }
+        }
+
+        public bool HasScript { get { return _script != null; } }
+
+        public Dictionary<int, NativeResource> TagItems { get { return _statii; } }
+
+
+        public void NotifyScript(ScriptNotifyCode code, object p1 = null, object p2 = null)
+        {
+            var nsa = new ScriptMessage() { Script = this, NotifyCode = code, Data = p1, Argument = p2 };
+            _parent.Invoke(new NotifyScriptDelegate(parent.__NotifyScript), nsa);
+        }
+
+        public void Connect()
+        {
+            LoadScript();
+        }
+
+        public void Disconnect()
+        {
+            UnloadDomain();
+        }
+
+        public void OnStarted()
+        {
+            InvokeMethod(ConstantsHelper.occ(8341), null);
+        }
+
+        public void OnStopped()
+        {
+            InvokeMethod(ConstantsHelper.occ(8338), null);
+        }
+
+        public void OnTagChanged(int index)
+        {
+            InvokeMethod(ConstantsHelper.occ(8363), index);
+        }
+
+        public void OnTagValueChanged(int index, object value)
+        {
+            InvokeMethod(ConstantsHelper.occ(8355), index, value);
+        }
+
+        private void LoadScript()
+        {
+            if (HasScript)
+            {
+                NotifyWarning(ConstantsHelper.occ(8374));
+                return;
+            }
+
+            _domain = AppDomain.CreateDomain(_txt);
+
+            Compiler compiler = null;
+            Task.Factory.StartNew(() => compiler = _domain.CreateInstanceAndUnwrap(GetType().Assembly.FullName, ConstantsHelper.occ(8776)) as Compiler).Wait();
+            if (compiler == null)
+                return;
+
+            List<TagItem> l = new List<TagItem>();
+
+            foreach (var tag in parent.Tags.Cast<TagData>())
+            {
+                TagItem data = new TagItem();
+
+                data.Id = tag.Id;
+                data.Name = tag.Name;
+                data.Descr = tag.Description;
+                data.MinRange = tag.MinRange;
+                data.MaxRange = tag.MaxRange;
+                data.Unit = tag.Unit;
+                data.Var = tag.Location;
+
+                l.Add(data);
+            }
+
+            if (!compiler.Compile(_name, NorneZo.Properties.Settings.Default.ScriptAssemblies.Cast<string>().ToArray()))
+            {
+                if (compiler.Errors.Count > 0)
+                {
+                    NotifyWarning(Strings.CompileErrors);
+                    foreach (CompilerError error in compiler.Errors)
+                    {
+                        if (string.IsNullOrEmpty(error.FileName))
+                            NotifyWarningFormat(ConstantsHelper.occ(8614), error.ErrorNumber, error.ErrorText);
+                        else
+                            NotifyWarningFormat(ConstantsHelper.occ(8635), error.ErrorNumber, Path.GetFileName(error.FileName), error.Line, error.Column, error.ErrorText);
+                    }
+                }
+                return;
+            }
+
+            _script = compiler.Script;
+
+            Type type = _script.GetType();
+            const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+
+            type.GetMethod(ConstantsHelper.occ(8524), flags).Invoke(_script, new object[] { l.ToArray() });
+            type.GetMethod(ConstantsHelper.occ(8455), flags).Invoke(_script, new object[] { ConstantsHelper.occ(8567), new Action<int, int>(CopySection) });
+            type.GetMethod(ConstantsHelper.occ(8455), flags).Invoke(_script, new object[] { ConstantsHelper.occ(8551), new Action<int>(StatusChanged) });
+            type.GetMethod(ConstantsHelper.occ(8455), flags).Invoke(_script, new object[] { ConstantsHelper.occ(8485), new Func<PlcData, bool>(OnValidateTagRead) });
+            type.GetMethod(ConstantsHelper.occ(8455), flags).Invoke(_script, new object[] { ConstantsHelper.occ(8532), new Func<PlcData[], bool>(OnValidateTagsRead) });
+            type.GetMethod(ConstantsHelper.occ(8455), flags).Invoke(_script, new object[] { ConstantsHelper.occ(8505), new Func<PlcData, bool>(OnValidateTagWrite) });
+            type.GetMethod(ConstantsHelper.occ(8455), flags).Invoke(_script, new object[] { ConstantsHelper.occ(8580), new Func<PlcData[], bool>(OnValidateTagsWrite) });
+            type.GetMethod(ConstantsHelper.occ(8455), flags).Invoke(_script, new object[] { ConstantsHelper.occ(8467), new Action<string>(NotifyInfo) });
+            type.GetMethod(ConstantsHelper.occ(8455), flags).Invoke(_script, new object[] { ConstantsHelper.occ(8598), new Action<string, object[]>(NotifyInfoFormat) });
+        }
+
+        public void UnloadScript()
+        {
+            if (_script != null)
+                _script = null;
+        }
+
+        private void UnloadDomain()
+        {
+            UnloadScript();
+
+            if (_domain != null)
+            {
+                try
+                {
+                    AppDomain.Unload(_domain);
+                }
+                catch (ThreadAbortException)
+                {
+                    NotifyInfo(ConstantsHelper.occ(8642));
+                }
+                catch (Exception ex)
+                {
+                    NotifyInfoFormat(ConstantsHelper.occ(8709), ex.ToString());
+                }
+                finally
+                {
+                    _domain = null;
+                }
+            }
+        }
+
+        void CopySection(int from, int to)
+        {
+            if (_statii.ContainsKey(from))
+            {
+                _statii[from].Stop();
+            }
+            else
+            {
+                _statii.Add(from, new NativeResource());
+            }
+
+            _statii[from].Start(to);
+        }
+        void StatusChanged(int index)
+        {
+            if (_statii.ContainsKey(index))
+            {
+                _statii[index].Stop();
+                _statii.Remove(index);
+            }
+        }
+
+        bool OnValidateTagRead(PlcData tag)
+        {
+            return ValidateTagsRead(new PlcData[] { tag });
+        }
+
+        bool OnValidateTagsRead(PlcData[] tags)
+        {
+            return ValidateTagsRead(tags);
+        }
+
+        bool OnValidateTagWrite(PlcData tag)
+        {
+            return ValidateTagsWrite(new PlcData[] { tag });
+        }
+
+        bool OnValidateTagsWrite(PlcData[] tags)
+        {
+            return ValidateTagsWrite(tags);
+        }
+
+        public void NotifyInfo(string msg)
+        {
+            NotifyScript(ScriptNotifyCode.Message, msg, null);
+        }
+
+        public void NotifyInfoFormat(string msg, params object[] args)
+        {
+            NotifyScript(ScriptNotifyCode.Message, string.Format(msg, args), null);
+        }
+
+        public void NotifyWarning(string msg)
+        {
+            NotifyScript(ScriptNotifyCode.Warning, msg, null);
+        }
+
+        public void NotifyWarningFormat(string msg, params object[] args)
+        {
+            NotifyScript(ScriptNotifyCode.Warning, string.Format(msg, args), null);
+        }
+
+
+        public object InvokeMethod(string name, params object[] args)
+        {
+            if (_script == null)
+                return null;
+
+            try
+            {
+                MethodInfo mi = _script.GetType().GetMethod("ExecuteAsync", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                return mi.Invoke(_script, new object[] { name, args });
+            }
+            catch (TargetInvocationException tie)
+            {
+                NotifyWarningFormat(Strings.InvokeMethodException, name);
+                var ie = tie.InnerException;
+                while (ie != null)
+                {
+                    if (tie.InnerException != ie || !(ie is TargetInvocationException))
+                        NotifyWarningFormat(Strings.CalledStackTrace, ie.ToString());
+                    ie = ie.InnerException;
+                }
+            }
+            catch (Exception ex)
+            {
+                NotifyWarningFormat(Strings.InvokeMethodFailed, name, ex.ToString());
+            }
+
+            return null;
+        }
+
+        public bool ValidateTagsRead(PlcData[] tags)
+        {
+            TagSession2 session = parent.Session;
+            if (session == null)
+                return false;
+
+            MessageDispatcher message = new MessageDispatcher();
+            foreach (var tag in tags)
+            {
+                message.Add(tag.Id, tag.Value);
+            }
+
+            parent.Session.Send(message);
+
+            while (!message.Completed.WaitOne(1))
+            {
+                if (!parent.Session.IsConnected)
+                    return false;
+            }
+
+            return message.State == MessageState.Done;
+        }
+
+        public bool ValidateTagsWrite(PlcData[] tags)
+        {
+            TagSession2 session = parent.Session;
+            if (session == null)
+                return false;
+
+            MessageDispatcher message = new MessageDispatcher();
+            foreach (var tag in tags)
+            {
+                message.Add(tag.Id);
+            }
+
+            parent.Session.Send(message);
+
+            message.Completed.WaitOne();
+
+            if (message.State != MessageState.Done)
+                return false;
+
+            if (message.Results.Count <= 0)
+                return false;
+
+            for (int i = 0; i < tags.Length; i++)
+            {
+                tags[i].Value = message.Results[i].Value;
+            }
+
+            return true;
+        }
+
+        [SecurityPermission(SecurityAction.Demand, Flags = SecurityPermissionFlag.Infrastructure)]
+        public override object InitializeLifetimeService()
+        {
+            return null;
+        }
+    }
+}

@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+
+namespace App.Storage
+{
+    internal sealed class ScopeResolver : ManifestResolver, Entry
+    {
+        private LicenseSource context;
+        private string name;
+        private bool activated;
+
+        public string Name
+        {
+            get { return name; }
+        }
+
+        /// <summary>
+        /// A null context is allowed; every lookup then goes straight to shared resolution.
+        /// </summary>
+        public ScopeResolver(LicenseSource context, string name)
+        {
+            this.context = context;
+            this.name = name;
+        }
+
+        public override Document ResolveAttribute(string key)
+        {
+            // The outer context is asked first; shared resolution runs only when it yields null.
+            LicenseSource source = context;
+            Document result = null;
+            if (source != null)
+            {
+                result = SingletonHolder097.whg(source, key);
+            }
+            if (result == null)
+            {
+                result = SingletonHolder098.whi(this, key);
+            }
+            // This step runs even when both lookups yield null.
+            SingletonHolder099.whk(result, this);
+            return result;
+        }
+
+        public override Folder ResolveValue(string key)
+        {
+            LicenseSource source = context;
+            Folder result = null;
+            if (source != null)
+            {
+                result = SingletonHolder100.whm(source, key);
+            }
+            if (result == null)
+            {
+                result = SingletonHolder101.who(this, key);
+            }
+            SingletonHolder102.whq(result, this);
+            return result;
+        }
+
+        public override Observable __n8cd7613cbba05ca501511efb(string key)
+        {
+            LicenseSource source = context;
+            Observable result = null;
+            if (source != null)
+            {
+                result = SingletonHolder103.whs(source, key);
+            }
+            if (result == null)
+            {
+                result = SingletonHolder104.whu(this, key);
+            }
+            // Unlike documents and folders, a null observable skips the follow-up step.
+            if (result != null)
+            {
+                SingletonHolder105.whw(result, this);
+            }
+            return result;
+        }
+
+        public override AsymmetricKey ResolveDocument(string key)
+        {
+            LicenseSource source = context;
+            AsymmetricKey result = null;
+            if (source != null)
+            {
+                result = SingletonHolder106.why(source, key);
+            }
+            // A key from the outer context is returned as is, with no follow-up step.
+            if (result != null)
+            {
+                return result;
+            }
+            return SingletonHolder107.wia(this, key);
+        }
+
+        public void Activate()
+        {
+            activated = true;
+        }
+
+        public void Deactivate()
+        {
+            activated = false;
+        }
+
+        /// <summary>
+        /// Change notifications are forwarded only while deactivated; while activated they are
+        /// dropped, and so are they when no LicenseLoader is registered.
+        /// </summary>
+        public void NotifyListeners(ChangeArgs e, params object[] o)
+        {
+            if (activated)
+            {
+                return;
+            }
+            LicenseLoader loader = (LicenseLoader)ServiceLocator.txp(ServiceCache.Instance, TypeHandleHelper.oij(typeof(LicenseLoader).TypeHandle));
+            if (loader == null)
+            {
+                return;
+            }
+            List<object> args = SingletonHolder109.wie(o);
+            // One more item derived from this resolver is added to the caller's arguments before
+            // they are forwarded.
+            bbq.qgg(args, SingletonHolder108.wic(this));
+            SingletonHolder111.wii(loader, e, SingletonHolder110.wig(args));
+        }
+    }
+}

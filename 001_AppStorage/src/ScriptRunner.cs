@@ -1,0 +1,253 @@
+using System.Threading;
+using System.Collections.Generic;
+using System;
+
+namespace App.Storage
+{
+    /// <summary>
+    /// Drives a RemoteScriptHost from a background thread. Callers queue work items through
+    /// Dispatch, and each OnProcess call handles at most one item, in FIFO order.
+    /// </summary>
+    internal class ScriptRunner : ThreadWorker
+    {
+        #region Constants
+
+        /// <summary>
+        /// Maximum number of queued work items.
+        /// </summary>
+        private const int MaxQueuedItems = 100;
+
+        #endregion
+
+        #region Protected fields
+
+        /// <summary>
+        /// Event is set when the start work item has been handled.
+        /// </summary>
+        protected ManualResetEvent startedEvent;
+
+        protected ManualResetEvent finishedEvent;
+
+        #endregion
+
+        #region Private fields
+
+        /// <summary>
+        /// Object for synhronization purposes.
+        /// </summary>
+        private readonly object _synchronizeFanction = new object();
+
+        /// <summary>
+        /// Contains work items describing what should be done by a thread.
+        /// </summary>
+        private List<WorkItem> _messages;
+
+        private ManualResetEvent _sendProcessingSignal;
+
+
+        private RemoteScriptHost _body;
+
+        /// <summary>
+        /// Stores exception which was thrown during execution a background procedure.
+        /// </summary>
+        private Exception _executionException;
+
+        #endregion
+
+        #region Properties
+
+        public bool IsRunning
+        {
+            get { return _body.IsRunning; }
+        }
+
+        /// <summary>
+        /// Stores exception which was thrown during execution a background procedure.
+        /// </summary>
+        public Exception Error
+        {
+            get { return _executionException; }
+            private set { _executionException = value; }
+        }
+
+        public bool IsHandled
+        {
+            get { return (Error != null); }
+        }
+
+        #endregion
+
+        #region Lifetime
+
+        /// <summary>
+        /// Initialize is queued before startSignal is set, so it is already waiting in the queue
+        /// when the signal is raised.
+        /// </summary>
+        protected override void OnInitialize()
+        {
+            var message = new WorkItem();
+            message.Action = WorkItem.WorkAction.Initialize;
+            Dispatch(message);
+            startSignal.Set();
+        }
+
+        protected override void OnCleanup()
+        {
+        }
+
+        public override void Stop()
+        {
+            // Copied to a local so the null check and Dispose act on the same reference.
+            RemoteScriptHost tmp = _body;
+            if (tmp != null)
+            {
+                tmp.Dispose();
+            }
+            GC.SuppressFinalize(this);
+        }
+        #endregion
+
+        #region General methods
+
+        public void RequestStart()
+        {
+            var messages = new WorkItem();
+            messages.Action = WorkItem.WorkAction.Start;
+            Dispatch(messages);
+        }
+
+        public void WaitStarted()
+        {
+            // Blocks with no timeout. It returns even if Initialize failed, because startedEvent
+            // is set in a finally block.
+            startedEvent.WaitOne(-1);
+        }
+
+        public void WaitFinished()
+        {
+            finishedEvent.WaitOne(-1);
+        }
+
+        #endregion
+
+        #region Worker methods
+
+        protected override void OnProcess()
+        {
+            try
+            {
+                WorkItem messages = null;
+
+                // Every call queues one Process item per active resource before taking an item.
+                // These count toward MaxQueuedItems, so with many active resources the queue fills
+                // up. Dispatch then throws, and the catch below records that exception as Error.
+                foreach (int id in _body.Resources.Keys)
+                {
+                    if (_body.Resources[id].IsActive)
+                    {
+                        var item = new WorkItem();
+                        item.Action = WorkItem.WorkAction.Process;
+                        item.Results.Add(id);
+                        Dispatch(item);
+                    }
+                }
+
+                // Only the head item is removed, so queued Process items wait behind earlier
+                // requests.
+                lock (_synchronizeFanction)
+                {
+                    if (_messages.Count > 0)
+                    {
+                        messages = _messages[0];
+                        _messages.RemoveAt(0);
+                    }
+                }
+
+                if (messages == null)
+                    return;
+
+                switch (messages.Action)
+                {
+                    case WorkItem.WorkAction.Initialize:
+                        try
+                        {
+                            _body.Initialize();
+                        }
+                        finally
+                        {
+                            startedEvent.Set();
+                        }
+
+                        if (_body.IsRunning)
+                            _body.Run();
+                        break;
+
+                    case WorkItem.WorkAction.Start:
+                        // Each resource is released before Clear drops it, and before the host is
+                        // reset and started again.
+                        foreach (int id in _body.Resources.Keys)
+                            _body.Resources[id].Release();
+
+                        _body.Resources.Clear();
+                        _body.Reset();
+                        _body.Start();
+                        break;
+
+                    case WorkItem.WorkAction.Process:
+                    {
+                        if (messages.Results.Count < 1)
+                            ReportError("Missing work item argument.");
+
+                        int id = (int)messages.Results[0];
+                        _body.Process(id);
+                        break;
+                    }
+
+                    case WorkItem.WorkAction.Notify:
+                    {
+                        if (messages.Results.Count < 2)
+                            ReportError("Missing notify arguments.");
+
+                        int code = (int)messages.Results[0];
+                        object data = messages.Results[1];
+                        _body.Notify(code, data);
+                        break;
+                    }
+                }
+            }
+            catch (Exception e)
+            {
+                // Only the first exception is kept and reported. Later ones are swallowed.
+                if (Error == null)
+                {
+                    Error = e;
+                    ReportError(e.Message);
+                }
+            }
+        }
+
+        #endregion
+
+        #region Queue methods
+
+        public void Dispatch(WorkItem e)
+        {
+            lock (_synchronizeFanction)
+            {
+                // Priority is always overwritten, so the queue is plain FIFO whatever the caller
+                // set.
+                e.Priority = WorkItem.WorkPriority.Normal;
+
+                // With 100 items queued, the next Dispatch throws instead of waiting.
+                if (_messages.Count >= MaxQueuedItems)
+                    throw new InvalidOperationException("The work queue is full.");
+
+                // Reset so the item reads as pending again, even if it was queued before.
+                e.Done.Reset();
+                _messages.Add(e);
+            }
+        }
+
+        #endregion
+    }
+}

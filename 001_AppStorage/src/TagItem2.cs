@@ -1,0 +1,191 @@
+using NorneZo.Data;
+using NorneZo.Scripting.Data;
+using NorneZo.Scripting.ExtensionMethod;
+using System.Xml.Linq;
+
+namespace App.Storage
+{
+    /// <summary>
+    /// タグのシリアライズを担うクラス
+    /// </summary>
+    internal class TagItem2
+    {
+        public const string IdElement = "Id";
+        public const string DataNumericalElement = "DataNumerical";
+        public const string DeviceNameElement = "DeviceName";
+        public const string AddressElement = "Address";
+        public const string DataTypeElement = "DataType";
+        public const string CountElement = "Count";
+        public const string MonitorElement = "Monitor";
+        public const string NotifyElement = "Notify";
+        public const string NameElement = "Name";
+        public const string CommentElement = "Comment";
+
+        /// <summary>
+        /// タグデータ
+        /// </summary>
+        public TagData TagData
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public TagItem2()
+        {
+            // 初期化
+            TagData = new TagData();
+            // These defaults remain for any element a tag's XML lacks, since ReadXml only
+            // overwrites fields whose element is present; Count starts at 1, not 0.
+            TagData.DataNumerical = 0;
+            TagData.DeviceName = string.Empty;
+            TagData.Address = string.Empty;
+            TagData.DataType = TagDataType.x;
+            TagData.Count = 1;
+            TagData.Monitor = false;
+            TagData.Notify = false;
+            TagData.Name = string.Empty;
+            TagData.Comment = string.Empty;
+            TagData.DisplayFormat = TagDataDisplayFormat.dec;
+        }
+
+        /// <summary>
+        /// TagDataから新規インスタンスを作る
+        /// </summary>
+        /// <param name="e">TagData</param>
+        public TagItem2(TagData e)
+        {
+            // Wraps the given instance without copying it, so changes through this item also reach
+            // the caller's TagData.
+            TagData = e;
+        }
+
+        /// <summary>
+        /// 複製を作成する
+        /// </summary>
+        /// <returns>this の複製</returns>
+        public TagItem2 Clone()
+        {
+            var newTagData = new TagItem2();
+            // The constructor's defaults are discarded; the new item holds the result of
+            // TagData.Clone().
+            newTagData.TagData = this.TagData.Clone();
+            return newTagData;
+        }
+
+        /// <summary>
+        /// 読み込み
+        /// </summary>
+        /// <param name="e"></param>
+        public void ReadXml(XElement e)
+        {
+            {
+                var x = e.Element(XmlName.DataNumerical);
+                if (x != null)
+                {
+                    // When HasStringValue is false the value becomes 0 and ToInt is not called.
+                    TagData.DataNumerical = x.Value.HasStringValue() ? x.Value.ToInt() : 0;
+                }
+            }
+
+            {
+                var x = e.Element(XmlName.DisplayFormat);
+                if (x != null)
+                {
+                    // Any integer is cast to the enum as is; values without a named member are
+                    // kept, not rejected.
+                    TagData.DisplayFormat = (TagDataDisplayFormat)x.Value.ToInt();
+                }
+            }
+
+            {
+                var x = e.Element(XmlName.DeviceName);
+                if (x != null)
+                {
+                    TagData.DeviceName = x.Value.ToString();
+                }
+            }
+
+            {
+                var x = e.Element(XmlName.Address);
+                if (x != null)
+                {
+                    TagData.Address = x.Value.ToString();
+                }
+            }
+
+            {
+                var x = e.Element(XmlName.DataType);
+                if (x != null)
+                {
+                    TagData.DataType = (TagDataType)x.Value.ToInt();
+                }
+            }
+
+            {
+                var x = e.Element(XmlName.Count);
+                if (x != null)
+                {
+                    TagData.Count = x.Value.ToInt();
+                }
+            }
+
+            {
+                var x = e.Element(XmlName.Monitor);
+                if (x != null)
+                {
+                    // Any nonzero integer reads as true, matching the 1 or 0 that WriteXml writes.
+                    TagData.Monitor = x.Value.ToInt() == 0 ? false : true;
+                }
+            }
+
+            {
+                var x = e.Element(XmlName.Notify);
+                if (x != null)
+                {
+                    TagData.Notify = x.Value.ToInt() == 0 ? false : true;
+                }
+            }
+
+            {
+                var x = e.Element(XmlName.Name);
+                if (x != null)
+                {
+                    TagData.Name = x.Value.ToString();
+                }
+            }
+
+            {
+                var x = e.Element(XmlName.Comment);
+                if (x != null)
+                {
+                    TagData.Comment = x.Value.ToString();
+                }
+            }
+        }
+
+        /// <summary>
+        /// 書き込み
+        /// </summary>
+        /// <param name="e"></param>
+        public void WriteXml(XElement e)
+        {
+            // Enums are written as integers and booleans as 1 or 0 so ReadXml's integer parsing
+            // restores them; element order does not matter to ReadXml, which looks each one up by
+            // name.
+            e.Add(
+                new XElement(XmlName.DataNumerical, TagData.DataNumerical),
+                new XElement(XmlName.DisplayFormat, (int)TagData.DisplayFormat),
+                new XElement(XmlName.DeviceName, TagData.DeviceName),
+                new XElement(XmlName.Address, TagData.Address),
+                new XElement(XmlName.DataType, (int)TagData.DataType),
+                new XElement(XmlName.Count, TagData.Count),
+                new XElement(XmlName.Monitor, TagData.Monitor ? 1 : 0),
+                new XElement(XmlName.Notify, TagData.Notify ? 1 : 0),
+                new XElement(XmlName.Name, TagData.Name),
+                new XElement(XmlName.Comment, TagData.Comment));
+        }
+    }
+}
