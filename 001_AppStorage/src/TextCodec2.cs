@@ -36,7 +36,7 @@ namespace App.Storage {
 		/// <summary>
 		/// デリゲート
 		/// </summary>
-		private delegate string ResourceProvider();
+		internal delegate string ResourceProvider();
 
 		/// <summary>
 		/// リソースから読み込むデータのクラス.
@@ -57,7 +57,7 @@ namespace App.Storage {
 			/// <summary>
 			/// コンストラクタ.
 			/// </summary>
-			private Decoder() {
+			internal Decoder() {
                 Stream mrs = InstanceHolder103.OpenStream(AssemblyProvider.Current(), InstanceHolder24.Invoke(TextCodec2.Decoder.loadText));
 				if(mrs != null) {
 					// Here + binds tighter than <<, so the size is (9 + 1) << 4 = 160 bytes. The

@@ -91,10 +91,12 @@ namespace App.Storage
     internal sealed class InstanceHolder23
     {
         public static InstanceHolder23 Instance;
+        internal static TextCodec2.Decoder CreateDecoder() { return new TextCodec2.Decoder(); }
     }
     internal sealed class InstanceHolder24
     {
         internal static InstanceHolder24 Instance;
+        internal static string Invoke(TextCodec2.ResourceProvider provider) { return provider(); }
     }
     internal sealed class InstanceHolder25
     {
