@@ -9,6 +9,31 @@ namespace App.Storage
         private static readonly uint[] Weights;
 
         /// <summary>
+        /// The weight of each character of a group: the radix to the power of the positions after
+        /// it, so the last character counts once.
+        /// </summary>
+        static Base32Codec()
+        {
+            Weights = new uint[ResourceTables.GetIntAt(13)];
+            uint weight = 1;
+            for (int i = Weights.Length - 1; i >= 0; i--)
+            {
+                Weights[i] = weight;
+                weight = unchecked(weight * (uint)ResourceTables.GetIntAt(170));
+            }
+        }
+
+        public override string Encode(byte[] data)
+        {
+            return EncodeToString(data);
+        }
+
+        public override byte[] Decode(string text)
+        {
+            return DecodeFromString(text);
+        }
+
+        /// <summary>
         /// An empty string is valid. Null throws instead of returning false.
         /// </summary>
         public static bool IsValid(string @string)
@@ -169,7 +194,7 @@ namespace App.Storage
             return fiu.yuo(@char);
         }
 
-        private static bool IsCodeChar(char @char)
+        internal static bool IsCodeChar(char @char)
         {
             if (@char < ResourceTables.GetIntAt(105) || @char > ResourceTables.GetIntAt(380))
             {
@@ -179,7 +204,7 @@ namespace App.Storage
             return true;
         }
 
-        private static void AppendBlock(StringBuilder @to, uint @in, int @as)
+        internal static void AppendBlock(StringBuilder @to, uint @in, int @as)
         {
             var @out = new char[ResourceTables.GetIntAt(13)];
 
@@ -199,7 +224,7 @@ namespace App.Storage
             fja.yva(@to, @out);
         }
 
-        private static void WriteBlock(Stream @to, uint @in, int @as)
+        internal static void WriteBlock(Stream @to, uint @in, int @as)
         {
             dcg.uhn(@to, (byte)(@in >> ResourceTables.GetIntAt(27)));
             if (@as == ResourceTables.GetIntAt(14))

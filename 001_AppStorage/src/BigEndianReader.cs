@@ -47,7 +47,7 @@ namespace App.Storage
             this.leaveOpen = leaveOpen;
         }
 
-        protected void Dispose(bool disposing)
+        internal void Dispose(bool disposing)
         {
             if (disposing)
             {
@@ -244,7 +244,7 @@ namespace App.Storage
             }
         }
 
-        private void FillBuffer(int bitCount)
+        internal void FillBuffer(int bitCount)
         {
             bool hasPartialByte = (uint)this.bitPosition > (uint)ResourceTables.GetIntAt(0);
             int available = hasPartialByte ? ResourceTables.GetIntAt(6) - this.bitPosition : ResourceTables.GetIntAt(0);
@@ -272,7 +272,7 @@ namespace App.Storage
         /// upward, then the leading bits of one trailing byte. That trailing byte is copied to
         /// buffer[0], so the next read resumes inside it at bitPosition.
         /// </summary>
-        private long ReadBits(int bitCount)
+        internal long ReadBits(int bitCount)
         {
             int available = ResourceTables.GetIntAt(6) - this.bitPosition;
             if (bitCount < available)
@@ -308,7 +308,7 @@ namespace App.Storage
             return result;
         }
 
-        private int ExtractBits(int index, int bitOffset, int bitCount)
+        internal int ExtractBits(int index, int bitOffset, int bitCount)
         {
             int shift = ResourceTables.GetIntAt(6) - bitCount;
             // Shifts the wanted bits down to the bottom and masks off everything above bitCount

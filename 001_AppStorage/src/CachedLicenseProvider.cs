@@ -86,15 +86,15 @@ namespace App.Storage
             }
             return license;
         }
-        protected virtual License3 CreateInstance(string licenseKey, LicenseContext2 context, Type type, object instance)
+        protected internal virtual License3 CreateInstance(string licenseKey, LicenseContext2 context, Type type, object instance)
         {
             return InstanceHolder098.CreateLicense(GetResolverCall.Invoke(this, licenseKey), licenseKey, context, type, instance);
         }
-        protected virtual string GetLicenseKey(Type type, object instance)
+        protected internal virtual string GetLicenseKey(Type type, object instance)
         {
             return SingletonHolder332.GetLicenseKey(SingletonHolder331.GetInstance(), TypeAssemblyHelper.GetAssembly(type));
         }
-        private string ResolveLicenseKey(Type type, object instance)
+        internal string ResolveLicenseKey(Type type, object instance)
         {
             try
             {
@@ -105,7 +105,7 @@ namespace App.Storage
                 throw SingletonHolder334.CreateException(StringResolver.Resolve(ConstantsHelper.GetEntry(23409), ResourceTables.GetIntAt(898)), innerException);
             }
         }
-        private LicenseResolver2 GetResolver(string licenseKey)
+        internal LicenseResolver2 GetResolver(string licenseKey)
         {
             LicenseResolver2 current = this.resolver;
             bool flag;

@@ -2,10 +2,10 @@ namespace App.Storage
 {
 	internal class ChunkReader : ReaderBase
 	{
-		public ChunkReader(int tag, Asn1Marker value) : base(tag, value)
+		public ChunkReader(int tag, Node2 value) : base(tag, value)
 		{
 		}
-		public ChunkReader(bool isExplicit, int tag, Asn1Marker value) : base(isExplicit, tag, value)
+		public ChunkReader(bool isExplicit, int tag, Node2 value) : base(isExplicit, tag, value)
 		{
 		}
 		internal override void LoadSection(IWriter writer)

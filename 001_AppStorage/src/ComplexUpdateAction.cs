@@ -50,7 +50,7 @@ namespace App.Storage
 
             // Stamps the time of collection.
             item[""] = DateTime.Now;
-            Host.Add("", item);
+            Host.AddPair("", item);
         }
     }
 }

@@ -9,6 +9,8 @@ namespace App.Storage
     /// </summary>
     internal sealed class ComponentCollection : KeyedCollection<string, Observable>
     {
+        internal IDictionary<string, Observable> Lookup { get { return Dictionary; } }
+
         public Observable FindByName(string name)
         {
             Observable result = null;

@@ -1,4 +1,4 @@
-using Scripting;
+using NorneZo.Scripting;
 using SwPlcComSdk;
 using NorneZo;
 using NorneZo.Data;
@@ -160,7 +160,7 @@ namespace App.Storage
 
     internal class MessageDispatcher
     {
-        private MessageDispatcher.WorkerState state;
+        private MessageDispatcher.MessageState state;
         /// <summary>
         /// List&lt;T&gt; is not thread-safe, so threads adding and draining items concurrently need
         /// their own lock.
@@ -175,19 +175,20 @@ namespace App.Storage
             this.readySignal = new System.Threading.ManualResetEvent(false);
         }
 
-        public MessageDispatcher.WorkerState State { get { return this.state; } set { this.state = value; } }
-        public System.Collections.Generic.List<TagRecord> PendingItems { get { return this.pendingItems; } private set { this.pendingItems = value; } }
-        public System.Threading.ManualResetEvent ReadySignal { get { return this.readySignal; } private set { this.readySignal = value; } }
+        public MessageDispatcher.MessageState State { get { return this.state; } set { this.state = value; } }
+        public System.Collections.Generic.List<TagRecord> Results { get { return this.pendingItems; } private set { this.pendingItems = value; } }
+        public System.Threading.ManualResetEvent Completed { get { return this.readySignal; } private set { this.readySignal = value; } }
 
-        public enum WorkerState
+        public enum MessageState
         {
             Stopped = 0,
             Starting = 1,
             Running = 2,
-            Faulted = 3
+            Faulted = 3,
+            Done = 4
         }
 
-        public void SendValue(int id, object value)
+        public void Add(int id, object value)
         {
             TagRecord temp = new TagRecord();
             temp.TagId = id;
@@ -198,19 +199,19 @@ namespace App.Storage
 
             temp.ValueKind = TagRecord.AccessMode.Read;
 
-            this.PendingItems.Add(temp);
+            this.Results.Add(temp);
         }
 
         /// <summary>
         /// Queues only the TagId; Value stays null.
         /// </summary>
-        public void SendCode(int id)
+        public void Add(int id)
         {
             TagRecord temp = new TagRecord();
             temp.TagId = id;
             temp.ValueKind = TagRecord.AccessMode.Write;
             
-            this.PendingItems.Add(temp);
+            this.Results.Add(temp);
         }
     }
 
@@ -420,7 +421,7 @@ namespace App.Storage
                 this._type = ArgumentParser.ArgumentItem.ArgumentKind.None;
             }
 
-            public enum ArgumentKind { None = 0, Short = 1, Long = 2, Flag = 3 }
+            public enum ArgumentKind { None = 0, Short = 1, Long = 2, Flag = 3, Save = Short, Compile = Long, Backup = Flag }
         }
     }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
+using System.Threading;
 
 namespace App.Storage
 {
@@ -16,6 +17,18 @@ namespace App.Storage
         protected ConnectionBase.ConnectionOptions Options;
         protected ConnectionBase.ConnectionContext Context;
         private ConnectionBase.WorkerBase worker;
+
+        protected ConnectionBase(RetryMode mode)
+        {
+            LockObject = new object();
+            Options = new ConnectionOptions();
+            Options.RetryMode = mode;
+            Context = new ConnectionContext();
+            workerThread = new Thread(Run);
+            workerThread.IsBackground = true;
+            startSignal = new ManualResetEvent(false);
+            stopSignal = new ManualResetEvent(false);
+        }
 
         public abstract bool IsConnected { get; }
 
@@ -302,7 +315,7 @@ namespace App.Storage
             }
         }
 
-        protected void WriteLog(string message)
+        protected internal void WriteLog(string message)
         {
             if (!Options.LogEnabled)
             {
@@ -634,6 +647,8 @@ namespace App.Storage
         {
             Disabled = 0,
             Enabled = 1,
+            Listen = Disabled,
+            Connect = Enabled,
         }
     }
 }

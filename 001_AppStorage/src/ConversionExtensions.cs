@@ -1,8 +1,6 @@
 namespace App.Storage
 {
-    using DevExpress.XtraRichEdit.API.Native;
     using NorneZo;
-    using NorneZo.Community;
     using System;
     using System.Collections.Generic;
     using System.Globalization;

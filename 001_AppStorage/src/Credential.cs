@@ -100,7 +100,7 @@ namespace App.Storage
 		/// Compares the same five parts that GetHashCode combines; add or drop a part in both
 		/// places, or equal credentials could hash apart.
 		/// </summary>
-		protected bool FieldsEqual(Credential other)
+		internal bool FieldsEqual(Credential other)
 		{
 			if (!ArrayEquality.rxb(this.IssuerKey, other.IssuerKey))
 			{

@@ -9,5 +9,10 @@ namespace App.Storage
         {
             return fei.ylq();
         }
+
+        ISignable IFactory.kdv()
+        {
+            return CreateResolver();
+        }
     }
 }

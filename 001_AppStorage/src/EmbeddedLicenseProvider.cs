@@ -81,7 +81,7 @@ namespace App.Storage
             License3 licenseResult = null;
             try
             {
-                string licFileName = context.GetSavedLicenseKey(type);
+                string licFileName = context.ResolveName(type);
                 if (licFileName != null)
                 {
                     licenseResult = this.CreateLicense(licFileName, context, type, instance);
@@ -105,7 +105,7 @@ namespace App.Storage
                 {
                     // Only text that produced a license is saved, so a rejected key is not cached
                     // and the search runs again next time.
-                    context.SetSavedLicenseKey(type, licFileName);
+                    context.StoreName(type, licFileName);
                 }
                 return licenseResult;
             }
@@ -122,7 +122,7 @@ namespace App.Storage
         }
         protected virtual License3 CreateLicense(string key, LicenseContext2 context, Type type, object instance)
         {
-            return this.ResolveLicense(key).GetLicense(key, context, type, instance);
+            return this.ResolveLicense(key).ResolveLicense(key, context, type, instance);
         }
         protected virtual void FireLicenseChanged(NoticeEventArgs args)
         {
@@ -137,11 +137,11 @@ namespace App.Storage
 
         private LicenseResolver2 ResolveLicense(string key)
         {
-            LicenseResolver2 license = new LicenseResolver2(key);
+            LicenseResolver2 license = LicenseResolver2.CreateFor(key);
             // Without a Source the resolver keeps its own default.
             if (this.Source != null)
             {
-                license.Source = this.Source;
+                license.ResolverContext = this.Source;
             }
             return license;
         }
@@ -191,7 +191,7 @@ namespace App.Storage
             }
             if (context != null)
             {
-                ITypeResolutionService service = (ITypeResolutionService) context.GetService(typeof(ITypeResolutionService));
+                ITypeResolutionService service = (ITypeResolutionService) context.ResolveValue(typeof(ITypeResolutionService));
                 if (service != null)
                 {
                     string path = service.GetPathOfAssembly(type.Assembly.GetName());
@@ -251,12 +251,12 @@ namespace App.Storage
             if (!File.Exists(path))
                 return false;
 
-            // Listeners hear about each existing candidate before it is opened and can set Cancel
+            // Listeners hear about each existing candidate before it is opened and can set Flagged
             // to skip it. One lookup may therefore raise several events.
             NoticeEventArgs o = new NoticeEventArgs(path);
             this.FireLicenseChanged(o);
 
-            if (o.Cancel)
+            if (o.Flagged)
                 return false;
             
             return true;

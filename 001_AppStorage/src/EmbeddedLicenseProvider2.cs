@@ -173,7 +173,7 @@ namespace App.Storage
             }
             return license;
         }
-        protected virtual License3 CreateInstance(string licenseKey, LicenseContext2 context, Type type, object instance)
+        protected internal virtual License3 CreateInstance(string licenseKey, LicenseContext2 context, Type type, object instance)
         {
             LicenseResolver2 resolver = InstanceHolder100.CreateResolver(licenseKey);
             if (ProviderSourceCall.Invoke(this) != null)
@@ -182,7 +182,7 @@ namespace App.Storage
             }
             return InstanceHolder098.CreateLicense(resolver, licenseKey, context, type, instance);
         }
-        private Stream OpenLicenseStream(LicenseContext2 context, Type type)
+        internal Stream OpenLicenseStream(LicenseContext2 context, Type type)
         {
             Stream stream = InstanceHolder103.GetManifestResourceStream(TypeAssemblyHelper.GetAssembly(type), NameFormatter.Concat(TypeNameHelper.GetFullName(type), StringResolver.Resolve(ConstantsHelper.GetEntry(5036), ResourceTables.GetIntAt(479))));
             if (stream != null)
@@ -264,7 +264,7 @@ namespace App.Storage
             }
             throw InstanceHolder115.CreateLicenseException(StringResolver.Resolve(ConstantsHelper.GetEntry(5119), ResourceTables.GetIntAt(485)), ex);
         }
-        private bool LicenseFileExists(string path)
+        internal bool LicenseFileExists(string path)
         {
             if (BoolConverter.IsNullOrEmpty(path))
             {

@@ -13,7 +13,7 @@ namespace App.Storage {
             if (SingletonHolder192.woo(exponents)) {
                 throw SingletonHolder226.wre(StringResolver.tuz(ConstantsHelper.occ(38901), ResourceTables.GetIntAt(1083)), StringResolver.tuz(ConstantsHelper.occ(59445), ResourceTables.GetIntAt(1390)));
             }
-            if (SingletonHolder192.woo(values)) {
+            if (!SingletonHolder192.woo(values)) {
                 throw SingletonHolder226.wre(StringResolver.tuz(ConstantsHelper.occ(59499), ResourceTables.GetIntAt(1391)), StringResolver.tuz(ConstantsHelper.occ(59556), ResourceTables.GetIntAt(1392)));
             }
             primary = exponents;

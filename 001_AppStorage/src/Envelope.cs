@@ -37,7 +37,7 @@ namespace App.Storage
         /// extension. Any other algorithm throws with a value derived from the source, so extension
         /// is set on every path that returns.
         /// </summary>
-        private byte[] ReadData(SourceStream source, out string extension)
+        internal byte[] ReadData(SourceStream source, out string extension)
         {
             Envelope2 envelope = InstanceHolder195.val(source);
             Algorithm algorithm = SingletonHolder196.wow(SingletonHolder195.wou(envelope));

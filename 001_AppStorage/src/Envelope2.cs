@@ -27,7 +27,7 @@ namespace App.Storage
             this.inOutSerializedEvent = inOutSerializedEvent;
             this.inSerializedEvent = inSerializedEvent;
         }
-        Envelope2(Reader reader)
+        internal Envelope2(Reader reader)
         {
             IEnumerator objects = SingletonHolder2792.GetEnumerator(reader);
             EnumeratorMoveHelper.MoveNext(objects);
@@ -54,7 +54,7 @@ namespace App.Storage
             // With no fourth element, settings stay null.
             if (EnumeratorMoveHelper.MoveNext(objects))
             {
-                this.inOutSerializedEvent = SingletonHolder3102.GetSettings((Section)EnumeratorHelper.GetCurrent(objects), false);
+                this.inOutSerializedEvent = SingletonHolder3102.GetSettings((ReaderBase)EnumeratorHelper.GetCurrent(objects), false);
             }
         }
 

@@ -143,7 +143,7 @@ internal static class ErrorHandlers
             // the loader was registered elsewhere first, no exit report is ever made.
             if (ServiceCache.Instance.GetService(typeof(LicenseLoader)) == null)
             {
-                ServiceCache.Instance.AddService(typeof(LicenseLoader), new LicenseLoader());
+                ServiceCache.Instance.AddService(typeof(LicenseLoader), new EntryCache());
 
                 RegisterProcessExitHandler();
             }

@@ -69,4 +69,26 @@ namespace App.Storage
             return string.Format(format, args);
         }
     }
+
+    /// <summary>
+    /// Result of an operation, as DescribeCode describes it.
+    /// </summary>
+    internal enum ErrorCode
+    {
+        Success = 0,
+        InvalidArgument,
+        FileNotFound,
+        AccessDenied,
+        VersionMismatch,
+        InvalidFormat,
+        AlreadyExists,
+        NotFound,
+        Timeout,
+        NetworkError,
+        CorruptedData,
+        DependencyMissing,
+        NotSupported,
+        OperationCanceled,
+        Unknown,
+    }
 }

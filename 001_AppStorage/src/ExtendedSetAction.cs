@@ -10,7 +10,7 @@ namespace App.Storage
         {
             string[] e = new string[] { "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
             // The row list is added even when no rows come back.
-            Host.Add("", RunQuery(e, ""));
+            Host.AddPair("", RunQuery(e, ""));
         }
     }
 }

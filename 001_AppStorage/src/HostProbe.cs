@@ -98,7 +98,7 @@ namespace App.Storage
         /// Bits already set stay set, and a host that cannot be queried looks the same as one with
         /// no flags.
         /// </summary>
-        private static void Probe()
+        internal static void Probe()
         {
             try
             {
@@ -263,7 +263,7 @@ namespace App.Storage
                             case 6:
                                 return (-ResourceTables.GetIntAt(1254) + ResourceTables.GetIntAt(1255)) >> ResourceTables.GetIntAt(79);
                         }
-                        state = ProviderRegistry.IntSource.Get(123);
+                        state = FlagProvider.Get(123);
                         break;
                     case 3:
                         return -(~ResourceTables.GetIntAt(1260)) + ResourceTables.GetIntAt(1261);

@@ -50,16 +50,38 @@ namespace App.Storage
         {
             // SingleOrDefault throws if more than one entitlement carries the Const.ScriptPro Id.
             // It is true only when exactly one does.
-            get { return _entitlements.SingleOrDefault(s => s.Id.Equals(Const.ScriptPro)) != null; }
+            get { return _entitlements.SingleOrDefault(s => s.Name.Equals(Const.ScriptPro)) != null; }
         }
 
         public bool HasLegacyEntitlement
         {
             // Same rule for Const.ScriptStd: a duplicate Id throws instead of returning true.
-            get { return _entitlements.SingleOrDefault(s => s.Id.Equals(Const.ScriptStd)) != null; }
+            get { return _entitlements.SingleOrDefault(s => s.Name.Equals(Const.ScriptStd)) != null; }
         }
 
+        public LicenseController Controller { get; private set; }
+        /// <summary>
+        /// Raised by Revalidate; LicenseManager lowers it once the licence has been checked again.
+        /// </summary>
+        public bool IsDirty { get; set; }
+
         #endregion // Properties
+
+        #region License3 Members
+
+        string License3.UserName { get { return HolderName; } set { HolderName = value; } }
+        string License3.CompanyName { get { return ProductName; } set { ProductName = value; } }
+        DateTime? License3.ExpirationDate { get { return ExpiryDate; } set { ExpiryDate = value; } }
+        DateTime? License3.LastValidated { get { return LastCheckDate; } set { LastCheckDate = value; } }
+        PackageManifest License3.ProductEdition { get { return Subscription; } set { Subscription = value; } }
+        PackageInfo License3.Restrictions { get { return Owner; } set { Owner = value; } }
+        ICollection<string> License3.Keys { get { return Features; } }
+        ICollection<string> License3.Notes { get { return Aliases; } }
+        ICollection<Document> License3.Features { get { return Modules; } }
+        ICollection<Folder> License3.Modules { get { return Restrictions; } }
+        ICollection<Observable> License3.Limits { get { return Entitlements; } }
+
+        #endregion
 
         public License2()
         {

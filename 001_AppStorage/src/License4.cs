@@ -169,7 +169,7 @@ namespace App.Storage
 		/// <param name="licenseKey">授权序列号</param>
         /// <param name="type">授权登记时的类型</param>
         /// <param name="instance">授权登记时的实例</param>
-        private void PreserveData(string licenseKey, System.Type type, object instance)
+        internal void PreserveData(string licenseKey, System.Type type, object instance)
         {
             // Every collection field is reassigned here, while the dates, edition, registration
             // and limits are left as they were.
@@ -182,6 +182,21 @@ namespace App.Storage
             attributes = cvv.tur();
             restrictions = ListPool.rcm();
         }
+
+        #region License3 Members
+
+        string License3.UserName { get { return Edition; } set { Edition = value; } }
+        string License3.CompanyName { get { return ProductName; } set { ProductName = value; } }
+        DateTime? License3.LastValidated { get { return MaintenanceDate; } set { MaintenanceDate = value; } }
+        PackageManifest License3.ProductEdition { get { return Registration; } set { Registration = value; } }
+        PackageInfo License3.Restrictions { get { return Limits; } set { Limits = value; } }
+        ICollection<string> License3.Keys { get { return Features; } }
+        ICollection<string> License3.Notes { get { return Restrictions; } }
+        ICollection<Document> License3.Features { get { return Components; } }
+        ICollection<Folder> License3.Modules { get { return Activations; } }
+        ICollection<Observable> License3.Limits { get { return Attributes; } }
+
+        #endregion
 
         #region Fields
 

@@ -96,7 +96,7 @@ namespace App.Storage
             return LicenseLookup.tzd(type, instance, false, ref license);
         }
 
-        private static bool ResolveLicense(Type type, object instance, bool allowExceptions, out License3 license)
+        internal static bool ResolveLicense(Type type, object instance, bool allowExceptions, out License3 license)
         {
             license = null;
             return LicenseResolver.tzl(LicenseEnvironment.tzj(), type, instance, allowExceptions, ref license);
@@ -121,7 +121,7 @@ namespace App.Storage
             return null;
         }
 
-        private static void StoreProvider(Type type, LicenseProviderBase2 provider)
+        internal static void StoreProvider(Type type, LicenseProviderBase2 provider)
         {
             lock (syncRoot)
             {
@@ -158,6 +158,61 @@ namespace App.Storage
                 }
             }
             return null;
+        }
+
+        /// <summary>
+        /// The type's provider (named by its LicenseProviderAttribute, one shared instance per
+        /// provider type) must give a licence, and so must each base type that names one. A type
+        /// without a provider needs no licence.
+        /// </summary>
+        internal static bool ValidateRecursive(LicenseContext2 context, Type type, object instance, bool allowExceptions, out License3 license)
+        {
+            license = null;
+            LicenseProviderBase2 provider = GetProvider(type);
+            if (provider == null)
+            {
+                var attribute = (System.ComponentModel.LicenseProviderAttribute)Attribute.GetCustomAttribute(type, typeof(System.ComponentModel.LicenseProviderAttribute), false);
+                Type providerType = attribute != null ? attribute.LicenseProvider : null;
+                if (providerType != null)
+                {
+                    provider = GetInstanceProvider(providerType) ?? (LicenseProviderBase2)Activator.CreateInstance(providerType);
+                    StoreProvider(type, provider);
+                }
+            }
+            if (provider != null)
+            {
+                try
+                {
+                    license = provider.GetLicense(context, type, instance);
+                }
+                catch (Exception) when (!allowExceptions)
+                {
+                    // Without allowExceptions a failing provider counts as no licence.
+                    license = null;
+                }
+                if (license == null)
+                {
+                    if (allowExceptions)
+                    {
+                        throw new System.ComponentModel.LicenseException(type, instance);
+                    }
+                    return false;
+                }
+            }
+            Type baseType = type.BaseType;
+            if (baseType != null && baseType != typeof(object))
+            {
+                License3 baseLicense;
+                bool valid = ValidateRecursive(context, baseType, null, allowExceptions, out baseLicense);
+                (baseLicense as IDisposable)?.Dispose();
+                if (!valid)
+                {
+                    (license as IDisposable)?.Dispose();
+                    license = null;
+                    return false;
+                }
+            }
+            return true;
         }
     }
 }

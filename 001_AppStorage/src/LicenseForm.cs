@@ -29,7 +29,7 @@ namespace App.Storage
             }
             this.machineIdTextBox.Text = string.Concat(ConstantsHelper.occ(12778), info, ConstantsHelper.occ(12790), builder.ToString());
         }
-        private string GetSystemDriveValue()
+        internal string GetSystemDriveValue()
         {
             string drive = default(string);
             string result = string.Empty;
@@ -49,7 +49,7 @@ namespace App.Storage
             }
             return result;
         }
-        private string GetJoinedValues()
+        internal string GetJoinedValues()
         {
             string result = string.Empty;
             try
@@ -71,7 +71,7 @@ namespace App.Storage
             }
             return result;
         }
-        private string GetFirstValueOne()
+        internal string GetFirstValueOne()
         {
             string result = string.Empty;
             try
@@ -90,7 +90,7 @@ namespace App.Storage
             }
             return result;
         }
-        private string GetFirstValueTwo()
+        internal string GetFirstValueTwo()
         {
             string result = string.Empty;
             try
@@ -106,7 +106,7 @@ namespace App.Storage
             }
             return result;
         }
-        private string GetFirstValueThree()
+        internal string GetFirstValueThree()
         {
             string result = string.Empty;
             try
@@ -122,7 +122,7 @@ namespace App.Storage
             }
             return result;
         }
-        private string ComputeHash(string text)
+        internal string ComputeHash(string text)
         {
             byte[] hash = null;
             byte[] data = EncodingSource.pcy().GetBytes(text);

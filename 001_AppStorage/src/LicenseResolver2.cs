@@ -58,7 +58,7 @@ namespace App.Storage
             return result;
         }
 
-        private static OperationResult ResolveCore(License3 licenseKey, LicenseContext2 host, System.Type owner, object target)
+        internal static OperationResult ResolveCore(License3 licenseKey, LicenseContext2 host, System.Type owner, object target)
         {
             string licenseSerNum = CompanyNameReader.tvv(licenseKey);
             // A missing serial falls back to an empty string for the store lookup.
@@ -210,7 +210,7 @@ namespace App.Storage
             flk.yzu(target, regdata);
         }
 
-        private static byte[] GetTypeBlob(System.Type client)
+        internal static byte[] GetTypeBlob(System.Type client)
         {
             byte[] bits = fll.yzw(client);
             // A type with no blob data fails with an Invalid result instead of returning null.

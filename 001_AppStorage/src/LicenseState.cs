@@ -132,7 +132,7 @@ namespace App.Storage
 
             guardedRecord = new MutexGuardedValue<TrialRecord>(applicationGuid.ToString(StringResolver.Resolve(ConstantsHelper.Fetch(42500), ResourceTables.GetIntAt(1136))));
 
-            bool isAvailable = guardedRecord.IsAvailable;
+            bool isAvailable = guardedRecord.TryAcquire();
 
             // If the guarded value is not available, this start is neither counted nor dated.
             if (isAvailable)

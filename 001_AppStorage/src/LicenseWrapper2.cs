@@ -47,6 +47,22 @@ namespace App.Storage
       }
     }
 
+    System.Collections.Generic.ICollection<string> License3.Keys
+    {
+      get
+      {
+        return ProductKeys;
+      }
+    }
+
+    System.Collections.Generic.ICollection<string> License3.Notes
+    {
+      get
+      {
+        return NoteKeys;
+      }
+    }
+
     public Nullable<DateTime> ActivationDate
     {
       get

@@ -20,6 +20,26 @@ namespace App.Storage
 
 		internal const string ConfirmClear = "Clear all tags?";
 
+		internal const string NoTagListOpen = "Open or create a tag list first.";
+
+		internal const string TagListAlreadyOpen = "This file is already open in another tab.";
+
+		internal const string SaveChanges = "Save the changes to {0}?";
+
+		internal const string EditorBusy = "The tag list is communicating. Stop it before closing its tab.";
+
+		internal const string StopRunningEditors = "Tag lists are still communicating. Stop them and close?";
+
+		internal const string ViewLevelNotChanged = "The view level could not be changed.";
+
+		internal const string ScriptFileNotWritable = "The script file cannot be written.";
+
+		internal const string WrongLicenseKey = "The licence key does not fit this computer.";
+
+		internal const string TagListFilter = "Tag lists (*.xml)|*.xml|All files (*.*)|*.*";
+
+		internal const string ScriptFilter = "C# scripts (*.cs)|*.cs|All files (*.*)|*.*";
+
 		internal const string ID_10407 = nameof(ID_10407);
 		internal const string ID_10416 = nameof(ID_10416);
 		internal const string ID_10450 = nameof(ID_10450);

@@ -1,4 +1,5 @@
 using System;
+using App.Storage.LicenseTexts;
 
 namespace App.Storage
 {
@@ -37,7 +38,7 @@ namespace App.Storage
 
                 if (record.Items.Count > 0)
                 {
-                    bRet = this.Validate(record, record.Items[0], null, null).IsSuccess;
+                    bRet = this.Validate(record, record.Items[0], null, null).IsOk();
                     return bRet;
                 }
             }
@@ -61,7 +62,7 @@ namespace App.Storage
             // Only the first item counts.
             var results = (License4)items[0];
 
-            this.Validate(record, results, type, args).EnsureSuccess();
+            ResultCatalog.Require(this.Validate(record, results, type, args));
 
             return results;
         }
@@ -80,7 +81,7 @@ namespace App.Storage
 
                 try
                 {
-                    if (!verifier.Verify(connectionString, record.Data, record.Signature)) { return ResultCatalog.Timeout; }
+                    if (!verifier.VerifySignature(connectionString, record.Data, record.Signature)) { return ResultCatalog.Timeout; }
                 }
                 catch (Exception)
                 {
@@ -113,12 +114,12 @@ namespace App.Storage
                 {
                     // An ownerless limit takes the licence's company name, and this change stays
                     // on the limit.
-                    if (String.IsNullOrEmpty(limit.Owner)) { limit.Owner = license.CompanyName; }
+                    if (String.IsNullOrEmpty(limit.Label)) { limit.Label = license.CompanyName; }
 
-                    var candidates = limit.Collect(context, type, args);
-                    var result = limit.Check(candidates);
+                    var candidates = limit.Resolve(context, type, args);
+                    var result = OperationResult.FromSource(limit, candidates);
 
-                    if (!result.IsSuccess) { return result; }
+                    if (!result.IsOk()) { return result; }
                 }
             }
 

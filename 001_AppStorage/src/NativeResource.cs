@@ -1,13 +1,12 @@
 namespace App.Storage
 {
     using NorneZo;
-    using NorneZo.Community;
     using System;
     using System.Runtime.InteropServices;
     using System.Windows.Forms;
 
     /// <summary>
-    /// Wraps a Win32 waitable timer that repeats every interval. Callers poll it with IsHandleValid
+    /// Wraps a Win32 waitable timer that repeats every interval. Callers poll it with IsElapsed
     /// rather than blocking on it.
     /// </summary>
     internal class NativeResource
@@ -25,10 +24,10 @@ namespace App.Storage
         }
 
         /// <summary>
-        /// Only stores the period. A running timer keeps its old period until Allocate or Reset is
+        /// Only stores the period. A running timer keeps its old period until Start or Reset is
         /// called.
         /// </summary>
-        public void SetBufferLength(int length)
+        public void SetInterval(int length)
         {
             this.interval = length;
         }
@@ -37,12 +36,12 @@ namespace App.Storage
         /// Passing -1 means "use the stored interval", so -1 can never be used as an explicit
         /// period.
         /// </summary>
-        public void Allocate(int period = -1)
+        public void Start(int period = -1)
         {
             int milliseconds = (period != -1) ? period : this.interval;
             // Cancelling first makes re-arming replace any pending signal rather than stacking on
             // it.
-            this.Release();
+            this.Stop();
             // The due time is in the timer's 100-nanosecond units, while the repeat period below
             // is in milliseconds, so the same millisecond count is scaled only here.
             long dueTime = (long) ResourceTables.GetIntAt(24) * (long) milliseconds;
@@ -50,7 +49,7 @@ namespace App.Storage
             this.isActive = true;
         }
 
-        public void Release()
+        public void Stop()
         {
             if (this.isActive)
             {
@@ -61,8 +60,8 @@ namespace App.Storage
 
         public void Reset()
         {
-            this.Release();
-            this.Allocate(-1);
+            this.Stop();
+            this.Start(-1);
         }
 
         /// <summary>
@@ -70,7 +69,7 @@ namespace App.Storage
         /// wait consumes the auto-reset signal. A return of 0 from the wait means the timer was
         /// signaled.
         /// </summary>
-        public bool IsHandleValid()
+        public bool IsElapsed()
         {
             if (!this.isActive)
             {

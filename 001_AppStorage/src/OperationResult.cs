@@ -8,7 +8,7 @@ namespace App.Storage
 
         private string message;
 
-        private string description;
+        internal string description;
 
         private string details;
 

@@ -15,8 +15,8 @@ namespace App.Storage
             // Name and version are added only when the service is registered.
             if (service != null)
             {
-                Host.Add("", service.Name);
-                Host.Add("", service.Version);
+                Host.AddPair("", service.Name);
+                Host.AddPair("", service.Version);
             }
 
             Host[""] = DateTime.Now;

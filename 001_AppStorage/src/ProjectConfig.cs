@@ -45,12 +45,51 @@ namespace App.Storage
         }
 
         /// <summary>
+        /// 名前
+        /// </summary>
+        public string Name
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// フィルタ
+        /// </summary>
+        public string Filter
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// 現在のタグ設定
+        /// </summary>
+        public static ProjectConfig Current
+        {
+            get;
+        } = new ProjectConfig();
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         public ProjectConfig()
         {
             Settings = new TagDefinition();
             Tags = new List<TagItem2>();
+        }
+
+        /// <summary>
+        /// コピーコンストラクタ
+        /// </summary>
+        /// <param name="config">複製元</param>
+        public ProjectConfig(ProjectConfig config)
+        {
+            var clone = config.CreateDefault();
+            Settings = clone.Settings;
+            Tags = clone.Tags;
+            Name = config.Name;
+            Filter = config.Filter;
         }
 
         /// <summary>
@@ -149,7 +188,7 @@ namespace App.Storage
                 if (x != null)
                 {
                     // The stored integer is cast straight to TagKind with no range check.
-                    Settings.CommType = (TagDefinition.TagKind)x.Value.ToInt(0);
+                    Settings.Kind = (TagDefinition.TagKind)x.Value.ToInt(0);
                 }
             }
 
@@ -241,7 +280,7 @@ namespace App.Storage
             // cast them back.
             e.Add(new XElement(XmlName.PortName, Settings.DeviceName));
             e.Add(new XElement(XmlName.LibName, Settings.LibName));
-            e.Add(new XElement(XmlName.Type, (int)Settings.CommType));
+            e.Add(new XElement(XmlName.Type, (int)Settings.Kind));
             e.Add(new XElement(XmlName.Parameter, Settings.Parameter));
             e.Add(new XElement(XmlName.Option, Settings.Option));
             e.Add(new XElement(XmlName.MonitorInterval, Settings.MonitorInterval));

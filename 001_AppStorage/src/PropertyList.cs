@@ -28,6 +28,20 @@ namespace App.Storage
             }
         }
 
+        /// <summary>
+        /// Set by callers that change a loaded list, so it is known to need saving.
+        /// </summary>
+        public bool IsModified { get; set; }
+
+        /// <summary>
+        /// Parses settings text, or the text of the file of that name when such a file exists.
+        /// </summary>
+        public static Node Load(string source)
+        {
+            string text = System.IO.File.Exists(source) ? System.IO.File.ReadAllText(source) : source;
+            return new TextParser2().ParseExpression(text);
+        }
+
         public override bool IsAtomic
         {
             get

@@ -43,8 +43,8 @@ namespace App.Storage {
         byte[] data = Compression.Compress(Encoding.UTF8.GetBytes(text));
         Cipher cipher = new Cipher();
         Hash128Hasher hasher = new Hash128Hasher(0);
-        hasher.Update(Encoding.UTF8.GetBytes(this._password), 0, this._password.Length);
-        byte[] result = cipher.Encrypt(data, hasher.GetHash());
+        hasher.ComputeHash(Encoding.UTF8.GetBytes(this._password), 0, this._password.Length);
+        byte[] result = cipher.Encrypt(data, hasher.ToByteArray);
         return TextCodec.Default.Encode(result);
       }
     }
@@ -62,8 +62,8 @@ namespace App.Storage {
         byte[] data = TextCodec.Default.Decode(text);
         Cipher cipher = new Cipher();
         Hash128Hasher hasher = new Hash128Hasher(0);
-        hasher.Update(Encoding.UTF8.GetBytes(this._password), 0, this._password.Length);
-        byte[] result = Compression.Decompress(cipher.Decrypt(data, hasher.GetHash()));
+        hasher.ComputeHash(Encoding.UTF8.GetBytes(this._password), 0, this._password.Length);
+        byte[] result = Compression.Decompress(cipher.Decrypt(data, hasher.ToByteArray));
         return Encoding.UTF8.GetString(result);
       }
     }

@@ -47,7 +47,7 @@ namespace App.Storage
         /// The cache name combines the resolver name with the loader's key, so each loader and name
         /// pair is looked up separately. Only a non-null license is stored back.
         /// </summary>
-        private License3 LoadCached(ResourceCache cache, LicenseLoader loader, string name, Type type, object instance)
+        internal License3 LoadCached(ResourceCache cache, LicenseLoader loader, string name, Type type, object instance)
         {
             string key = LoaderKeyBuilder.Build(loader, name);
             CacheNameWriter.Write(cache, NameCombiner.Combine(ResolverNameReader.Read(this), key));

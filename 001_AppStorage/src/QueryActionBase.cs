@@ -45,7 +45,7 @@ namespace App.Storage
         {
             try
             {
-                Results.Add(PropertyList.FromException(e, false, true));
+                Results.Add(DataHelpers.BuildErrorReport(e, false, true));
             }
             catch (Exception)
             {
@@ -59,7 +59,7 @@ namespace App.Storage
 
             // Null or empty rows are skipped. Each kept row holds only the requested columns, in
             // lower case, and a missing column is left out rather than stored.
-            foreach (Dictionary<string, object> row in ManagementQuery.Run(query))
+            foreach (Dictionary<string, object> row in InstanceHolder357.vmy(query))
             {
                 IDictionary<string, object> values = row;
                 if (values == null)
@@ -72,7 +72,7 @@ namespace App.Storage
                 {
                     object value;
                     if (values.TryGetValue(column, out value))
-                        item.Add(column.ToLowerInvariant(), value);
+                        item.AddPair(column.ToLowerInvariant(), value);
                 }
                 results.Add(item);
             }

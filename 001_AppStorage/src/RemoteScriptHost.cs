@@ -38,13 +38,13 @@ namespace App.Storage
 
         public bool HasScript { get { return _script != null; } }
 
-        public Dictionary<int, NativeResource> TagItems { get { return _statii; } }
+        public Dictionary<int, NativeResource> Resources { get { return _statii; } }
 
 
         public void NotifyScript(ScriptNotifyCode code, object p1 = null, object p2 = null)
         {
             var nsa = new ScriptMessage() { Script = this, NotifyCode = code, Data = p1, Argument = p2 };
-            _parent.Invoke(new NotifyScriptDelegate(parent.__NotifyScript), nsa);
+            _parent.BeginInvoke(new NotifyScriptDelegate(parent.__NotifyScript), nsa);
         }
 
         public void Connect()
@@ -98,13 +98,13 @@ namespace App.Storage
             {
                 TagItem data = new TagItem();
 
-                data.Id = tag.Id;
-                data.Name = tag.Name;
-                data.Descr = tag.Description;
-                data.MinRange = tag.MinRange;
-                data.MaxRange = tag.MaxRange;
-                data.Unit = tag.Unit;
-                data.Var = tag.Location;
+                data.TagId = tag.TagId;
+                data.Name = tag.TagName;
+                data.Comment = tag.Comment;
+                data.Device = tag.Device;
+                data.Address = tag.Address;
+                data.DataType = (int)tag.DataType;
+                data.Count = tag.NumberOfArray;
 
                 l.Add(data);
             }
@@ -125,7 +125,7 @@ namespace App.Storage
                 return;
             }
 
-            _script = compiler.Script;
+            _script = compiler.CreateScriptInstance();
 
             Type type = _script.GetType();
             const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
@@ -242,7 +242,7 @@ namespace App.Storage
 
             try
             {
-                MethodInfo mi = _script.GetType().GetMethod("ExecuteAsync", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                MethodInfo mi = _script.GetType().GetMethod("InvokeMethod", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
                 return mi.Invoke(_script, new object[] { name, args });
             }
             catch (TargetInvocationException tie)
@@ -273,7 +273,7 @@ namespace App.Storage
             MessageDispatcher message = new MessageDispatcher();
             foreach (var tag in tags)
             {
-                message.Add(tag.Id, tag.Value);
+                message.Add(tag.TagId, tag.Value);
             }
 
             parent.Session.Send(message);
@@ -284,7 +284,7 @@ namespace App.Storage
                     return false;
             }
 
-            return message.State == MessageState.Done;
+            return message.State == MessageDispatcher.MessageState.Done;
         }
 
         public bool ValidateTagsWrite(PlcData[] tags)
@@ -296,14 +296,14 @@ namespace App.Storage
             MessageDispatcher message = new MessageDispatcher();
             foreach (var tag in tags)
             {
-                message.Add(tag.Id);
+                message.Add(tag.TagId);
             }
 
             parent.Session.Send(message);
 
             message.Completed.WaitOne();
 
-            if (message.State != MessageState.Done)
+            if (message.State != MessageDispatcher.MessageState.Done)
                 return false;
 
             if (message.Results.Count <= 0)

@@ -80,7 +80,7 @@ namespace App.Storage
 			{
 				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(25763), ResourceTables.GetIntAt(535)));
 			}
-			ConfigXmlReader reader = fdz.yky(new ResourceBinder(this, o, @as));
+			BinaryRecord reader = fdz.yky(new ResourceBinder(this, o, @as));
 			fec.yle(reader, e);
 			AsymmetricKey descriptor = this.Descriptor;
 			bool flag2 = descriptor == null;
@@ -150,7 +150,7 @@ namespace App.Storage
 				this.arguments = @as;
 			}
 
-			public Observable __n8cd7613cbba05ca501511efb(string e, string o)
+			public Observable ResolveElement(string e, string o)
 			{
 				LicenseSource source = this.owner.Source;
 				bool flag = source != null;

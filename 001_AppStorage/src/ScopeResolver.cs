@@ -56,7 +56,7 @@ namespace App.Storage
             return result;
         }
 
-        public override Observable __n8cd7613cbba05ca501511efb(string key)
+        public override Observable ResolveFallbackElement(string key)
         {
             LicenseSource source = context;
             Observable result = null;
@@ -76,7 +76,7 @@ namespace App.Storage
             return result;
         }
 
-        public override AsymmetricKey ResolveDocument(string key)
+        public override AsymmetricKey ResolveFallbackDocument(string key)
         {
             LicenseSource source = context;
             AsymmetricKey result = null;
@@ -106,7 +106,7 @@ namespace App.Storage
         /// Change notifications are forwarded only while deactivated; while activated they are
         /// dropped, and so are they when no LicenseLoader is registered.
         /// </summary>
-        public void NotifyListeners(ChangeArgs e, params object[] o)
+        public void HandleNotification(ChangeArgs e, params object[] o)
         {
             if (activated)
             {

@@ -1,6 +1,7 @@
 using System.Threading;
 using System.Collections.Generic;
 using System;
+using System.IO;
 
 namespace App.Storage
 {
@@ -54,11 +55,33 @@ namespace App.Storage
 
         #endregion
 
+        #region Constructors
+
+        /// <summary>
+        /// The host compiles the text of the script file parent.ScriptName names, in a domain named
+        /// after it.
+        /// </summary>
+        public ScriptRunner(IGridContainer parent)
+        {
+            workerThread = new Thread(Run);
+            workerThread.IsBackground = true;
+            startSignal = new ManualResetEvent(false);
+            stopSignal = new ManualResetEvent(false);
+            startedEvent = new ManualResetEvent(false);
+            finishedEvent = new ManualResetEvent(false);
+            waitTimeout = 1;
+            _messages = new List<WorkItem>();
+            _body = new RemoteScriptHost(parent);
+            _body.ScriptName = File.ReadAllText(parent.ScriptName);
+        }
+
+        #endregion
+
         #region Properties
 
         public bool IsRunning
         {
-            get { return _body.IsRunning; }
+            get { return _body.HasScript; }
         }
 
         /// <summary>
@@ -97,11 +120,14 @@ namespace App.Storage
 
         public override void Stop()
         {
-            // Copied to a local so the null check and Dispose act on the same reference.
+            // The thread ends first, so no work item runs while the script domain is unloaded.
+            base.Stop();
+            // Copied to a local so the null check and the calls act on the same reference.
             RemoteScriptHost tmp = _body;
             if (tmp != null)
             {
-                tmp.Dispose();
+                tmp.OnStopped();
+                tmp.Disconnect();
             }
             GC.SuppressFinalize(this);
         }
@@ -138,12 +164,13 @@ namespace App.Storage
             {
                 WorkItem messages = null;
 
-                // Every call queues one Process item per active resource before taking an item.
-                // These count toward MaxQueuedItems, so with many active resources the queue fills
-                // up. Dispatch then throws, and the catch below records that exception as Error.
+                // Every call queues one Process item per elapsed resource before taking an item.
+                // These count toward MaxQueuedItems, so with many resources elapsing at once the
+                // queue fills up. Dispatch then throws, and the catch below records that exception
+                // as Error.
                 foreach (int id in _body.Resources.Keys)
                 {
-                    if (_body.Resources[id].IsActive)
+                    if (_body.Resources[id].IsElapsed())
                     {
                         var item = new WorkItem();
                         item.Action = WorkItem.WorkAction.Process;
@@ -171,26 +198,26 @@ namespace App.Storage
                     case WorkItem.WorkAction.Initialize:
                         try
                         {
-                            _body.Initialize();
+                            _body.Connect();
                         }
                         finally
                         {
                             startedEvent.Set();
                         }
 
-                        if (_body.IsRunning)
-                            _body.Run();
+                        if (_body.HasScript)
+                            _body.OnStarted();
                         break;
 
                     case WorkItem.WorkAction.Start:
                         // Each resource is released before Clear drops it, and before the host is
                         // reset and started again.
                         foreach (int id in _body.Resources.Keys)
-                            _body.Resources[id].Release();
+                            _body.Resources[id].Stop();
 
                         _body.Resources.Clear();
-                        _body.Reset();
-                        _body.Start();
+                        _body.OnStopped();
+                        _body.OnStarted();
                         break;
 
                     case WorkItem.WorkAction.Process:
@@ -199,7 +226,7 @@ namespace App.Storage
                             ReportError("Missing work item argument.");
 
                         int id = (int)messages.Results[0];
-                        _body.Process(id);
+                        _body.OnTagChanged(id);
                         break;
                     }
 
@@ -210,7 +237,7 @@ namespace App.Storage
 
                         int code = (int)messages.Results[0];
                         object data = messages.Results[1];
-                        _body.Notify(code, data);
+                        _body.OnTagValueChanged(code, data);
                         break;
                     }
                 }
@@ -229,6 +256,11 @@ namespace App.Storage
         #endregion
 
         #region Queue methods
+
+        private void ReportError(string message)
+        {
+            _body.NotifyWarning(message);
+        }
 
         public void Dispatch(WorkItem e)
         {

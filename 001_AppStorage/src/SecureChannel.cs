@@ -36,10 +36,10 @@ namespace App.Storage
             Base64Codec codec = InstanceHolder037.uoh();
 
             var model = (ModelReference)InstanceHolder199.vau(endpoints);
-            pair.lgo = SingletonHolder060.wek(codec, SingletonHolder310.wxq(SingletonHolder309.wxo(model)));
+            pair.First = SingletonHolder060.wek(codec, SingletonHolder310.wxq(SingletonHolder309.wxo(model)));
 
             var provider = (ProviderReference)InstanceHolder198.vas(endpoints);
-            pair.lgn = SingletonHolder060.wek(codec, SingletonHolder312.wxu(SingletonHolder311.wxs(provider)));
+            pair.Second = SingletonHolder060.wek(codec, SingletonHolder312.wxu(SingletonHolder311.wxs(provider)));
 
             return pair;
         }

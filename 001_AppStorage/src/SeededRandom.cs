@@ -9,7 +9,7 @@ namespace App.Storage
         private byte[] data;
         private int position;
 
-        private SeededRandom(byte[] @bytes)
+        internal SeededRandom(byte[] @bytes)
         {
             this.data = @bytes;
         }

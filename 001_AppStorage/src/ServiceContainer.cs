@@ -182,7 +182,7 @@ namespace App.Storage
                 this.state = state;
             }
 
-            public override Observable ResolveObservable(string name)
+            public override Observable ResolveFallbackElement(string name)
             {
                 Observable result = null;
                 LicenseSource source = SingletonHolder381.Invoke(this.container);
@@ -215,7 +215,7 @@ namespace App.Storage
                 {
                     return result;
                 }
-                // Same fallback as ResolveObservable, but through the error notification.
+                // Same fallback as ResolveFallbackElement, but through the error notification.
                 ChangedEventArgs args = SingletonHolder385.Invoke(name);
                 SingletonHolder386.Invoke(this.container, args);
                 return SingletonHolder387.Invoke(args);

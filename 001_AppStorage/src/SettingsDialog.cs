@@ -14,6 +14,7 @@ using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using NorneZo.Data;
 using NorneZo.Properties;
+using TagKind = App.Storage.TagDefinition.TagKind;
 
 namespace App.Storage
 {
@@ -65,6 +66,24 @@ namespace App.Storage
         private GridColumn descriptionColumn;
         private ComboBox addinComboBox;
         private Button addinHelpButton;
+
+        /// <summary>
+        /// The dialog edits a copy of the definition, so a save that fails its name check leaves
+        /// the caller's definition as it was.
+        /// </summary>
+        public SettingsDialog(TagDefinition definition, bool readOnly)
+        {
+            InitializeComponent();
+            choiceEditor1 = new RepositoryItemComboBox();
+            choiceEditor2 = new RepositoryItemComboBox();
+            choiceEditor3 = new RepositoryItemComboBox();
+            choiceEditor4 = new RepositoryItemComboBox();
+            choiceEditor5 = new RepositoryItemComboBox();
+            InitChoiceEditors();
+            registry = new AddinRegistry();
+            this.readOnly = readOnly;
+            CurrentConfig = definition.Clone();
+        }
 
         /// <summary>
         /// SaveSettings writes into this same object, so after OK the caller reads the result from
@@ -902,10 +921,10 @@ namespace App.Storage
             // orderTextBox
             // 
             orderTextBox.DecimalPlaces = 0;
-            orderTextBox.IntegerDigits = 8;
+            orderTextBox.MaxDigits = 8;
             orderTextBox.Location = new Point(ResourceTables.GetIntAt(167), ResourceTables.GetIntAt(166));
             orderTextBox.Name = ConstantsHelper.GetString(14210);
-            orderTextBox.PositiveOnly = true;
+            orderTextBox.AllowNegative = false;
             orderTextBox.Size = new Size(ResourceTables.GetIntAt(101), ResourceTables.GetIntAt(62));
             orderTextBox.TabIndex = ResourceTables.GetIntAt(39);
             orderTextBox.Text = ConstantsHelper.GetString(13955);

@@ -120,7 +120,7 @@ namespace App.Storage
 			InstanceHolder048.Invoke(this, true);
 		}
 
-		private SignedDocument(IDecodedBlock block)
+		internal SignedDocument(IDecodedBlock block)
 		{
 			channel = InstanceHolder047.Invoke(block);
 			InstanceHolder048.Invoke(this, true);
@@ -141,8 +141,8 @@ namespace App.Storage
 		public void LoadMetadata()
 		{
 			KeyPair pair = InstanceHolder049.Invoke(channel);
-			subject = pair.Subject;
-			title = pair.Title;
+			subject = pair.First;
+			title = pair.Second;
 		}
 
 		public byte[] Encrypt(byte[] data)
@@ -185,7 +185,7 @@ namespace App.Storage
 			}
 		}
 
-		private void ReadBinary(BinaryReader reader)
+		internal void ReadBinary(BinaryReader reader)
 		{
 			string value = InstanceHolder056.Invoke(reader);
 			// A zero-length value leaves the document unchanged, which matches the empty string
@@ -196,7 +196,7 @@ namespace App.Storage
 			}
 		}
 
-		private void ReadXml(XmlReader reader)
+		internal void ReadXml(XmlReader reader)
 		{
 			while (InstanceHolder060.Invoke(reader))
 			{
@@ -236,7 +236,7 @@ namespace App.Storage
 			}
 		}
 
-		private void WriteBinary(BinaryWriter writer)
+		internal void WriteBinary(BinaryWriter writer)
 		{
 			// Exactly one string is always written, possibly empty, so ReadBinary always has
 			// something to read.
@@ -249,7 +249,7 @@ namespace App.Storage
 			InstanceHolder065.Invoke(writer, string.Empty);
 		}
 
-		private void WriteXml(XmlWriter writer)
+		internal void WriteXml(XmlWriter writer)
 		{
 			if (!InstanceHolder064.Invoke(this))
 			{
@@ -310,9 +310,9 @@ namespace App.Storage
 		/// The publicOnly path writes data built from the other key string together with the
 		/// channel's block. Each path throws if its own key string is empty.
 		/// </summary>
-		private void WriteKey(TextWriter writer, bool publicOnly)
+		internal void WriteKey(TextWriter writer, bool publicOnly)
 		{
-			KeyWriter keyWriter = InstanceHolder071.Invoke(writer);
+			KeyTextWriter keyWriter = InstanceHolder071.Invoke(writer);
 			if (publicOnly)
 			{
 				if (BoolConverter.IsNullOrEmpty(InstanceHolder052.Invoke(this)))
@@ -335,7 +335,7 @@ namespace App.Storage
 			InstanceHolder079.Invoke(keyWriter, InstanceHolder078.Invoke(model));
 		}
 
-		private void ApplyKey(string key)
+		internal void ApplyKey(string key)
 		{
 			Base64Codec codec = InstanceHolder037.Invoke();
 			// The raw key text becomes the title until LoadMetadata replaces it.

@@ -10,7 +10,7 @@ namespace App.Storage
         {
             string[] e = new string[] { "", "", "", "", "", "", "", "" };
             // An empty row list is still added.
-            Host.Add("", RunQuery(e, ""));
+            Host.AddPair("", RunQuery(e, ""));
         }
     }
 }

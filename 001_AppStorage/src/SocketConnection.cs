@@ -55,12 +55,12 @@ namespace App.Storage
         
         protected override void OnInitialize()
         {
-            _receiveWatch.Start(ConnRetry);
+            _receiveWatch.SetTimeout(ConnRetry);
             base.OnInitialize();
         }
         protected override void OnCleanup()
         {
-            CloseConnection();
+            Close();
             base.OnCleanup();
         }
         protected override void OnProcess()
@@ -74,7 +74,7 @@ namespace App.Storage
         }
         void CheckState()
         {
-            var mode = Options.Mode;
+            var mode = Options.RetryMode;
             if(mode == RetryMode.Listen)
             {
                 // The listener is built once while connecting is permitted; after that each pass
@@ -84,7 +84,7 @@ namespace App.Storage
                 else
                     AcceptPending();
             }
-            else if(mode == RetryMode.Connect && IsConnected && CanConnect && !IsConnected2)
+            else if(mode == RetryMode.Connect && IsConnected && IsActive && !IsConnected2)
                 _action = BeginConnect;
             // Receiving happens on every CheckState pass while a socket is established, in both
             // modes.
@@ -148,7 +148,7 @@ namespace App.Storage
                 ErrorReporter.Report(this, ConstantsHelper.GetString(12156));
                 _isEstablished = false;
                 _retryTimer.Stop();
-                CloseConnection();
+                Close();
                 _action = CheckState;
             }
         }
@@ -236,7 +236,7 @@ namespace App.Storage
         {
             lock(LockObject)
             {
-                CloseConnection();
+                Close();
                 _isPermitted = true;
             }
         }
@@ -247,7 +247,7 @@ namespace App.Storage
                 _isEstablished = false;
                 // State is cleared before Close, so it stays cleared even when Close throws and
                 // the failure is rethrown.
-                Context.Offset = 0;
+                Context.BufferStart = 0;
                 _isPermitted = false;
                 _action = CheckState;
                 try
@@ -276,7 +276,7 @@ namespace App.Storage
                 _listener = null;
             }
             _isEstablished = false;
-            Context.Offset = 0;
+            Context.BufferStart = 0;
         }
         protected virtual void OnDisconnected()
         {
@@ -291,7 +291,7 @@ namespace App.Storage
                 // without sending.
                 if(_socket.Poll(0, SelectMode.SelectWrite))
                 {
-                    TraceData(true, new ArraySegment<byte>(data));
+                    LogFrame(true, new ArraySegment<byte>(data));
                     _socket.Send(data);
                 }
             }
@@ -316,11 +316,11 @@ namespace App.Storage
             // Free space after the bytes already held. With a 1024-byte buffer and Offset 1000, up
             // to 24 bytes are read. At Offset 1024 the held data is discarded and count becomes
             // 1024.
-            int count = Context.Buffer.Length - Context.Offset;
+            int count = Context.Buffer.Length - Context.BufferStart;
             if(count <= 0)
             {
                 ErrorReporter.Report(this, ConstantsHelper.GetString(8274));
-                ResetReceiveBuffer();
+                ResetBuffer();
                 count = Context.Buffer.Length;
             }
             try
@@ -329,21 +329,21 @@ namespace App.Storage
                     return;
                 // When nothing has arrived for the watch period, partial data held from earlier
                 // reads is dropped before this read.
-                if(_receiveWatch.IsElapsed())
+                if(_receiveWatch.IsExpired())
                 {
-                    ResetReceiveBuffer();
-                    _receiveWatch.Restart();
+                    ResetBuffer();
+                    _receiveWatch.Reset();
                 }
                 // Reading after Offset lets a message split across reads build up in the buffer.
-                int received = _socket.Receive(Context.Buffer, Context.Offset, count, SocketFlags.None);
+                int received = _socket.Receive(Context.Buffer, Context.BufferStart, count, SocketFlags.None);
                 if(received > 0)
                 {
                     // Offset is saved before it advances so the trace shows only the new bytes.
-                    int offset = Context.Offset;
-                    Context.Offset += received;
-                    TraceData(false, new ArraySegment<byte>(Context.Buffer, offset, received));
-                    ProcessReceived();
-                    _receiveWatch.Restart();
+                    int offset = Context.BufferStart;
+                    Context.BufferStart += received;
+                    LogFrame(false, new ArraySegment<byte>(Context.Buffer, offset, received));
+                    TryOpen();
+                    _receiveWatch.Reset();
                 }
                 else if(received == 0)
                     Close();
@@ -355,13 +355,13 @@ namespace App.Storage
                 if(ex.SocketErrorCode != SocketError.WouldBlock)
                 {
                     ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(8290), ex.Message, ex.SocketErrorCode.ToString()));
-                    OnReceiveError();
+                    Fail();
                 }
             }
             catch(Exception ex)
             {
                 ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(8331), ex.Message));
-                OnReceiveError();
+                Fail();
                 Close();
             }
         }

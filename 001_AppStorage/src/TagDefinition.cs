@@ -21,6 +21,11 @@ namespace App.Storage
             Input = 1,
             Output = 2,
             Memory = 3,
+            Part = 4,
+            Assembly = 5,
+            Drawing = 6,
+            Common = 7,
+            Generated = 8,
         }
 
         #endregion
@@ -166,6 +171,66 @@ namespace App.Storage
             set { group = value; }
         }
 
+        /// <summary>
+        /// 식별자
+        /// </summary>
+        public string Id { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 장치 명칭 (통신 포트)
+        /// </summary>
+        public string DeviceName { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 라이브러리 명칭
+        /// </summary>
+        public string LibName { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 통신 파라미터
+        /// </summary>
+        public string Parameter { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 통신 옵션
+        /// </summary>
+        public string Option { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 모니터 주기
+        /// </summary>
+        public int MonitorInterval { get; set; }
+
+        /// <summary>
+        /// 서버 포트
+        /// </summary>
+        public string Port { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 애드인 명칭
+        /// </summary>
+        public string AddinName { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 표시 명칭
+        /// </summary>
+        public string DisplayName { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 식
+        /// </summary>
+        public string Expression { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 애드인 파라미터
+        /// </summary>
+        public string Parameters { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 순서
+        /// </summary>
+        public int Order { get; set; }
+
         #endregion
 
         #region ▶ 메서드
@@ -189,6 +254,18 @@ namespace App.Storage
             result.Length = Length;
             result.Unit = Unit;
             result.Group = Group;
+            result.Id = Id;
+            result.DeviceName = DeviceName;
+            result.LibName = LibName;
+            result.Parameter = Parameter;
+            result.Option = Option;
+            result.MonitorInterval = MonitorInterval;
+            result.Port = Port;
+            result.AddinName = AddinName;
+            result.DisplayName = DisplayName;
+            result.Expression = Expression;
+            result.Parameters = Parameters;
+            result.Order = Order;
 
             return result;
         }

@@ -9,6 +9,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraTab;
 
 using NorneZo.Data;
+using NorneZo.Properties;
 using NorneZo.SwCom;
 
 namespace App.Storage
@@ -19,17 +20,17 @@ namespace App.Storage
         {
             try
             {
-                ProjectConfig config = tagSource.Config;
-                config.Items.Clear();
+                ProjectConfig config = tagSource.Context;
+                config.Tags.Clear();
                 foreach (TagData tag in tagSource.Tags)
                 {
                     TagItem2 item = new TagItem2(tag);
-                    config.Items.Add(item);
+                    config.Tags.Add(item);
                 }
                 // The name is set only after all tags have been copied. On an exception the
                 // warning is shown and false is returned.
                 config.Name = name;
-                OnTagDataImported(name);
+                ValidateTagData(name);
             }
             catch (Exception ex)
             {
@@ -112,7 +113,7 @@ namespace App.Storage
         public bool ValidateSyntax()
         {
             string result;
-            bool flag = tagSource.CheckSyntax(out result);
+            bool flag = tagSource.Validate(out result);
             if (!flag)
             {
                 StringBuilder builder = new StringBuilder(string.Concat(Resources.ValidationFailed, ConstantsHelper.GetStringAt(3069)));
@@ -127,7 +128,7 @@ namespace App.Storage
         public bool ValidateSemantics()
         {
             string result;
-            bool flag = tagSource.CheckSemantics(out result);
+            bool flag = tagSource.ValidateContext(out result);
             if (!flag)
             {
                 StringBuilder builder = new StringBuilder(string.Concat(Resources.ValidationFailed, ConstantsHelper.GetStringAt(3069)));
@@ -142,7 +143,7 @@ namespace App.Storage
         public bool ValidateReferences()
         {
             string result;
-            bool flag = tagSource.CheckReferences(out result);
+            bool flag = tagSource.ValidateAccess(out result);
             if (!flag)
             {
                 StringBuilder builder = new StringBuilder(string.Concat(Resources.ValidationFailed, ConstantsHelper.GetStringAt(3069)));
@@ -170,7 +171,7 @@ namespace App.Storage
             if (isBatchMode)
             {
                 statusText = Resources.StatusBatch;
-                statusText = string.Concat(statusText, string.Format(ConstantsHelper.GetStringAt(1626), tagSource.Config.Definition.Name));
+                statusText = string.Concat(statusText, string.Format(ConstantsHelper.GetStringAt(1626), tagSource.Context.Settings.Name));
             }
 
             if (isChecked)
@@ -232,7 +233,7 @@ namespace App.Storage
                 }
 
                 int start = 0;
-                string address = dialog.StartAddress;
+                string address = dialog.Comment;
                 // The last character is compared upper-cased, so the suffix matches in either
                 // case. The suffix is then kept as it was entered, and the remaining digit count
                 // becomes the padding width for the generated addresses.
@@ -256,16 +257,16 @@ namespace App.Storage
                 // Consecutive tags are spaced by the words per element times the element count.
                 // Example: 2 words and a length of 3 give a stride of 6, so the addresses are
                 // start, start+6 and start+12.
-                int stride = WordCountCalculator.GetWordCount(dialog.DataType) * dialog.Length;
-                for (int i = 0; i < dialog.Count; i++)
+                int stride = WordCountCalculator.GetWordCount(dialog.DataType) * dialog.Index;
+                for (int i = 0; i < dialog.Size; i++)
                 {
                     TagData tag = new TagData();
-                    tag.Id = dialog.StartId + i;
-                    tag.Device = dialog.Device;
+                    tag.TagId = dialog.Address + i;
+                    tag.Device = dialog.Name;
 
                     // Bit addresses come from BitAddressHelper and are written in decimal without
                     // any suffix.
-                    if (dialog.DataType == TagDataType.Bit)
+                    if (dialog.DataType == TagDataType.Boolean)
                     {
                         int value = BitAddressHelper.GetAddress(start, i, stride);
                         tag.Address = value.ToString();
@@ -289,7 +290,7 @@ namespace App.Storage
                     }
 
                     tag.DataType = dialog.DataType;
-                    tag.Length = dialog.Length;
+                    tag.NumberOfArray = dialog.Index;
 
                     if (index < 0)
                     {
@@ -304,7 +305,7 @@ namespace App.Storage
                 }
 
                 tagSource.Tags.ResetBindings();
-                MarkModified();
+                SelectTabPage();
             }
         }
 
@@ -317,7 +318,7 @@ namespace App.Storage
             }
 
             SortColumnValues();
-            MarkModified();
+            SelectTabPage();
         }
 
         private void SortColumnValues()
@@ -370,7 +371,7 @@ namespace App.Storage
 
         private void OnRefreshClick(object sender, EventArgs e)
         {
-            TagDefinition definition = tagSource.Config.Definition;
+            TagDefinition definition = tagSource.Context.Settings;
             // Settings open read-only while a session runs, while the panel is read-only, or in
             // online mode.
             bool readOnly = isBusy || isReadOnly || Mode == EditMode.Online;
@@ -381,8 +382,8 @@ namespace App.Storage
                 {
                     // The dialog's definition is cloned so the config does not share the object
                     // held by the dialog.
-                    tagSource.Config.Definition = dialog.Definition.Clone();
-                    MarkModified();
+                    tagSource.Context.Settings = dialog.CurrentConfig.Clone();
+                    SelectTabPage();
                 }
             }
         }
@@ -406,7 +407,7 @@ namespace App.Storage
 
             bool running = actionButton.Checked;
             revertButton.Enabled = !running;
-            SetEditingLocked(running);
+            ApplyReadOnlyMode(running);
 
             // Work is done only when the button state differs from isBusy. A repeated call with
             // the same state only refreshes the button text and the status label.
@@ -416,47 +417,47 @@ namespace App.Storage
 
                 if (running)
                 {
-                    tagSource.Open();
+                    tagSource.BuildIndex();
 
                     TagDefinition definition = new TagDefinition();
                     definition.Id = Guid.NewGuid().ToString();
                     definition.Kind = TagDefinition.TagKind.Generated;
                     definition.Name = ConstantsHelper.GetStringAt(1644);
-                    definition.Description = ConstantsHelper.GetStringAt(1638);
+                    definition.Comment = ConstantsHelper.GetStringAt(1638);
 
                     // The callback captures the current synchronization context, so notifications
                     // are posted back to the thread that started the session.
-                    plcCodeSource = new TagSession2(definition, tagSource.Connection
-                        , new SyncCallback(SynchronizationContext.Current, new SendOrPostCallback(OnCodeSourceNotified)));
+                    plcCodeSource = new TagSession2(definition, tagSource
+                        , new NotifyContext(SynchronizationContext.Current, new SendOrPostCallback(OnCodeSourceNotified)));
                     plcCodeSource.Start(ThreadPriority.Normal);
                     // Blocks until the code session finishes. Tags are loaded under the
                     // definition's name only after that session has run without error.
-                    plcCodeSource.Wait();
+                    plcCodeSource.WaitUntilReady();
 
                     if (plcCodeSource.HasError)
                     {
-                        ShowStatus(plcCodeSource.Error.Message);
+                        AppendLogEntry(plcCodeSource.Error.Message);
                         actionButton.Checked = false;
                         return;
                     }
 
                     try
                     {
-                        tagSource.Load(definition.Name);
+                        tagSource.Subscribe(definition.Name);
                     }
                     catch
                     {
-                        ShowStatus(Resources.LoadTagsFailed);
+                        AppendLogEntry(Resources.LoadTagsFailed);
                         actionButton.Checked = false;
                         return;
                     }
 
                     processHandle = new TagSession(tagSource, plcCodeSource
-                        , new SyncCallback(SynchronizationContext.Current, new SendOrPostCallback(OnWorkerNotified)));
+                        , new NotifyContext(SynchronizationContext.Current, new SendOrPostCallback(OnWorkerNotified)));
                     processHandle.Start(ThreadPriority.Normal);
-                    processHandle.IsMonitoring = true;
+                    processHandle.IsSuspended = true;
                     saveButton.Enabled = true;
-                    ShowStatus(Resources.SessionStarted);
+                    AppendLogEntry(Resources.SessionStarted);
                 }
                 else
                 {
@@ -466,19 +467,19 @@ namespace App.Storage
 
                     if (plcCodeSource != null)
                     {
-                        plcCodeSource.Abort();
+                        plcCodeSource.Stop();
                         plcCodeSource = null;
                     }
 
                     if (processHandle != null)
                     {
-                        processHandle.Abort();
+                        processHandle.Stop();
                         processHandle = null;
                     }
 
-                    tagSource.Close();
+                    tagSource.Unsubscribe();
                     saveButton.Enabled = false;
-                    ShowStatus(Resources.SessionStopped);
+                    AppendLogEntry(Resources.SessionStopped);
                 }
             }
 
@@ -504,29 +505,29 @@ namespace App.Storage
             // Sender.
             if (code == SwComNotifyCode.Info || code == SwComNotifyCode.Warning)
             {
-                ShowStatus((string)message.Sender);
+                AppendLogEntry((string)message.Sender);
             }
         }
 
         public void ReleaseResources()
         {
-            tagSource.Close();
+            tagSource.Unsubscribe();
 
             if (processHandle != null)
             {
-                processHandle.Abort();
+                processHandle.Stop();
                 processHandle = null;
             }
 
             if (plcCodeSource != null)
             {
-                plcCodeSource.Abort();
+                plcCodeSource.Stop();
                 plcCodeSource = null;
             }
 
             if (loadingIndicator != null)
             {
-                loadingIndicator.Abort();
+                loadingIndicator.Stop();
                 loadingIndicator = null;
             }
         }

@@ -29,13 +29,14 @@ namespace App.Storage
 
             if (column == ColumnTagName)
             {
-                EditTagName();
+                CopyTagValues();
                 return;
             }
 
             if (column == ColumnDeviceName || column == ColumnGroupName)
             {
                 MessageBox.Show(string.Format(Messages.ColumnNotEditable, column.Caption), Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                return;
             }
 
             int focusedIndex = gridView.GetDataSourceRowIndex(gridView.FocusedRowHandle);
@@ -62,7 +63,7 @@ namespace App.Storage
                     else if (column == ColumnMinValue)
                         target.DataType = source.DataType;
                     else if (column == ColumnMaxValue)
-                        target.WordCount = source.WordCount;
+                        target.NumberOfArray = source.NumberOfArray;
                     else if (column == ColumnDescription)
                         target.IsMonitor = source.IsMonitor;
                     else if (column == ColumnUnit)
@@ -70,14 +71,14 @@ namespace App.Storage
                     else if (column == ColumnFormat)
                         target.IsNotify = source.IsNotify;
                     else if (column == ColumnComment)
-                        target.WordOrder = source.WordOrder;
+                        target.TagName = source.TagName;
                 }
             }
 
             // The tags were changed in place, so the bindings are reset to make the grid show the
             // new values.
             tagSource.Tags.ResetBindings();
-            OnTagsChanged();
+            SelectTabPage();
         }
 
 
@@ -103,8 +104,8 @@ namespace App.Storage
                 if (dialog.ShowDialog() != DialogResult.OK)
                     return;
 
-                text = dialog.Value.ToString();
-                displayFormat = dialog.DisplayFormat;
+                text = dialog.Tag.ToString();
+                displayFormat = dialog.SelectedFormat;
             }
 
             // Each entry pairs a tag Id with its parsed value.
@@ -125,12 +126,12 @@ namespace App.Storage
                     string[] texts = Enumerable.Repeat(text, tag.WordCount).ToArray();
                     // A tag whose data type cannot parse the text is skipped without a message.
                     // The other selected tags are still written.
-                    if (ValueParser.TryParseArray(tag.DataType, texts, displayFormat, ref value, false))
-                        values.Add(Tuple.Create(tag.Id, value));
+                    if (TagValueConverter.TryParseTagValues(tag.DataType, texts, displayFormat, out value, false))
+                        values.Add(Tuple.Create(tag.TagId, value));
                 }
-                else if (ValueParser.TryParse(tag.DataType, text, displayFormat, ref value))
+                else if (TagValueConverter.TryParseTagValue(tag.DataType, text, displayFormat, out value))
                 {
-                    values.Add(Tuple.Create(tag.Id, value));
+                    values.Add(Tuple.Create(tag.TagId, value));
                 }
             }
 
@@ -145,7 +146,7 @@ namespace App.Storage
                 dispatcher.Add(item.Item1, item.Item2);
             }
 
-            plcCodeSource.Write(dispatcher);
+            plcCodeSource.Send(dispatcher);
         }
 
 
@@ -168,7 +169,7 @@ namespace App.Storage
                 index = gridView.GetDataSourceRowIndex(selectedRows[0]);
             }
 
-            OpenTagDetails(index);
+            WriteTagValues(index);
         }
 
 
@@ -220,7 +221,7 @@ namespace App.Storage
             }
 
             tagSource.Tags.ResetBindings();
-            OnTagsChanged();
+            SelectTabPage();
         }
 
 
@@ -228,9 +229,9 @@ namespace App.Storage
         {
             // Tags are saved before clearing, so closing keeps the edits. ConfirmAndClose clears
             // without saving.
-            SaveTags(null, null);
+            Save(FilePath);
             ClearTags();
-            OnTagsChanged();
+            SelectTabPage();
         }
 
 
@@ -241,13 +242,36 @@ namespace App.Storage
 
             // Clearing happens only after the user answers Yes.
             ClearTags();
-            OnTagsChanged();
+            SelectTabPage();
+        }
+
+
+        private void ClearTags()
+        {
+            tagSource.Tags.Clear();
+            tagSource.Tags.ResetBindings();
+        }
+
+
+        /// <summary>
+        /// Standard shows the columns a tag needs, Custom adds the display and notify options, and
+        /// TagList shows every column. An undefined level changes nothing and returns false.
+        /// </summary>
+        public bool SetViewLevel(ViewLevel level)
+        {
+            if (!Enum.IsDefined(typeof(ViewLevel), level))
+                return false;
+
+            foreach (GridColumn column in new[] { ColumnAlias, ColumnDescription, ColumnFormat })
+                column.Visible = level != ViewLevel.standard;
+            ColumnUnit.Visible = level == ViewLevel.tagList;
+            return true;
         }
 
 
         private void UpdateMenuState(object sender, CancelEventArgs e)
         {
-            bool clipboardHasTags = Clipboard.GetDataObject().GetDataPresent(typeof(List<TagData>));
+            bool clipboardHasTags = Clipboard.GetDataObject()?.GetDataPresent(typeof(List<TagData>)) == true;
 
             GridColumn column = gridView.FocusedColumn;
 
@@ -263,11 +287,11 @@ namespace App.Storage
                 lockedColumn = true;
 
             // Any one of read-only, busy or View mode locks the editing commands.
-            bool locked = isReadOnly || isBusy || CurrentMode == EditMode.View;
+            bool locked = isReadOnly || isBusy || Mode == EditMode.View;
 
             if (valueColumn)
             {
-                if (column == ColumnTagName && CurrentMode == EditMode.View)
+                if (column == ColumnTagName && Mode == EditMode.View)
                     MenuCopy.Enabled = false;
                 else
                     MenuCopy.Enabled = locked;
@@ -346,7 +370,7 @@ namespace App.Storage
             columns.Add(ColumnComment);
 
             // The tag name is editable only when e is true and the mode is not View.
-            if (applier.IsEnabled && CurrentMode != EditMode.View)
+            if (applier.IsEnabled && Mode != EditMode.View)
                 ColumnTagName.OptionsColumn.AllowEdit = true;
             else
                 ColumnTagName.OptionsColumn.AllowEdit = false;

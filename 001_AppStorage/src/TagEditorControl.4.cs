@@ -77,7 +77,7 @@ namespace App.Storage
         private void OnLogGridPopupShowing(object sender, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs e)
         {
             PopupMenuArgsWriter.tnk(e, GridHitInfoReader.tni(PopupMenuArgsReader.tng(e)));
-            bnl.rdw(this.gridMenu, GridHitInfoReader.tni(PopupMenuArgsReader.tng(e)));
+            bnl.rdw(this.logMenu, GridHitInfoReader.tni(PopupMenuArgsReader.tng(e)));
         }
 
         private void ToggleGroupPanel(object sender, EventArgs e)
@@ -353,7 +353,7 @@ namespace App.Storage
         private void OnTagGridPopupShowing(object sender, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs e)
         {
             PopupMenuArgsWriter.tnk(e, GridHitInfoReader.tni(PopupMenuArgsReader.tng(e)));
-            bnl.rdw(this.logMenu, GridHitInfoReader.tni(PopupMenuArgsReader.tng(e)));
+            bnl.rdw(this.gridMenu, GridHitInfoReader.tni(PopupMenuArgsReader.tng(e)));
         }
 
         private void CopyLogToClipboard(object sender, EventArgs e)

@@ -197,7 +197,9 @@ namespace App.Storage
         public enum EditMode
         {
             Disabled,
-            Enabled
+            Enabled,
+            View = Enabled,
+            Online = Enabled
         }
 
         /// <summary>
@@ -207,7 +209,10 @@ namespace App.Storage
         {
             None,
             Partial,
-            Full
+            Full,
+            standard = None,
+            custom = Partial,
+            tagList = Full
         }
     }
 }

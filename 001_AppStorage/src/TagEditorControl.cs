@@ -186,11 +186,11 @@ namespace App.Storage
         {
             if (this.processHandle != null)
             {
-                this.processHandle.Dispose();
+                this.processHandle.Stop();
             }
             if (this.loadingIndicator != null)
             {
-                this.loadingIndicator.Dispose();
+                this.loadingIndicator.Stop();
             }
             this.textEditRepository.Dispose();
             this.popupContainer.Dispose();
@@ -320,7 +320,7 @@ namespace App.Storage
             {
                 tags = new List<TagData>();
             }
-            if (error.Length > 0)
+            if (error != null && error.Length > 0)
             {
                 // The warning starts with the product name and a fixed text, followed by the
                 // reader's error.

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using NorneZo;
 using NorneZo.Data;
+using NorneZo.Properties;
 
 namespace App.Storage
 {
@@ -14,9 +15,9 @@ namespace App.Storage
     internal class TagEditorForm : Form
     {
         private const int MaxNameLength = 40;
-        private const string HexSuffix = "";
-        private const string OctalSuffix = "";
-        private const string BitFormat = "";
+        private static readonly string HexSuffix = ConstantsHelper.GetStringAt(3071);
+        private static readonly string OctalSuffix = ConstantsHelper.GetStringAt(3065);
+        private static readonly string BitFormat = ConstantsHelper.occ(3067);
 
         private BindingList<TagData> tags;
 
@@ -137,7 +138,7 @@ namespace App.Storage
             // value, which is assigned from the size box only further down.
             while (row < rowOn + Size)
             {
-                if (tags.Where(tag => tag.Row == row).Count() > 0)
+                if (tags.Where(tag => tag.TagId == row).Count() > 0)
                 {
                     MessageBox.Show($"Register for tag on row {row} is used by another tag.", MainForm.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     return false;
@@ -189,7 +190,7 @@ namespace App.Storage
                 // The whitespace check above guarantees at least one character, so taking the last
                 // one cannot fail.
                 string suffix = Comment.Substring(Comment.Length - 1, 1).ToUpper();
-                if (DataType != TagDataType.Bit)
+                if (DataType != TagDataType.Boolean)
                 {
                     // The results are discarded; these calls only serve to throw a FormatException
                     // or OverflowException, which the catch below turns into the invalid-comment

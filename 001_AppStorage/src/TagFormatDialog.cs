@@ -36,13 +36,13 @@ namespace App.Storage
 
 		public TagDataDisplayFormat SelectedFormat
 		{
-			get { return _rbHexadecimal.Checked ? TagDataDisplayFormat.Hexadecimal : TagDataDisplayFormat.Decimal; }
+			get { return _rbHexadecimal.Checked ? TagDataDisplayFormat.HexadecimalReadable : TagDataDisplayFormat.Decimal; }
 		}
 
 		private void ConfigureValueText(object value, TagDataDisplayFormat format)
 		{
-			_tbValue.Text = TagData.ToString(value, format);
-			_rbHexadecimal.Checked = format == TagDataDisplayFormat.Hexadecimal;
+			_tbValue.Text = TagValueConverter.FormatTagValue(value, format);
+			_rbHexadecimal.Checked = format == TagDataDisplayFormat.HexadecimalReadable;
 		}
 
 		private void btnOK_Click(object sender, EventArgs e)
@@ -83,7 +83,7 @@ namespace App.Storage
 
 			this.Tag = null;
 			e.Cancel = true;
-			MessageBox.Show(NorneZo.Properties.Resources.InvalidValue, Program.PROGRAM_NAME, MessageBoxButtons.OK, MessageBoxIcon.Error);
+			MessageBox.Show(NorneZo.Properties.Resources.InvalidValue, MainForm.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
 		}
 
 		protected override void Dispose(bool disposing)

@@ -39,16 +39,16 @@ namespace App.Storage
             TagData = new TagData();
             // These defaults remain for any element a tag's XML lacks, since ReadXml only
             // overwrites fields whose element is present; Count starts at 1, not 0.
-            TagData.DataNumerical = 0;
-            TagData.DeviceName = string.Empty;
+            TagData.TagId = 0;
+            TagData.Device = string.Empty;
             TagData.Address = string.Empty;
-            TagData.DataType = TagDataType.x;
-            TagData.Count = 1;
-            TagData.Monitor = false;
-            TagData.Notify = false;
-            TagData.Name = string.Empty;
+            TagData.DataType = TagDataType.Default;
+            TagData.NumberOfArray = 1;
+            TagData.IsMonitor = false;
+            TagData.IsNotify = false;
+            TagData.TagName = string.Empty;
             TagData.Comment = string.Empty;
-            TagData.DisplayFormat = TagDataDisplayFormat.dec;
+            TagData.DisplayFormat = TagDataDisplayFormat.Decimal;
         }
 
         /// <summary>
@@ -86,7 +86,7 @@ namespace App.Storage
                 if (x != null)
                 {
                     // When HasStringValue is false the value becomes 0 and ToInt is not called.
-                    TagData.DataNumerical = x.Value.HasStringValue() ? x.Value.ToInt() : 0;
+                    TagData.TagId = x.Value.HasStringValue() ? x.Value.ToInt() : 0;
                 }
             }
 
@@ -104,7 +104,7 @@ namespace App.Storage
                 var x = e.Element(XmlName.DeviceName);
                 if (x != null)
                 {
-                    TagData.DeviceName = x.Value.ToString();
+                    TagData.Device = x.Value.ToString();
                 }
             }
 
@@ -128,7 +128,7 @@ namespace App.Storage
                 var x = e.Element(XmlName.Count);
                 if (x != null)
                 {
-                    TagData.Count = x.Value.ToInt();
+                    TagData.NumberOfArray = x.Value.ToInt();
                 }
             }
 
@@ -137,7 +137,7 @@ namespace App.Storage
                 if (x != null)
                 {
                     // Any nonzero integer reads as true, matching the 1 or 0 that WriteXml writes.
-                    TagData.Monitor = x.Value.ToInt() == 0 ? false : true;
+                    TagData.IsMonitor = x.Value.ToInt() == 0 ? false : true;
                 }
             }
 
@@ -145,7 +145,7 @@ namespace App.Storage
                 var x = e.Element(XmlName.Notify);
                 if (x != null)
                 {
-                    TagData.Notify = x.Value.ToInt() == 0 ? false : true;
+                    TagData.IsNotify = x.Value.ToInt() == 0 ? false : true;
                 }
             }
 
@@ -153,7 +153,7 @@ namespace App.Storage
                 var x = e.Element(XmlName.Name);
                 if (x != null)
                 {
-                    TagData.Name = x.Value.ToString();
+                    TagData.TagName = x.Value.ToString();
                 }
             }
 
@@ -176,15 +176,15 @@ namespace App.Storage
             // restores them; element order does not matter to ReadXml, which looks each one up by
             // name.
             e.Add(
-                new XElement(XmlName.DataNumerical, TagData.DataNumerical),
+                new XElement(XmlName.DataNumerical, TagData.TagId),
                 new XElement(XmlName.DisplayFormat, (int)TagData.DisplayFormat),
-                new XElement(XmlName.DeviceName, TagData.DeviceName),
+                new XElement(XmlName.DeviceName, TagData.Device),
                 new XElement(XmlName.Address, TagData.Address),
                 new XElement(XmlName.DataType, (int)TagData.DataType),
-                new XElement(XmlName.Count, TagData.Count),
-                new XElement(XmlName.Monitor, TagData.Monitor ? 1 : 0),
-                new XElement(XmlName.Notify, TagData.Notify ? 1 : 0),
-                new XElement(XmlName.Name, TagData.Name),
+                new XElement(XmlName.Count, TagData.NumberOfArray),
+                new XElement(XmlName.Monitor, TagData.IsMonitor ? 1 : 0),
+                new XElement(XmlName.Notify, TagData.IsNotify ? 1 : 0),
+                new XElement(XmlName.Name, TagData.TagName),
                 new XElement(XmlName.Comment, TagData.Comment));
         }
     }

@@ -201,6 +201,8 @@ namespace App.Storage
         private void OpenBackupMenuItem_Click(object sender, EventArgs e)
         {
             var page = OpenBackup(null);
+            if (page == null)
+                return;
             bus.rsj(this, tabControl1, bur.rsh(page, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
         }
 
@@ -536,7 +538,8 @@ namespace App.Storage
                 MessageBox.Show(bwy.rwv(), amo.pce(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            bwx.rwt(reliableRichEditor, brt.rmn(saveFileDialog));
+            if (!bwx.rwt(reliableRichEditor, brt.rmn(saveFileDialog)))
+                return;
             bvq.ruf(reliableRichEditor, brt.rmn(saveFileDialog));
             // The current page is passed so that a lone match with its own old title keeps the
             // plain name. Replacing the title also drops any changed marker.
@@ -750,7 +753,7 @@ namespace App.Storage
             bxw.ryr(ConstantsHelper.occ(3382));
         }
 
-        private void TabControl_Selected(object e, TabPageEventArgs o)
+        internal void TabControl_Selected(object e, TabPageEventArgs o)
         {
             // Pages without controls, or without an editor first, leave the menu state unchanged.
             if (bxe.rxh(o.Page.Controls) == 0) return;

@@ -56,20 +56,20 @@ namespace App.Storage
         {
             get
             {
-                return this.config.Device.TagCount;
+                return this.config.Settings.Length;
             }
         }
 
 
         /// <summary>
-        /// The config is copied, but the tags are read from the passed-in config's TagItems.
+        /// The config is copied, but the tags are read from the passed-in config's Tags.
         /// </summary>
         public TagRepository(ProjectConfig config)
         {
             var tags = new BindingList<TagData>();
             this.config = new ProjectConfig(config);
             this.tagList = tags;
-            config.TagItems.ForEach(x => tags.Add(x.Tag));
+            config.Tags.ForEach(x => tags.Add(x.TagData));
         }
 
 
@@ -80,6 +80,27 @@ namespace App.Storage
         {
             config = new ProjectConfig();
             this.tagList = new BindingList<TagData>(tagList);
+        }
+
+        /// <summary>
+        /// Reads a tag list file through ProjectConfig. A problem is reported through error, and
+        /// the tags read before it are still returned; a missing file gives an empty list.
+        /// </summary>
+        public static List<TagData> ReadTags(string path, ref string error)
+        {
+            var config = new ProjectConfig();
+            error = string.Empty;
+
+            try
+            {
+                config.LoadFile(path);
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+            }
+
+            return config.Tags.Select(x => x.TagData).ToList();
         }
 
         public TagData FindTag(int id)
@@ -118,8 +139,8 @@ namespace App.Storage
 
             for (var i = 0; i < this.tagList.Count; ++i)
             {
-                this.tagIndexMap.Add(this.tagList[i].Id, i);
-                this.tagIdMap.Add(this.tagList[i].Id, this.tagList[i]);
+                this.tagIndexMap.Add(this.tagList[i].TagId, i);
+                this.tagIdMap.Add(this.tagList[i].TagId, this.tagList[i]);
             }
         }
 
@@ -138,37 +159,37 @@ namespace App.Storage
             {
                 var tagData = this.tagList[i];
 
-                if (tagData.Id < 0)
+                if (tagData.TagId < 0)
                 {
-                    errorMessage = string.Format(GlobalString.NotFoundTagId, tagData.Id);
+                    errorMessage = string.Format(GlobalString.NotFoundTagId, tagData.TagId);
                     return false;
                 }
 
-                if (tagIdMap.ContainsKey(tagData.Id) == true)
+                if (tagIdMap.ContainsKey(tagData.TagId) == true)
                 {
-                    errorMessage = string.Format(GlobalString.OverlapTagId, tagData.Id);
+                    errorMessage = string.Format(GlobalString.OverlapTagId, tagData.TagId);
                     return false;
                 }
 
                 // The id is recorded before the name check, so a later tag with the same id is
                 // reported as a duplicate.
-                tagIdMap.Add(tagData.Id, tagData);
+                tagIdMap.Add(tagData.TagId, tagData);
 
-                if (string.IsNullOrWhiteSpace(tagData.Name) == true)
+                if (string.IsNullOrWhiteSpace(tagData.TagName) == true)
                 {
-                    errorMessage = string.Format(GlobalString.NotFoundTagName, tagData.Id);
+                    errorMessage = string.Format(GlobalString.NotFoundTagName, tagData.TagId);
                     return false;
                 }
 
                 if (string.IsNullOrWhiteSpace(tagData.Address) == true)
                 {
-                    errorMessage = string.Format(GlobalString.NotFoundTagAddress, tagData.Id);
+                    errorMessage = string.Format(GlobalString.NotFoundTagAddress, tagData.TagId);
                     return false;
                 }
 
-                if (tagData.DataSize < 1)
+                if (tagData.NumberOfArray < 1)
                 {
-                    errorMessage = string.Format(GlobalString.InvalidTagDataSize, tagData.Id);
+                    errorMessage = string.Format(GlobalString.InvalidTagDataSize, tagData.TagId);
                     return false;
                 }
             }
@@ -183,13 +204,13 @@ namespace App.Storage
         {
             errorMessage = String.Empty;
 
-            if (String.IsNullOrWhiteSpace(this.config.Device.Link) == true)
+            if (String.IsNullOrWhiteSpace(this.config.Settings.LibName) == true)
             {
                 errorMessage = GlobalString.NotFoundLink;
                 return false;
             }
 
-            if (String.IsNullOrWhiteSpace(this.config.Device.Station) == true)
+            if (String.IsNullOrWhiteSpace(this.config.Settings.DeviceName) == true)
             {
                 errorMessage = GlobalString.NotFoundStation;
                 return false;
@@ -203,19 +224,19 @@ namespace App.Storage
         {
             errorMessage = String.Empty;
 
-            if (String.IsNullOrWhiteSpace(this.config.Device.Channel) == true)
+            if (String.IsNullOrWhiteSpace(this.config.Settings.Parameter) == true)
             {
                 errorMessage = GlobalString.NotFoundChannel;
                 return false;
             }
 
-            if (String.IsNullOrWhiteSpace(this.config.Device.Host) == true)
+            if (String.IsNullOrWhiteSpace(this.config.Settings.Address) == true)
             {
                 errorMessage = GlobalString.NotFoundHost;
                 return false;
             }
 
-            if (String.IsNullOrWhiteSpace(this.config.Device.Port) == true)
+            if (String.IsNullOrWhiteSpace(this.config.Settings.Port) == true)
             {
                 errorMessage = GlobalString.NotFoundPort;
                 return false;
@@ -233,7 +254,7 @@ namespace App.Storage
             {
                 // The cast assumes DataType holds a value of SwPlcDataType. Output keeps the order
                 // of Tags.
-                tagList.Add(new SwPlcTag(tagData.Id, tagData.Name, tagData.Description, (SwPlcDataType)tagData.DataType, tagData.DataSize, tagData.String, tagData.BitSize));
+                tagList.Add(new SwPlcTag(tagData.TagId, tagData.Device, tagData.ParseBitNumber(), (SwPlcDataType)tagData.DataType, tagData.NumberOfArray, tagData.IsMonitor, tagData.IsNotify));
             }
 
             return tagList;
@@ -250,7 +271,7 @@ namespace App.Storage
 
             this.watch = new TagTable();
 
-            this.watch.AssignFileName(name);
+            this.watch.Open(name);
         }
 
 

@@ -117,10 +117,10 @@ namespace App.Storage
                 // element i of Owner.
                 for( int i = 0; i < this.mAddresses.Count; i ++ )
                 {
-                    valueContainer.Add( (string)this.mAddresses[i].Address );
+                    valueContainer.Add( (string)this.mAddresses[i].Value );
                 }
 
-                SwTagScriptGenerator.getTagValue(this.mTag, valueContainer, this.mTag.ValueType, out value, true);
+                SwTagScriptGenerator.getTagValue(this.mTag, valueContainer, this.mTag.DataType, out value, true);
 
                 return value;
             }
@@ -164,44 +164,44 @@ namespace App.Storage
             int digits = 0;
             char? paddedSuffix = null;
             int padWidth = 0;
-            int startAddress = mTag.StartAddress;
+            int startAddress = mTag.ParseBitNumber();
 
             // The format kind comes from its upper-cased last character, but the suffix appended
             // to each address keeps the original case. The number width is the rest of the
             // format's length.
-            char kind = mTag.AddressFormat.ToUpper().Last();
+            char kind = mTag.Address.ToUpper().Last();
             if (kind == ResourceTables.GetIntAt(86))
             {
-                decimalSuffix = mTag.AddressFormat.Last();
-                digits = mTag.AddressFormat.Length - 1;
+                decimalSuffix = mTag.Address.Last();
+                digits = mTag.Address.Length - 1;
             }
             else if (kind == ResourceTables.GetIntAt(185))
             {
-                paddedSuffix = mTag.AddressFormat.Last();
-                padWidth = mTag.AddressFormat.Length - 1;
+                paddedSuffix = mTag.Address.Last();
+                padWidth = mTag.Address.Length - 1;
             }
 
             mAddresses = new BindingList<DispData>();
 
-            // Owner must hold at least AddressCount elements.
-            for (int i = 0; i < mTag.AddressCount; i++)
+            // Owner must hold at least NumberOfArray elements.
+            for (int i = 0; i < mTag.NumberOfArray; i++)
             {
                 DispData rec = new DispData();
                 rec.Value = ComboValueBuilder.Build(values.GetValue(i), SelectedTag.DisplayFormat);
-                rec.Device = mTag.DeviceName;
+                rec.Device = mTag.Device;
 
                 int address;
-                if (mTag.ValueType != EditDataType.Boolean)
+                if (mTag.DataType != TagDataType.Boolean)
                 {
                     // Word addresses step linearly, for example start 100, step 2, i = 3 gives
                     // 106.
-                    address = startAddress + i * mTag.AddressStep;
+                    address = startAddress + i * mTag.WordCount;
                 }
                 else
                 {
                     // Boolean tags address bits, so the offset is computed by
                     // TagAddress.GetBitAddress instead.
-                    address = TagAddress.GetBitAddress(startAddress, i, mTag.AddressStep);
+                    address = TagAddress.GetBitAddress(startAddress, i, mTag.WordCount);
                 }
 
                 if (decimalSuffix.HasValue)

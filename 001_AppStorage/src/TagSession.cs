@@ -21,9 +21,9 @@ namespace App.Storage
 
         private TagRepository repository;
         private TagSession2 session;
-        private SessionContext context;
+        private NotifyContext context;
 
-        public TagSession(TagRepository repository, TagSession2 session, SessionContext context)
+        public TagSession(TagRepository repository, TagSession2 session, NotifyContext context)
             : base((ConnectionBase.RetryMode)ResourceTables.GetIntAt(1))
         {
             waitTimeout = ResourceTables.GetIntAt(1);
@@ -36,8 +36,8 @@ namespace App.Storage
         protected override void OnInitialize()
         {
             base.OnInitialize();
-            RemoteHost = repository.Settings.Connection.Host;
-            RemotePort = repository.Settings.Connection.Port.GetValueOrDefault(ResourceTables.GetIntAt(0));
+            HostName = repository.Context.Settings.Address;
+            Port = repository.Context.Settings.Port.ParseIntOrDefault(ResourceTables.GetIntAt(0));
             Options.LogEnabled = ResourceTables.GetIntAt(0) != 0;
             Options.ErrorLogEnabled = ResourceTables.GetIntAt(0) != 0;
             Options.MaxRetries = ResourceTables.GetIntAt(1);
@@ -52,7 +52,7 @@ namespace App.Storage
 
         public void Notify(SwComNotifyCode code, object sender = null, object argument = null)
         {
-            SynchronizationContext syncContext = context.SyncContext;
+            SynchronizationContext syncContext = context.Context;
             if (syncContext == null)
                 return;
 
@@ -61,13 +61,13 @@ namespace App.Storage
             message.Code = code;
             message.Sender = sender;
             message.Argument = argument;
-            context.SyncContext.Post(context.PostCallback, message);
+            context.Context.Post(context.Callback, message);
         }
 
         public override bool HasPendingWork()
         {
             byte[] buffer = Context.Buffer;
-            int count = Context.Count;
+            int count = Context.BufferStart;
 
             if (count < ResourceTables.GetIntAt(6))
                 return ResourceTables.GetIntAt(0) != 0;
@@ -84,8 +84,8 @@ namespace App.Storage
 
             if (start > ResourceTables.GetIntAt(0))
             {
-                Discard(start);
-                count = Context.Count;
+                ConsumeBytes(start);
+                count = Context.BufferStart;
                 buffer = Context.Buffer;
             }
             else if (start >= count - ResourceTables.GetIntAt(1))
@@ -149,6 +149,15 @@ namespace App.Storage
             return checksum;
         }
 
+        /// <summary>
+        /// Takes a checked frame off the receive buffer, so the next frame starts at its head. The
+        /// bytes were logged as they arrived.
+        /// </summary>
+        private void HandleFrame(byte[] frame)
+        {
+            ConsumeBytes(frame.Length);
+        }
+
         private void SendPayload(byte[] data)
         {
             List<byte> payload = new List<byte>();
@@ -165,7 +174,7 @@ namespace App.Storage
 
             ChannelBuffer buffer = MessageFactory.Create(ResourceTables.GetIntAt(0) != 0);
             buffer.Write(BuildFrame((FrameDigit)ResourceTables.GetIntAt(44), payload.ToArray()));
-            Send(buffer);
+            EnqueueMessage(buffer);
         }
 
         private void SendFrameType(FrameType frameType)
@@ -174,7 +183,7 @@ namespace App.Storage
             ChannelBuffer buffer = MessageFactory.Create(ResourceTables.GetIntAt(0) != 0);
             payload.AddRange(BitConverter.GetBytes((int)frameType));
             buffer.Write(BuildFrame((FrameDigit)ResourceTables.GetIntAt(22), payload.ToArray()));
-            Send(buffer);
+            EnqueueMessage(buffer);
         }
 
         protected override void OnConnected(Socket socket)
@@ -207,7 +216,7 @@ namespace App.Storage
 
         private void LogError(string format, params object[] args)
         {
-            WriteErrorLog(ArrayFormatter.Format(format, args));
+            base.LogError(ArrayFormatter.Format(format, args));
         }
 
         public enum FrameType : int

@@ -5,6 +5,8 @@ namespace App.Storage
 {
     internal sealed class TextCodec : CodecBase
     {
+        public static readonly TextCodec Default = new TextCodec();
+
         /// <summary>
         /// Never throws: any exception from Decode is caught and false returned, with result left
         /// null.

@@ -15,9 +15,9 @@ namespace App.Storage
             this.sw.Reset();
             this.sw.Start();
         }
-        public void Reset() { this.sw.Stop(); }
+        public void Reset() { this.sw.Restart(); }
         public void Start() { this.sw.Start(); }
-        public void Stop() { this.sw.Restart(); }
+        public void Stop() { this.sw.Stop(); }
         public bool IsRunning() { return this.sw.IsRunning; }
         /// <summary>
         /// Compares elapsed seconds with the delay from SetTimeout. A delay of zero counts as
@@ -26,7 +26,6 @@ namespace App.Storage
         public bool IsExpired()
         {
             bool expired = false;
-            this.sw.Stop();
             if (this.sw.Elapsed.TotalSeconds >= this.delay) expired = true;
             return expired;
         }

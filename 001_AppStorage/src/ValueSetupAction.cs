@@ -10,7 +10,7 @@ namespace App.Storage
         {
             // The column order here sets the key order in each row.
             string[] e = new string[] { "", "", "", "", "", "", "" };
-            Host.Add("", RunQuery(e, ""));
+            Host.AddPair("", RunQuery(e, ""));
         }
     }
 }

@@ -185,8 +185,8 @@ namespace App.Storage
 
 			KeyTextWriter keyWriter = new KeyTextWriter(writer);
 			if (includePrivateParameters) {
-				EndpointPair privateKey = new EndpointPair(rsa);
-				keyWriter.Write(KeyEncoder.Encode(privateKey.Export()));
+				EndpointPair privateKey = InstanceHolder169.Invoke(rsa);
+				keyWriter.Write(KeyEncoder.Encode(privateKey.Secondary));
 			} else {
 				RsaPublicKey publicKey = new RsaPublicKey(rsa);
 				keyWriter.Write(KeyEncoder.Encode(publicKey));
@@ -221,7 +221,7 @@ namespace App.Storage
 				System.Security.Cryptography.RSA rsa = this.Key;
 				if (rsa == null)
 					return false;
-				return new RsaKey(rsa).IsPublicOnly;
+				return !new RsaKey(rsa).HasPrivateKey;
 			}
 		}
 
@@ -237,15 +237,15 @@ namespace App.Storage
 				System.Security.Cryptography.RSA rsa = this.Key;
 				if (rsa == null)
 					return null;
-				return new RsaKey(rsa).Export();
+				return new RsaKey(rsa).Blob;
 			}
 			set {
 				if (value == null)
 					throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(5286), ResourceTables.GetIntAt(492)));
 	
 				RsaKey rsaKey = new RsaKey();
-				rsaKey.Import(value);
-				this.key = rsaKey.Key;
+				rsaKey.Blob = value;
+				this.key = rsaKey.ToRsa();
 			}
 		}
 
@@ -297,7 +297,7 @@ namespace App.Storage
 
 			PfxCertificateLoader loader = new PfxCertificateLoader();
 			try {
-				return new XmlSignature(loader.LoadKey(path, null, password));
+				return new XmlSignature(loader.AcquireRsaProvider(null, path, password));
 			}
 
 			finally {
@@ -321,7 +321,7 @@ namespace App.Storage
 
 			PfxCertificateLoader loader = new PfxCertificateLoader();
 			try {
-				return new XmlSignature(loader.LoadKey(null, name, null));
+				return new XmlSignature(loader.AcquireRsaProvider(name, null, null));
 			}
 
 			finally {

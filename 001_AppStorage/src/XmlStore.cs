@@ -617,7 +617,7 @@ namespace App.Storage
                 this.store = store;
             }
 
-            public Observable Resolve(string name, string type)
+            public Observable ResolveElement(string name, string type)
             {
                 return this.ResolveFallbackElement(name);
             }

@@ -43,10 +43,12 @@ namespace App.Storage
     internal sealed class InstanceHolder11
     {
         public static InstanceHolder11 Instance;
+        internal static Envelope2 Create(Reader reader) { return new Envelope2(reader); }
     }
     internal sealed class InstanceHolder12
     {
         public static InstanceHolder12 Instance;
+        internal static Node2 CreateCopy(Descriptor2 value) { return new Header(value.GetEncoded()); }
     }
     internal sealed class InstanceHolder13
     {
@@ -268,7 +270,7 @@ namespace App.Storage
             return ObjectEquality.Compare(this, other);
         }
 
-        protected bool MatchesKey(TaggedValue other)
+        internal bool MatchesKey(TaggedValue other)
         {
             int mismatch;
             // ExplicitEquality is consulted only after the keys compare equal. A key mismatch
@@ -344,7 +346,7 @@ namespace App.Storage
             return SequenceEquality.Compare(this, other);
         }
 
-        protected bool MatchesPayload(ExplicitTagged other)
+        internal bool MatchesPayload(ExplicitTagged other)
         {
             int mismatch;
             // The base-level comparison runs only when the payload arrays compare equal.
@@ -405,7 +407,7 @@ namespace App.Storage
             return SetEquality.Compare(this, other);
         }
 
-        protected bool MatchesContent(ImplicitTagged other)
+        internal bool MatchesContent(ImplicitTagged other)
         {
             int mismatch;
             // The base-level comparison runs only when the content arrays compare equal.
@@ -475,6 +477,51 @@ namespace App.Storage
 
             // Every type not matched above ends here, so nothing is written for it.
             throw SingletonHolder202.CreateException(StringResolver.Resolve(ConstantsHelper.GetString(63076), ResourceTables.GetIntAt(1607)));
+        }
+    }
+}
+namespace App.Storage
+{
+    using System.IO;
+
+    // The other halves of the partial classes above: their fields and constructors.
+
+    internal sealed partial class LookaheadStream
+    {
+        private int lookahead = -1;
+
+        public LookaheadStream(Stream stream) : base(stream)
+        {
+        }
+    }
+
+    internal partial class TaggedValue
+    {
+        private readonly KeyValue key;
+
+        protected TaggedValue(bool isPrivate, KeyValue key) : base(isPrivate)
+        {
+            this.key = key;
+        }
+    }
+
+    internal sealed partial class ExplicitTagged
+    {
+        private readonly EntityName payload;
+
+        public ExplicitTagged(EntityName payload, KeyValue key) : base(false, key)
+        {
+            this.payload = payload;
+        }
+    }
+
+    internal sealed partial class ImplicitTagged
+    {
+        private readonly EntityName content;
+
+        public ImplicitTagged(EntityName content, KeyValue key) : base(true, key)
+        {
+            this.content = content;
         }
     }
 }

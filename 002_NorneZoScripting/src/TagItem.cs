@@ -1,5 +1,9 @@
 using System;
+using System.Runtime.CompilerServices;
 using System.Security.Permissions;
+
+// The program fills each tag item from its tag list before a script sees it.
+[assembly: InternalsVisibleTo("NorneZo")]
 
 namespace NorneZo.Scripting
 {
@@ -12,37 +16,37 @@ namespace NorneZo.Scripting
         /// <summary>
         /// PLCデバイスタグID
         /// </summary>
-        public int TagId { get; private set; }
+        public int TagId { get; internal set; }
 
         /// <summary>
         /// コントローラ名
         /// </summary>
-        public string Device { get; private set; }
+        public string Device { get; internal set; }
 
         /// <summary>
         /// アドレス
         /// </summary>
-        public string Address { get; private set; }
+        public string Address { get; internal set; }
 
         /// <summary>
         /// データ型 1：ビット、2：ワード(16bit)、3："ダブルワード(32bit)"、4：単精度浮動小数点数(32bit)
         /// </summary>
-        public int DataType { get; private set; }
+        public int DataType { get; internal set; }
 
         /// <summary>
         /// 取得データ数
         /// </summary>
-        public int Count { get; private set; }
+        public int Count { get; internal set; }
 
         /// <summary>
         /// タグ名
         /// </summary>
-        public string Name { get; private set; }
+        public string Name { get; internal set; }
 
         /// <summary>
         /// 備考
         /// </summary>
-        public string Comment { get; private set; }
+        public string Comment { get; internal set; }
 
         /// <summary>
         /// A null lease means proxies held in other domains never time out. The object stays until

@@ -1,5 +1,5 @@
 using App.Storage;
-using Scripting;
+using NorneZo.Scripting;
 using NorneZo.Forms;
 using System;
 using System.IO;

@@ -11,8 +11,8 @@ namespace NorneZo.Data
 	[Serializable]
 	class LogData
 	{
-		public string		DateTime		{ get; set; }
-		public string		Message			{ get; set; }
+		public string		Date			{ get; set; }
+		public string		Value			{ get; set; }
 	}
 	#endregion
 

@@ -4,6 +4,7 @@ namespace NorneZo.Data
     using System.Globalization;
     using System.Linq;
     using System.Text.RegularExpressions;
+    using NorneZo.Properties;
 
     [Serializable]
     internal class TagData
@@ -14,10 +15,10 @@ namespace NorneZo.Data
         public TagDataType DataType { get; set; }
         public string DisplayFormatString
         {
-            get { return this.DisplayFormat == TagDataDisplayFormat.Hex ? GetFormatLabels()[1] : GetFormatLabels()[0]; }
+            get { return this.DisplayFormat == TagDataDisplayFormat.HexadecimalReadable ? GetFormatLabels()[1] : GetFormatLabels()[0]; }
             // Any label other than the Hex label, including null, selects Decimal. Labels come
             // from resources, so the match depends on the current UI culture.
-            set { this.DisplayFormat = value == GetFormatLabels()[1] ? TagDataDisplayFormat.Hex : TagDataDisplayFormat.Decimal; }
+            set { this.DisplayFormat = value == GetFormatLabels()[1] ? TagDataDisplayFormat.HexadecimalReadable : TagDataDisplayFormat.Decimal; }
         }
 
         public int NumberOfArray 
@@ -67,7 +68,7 @@ namespace NorneZo.Data
             {
                 case TagDataType.Int16:
                 case TagDataType.UInt16:
-                case TagDataType.Bool:
+                case TagDataType.Boolean:
                 case TagDataType.Byte:
                     return 1;
                 case TagDataType.Int32:

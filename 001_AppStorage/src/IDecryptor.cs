@@ -1,0 +1,7 @@
+namespace App.Storage
+{
+    internal interface IDecryptor
+    {
+        string Decrypt(string text);
+    }
+}

@@ -1,0 +1,7 @@
+namespace App.Storage
+{
+    internal interface IEncryptor
+    {
+        string Encrypt(string text);
+    }
+}

@@ -1,0 +1,7 @@
+namespace App.Storage
+{
+    internal interface IEncryptorProvider
+    {
+        IEncryptor GetEncryptor();
+    }
+}

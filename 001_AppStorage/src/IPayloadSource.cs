@@ -1,0 +1,9 @@
+namespace App.Storage
+{
+    /// <summary>
+    /// Marker the library's classes carry; nothing is called through it.
+    /// </summary>
+    internal interface IPayloadSource
+    {
+    }
+}

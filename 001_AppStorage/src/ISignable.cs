@@ -1,0 +1,9 @@
+namespace App.Storage
+{
+    /// <summary>
+    /// A signed document holding licences (SignedPayload, XmlStore).
+    /// </summary>
+    internal interface ISignable
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace App.Storage
+{
+    /// <summary>
+    /// Produces a named block of bytes (a PEM object) for KeyWriter.
+    /// </summary>
+    internal interface PayloadBase
+    {
+        Result __nae8aeff2a6485ebee034a547();
+    }
+}

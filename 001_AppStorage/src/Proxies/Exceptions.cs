@@ -1,0 +1,31 @@
+using System;
+
+namespace App.Storage
+{
+	// Exception factories the library files call.
+
+	internal static class InstanceHolder036
+	{
+		internal static InvalidOperationException uof(string message) { return new InvalidOperationException(message); }
+
+		internal static InvalidOperationException Create(string message) { return new InvalidOperationException(message); }
+
+		internal static InvalidOperationException CreateException(string message) { return new InvalidOperationException(message); }
+
+		internal static InvalidOperationException Invoke(string message) { return new InvalidOperationException(message); }
+
+		internal static ArgumentException CreateArgumentException(string message) { return new ArgumentException(message); }
+	}
+
+	internal static class InstanceHolder125
+	{
+		internal static ArgumentOutOfRangeException uvb(string paramName) { return new ArgumentOutOfRangeException(paramName); }
+
+		internal static ArgumentOutOfRangeException Invoke(string message) { return new ArgumentOutOfRangeException(null, message); }
+	}
+
+	internal static class amx
+	{
+		internal static InvalidOperationException pcw(string message) { return new InvalidOperationException(message); }
+	}
+}

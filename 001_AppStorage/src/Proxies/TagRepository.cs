@@ -1,0 +1,11 @@
+using System.ComponentModel;
+using NorneZo.Data;
+
+namespace App.Storage
+{
+    internal static class TagCollectionProvider
+    {
+        public static BindingList<TagData> GetTags(TagRepository repository) => repository.Tags;
+        public static BindingList<TagData> pzy(TagRepository repository) => GetTags(repository);
+    }
+}

@@ -1,0 +1,549 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using DevExpress.Utils;
+using DevExpress.XtraEditors;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Columns;
+using DevExpress.XtraGrid.Views.Base;
+using DevExpress.XtraGrid.Views.Grid;
+
+namespace App.Storage
+{
+    internal partial class TagEditorControl : XtraUserControl, IGridContainer
+    {
+        public TagEditorControl()
+        {
+            // ResetControls runs InitializeComponent first, then the setup done in code.
+            this.ResetControls();
+        }
+
+        #region Component Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.components = new System.ComponentModel.Container();
+            this.gridControl = new GridControl();
+            this.bindingSource = new BindingSource(this.components);
+            this.gridMenu = new ContextMenuStrip(this.components);
+            this.MenuCopy = new ToolStripMenuItem();
+            this.MenuSelectAll = new ToolStripMenuItem();
+            this.MenuProperties = new ToolStripMenuItem();
+            this.MenuPaste = new ToolStripMenuItem();
+            this.MenuDelete = new ToolStripMenuItem();
+            this.MenuExport = new ToolStripMenuItem();
+            this.MenuImport = new ToolStripMenuItem();
+            this.MenuRefresh = new ToolStripMenuItem();
+            this.gridView = new GridView();
+            this.ColumnDeviceName = new GridColumn();
+            this.ColumnTagName = new GridColumn();
+            this.actionColumn = new GridColumn();
+            this.ColumnDataType = new GridColumn();
+            this.ColumnGroupName = new GridColumn();
+            this.ColumnMinValue = new GridColumn();
+            this.ColumnMaxValue = new GridColumn();
+            this.ColumnUnit = new GridColumn();
+            this.ColumnDescription = new GridColumn();
+            this.ColumnFormat = new GridColumn();
+            this.ColumnComment = new GridColumn();
+            this.ColumnAlias = new GridColumn();
+            this.detailView = new GridView();
+            this.saveButton = new CheckButton();
+            this.revertButton = new CheckButton();
+            this.actionButton = new CheckButton();
+            this.applyButton = new CheckButton();
+            this.addButton = new SimpleButton();
+            this.ButtonAddTag = new SimpleButton();
+            this.ButtonRemoveTag = new SimpleButton();
+            this.moveUpButton = new SimpleButton();
+            this.moveDownButton = new SimpleButton();
+            this.clearButton = new SimpleButton();
+            this.refreshButton = new SimpleButton();
+            this.refreshTimer = new Timer(this.components);
+            this.logGrid = new GridControl();
+            this.logBindingSource = new BindingSource(this.components);
+            this.logMenu = new ContextMenuStrip(this.components);
+            this.copyLogMenuItem = new ToolStripMenuItem();
+            this.selectAllMenuItem = new ToolStripMenuItem();
+            this.exportLogMenuItem = new ToolStripMenuItem();
+            this.logView = new GridView();
+            this.logTimeColumn = new GridColumn();
+            this.logMessageColumn = new GridColumn();
+            this.imageCollection = new ImageCollection(this.components);
+            this.imageList = new ImageList(this.components);
+            this.statusLabel = new Label();
+            this.searchBox = new TextBox();
+            this.splitter = new SplitContainer();
+            ((ISupportInitialize)(this.gridControl)).BeginInit();
+            ((ISupportInitialize)(this.bindingSource)).BeginInit();
+            this.gridMenu.SuspendLayout();
+            ((ISupportInitialize)(this.gridView)).BeginInit();
+            ((ISupportInitialize)(this.detailView)).BeginInit();
+            ((ISupportInitialize)(this.logGrid)).BeginInit();
+            ((ISupportInitialize)(this.logBindingSource)).BeginInit();
+            this.logMenu.SuspendLayout();
+            ((ISupportInitialize)(this.logView)).BeginInit();
+            ((ISupportInitialize)(this.imageCollection)).BeginInit();
+            this.splitter.Panel1.SuspendLayout();
+            this.splitter.Panel2.SuspendLayout();
+            this.splitter.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // gridControl
+            // 
+            this.gridControl.ContextMenuStrip = this.gridMenu;
+            this.gridControl.DataSource = this.bindingSource;
+            this.gridControl.Dock = DockStyle.Fill;
+            this.gridControl.Location = new Point(0, 0);
+            this.gridControl.MainView = this.gridView;
+            this.gridControl.Name = "gridControl";
+            this.gridControl.Size = new Size(760, 330);
+            this.gridControl.TabIndex = 0;
+            this.gridControl.ViewCollection.AddRange(new BaseView[] {
+            this.gridView,
+            this.detailView});
+            // 
+            // gridMenu
+            // 
+            this.gridMenu.Items.AddRange(new ToolStripItem[] {
+            this.MenuCopy,
+            this.MenuSelectAll,
+            this.MenuProperties,
+            this.MenuPaste,
+            this.MenuDelete,
+            this.MenuExport,
+            this.MenuImport,
+            this.MenuRefresh});
+            this.gridMenu.Name = "gridMenu";
+            this.gridMenu.Size = new Size(181, 180);
+            this.gridMenu.Opening += new CancelEventHandler(this.UpdateMenuState);
+            // 
+            // MenuCopy
+            // 
+            this.MenuCopy.Name = "MenuCopy";
+            this.MenuCopy.Size = new Size(180, 22);
+            this.MenuCopy.Click += new EventHandler(this.PasteTagValues);
+            // 
+            // MenuSelectAll
+            // 
+            this.MenuSelectAll.Name = "MenuSelectAll";
+            this.MenuSelectAll.Size = new Size(180, 22);
+            this.MenuSelectAll.Click += new EventHandler(this.ExportTagsToList);
+            // 
+            // MenuProperties
+            // 
+            this.MenuProperties.Name = "MenuProperties";
+            this.MenuProperties.Size = new Size(180, 22);
+            this.MenuProperties.Click += new EventHandler(this.PasteTagsFromClipboard);
+            // 
+            // MenuPaste
+            // 
+            this.MenuPaste.Name = "MenuPaste";
+            this.MenuPaste.Size = new Size(180, 22);
+            this.MenuPaste.Click += new EventHandler(this.CloseForm);
+            // 
+            // MenuDelete
+            // 
+            this.MenuDelete.Name = "MenuDelete";
+            this.MenuDelete.Size = new Size(180, 22);
+            this.MenuDelete.Click += new EventHandler(this.OnDeleteClick);
+            // 
+            // MenuExport
+            // 
+            this.MenuExport.Name = "MenuExport";
+            this.MenuExport.Size = new Size(180, 22);
+            this.MenuExport.Click += new EventHandler(this.ConfirmAndClose);
+            // 
+            // MenuImport
+            // 
+            this.MenuImport.Name = "MenuImport";
+            this.MenuImport.Size = new Size(180, 22);
+            this.MenuImport.Click += new EventHandler(this.ShowTagDetails);
+            // 
+            // MenuRefresh
+            // 
+            this.MenuRefresh.Name = "MenuRefresh";
+            this.MenuRefresh.Size = new Size(180, 22);
+            this.MenuRefresh.Click += new EventHandler(this.OnResetClick);
+            // 
+            // gridView
+            // 
+            this.gridView.Columns.AddRange(new GridColumn[] {
+            this.ColumnDeviceName,
+            this.ColumnAlias,
+            this.ColumnDataType,
+            this.ColumnGroupName,
+            this.ColumnMinValue,
+            this.ColumnMaxValue,
+            this.ColumnTagName,
+            this.actionColumn,
+            this.ColumnDescription,
+            this.ColumnFormat,
+            this.ColumnUnit,
+            this.ColumnComment});
+            this.gridView.GridControl = this.gridControl;
+            this.gridView.Name = "gridView";
+            this.gridView.OptionsBehavior.AutoPopulateColumns = false;
+            this.gridView.OptionsBehavior.EditorShowMode = EditorShowMode.MouseDownFocused;
+            this.gridView.OptionsCustomization.AllowSort = false;
+            this.gridView.OptionsSelection.MultiSelect = true;
+            this.gridView.OptionsView.ShowGroupPanel = false;
+            this.gridView.CustomUnboundColumnData += this.OnCustomColumnData;
+            this.gridView.CustomRowCellEdit += this.OnCustomRowCellEdit;
+            this.gridView.PopupMenuShowing += this.OnTagGridPopupShowing;
+            this.gridView.ValidatingEditor += this.OnValidateEditor;
+            this.gridView.KeyDown += new KeyEventHandler(this.OnGridKeyDown);
+            // 
+            // ColumnDeviceName
+            // 
+            this.ColumnDeviceName.FieldName = "TagId";
+            this.ColumnDeviceName.Name = "ColumnDeviceName";
+            this.ColumnDeviceName.Visible = true;
+            this.ColumnDeviceName.VisibleIndex = 0;
+            this.ColumnDeviceName.Width = 50;
+            // 
+            // ColumnAlias
+            // 
+            this.ColumnAlias.FieldName = "DisplayFormatString";
+            this.ColumnAlias.Name = "ColumnAlias";
+            this.ColumnAlias.Visible = true;
+            this.ColumnAlias.VisibleIndex = 1;
+            this.ColumnAlias.Width = 60;
+            // 
+            // ColumnDataType
+            // 
+            this.ColumnDataType.FieldName = "Device";
+            this.ColumnDataType.Name = "ColumnDataType";
+            this.ColumnDataType.Visible = true;
+            this.ColumnDataType.VisibleIndex = 2;
+            this.ColumnDataType.Width = 60;
+            // 
+            // ColumnGroupName
+            // 
+            this.ColumnGroupName.FieldName = "Address";
+            this.ColumnGroupName.Name = "ColumnGroupName";
+            this.ColumnGroupName.Visible = true;
+            this.ColumnGroupName.VisibleIndex = 3;
+            this.ColumnGroupName.Width = 70;
+            // 
+            // ColumnMinValue
+            // 
+            this.ColumnMinValue.FieldName = "DataType";
+            this.ColumnMinValue.Name = "ColumnMinValue";
+            this.ColumnMinValue.Visible = true;
+            this.ColumnMinValue.VisibleIndex = 4;
+            this.ColumnMinValue.Width = 70;
+            // 
+            // ColumnMaxValue
+            // 
+            this.ColumnMaxValue.FieldName = "NumberOfArray";
+            this.ColumnMaxValue.Name = "ColumnMaxValue";
+            this.ColumnMaxValue.Visible = true;
+            this.ColumnMaxValue.VisibleIndex = 5;
+            this.ColumnMaxValue.Width = 50;
+            // 
+            // ColumnTagName
+            // 
+            this.ColumnTagName.FieldName = "LiveValue";
+            this.ColumnTagName.Name = "ColumnTagName";
+            this.ColumnTagName.Visible = true;
+            this.ColumnTagName.VisibleIndex = 6;
+            this.ColumnTagName.Width = 120;
+            // 
+            // actionColumn
+            // 
+            this.actionColumn.FieldName = "LiveStatus";
+            this.actionColumn.Name = "actionColumn";
+            this.actionColumn.Visible = true;
+            this.actionColumn.VisibleIndex = 7;
+            this.actionColumn.Width = 60;
+            // 
+            // ColumnDescription
+            // 
+            this.ColumnDescription.FieldName = "IsMonitor";
+            this.ColumnDescription.Name = "ColumnDescription";
+            this.ColumnDescription.Visible = true;
+            this.ColumnDescription.VisibleIndex = 8;
+            this.ColumnDescription.Width = 50;
+            // 
+            // ColumnFormat
+            // 
+            this.ColumnFormat.FieldName = "IsNotify";
+            this.ColumnFormat.Name = "ColumnFormat";
+            this.ColumnFormat.Visible = true;
+            this.ColumnFormat.VisibleIndex = 9;
+            this.ColumnFormat.Width = 50;
+            // 
+            // ColumnUnit
+            // 
+            this.ColumnUnit.FieldName = "Comment";
+            this.ColumnUnit.Name = "ColumnUnit";
+            this.ColumnUnit.Visible = true;
+            this.ColumnUnit.VisibleIndex = 10;
+            this.ColumnUnit.Width = 120;
+            // 
+            // ColumnComment
+            // 
+            this.ColumnComment.FieldName = "TagName";
+            this.ColumnComment.Name = "ColumnComment";
+            this.ColumnComment.Visible = true;
+            this.ColumnComment.VisibleIndex = 11;
+            this.ColumnComment.Width = 120;
+            // 
+            // detailView
+            // 
+            this.detailView.GridControl = this.gridControl;
+            this.detailView.Name = "detailView";
+            // 
+            // saveButton
+            // 
+            this.saveButton.Enabled = false;
+            this.saveButton.Location = new Point(3, 3);
+            this.saveButton.Name = "saveButton";
+            this.saveButton.Size = new Size(75, 23);
+            this.saveButton.Text = "Script";
+            this.saveButton.TabIndex = 1;
+            this.saveButton.CheckedChanged += this.RunScript;
+            // 
+            // revertButton
+            // 
+            this.revertButton.Location = new Point(84, 3);
+            this.revertButton.Name = "revertButton";
+            this.revertButton.Size = new Size(75, 23);
+            this.revertButton.Text = "Revert";
+            this.revertButton.TabIndex = 2;
+            // 
+            // actionButton
+            // 
+            this.actionButton.Location = new Point(165, 3);
+            this.actionButton.Name = "actionButton";
+            this.actionButton.Size = new Size(75, 23);
+            this.actionButton.Text = "Start";
+            this.actionButton.TabIndex = 3;
+            this.actionButton.CheckedChanged += this.RunAsyncOperation;
+            // 
+            // applyButton
+            // 
+            this.applyButton.Location = new Point(165, 3);
+            this.applyButton.Name = "applyButton";
+            this.applyButton.Size = new Size(75, 23);
+            this.applyButton.Text = "Apply";
+            this.applyButton.TabIndex = 4;
+            this.applyButton.Visible = false;
+            // 
+            // addButton
+            // 
+            this.addButton.Location = new Point(246, 3);
+            this.addButton.Name = "addButton";
+            this.addButton.Size = new Size(60, 23);
+            this.addButton.TabIndex = 5;
+            this.addButton.Text = "Insert";
+            this.addButton.Click += new EventHandler(this.ShowTagDetails);
+            // 
+            // ButtonAddTag
+            // 
+            this.ButtonAddTag.Location = new Point(312, 3);
+            this.ButtonAddTag.Name = "ButtonAddTag";
+            this.ButtonAddTag.Size = new Size(60, 23);
+            this.ButtonAddTag.TabIndex = 6;
+            this.ButtonAddTag.Text = "Add";
+            this.ButtonAddTag.Click += new EventHandler(this.OnResetClick);
+            // 
+            // ButtonRemoveTag
+            // 
+            this.ButtonRemoveTag.Location = new Point(378, 3);
+            this.ButtonRemoveTag.Name = "ButtonRemoveTag";
+            this.ButtonRemoveTag.Size = new Size(60, 23);
+            this.ButtonRemoveTag.TabIndex = 7;
+            this.ButtonRemoveTag.Text = "Delete";
+            this.ButtonRemoveTag.Click += new EventHandler(this.OnDeleteClick);
+            // 
+            // moveUpButton
+            // 
+            this.moveUpButton.Location = new Point(444, 3);
+            this.moveUpButton.Name = "moveUpButton";
+            this.moveUpButton.Size = new Size(60, 23);
+            this.moveUpButton.TabIndex = 8;
+            this.moveUpButton.Text = "Group";
+            this.moveUpButton.Click += new EventHandler(this.ToggleGroupPanel);
+            // 
+            // moveDownButton
+            // 
+            this.moveDownButton.Location = new Point(510, 3);
+            this.moveDownButton.Name = "moveDownButton";
+            this.moveDownButton.Size = new Size(60, 23);
+            this.moveDownButton.TabIndex = 9;
+            this.moveDownButton.Text = "Set";
+            this.moveDownButton.Click += new EventHandler(this.PasteTagValues);
+            // 
+            // clearButton
+            // 
+            this.clearButton.Location = new Point(576, 3);
+            this.clearButton.Name = "clearButton";
+            this.clearButton.Size = new Size(60, 23);
+            this.clearButton.TabIndex = 10;
+            this.clearButton.Text = "Clear";
+            this.clearButton.Click += new EventHandler(this.ConfirmAndClose);
+            // 
+            // refreshButton
+            // 
+            this.refreshButton.Location = new Point(642, 3);
+            this.refreshButton.Name = "refreshButton";
+            this.refreshButton.Size = new Size(60, 23);
+            this.refreshButton.TabIndex = 11;
+            this.refreshButton.Text = "Settings";
+            this.refreshButton.Click += new EventHandler(this.OnRefreshClick);
+            // 
+            // refreshTimer
+            // 
+            this.refreshTimer.Enabled = true;
+            this.refreshTimer.Interval = 500;
+            this.refreshTimer.Tick += new EventHandler(this.UpdateRowColumns);
+            // 
+            // logGrid
+            // 
+            this.logGrid.ContextMenuStrip = this.logMenu;
+            this.logGrid.Dock = DockStyle.Fill;
+            this.logGrid.Location = new Point(0, 0);
+            this.logGrid.MainView = this.logView;
+            this.logGrid.Name = "logGrid";
+            this.logGrid.Size = new Size(760, 110);
+            this.logGrid.TabIndex = 0;
+            this.logGrid.ViewCollection.AddRange(new BaseView[] {
+            this.logView});
+            // 
+            // logMenu
+            // 
+            this.logMenu.Items.AddRange(new ToolStripItem[] {
+            this.copyLogMenuItem,
+            this.selectAllMenuItem,
+            this.exportLogMenuItem});
+            this.logMenu.Name = "logMenu";
+            this.logMenu.Size = new Size(181, 70);
+            // 
+            // copyLogMenuItem
+            // 
+            this.copyLogMenuItem.Name = "copyLogMenuItem";
+            this.copyLogMenuItem.Size = new Size(180, 22);
+            this.copyLogMenuItem.Click += new EventHandler(this.CopyLogToClipboard);
+            // 
+            // selectAllMenuItem
+            // 
+            this.selectAllMenuItem.Name = "selectAllMenuItem";
+            this.selectAllMenuItem.Size = new Size(180, 22);
+            this.selectAllMenuItem.Click += new EventHandler(this.ClearLog);
+            // 
+            // exportLogMenuItem
+            // 
+            this.exportLogMenuItem.Checked = true;
+            this.exportLogMenuItem.Name = "exportLogMenuItem";
+            this.exportLogMenuItem.Size = new Size(180, 22);
+            this.exportLogMenuItem.Text = "Scroll";
+            this.exportLogMenuItem.Click += new EventHandler(this.OnScrollMenuItemClick);
+            // 
+            // logView
+            // 
+            this.logView.Columns.AddRange(new GridColumn[] {
+            this.logTimeColumn,
+            this.logMessageColumn});
+            this.logView.GridControl = this.logGrid;
+            this.logView.Name = "logView";
+            this.logView.OptionsSelection.MultiSelect = true;
+            this.logView.PopupMenuShowing += this.OnLogGridPopupShowing;
+            // 
+            // logTimeColumn
+            // 
+            this.logTimeColumn.FieldName = "Date";
+            this.logTimeColumn.Name = "logTimeColumn";
+            this.logTimeColumn.Visible = true;
+            this.logTimeColumn.VisibleIndex = 0;
+            // 
+            // logMessageColumn
+            // 
+            this.logMessageColumn.FieldName = "Value";
+            this.logMessageColumn.Name = "logMessageColumn";
+            this.logMessageColumn.Visible = true;
+            this.logMessageColumn.VisibleIndex = 1;
+            // 
+            // imageList
+            // 
+            this.imageList.ColorDepth = ColorDepth.Depth32Bit;
+            this.imageList.ImageSize = new Size(16, 16);
+            this.imageList.TransparentColor = Color.Transparent;
+            // 
+            // statusLabel
+            // 
+            this.statusLabel.Dock = DockStyle.Bottom;
+            this.statusLabel.Location = new Point(0, 480);
+            this.statusLabel.Name = "statusLabel";
+            this.statusLabel.Size = new Size(760, 20);
+            this.statusLabel.TabIndex = 14;
+            // 
+            // searchBox
+            // 
+            this.searchBox.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
+            this.searchBox.Location = new Point(708, 4);
+            this.searchBox.Name = "searchBox";
+            this.searchBox.Size = new Size(49, 21);
+            this.searchBox.TabIndex = 12;
+            // 
+            // splitter
+            // 
+            this.splitter.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            this.splitter.Location = new Point(0, 30);
+            this.splitter.Name = "splitter";
+            this.splitter.Orientation = Orientation.Horizontal;
+            // 
+            // splitter.Panel1
+            // 
+            this.splitter.Panel1.Controls.Add(this.gridControl);
+            // 
+            // splitter.Panel2
+            // 
+            this.splitter.Panel2.Controls.Add(this.logGrid);
+            this.splitter.Size = new Size(760, 448);
+            this.splitter.SplitterDistance = 330;
+            this.splitter.TabIndex = 13;
+            // 
+            // TagEditorControl
+            // 
+            this.AutoScaleDimensions = new SizeF(7F, 14F);
+            this.AutoScaleMode = AutoScaleMode.Font;
+            this.Controls.Add(this.splitter);
+            this.Controls.Add(this.searchBox);
+            this.Controls.Add(this.refreshButton);
+            this.Controls.Add(this.clearButton);
+            this.Controls.Add(this.moveDownButton);
+            this.Controls.Add(this.moveUpButton);
+            this.Controls.Add(this.ButtonRemoveTag);
+            this.Controls.Add(this.ButtonAddTag);
+            this.Controls.Add(this.addButton);
+            this.Controls.Add(this.applyButton);
+            this.Controls.Add(this.actionButton);
+            this.Controls.Add(this.revertButton);
+            this.Controls.Add(this.saveButton);
+            this.Controls.Add(this.statusLabel);
+            this.Name = "TagEditorControl";
+            this.Size = new Size(760, 500);
+            this.Disposed += new EventHandler(this.ReleaseResources);
+            ((ISupportInitialize)(this.gridControl)).EndInit();
+            ((ISupportInitialize)(this.bindingSource)).EndInit();
+            this.gridMenu.ResumeLayout(false);
+            ((ISupportInitialize)(this.gridView)).EndInit();
+            ((ISupportInitialize)(this.detailView)).EndInit();
+            ((ISupportInitialize)(this.logGrid)).EndInit();
+            ((ISupportInitialize)(this.logBindingSource)).EndInit();
+            this.logMenu.ResumeLayout(false);
+            ((ISupportInitialize)(this.logView)).EndInit();
+            ((ISupportInitialize)(this.imageCollection)).EndInit();
+            this.splitter.Panel1.ResumeLayout(false);
+            this.splitter.Panel2.ResumeLayout(false);
+            this.splitter.ResumeLayout(false);
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+    }
+}
