@@ -40,6 +40,11 @@ namespace App.Storage
 
         public byte[] Signature { get; private set; }
 
+        /// <summary>
+        /// The document as loaded, its signature included.
+        /// </summary>
+        public XDocument Document { get; private set; }
+
         public bool IsSigned
         {
             get { return Signature != null; }
@@ -72,7 +77,8 @@ namespace App.Storage
             if (source == null)
                 throw new ArgumentNullException("source");
             string text = source.TrimStart().StartsWith("<", StringComparison.Ordinal) ? source : File.ReadAllText(source);
-            XElement root = XElement.Parse(text);
+            Document = XDocument.Parse(text);
+            XElement root = new XElement(Document.Root);
             int version = (int?)root.Attribute("Version") ?? 0;
             if (version > supportedVersion)
                 throw new InvalidDataException(string.Format(CultureInfo.InvariantCulture, "The licence document has version {0}; this reader takes up to {1}.", version, supportedVersion));

@@ -60,6 +60,16 @@ namespace App.Storage {
         public HardwareInfo()
         {
         }
+        /// <summary>
+        /// The system UUID, board serial and BIOS version joined; each is queried again on read.
+        /// </summary>
+        public override string Fingerprint
+        {
+            get
+            {
+                return string.Concat(SystemUuid, BaseBoardSerial, BiosVersion);
+            }
+        }
         public string ProcessorName
         {
             get

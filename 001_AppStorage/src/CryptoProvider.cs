@@ -6,5 +6,9 @@ namespace App.Storage
     /// </summary>
     internal abstract class CryptoProvider
     {
+        /// <summary>
+        /// The machine's values a key is bound to, as one text.
+        /// </summary>
+        public abstract string Fingerprint { get; }
     }
 }

@@ -1,9 +1,10 @@
 namespace App.Storage
 {
     /// <summary>
-    /// Marker the library's classes carry; nothing is called through it.
+    /// A document that gives its content as text in a named format.
     /// </summary>
     internal interface IPayloadSource
     {
+        string ProtectText(string format);
     }
 }

@@ -48,6 +48,14 @@ namespace App.Storage
             return LoadedLicenses().SelectMany(license => license.Limits ?? Enumerable.Empty<Observable>()).FirstOrDefault(item => item.Name == name);
         }
 
+        /// <summary>
+        /// Licences carry no keys, so a key is shared only as the one registered in ServiceCache.
+        /// </summary>
+        internal static AsymmetricKey SharedDocument(string name)
+        {
+            return ServiceCache.Instance.GetService(typeof(AsymmetricKey)) as AsymmetricKey;
+        }
+
         private static IEnumerable<License3> LoadedLicenses()
         {
             LicenseLoader loader = ServiceCache.Instance.GetService(typeof(LicenseLoader)) as LicenseLoader;

@@ -111,6 +111,15 @@ namespace App.Storage
             return (CandidateSet)0;
         }
 
+        /// <summary>
+        /// Settings a limit writes along with itself (XmlStore). A limit that has none returns
+        /// null; one that is a ConfigObject itself is written as such.
+        /// </summary>
+        public virtual ConfigObject GetConfig()
+        {
+            return null;
+        }
+
         public virtual void AddListener(Entry listener)
         {
             // Null listeners are rejected on both add and remove. Notify therefore never receives

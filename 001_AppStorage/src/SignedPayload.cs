@@ -9,7 +9,7 @@ namespace App.Storage
 		private List<License3> certificates;
 		private AsymmetricKey key;
 		private Signer signer;
-		private byte[] content;
+		internal byte[] content;
 		private byte[] signature;
 		private byte[] signingData;
 
@@ -285,6 +285,11 @@ namespace App.Storage
 			AsymmetricKey signingKey = GetKey();
 			byte[] data = GetSigningData();
 			return SingletonHolder368.xcc(signingKey, data, signature);
+		}
+
+		bool ISignable.CanSign()
+		{
+			return key != null && !ReferenceEquals(key, this);
 		}
 
 		private AsymmetricKey GetKey()

@@ -119,11 +119,11 @@ namespace App.Storage
                 int index = gridView.GetDataSourceRowIndex(selectedRows[i]);
                 TagData tag = tagSource.Tags[index];
 
-                if (tag.WordCount > 1)
+                if (tag.NumberOfArray > 1)
                 {
-                    // One entered text is repeated for every word. For example, WordCount 3 and
+                    // One entered text is repeated for every element. For example, 3 elements and
                     // text "5" give {"5", "5", "5"}.
-                    string[] texts = Enumerable.Repeat(text, tag.WordCount).ToArray();
+                    string[] texts = Enumerable.Repeat(text, tag.NumberOfArray).ToArray();
                     // A tag whose data type cannot parse the text is skipped without a message.
                     // The other selected tags are still written.
                     if (TagValueConverter.TryParseTagValues(tag.DataType, texts, displayFormat, out value, false))
@@ -189,7 +189,7 @@ namespace App.Storage
             }
 
             // Passing false keeps the data only while this application runs.
-            Clipboard.SetDataObject(tags, false);
+            Clipboard.SetDataObject(new DataObject(typeof(List<TagData>).FullName, tags), false);
         }
 
 

@@ -169,6 +169,7 @@ namespace App.Storage
             control.moveDownButton.Visible = false;
             control.saveButton.Visible = false;
             control.searchBox.Visible = false;
+            control.gridView.OptionsBehavior.Editable = false;
             // The refresh button takes the place of the hidden add-tag button so no gap is left in
             // the button row.
             control.refreshButton.Left = control.ButtonAddTag.Left;

@@ -54,6 +54,42 @@ namespace App.Storage
             }
         }
 
+        AsymmetricKey ISignable.Key
+        {
+            get { return this.Parent; }
+            set { this.Parent = value; }
+        }
+
+        void ISignable.Sign()
+        {
+            this.LoadFromParent();
+        }
+
+        bool ISignable.CanSign()
+        {
+            return this.parent != null && !ReferenceEquals(this.parent, this);
+        }
+
+        void ISignable.LoadFromStream(Stream stream)
+        {
+            this.LoadXml(stream);
+        }
+
+        void ISignable.SaveToStream(Stream stream)
+        {
+            this.SaveXml(stream);
+        }
+
+        void ISignable.AddCertificate(License3 certificate)
+        {
+            this.SetItem(certificate);
+        }
+
+        string IPayloadSource.ProtectText(string format)
+        {
+            return this.ToXmlString(format);
+        }
+
         private static string Text(int id, int key)
         {
             return StringResolver.tuz(ConstantsHelper.occ(id), ResourceTables.GetIntAt(key));
@@ -218,13 +254,13 @@ namespace App.Storage
             XmlSignature signature = key as XmlSignature;
             if (signature != null)
             {
-                signature.Load(this.document.ToString());
-                signature.Sign();
-                this.data = signature.GetSignature();
+                signature.LoadXml(this.document.ToString());
+                signature.CreateSignatureElement();
+                this.data = signature.SignatureValue;
                 return;
             }
             XmlBinarySerializer serializer = new XmlBinarySerializer();
-            this.data = key.SignData(serializer.Serialize(this.document));
+            this.data = key.Encrypt(serializer.Serialize(this.document));
         }
 
         public bool Verify()
@@ -234,11 +270,11 @@ namespace App.Storage
             XmlSignature signature = key as XmlSignature;
             if (signature != null)
             {
-                return signature.Verify();
+                return signature.VerifySignature();
             }
             byte[] signatureData = this.GetData();
             XmlBinarySerializer serializer = new XmlBinarySerializer();
-            return key.VerifyData(serializer.Serialize(current), signatureData);
+            return key.Verify(serializer.Serialize(current), signatureData);
         }
 
         private XElement CreateSignatureElement()
@@ -250,18 +286,18 @@ namespace App.Storage
             XmlSignature signature = this.parent as XmlSignature;
             if (signature != null)
             {
-                if (string.IsNullOrWhiteSpace(signature.Xml))
+                if (string.IsNullOrWhiteSpace(signature.XmlString))
                 {
                     return null;
                 }
-                return XElement.Parse(signature.Xml);
+                return XElement.Parse(signature.XmlString);
             }
             if (this.data == null)
             {
                 return null;
             }
             XElement element = new XElement(Text(43503, 1051));
-            XElement keyElement = new XElement(Text(43507, 1052), new XAttribute(Text(32017, 621), this.parent.Name));
+            XElement keyElement = new XElement(Text(43507, 1052), new XAttribute(Text(32017, 621), this.parent.GetType().Name));
             element.Add(keyElement);
             using (XmlWriter writer = element.CreateWriter())
             {
@@ -341,40 +377,40 @@ namespace App.Storage
                 {
                     keyElement.Add(new XAttribute(Text(43843, 1058), cookie.Path));
                 }
-                if (cookie.Value != null)
+                if (cookie.Flags != null)
                 {
-                    keyElement.Add(new XAttribute(Text(43881, 1059), cookie.Value));
+                    keyElement.Add(new XAttribute(Text(43881, 1059), cookie.Flags));
                 }
                 element.Add(keyElement);
             }
 
-            PackageManifest edition = item.Edition;
+            PackageManifest edition = item.ProductEdition;
             if (edition != null)
             {
                 XElement editionElement = new XElement(Text(43906, 1060));
-                if (!string.IsNullOrEmpty(edition.Id))
+                if (!string.IsNullOrEmpty(edition.Url))
                 {
-                    editionElement.Add(new XAttribute(Text(43767, 637), edition.Id));
+                    editionElement.Add(new XAttribute(Text(43767, 637), edition.Url));
                 }
                 if (!string.IsNullOrEmpty(edition.Name))
                 {
                     editionElement.Add(new XAttribute(Text(32017, 621), edition.Name));
                 }
-                if (!string.IsNullOrEmpty(edition.Version))
+                if (!string.IsNullOrEmpty(edition.Channel))
                 {
-                    editionElement.Add(new XAttribute(Text(43941, 1061), edition.Version));
+                    editionElement.Add(new XAttribute(Text(43941, 1061), edition.Channel));
                 }
                 if (!string.IsNullOrEmpty(edition.Publisher))
                 {
                     editionElement.Add(new XAttribute(Text(30089, 669), edition.Publisher));
                 }
-                if (!string.IsNullOrEmpty(edition.Product))
+                if (!string.IsNullOrEmpty(edition.Vendor))
                 {
-                    editionElement.Add(new XAttribute(Text(30103, 670), edition.Product));
+                    editionElement.Add(new XAttribute(Text(30103, 670), edition.Vendor));
                 }
-                if (!DataHelpers.IsNullOrEmptyArray(edition.Data))
+                if (!DataHelpers.IsNullOrEmptyArray(edition.Digest))
                 {
-                    editionElement.Add(new XElement(Text(24127, 863), Convert.ToBase64String(edition.Data)));
+                    editionElement.Add(new XElement(Text(24127, 863), Convert.ToBase64String(edition.Digest)));
                 }
                 element.Add(editionElement);
             }
@@ -383,29 +419,29 @@ namespace App.Storage
             if (restrictions != null)
             {
                 XElement restrictionsElement = new XElement(Text(43967, 1062));
-                if (!string.IsNullOrEmpty(restrictions.Id))
+                if (!string.IsNullOrEmpty(restrictions.Author))
                 {
-                    restrictionsElement.Add(new XAttribute(Text(43767, 637), restrictions.Id));
+                    restrictionsElement.Add(new XAttribute(Text(43767, 637), restrictions.Author));
                 }
                 if (!string.IsNullOrEmpty(restrictions.Name))
                 {
                     restrictionsElement.Add(new XAttribute(Text(32017, 621), restrictions.Name));
                 }
-                if (!string.IsNullOrEmpty(restrictions.Domain))
+                if (!string.IsNullOrEmpty(restrictions.Homepage))
                 {
-                    restrictionsElement.Add(new XAttribute(Text(30168, 672), restrictions.Domain));
+                    restrictionsElement.Add(new XAttribute(Text(30168, 672), restrictions.Homepage));
                 }
-                if (!string.IsNullOrEmpty(restrictions.Version))
+                if (!string.IsNullOrEmpty(restrictions.Copyright))
                 {
-                    restrictionsElement.Add(new XAttribute(Text(43941, 1061), restrictions.Version));
+                    restrictionsElement.Add(new XAttribute(Text(43941, 1061), restrictions.Copyright));
                 }
-                if (!string.IsNullOrEmpty(restrictions.Type))
+                if (!string.IsNullOrEmpty(restrictions.License))
                 {
-                    restrictionsElement.Add(new XAttribute(Text(43973, 1063), restrictions.Type));
+                    restrictionsElement.Add(new XAttribute(Text(43973, 1063), restrictions.License));
                 }
-                if (!string.IsNullOrEmpty(restrictions.Description))
+                if (!string.IsNullOrEmpty(restrictions.Summary))
                 {
-                    restrictionsElement.Add(new XElement(Text(30997, 602), restrictions.Description));
+                    restrictionsElement.Add(new XElement(Text(30997, 602), restrictions.Summary));
                 }
                 element.Add(restrictionsElement);
             }
@@ -432,12 +468,12 @@ namespace App.Storage
                     foreach (Observable limit in limits)
                     {
                         writer.WriteStartElement(Text(43372, 1045));
-                        writer.WriteAttributeString(Text(7961, 255), limit.Value);
-                        if (!string.IsNullOrEmpty(limit.Id))
+                        writer.WriteAttributeString(Text(7961, 255), limit.Name);
+                        if (!string.IsNullOrEmpty(limit.Label))
                         {
-                            writer.WriteAttributeString(Text(43767, 637), limit.Id);
+                            writer.WriteAttributeString(Text(43767, 637), limit.Label);
                         }
-                        DateTime? limitDate = limit.Date;
+                        DateTime? limitDate = limit.Timestamp;
                         if (limitDate.HasValue)
                         {
                             writer.WriteAttributeString(Text(30031, 666), limitDate.Value.ToString());
@@ -457,7 +493,7 @@ namespace App.Storage
                 element.Add(limitsElement);
             }
 
-            ICollection<Document> documents = item.Documents;
+            ICollection<Document> documents = item.Features;
             if (documents.Count > 0)
             {
                 XElement documentsElement = new XElement(Text(44105, 1066));
@@ -466,27 +502,27 @@ namespace App.Storage
                     if (!string.IsNullOrEmpty(entry.Name))
                     {
                         XElement documentElement = new XElement(Text(44112, 1067));
-                        if (!string.IsNullOrEmpty(entry.Id))
+                        if (!string.IsNullOrEmpty(entry.Title))
                         {
-                            documentElement.Add(new XAttribute(Text(43767, 637), entry.Id));
+                            documentElement.Add(new XAttribute(Text(43767, 637), entry.Title));
                         }
                         documentElement.Add(new XAttribute(Text(32017, 621), entry.Name));
-                        DateTime? documentDate = entry.Date;
+                        DateTime? documentDate = entry.Timestamp;
                         if (documentDate.HasValue)
                         {
                             documentElement.Add(new XAttribute(Text(30031, 666), documentDate.Value.ToString()));
                         }
-                        if (!string.IsNullOrEmpty(entry.Description))
+                        if (!string.IsNullOrEmpty(entry.Key))
                         {
-                            documentElement.Add(new XElement(Text(30997, 602), entry.Description));
+                            documentElement.Add(new XElement(Text(30997, 602), entry.Key));
                         }
-                        if (!DataHelpers.IsNullOrEmptyArray(entry.Hash))
+                        if (!DataHelpers.IsNullOrEmptyArray(entry.Preview))
                         {
-                            documentElement.Add(new XElement(Text(44158, 1068), Convert.ToBase64String(entry.Hash)));
+                            documentElement.Add(new XElement(Text(44158, 1068), Convert.ToBase64String(entry.Preview)));
                         }
-                        if (!DataHelpers.IsNullOrEmptyArray(entry.Data))
+                        if (!DataHelpers.IsNullOrEmptyArray(entry.Content))
                         {
-                            documentElement.Add(new XElement(Text(24127, 863), Convert.ToBase64String(entry.Data)));
+                            documentElement.Add(new XElement(Text(24127, 863), Convert.ToBase64String(entry.Content)));
                         }
                         documentsElement.Add(documentElement);
                     }
@@ -506,14 +542,14 @@ namespace App.Storage
                     if (!string.IsNullOrEmpty(module.Name))
                     {
                         XElement moduleElement = new XElement(Text(44189, 1070));
-                        if (!string.IsNullOrEmpty(module.Id))
+                        if (!string.IsNullOrEmpty(module.Title))
                         {
-                            moduleElement.Add(new XAttribute(Text(43767, 637), module.Id));
+                            moduleElement.Add(new XAttribute(Text(43767, 637), module.Title));
                         }
                         moduleElement.Add(new XAttribute(Text(32017, 621), module.Name));
-                        if (!string.IsNullOrWhiteSpace(module.Content))
+                        if (!string.IsNullOrWhiteSpace(module.Key))
                         {
-                            moduleElement.Value = module.Content;
+                            moduleElement.Value = module.Key;
                         }
                         modulesElement.Add(moduleElement);
                     }
@@ -541,8 +577,8 @@ namespace App.Storage
 
         private void ReadXml(string xml)
         {
-            ConfigXmlReader reader = new ConfigXmlReader(new XmlStoreAdapter(this));
-            reader.Read(xml);
+            BinaryRecord reader = new BinaryRecord(new XmlStoreAdapter(this));
+            reader.Load(xml);
             this.items = reader.Items.ToList();
             this.document = reader.Document;
             if (this.parent == null)
@@ -626,7 +662,7 @@ namespace App.Storage
             {
                 MessageEventArgs args = new MessageEventArgs(name);
                 this.store.OnChanged(args);
-                return args.Result;
+                return args.Payload;
             }
 
             public override AsymmetricKey ResolveFallbackDocument(string name)

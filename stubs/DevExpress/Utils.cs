@@ -60,7 +60,6 @@ namespace DevExpress.Utils
     {
         public ImageCollection(IContainer container) { container?.Add(this); }
         public Images Images { get; } = new Images();
-        public void AddImage(Image image, string name) { Images.Add(name, image); }
 
         // Images are added one by one, so there is nothing to defer while the designer code runs.
         void ISupportInitialize.BeginInit() { }

@@ -94,13 +94,10 @@ namespace DevExpress.XtraGrid
             EditMode = DataGridViewEditMode.EditProgrammatically;
         }
 
-        internal bool UserInput { get; private set; }
-
+        /// <summary>Runs the DataGridView's own handling of a click or key, then hands the focus and selection it left to the view.</summary>
         private void Input(Action action)
         {
-            UserInput = true;
-            try { action(); }
-            finally { UserInput = false; }
+            action();
             grid.Main?.Pull();
         }
 
@@ -154,7 +151,9 @@ namespace DevExpress.XtraGrid
         protected override void OnKeyDown(KeyEventArgs e)
         {
             grid.Main?.RaiseKeyDown(e);
-            if (!e.Handled) Input(() => base.OnKeyDown(e));
+            if (e.Handled) return;
+            if (e.KeyData == Keys.F2) grid.Main?.ShowEditor(null);
+            else Input(() => base.OnKeyDown(e));
         }
 
         protected override void OnKeyPress(KeyPressEventArgs e)
@@ -168,11 +167,11 @@ namespace DevExpress.XtraGrid
             GridView view = grid.Main;
             if (view != null && view.EditorActive)
             {
-                if (keyData == Keys.Enter) { view.CloseEditor(); Focus(); return true; }
-                if (keyData == Keys.Escape) { view.HideEditor(); return true; }
-                return false;
+                if (keyData == Keys.Enter && view.PostEditor()) Focus();
+                if (keyData == Keys.Escape) { view.HideEditor(); Focus(); }
+                return keyData == Keys.Enter || keyData == Keys.Escape;
             }
-            if (view != null && (keyData == Keys.F2 || keyData == Keys.Enter))
+            if (view != null && keyData == Keys.Enter)
             {
                 view.ShowEditor(null);
                 return true;

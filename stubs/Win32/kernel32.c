@@ -132,7 +132,8 @@ unsigned int WaitForSingleObject(void *handle, unsigned int milliseconds)
 /* Named file mappings (MappedFileStream, NativeMethods2 in Class1.cs; LicenseState's trial record):
  * CreateFileMapping, OpenFileMapping, MapViewOfFile, UnmapViewOfFile, FlushViewOfFile and CloseHandle
  * on a mapping, with POSIX shared memory. A mapping backed by the paging file (file handle -1) and
- * named lives in shm_open("/<name>") and, as in Win32, is gone once the last handle is closed; an
+ * named lives in shm_open("/<name>") and, as in Win32, is gone once the last handle is closed or the
+ * process ends (a handle another process still holds keeps its mapping, but the name is freed); an
  * unnamed one is private to its handle. A view is mapped writable unless the mapping was created
  * read-only (PAGE_READONLY); a failure leaves a Win32 error code in errno, where Mono's
  * Marshal.GetLastWin32Error reads it. Also GetSystemInfo, RtlMoveMemory and FormatMessage (for the
@@ -390,6 +391,18 @@ int CloseHandle(void *handle)
 	m->magic = 0;
 	free(m);
 	return 1;
+}
+
+/* Names of this process's mappings still open at exit are freed, as Win32 frees a mapping with its
+ * last handle when the process ends. */
+__attribute__((destructor)) static void free_open_mappings(void)
+{
+	mapping *m;
+	pthread_mutex_lock(&map_lock);
+	for (m = mappings; m; m = m->next)
+		if (m->shm_name[0])
+			shm_unlink(m->shm_name);
+	pthread_mutex_unlock(&map_lock);
 }
 
 typedef struct {

@@ -5,6 +5,10 @@ using System.Reflection;
 using System.Windows.Forms;
 using DevExpress.XtraTab;
 
+// Windows Forms and the drawing library under it are not safe across threads: tests that make
+// forms must not run side by side.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NorneZo.Tests
 {
     /// <summary>
@@ -50,7 +54,9 @@ namespace NorneZo.Tests
                     if (!f.Modal || !f.Visible || !seen.Add(f))
                         continue;
                     count++;
-                    answer(f);
+                    // Answered after the tick, so a window the answer opens is seen by a later tick.
+                    Form target = f;
+                    target.BeginInvoke((Action)(() => answer(target)));
                 }
             };
             timer.Start();

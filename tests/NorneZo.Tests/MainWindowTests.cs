@@ -52,7 +52,7 @@ namespace NorneZo.Tests
         /// <summary>Runs a menu item; file dialogs get path, every other window is agreed to.</summary>
         private int Run(string item, string path = null, DialogResult answer = DialogResult.Yes)
         {
-            return FormDriver.Answer(() => FormDriver.Click(form, item), f =>
+            return FormDriver.Answer(() => { FormDriver.Click(form, item); Application.DoEvents(); }, f =>
             {
                 if (FormDriver.IsFileDialog(f))
                     FormDriver.File(f, path);
@@ -121,7 +121,8 @@ namespace NorneZo.Tests
             Drop(path);
             Run("newTagListMenuItem");
             string unsaved = Editor.FilePath;
-            Assert.Equal(2, Run("saveAsMenuItem", path));
+            // The file dialog, its question whether to replace the file, and the refusal.
+            Assert.Equal(3, Run("saveAsMenuItem", path));
             Assert.Equal(unsaved, Editor.FilePath);
         }
 
@@ -242,12 +243,22 @@ namespace NorneZo.Tests
             {
                 Directory.Delete(folder, true);
             }
+            // About reads the version of the program file under its hidden name; a copy stands there.
+            string program = Path.Combine(ExecutingLocation.GetPath(), ConstantsHelper.GetString(2781));
+            File.Copy(typeof(TagListForm).Assembly.Location, program, true);
             string versions = null;
-            FormDriver.Answer(() => FormDriver.Click(form, "aboutMenuItem"), f =>
+            try
             {
-                versions = FormDriver.Field<TextBox>(f, "txtVersion").Text;
-                FormDriver.Press(f, DialogResult.OK);
-            });
+                FormDriver.Answer(() => FormDriver.Click(form, "aboutMenuItem"), f =>
+                {
+                    versions = FormDriver.Field<TextBox>(f, "txtVersion").Text;
+                    FormDriver.Press(f, DialogResult.OK);
+                });
+            }
+            finally
+            {
+                File.Delete(program);
+            }
             Assert.False(string.IsNullOrEmpty(versions));
         }
 

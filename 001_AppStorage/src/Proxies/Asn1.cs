@@ -86,6 +86,8 @@ namespace App.Storage
 	{
 		internal static int wae(object value) { return value == null ? 0 : value.GetHashCode(); }
 		internal static int GetHash(object value) { return value == null ? 0 : value.GetHashCode(); }
+
+		internal static int Create(string text) { return text.GetHashCode(); }
 	}
 
 	internal static class SingletonHolder0862
@@ -336,6 +338,8 @@ namespace App.Storage
 	internal static class ByteReader
 	{
 		internal static int ReadByte(FilterStream stream) { return stream.Inner.ReadByte(); }
+
+		internal static ulong omp(byte[] data, int offset) { return BitConverter.ToUInt64(data, offset); }
 	}
 
 	internal static class BufferReader

@@ -62,6 +62,8 @@ namespace App.Storage
 		internal static Hash128Hasher Invoke(int seed) { return new Hash128Hasher(seed); }
 
 		internal static Hash128Hasher wcq(int seed) { return new Hash128Hasher(seed); }
+
+		internal static Hash128Hasher Create(int seed) { return new Hash128Hasher(seed); }
 	}
 
 	internal static class SingletonHolder038
@@ -69,6 +71,8 @@ namespace App.Storage
 		internal static byte[] Invoke(Hash128Hasher hasher, byte[] data, int offset, int count) { return hasher.ComputeHash(data, offset, count); }
 
 		internal static byte[] wcs(Hash128Hasher hasher, byte[] data, int offset, int count) { return hasher.ComputeHash(data, offset, count); }
+
+		internal static byte[] Update(Hash128Hasher hasher, byte[] data, int offset, int count) { return hasher.ComputeHash(data, offset, count); }
 	}
 
 	internal static class SingletonHolder039

@@ -18,6 +18,8 @@ namespace App.Storage
 		internal static string pge(object value) { return value.ToString(); }
 
 		internal static string ToText(object value) { return Convert.ToString(value); }
+
+		internal static string GetText(StringBuilder builder) { return builder.ToString(); }
 	}
 
 	internal static class EncodingSource
@@ -76,6 +78,8 @@ namespace App.Storage
 	internal static class ValueSlicer
 	{
 		internal static string pju(string text, int start) { return text.Substring(start); }
+
+		internal static string Slice(string text, int start) { return text.Substring(start); }
 	}
 
 	internal static class ala
@@ -136,10 +140,14 @@ namespace App.Storage
 	internal static partial class StringCharConverter
 	{
 		internal static string phs(string text) { return text.Trim(); }
+
+		internal static string Convert(string text) { return text.Trim(); }
 	}
 
 	internal static partial class StringBuilderWriter
 	{
 		internal static StringBuilder qoo(StringBuilder builder, string text) { return builder.Append(text); }
+
+		internal static StringBuilder Append(StringBuilder builder, string text) { return builder.Append(text); }
 	}
 }

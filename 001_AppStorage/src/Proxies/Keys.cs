@@ -283,6 +283,8 @@ namespace App.Storage
 	{
 		internal static ByteSink Invoke() { return new ByteSink(); }
 		internal static ByteSink uwn() { return new ByteSink(); }
+
+		internal static ByteSink Get() { return new ByteSink(); }
 	}
 
 	internal static class SingletonHolder060
@@ -397,6 +399,10 @@ namespace App.Storage
 		internal static bool IsNullOrEmpty(string value) { return string.IsNullOrEmpty(value); }
 
 		internal static bool oys(string value) { return string.IsNullOrEmpty(value); }
+
+		internal static bool Check(string value) { return string.IsNullOrEmpty(value); }
+
+		internal static bool IsEmpty(string value) { return string.IsNullOrEmpty(value); }
 	}
 
 	internal static class DisposeHelper

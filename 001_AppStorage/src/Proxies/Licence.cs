@@ -1,11 +1,16 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.IO.IsolatedStorage;
+using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
 
 namespace App.Storage
 {
@@ -43,6 +48,8 @@ namespace App.Storage
 	internal static class InstanceHolder430
 	{
 		internal static string Read(Observable item) { return item.Label; }
+
+		internal static string vso(Observable item) { return item.Label; }
 	}
 
 	internal static class fei
@@ -610,6 +617,8 @@ namespace App.Storage
 	internal static class TypeChecker
 	{
 		internal static bool txb(Type a, Type b) { return a == b; }
+
+		internal static bool AreEqual(Type a, Type b) { return a == b; }
 	}
 
 	internal static class evy
@@ -887,7 +896,7 @@ namespace App.Storage
 
 	internal static class SingletonHolder107
 	{
-		internal static AsymmetricKey wia(ScopeResolver resolver, string name) { return null; }
+		internal static AsymmetricKey wia(ScopeResolver resolver, string name) { return ManifestResolver.SharedDocument(name); }
 	}
 
 	internal static class SingletonHolder099
@@ -1180,9 +1189,9 @@ namespace App.Storage
 
 	internal static class SingletonHolder372
 	{
-		internal static IEnumerable<License3> Invoke(IEnumerable<License3> licenses, Type type) { return licenses; }
+		internal static IEnumerable<License3> Invoke(IEnumerable<License3> licenses, Type type) { return FilteredSequence.Filter(licenses, type); }
 
-		internal static IEnumerable<License3> xck(IEnumerable<License3> licenses, Type type) { return licenses; }
+		internal static IEnumerable<License3> xck(IEnumerable<License3> licenses, Type type) { return FilteredSequence.Filter(licenses, type); }
 	}
 
 	internal static class SingletonHolder373
@@ -1297,5 +1306,889 @@ namespace App.Storage
 		internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<IKeyExport, byte[]> Registered = new System.Runtime.CompilerServices.ConditionalWeakTable<IKeyExport, byte[]>();
 
 		internal static void yzu(IKeyExport target, byte[] data) { Registered.Add(target, data); }
+	}
+
+	internal static class RandomFactory
+	{
+		internal static Random zdu() { return new Random(); }
+	}
+
+	internal static class ByteSinkWriter
+	{
+		internal static void yco(Random random, byte[] buffer) { random.NextBytes(buffer); }
+
+		internal static void Write(ByteSink sink, byte[] buffer) { sink.GetBytes(buffer); }
+	}
+
+	internal static class ByteArrayUInt32Reader
+	{
+		internal static uint zcq(byte[] buffer, int offset) { return BitConverter.ToUInt32(buffer, offset); }
+	}
+
+	internal static class UInt64Converter
+	{
+		internal static byte[] zds(ulong value) { return BitConverter.GetBytes(value); }
+	}
+
+	internal static class InvalidStateFactory
+	{
+		internal static ArgumentOutOfRangeException zdw() { return new ArgumentOutOfRangeException("offset"); }
+	}
+
+	internal static class OutOfRangeFactory
+	{
+		internal static ArgumentOutOfRangeException zdy() { return new ArgumentOutOfRangeException("count"); }
+	}
+
+	internal static class ByteCopier
+	{
+		internal static void zea(Hash128Hasher hasher, byte[] data, int offset, int count) { hasher.HashCore(data, offset, count); }
+	}
+
+	internal static class HashResultConverter
+	{
+		internal static byte[] zec(Hash128Hasher hasher) { return hasher.ToByteArray; }
+	}
+
+	internal static class UInt64Reader
+	{
+		internal static ulong zee(byte[] data, int offset) { return HashBits.ReadUInt64(data, offset); }
+	}
+
+	internal static class BitRotator
+	{
+		internal static ulong zeg(ulong value, int count) { return HashBits.RotateLeft64(value, count); }
+	}
+
+	internal static class Mixer
+	{
+		internal static ulong zei(ulong value) { return Hash128Hasher.MixFinal(value); }
+	}
+
+	internal static class CookieFormatter
+	{
+		internal static string Format(Cookie cookie) { return cookie.Header; }
+	}
+
+	internal static class CookieCreator
+	{
+		internal static Cookie Create() { return new Cookie(); }
+	}
+
+	internal static class Splitter
+	{
+		internal static string[] Split(string text, char[] separators) { return text.Split(separators); }
+	}
+
+	internal static class CookieNameWriter
+	{
+		internal static void Write(Cookie cookie, string name) { cookie.Name = name; }
+	}
+
+	internal static class SingletonHolder492
+	{
+		internal static string Convert(string key) { return key.Trim(); }
+
+		internal static string xlq(string format) { return format.Trim().ToUpperInvariant(); }
+	}
+
+	internal static class FirstAttributeWriter
+	{
+		internal static void Write(Cookie cookie, string value) { cookie.Path = value; }
+	}
+
+	internal static class SecondAttributeWriter
+	{
+		internal static void Write(Cookie cookie, string value) { cookie.Domain = value; }
+	}
+
+	internal static class ThirdAttributeWriter
+	{
+		internal static void Write(Cookie cookie, string value) { cookie.Flags = value; }
+	}
+
+	internal static class fej
+	{
+		internal static IEnumerable<License3> yls(IEnumerable<License3> items, Type type) { return new FilteredSequence(items, type); }
+	}
+
+	internal static class fek
+	{
+		internal static Assembly ylu(Type type) { return type.Assembly; }
+	}
+
+	internal static class fel
+	{
+		internal static AssemblyName ylw(Assembly assembly) { return assembly.GetName(); }
+	}
+
+	internal static class fem
+	{
+		internal static Cookie yly(AssemblyName name) { return new Cookie(name.Name, name.Version != null ? name.Version.ToString() : null); }
+	}
+
+	internal static class fet
+	{
+		internal static bool ymm(FilteredSequence sequence, License3 item) { return sequence.Matches(item); }
+	}
+
+	internal static class feo
+	{
+		internal static IEnumerator<License3> ymc(FilteredSequence sequence) { return sequence.GetEnumerator(); }
+	}
+
+	internal static class SingletonHolder237
+	{
+		internal static Cookie wsa(string text) { return Cookie.Parse(text); }
+	}
+
+	internal static class SingletonHolder347
+	{
+		internal static bool xam(string a, string b, StringComparison comparison) { return string.Equals(a, b, comparison); }
+
+		internal static bool AreEqual(string a, string b, StringComparison comparison) { return string.Equals(a, b, comparison); }
+	}
+
+	internal static class exx
+	{
+		internal static string xyu(Cookie cookie) { return cookie.Name; }
+	}
+
+	internal static class exw
+	{
+		internal static string xys(Cookie cookie) { return cookie.Domain; }
+	}
+
+	internal static class exu
+	{
+		internal static string xyo(Cookie cookie) { return cookie.Path; }
+	}
+
+	internal static class ezv
+	{
+		internal static bool ycq(string text) { return text.IndexOfAny(new[] { '*', '?' }) >= 0; }
+	}
+
+	internal static class ezw
+	{
+		internal static System.Text.RegularExpressions.Regex ycs(string pattern) { return new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(pattern).Replace("\\*", ".*").Replace("\\?", ".") + "$", System.Text.RegularExpressions.RegexOptions.IgnoreCase); }
+	}
+
+	internal static class fep
+	{
+		internal static bool yme(System.Text.RegularExpressions.Regex pattern, string text) { return pattern.IsMatch(text); }
+	}
+
+	internal static class feq
+	{
+		internal static bool ymg(string text, ref VersionSpec version) { return VersionSpec.TryParse(text, out version); }
+	}
+
+	internal static class fer
+	{
+		internal static bool ymi(VersionSpec version, string text) { return version.MatchesVersion(text); }
+	}
+
+	internal static class SingletonHolder493
+	{
+		internal static Base32Codec xls() { return new Base32Codec(); }
+	}
+
+	internal static class SingletonHolder394
+	{
+		internal static string xec(CodecBase codec, byte[] data) { return codec.Encode(data); }
+	}
+
+	internal static class SingletonHolder495
+	{
+		internal static int xlw(SignedPayload payload) { return payload.content.Length > 0 ? payload.content[0] : 0; }
+	}
+
+	internal static class SingletonHolder496
+	{
+		internal static string xly(CodecBase codec, byte[] data) { return codec.Encode(data); }
+	}
+
+	internal static class SingletonHolder497
+	{
+		internal static string xma(CodecBase codec, byte[] data) { return codec.Encode(data); }
+	}
+
+	internal static class SingletonHolder501
+	{
+		internal static ManifestResolver xmi(SignedPayload payload) { return new SignedPayload.PayloadResolver(payload); }
+	}
+
+	internal static class SingletonHolder499
+	{
+		internal static void xme(BinaryRecord record, int version) { record.SetBufferSize(version); }
+	}
+
+	internal static class SingletonHolder500
+	{
+		internal static List<License3> xmg(IEnumerable<License3> licenses) { return new List<License3>(licenses); }
+	}
+
+	internal static class SingletonHolder510
+	{
+		internal static byte[] xna(AsymmetricKey key, byte[] data) { return key.Encrypt(data); }
+
+		internal static void xni(PackageWriter writer, List<License3> licenses) { writer.WriteLicenses(licenses); }
+	}
+
+	internal static class SingletonHolder050
+	{
+		internal static CryptographicException wdq(string message, Exception inner) { return new CryptographicException(message, inner); }
+	}
+
+	internal static class SingletonHolder511
+	{
+		internal static PackageWriter xnk() { return new PackageWriter(); }
+	}
+
+	internal static class SingletonHolder512
+	{
+		internal static void xnm(PackageWriter writer, byte[] content) { writer.WriteBlock(content); }
+	}
+
+	internal static class SingletonHolder513
+	{
+		internal static Signer xno(SignedPayload payload) { return payload.Signer; }
+	}
+
+	internal static class SingletonHolder514
+	{
+		internal static void xnq(PackageWriter writer, Signer signer) { writer.WriteFlag(signer != null); }
+	}
+
+	internal static class SingletonHolder515
+	{
+		internal static byte[] xns(PackageWriter writer) { return writer.ToArray(); }
+	}
+
+	internal static class SingletonHolder516
+	{
+		internal static void xnu(PackageWriter writer, byte[] signature) { writer.WriteBlock(signature); }
+	}
+
+	internal static class SingletonHolder517
+	{
+		internal static byte[] xnw(PackageWriter writer) { return writer.ToArray(); }
+	}
+
+	internal static class HexCharSource
+	{
+		internal static char ToChar(int value, bool lowerCase) { return DataHelpers.ToHexChar(value, lowerCase); }
+	}
+
+	internal static class CharArrayText
+	{
+		internal static string Create(char[] chars) { return new string(chars); }
+	}
+
+	internal static class InstanceHolder155
+	{
+		internal static byte[] Read(BinaryReader reader, int count) { return reader.ReadBytes(count); }
+	}
+
+	internal static class StreamErrorFactory
+	{
+		internal static EndOfStreamException Create(string message) { return new EndOfStreamException(message); }
+	}
+
+	internal static class ByteArrayTransform
+	{
+		internal static void Apply(byte[] data) { Array.Reverse(data); }
+	}
+
+	internal static class ArrayCloner
+	{
+		internal static object Clone(Array array) { return array.Clone(); }
+	}
+
+	internal static class InstanceHolder163
+	{
+		internal static void Write(BinaryWriter writer, byte[] data) { writer.Write(data); }
+	}
+
+	internal static class PropertyCounter
+	{
+		internal static int Count(List<string> items) { return items.Count; }
+
+		internal static int shs(List<string> items) { return items.Count; }
+	}
+
+	internal static class ListEnumeratorSource
+	{
+		internal static List<string>.Enumerator GetEnumerator(List<string> list) { return list.GetEnumerator(); }
+	}
+
+	internal static class ListEnumeratorStep
+	{
+		internal static bool MoveNext(ref List<string>.Enumerator enumerator) { return enumerator.MoveNext(); }
+	}
+
+	internal static class ListEnumeratorCurrent
+	{
+		internal static string Get(ref List<string>.Enumerator enumerator) { return enumerator.Current; }
+	}
+
+	internal static class PatternInspector
+	{
+		internal static bool IsPattern(string pattern) { return Regex.Escape(pattern) != pattern; }
+	}
+
+	internal static class RegexBuilder
+	{
+		internal static Regex Create(string pattern) { return new Regex(pattern); }
+	}
+
+	internal static class RegexOptionsBuilder
+	{
+		internal static Regex Create(string pattern, RegexOptions options) { return new Regex(pattern, options); }
+	}
+
+	internal static class RegexMatcher
+	{
+		internal static bool IsMatch(Regex regex, string value) { return regex.IsMatch(value); }
+	}
+
+	internal static class GuidBuilder
+	{
+		internal static Guid FromHasher(Hash128Hasher hasher) { return hasher.ToGuid(); }
+	}
+
+	internal static class LeadingCharTest
+	{
+		internal static bool Check(string text, int index) { return char.IsLower(text, index); }
+	}
+
+	internal static class SecondCharTest
+	{
+		internal static bool Check(string text, int index) { return char.IsUpper(text, index); }
+	}
+
+	internal static class CharConverter
+	{
+		internal static char Convert(char c) { return char.ToLowerInvariant(c); }
+	}
+
+	internal static class InstanceActivator
+	{
+		internal static object Create(Type type, object[] args) { return Activator.CreateInstance(type, args); }
+	}
+
+	internal static class InstanceActivatorWithArgs
+	{
+		internal static object Create(Type type, object[] args) { return Activator.CreateInstance(type, args); }
+	}
+
+	internal static class AttributeLookup
+	{
+		internal static Attribute Get(Type type, Type attributeType, bool inherit) { return Attribute.GetCustomAttribute(type, attributeType, inherit); }
+	}
+
+	internal static class TypeResolver
+	{
+		internal static Guid Resolve(Type type) { return type.GUID; }
+	}
+
+	internal static class GuidBytes
+	{
+		internal static byte[] Get(Guid guid) { return guid.ToByteArray(); }
+	}
+
+	internal static class SingletonHolder229
+	{
+		internal static bool AreEqual(Assembly a, Assembly b) { return a == b; }
+	}
+
+	internal static class PublicKeyReader
+	{
+		internal static byte[] Read(AssemblyName name) { return name.GetPublicKey(); }
+	}
+
+	internal static class KeyValidator
+	{
+		internal static bool IsValid(byte[] key) { return DataHelpers.HasKeyLength(key); }
+	}
+
+	internal static class XmlNameFactory
+	{
+		internal static XName Create(string name) { return XName.Get(name); }
+	}
+
+	internal static class XmlElementLookup
+	{
+		internal static XElement Find(XElement element, XName name) { return element.Element(name); }
+	}
+
+	internal static class XmlElementValue
+	{
+		internal static string Get(XElement element) { return element.Value; }
+	}
+
+	internal static class XmlElementBytes
+	{
+		internal static byte[] Get(XElement element) { return element.GetBase64Content(); }
+	}
+
+	internal static class InstanceHolder158
+	{
+		internal static byte[] Decode(string content) { return Convert.FromBase64String(content); }
+	}
+
+	internal static class XmlAttributeLookup
+	{
+		internal static XAttribute Find(XElement element, XName name) { return element.Attribute(name); }
+	}
+
+	internal static class XmlAttributeValue
+	{
+		internal static string Get(XAttribute attribute) { return attribute.Value; }
+	}
+
+	internal static class DateParser
+	{
+		internal static DateTime Parse(string text, IFormatProvider provider, DateTimeStyles styles) { return DateTime.Parse(text, provider, styles); }
+	}
+
+	internal static class DateFormatter
+	{
+		internal static string Format(DateTime date, string format) { return date.ToString(format, CultureInfo.InvariantCulture); }
+	}
+
+	internal static class ExceptionTypeReader
+	{
+		internal static Type Read(Exception exception) { return exception.GetType(); }
+	}
+
+	internal static class TypeNameReader
+	{
+		internal static string GetName(Type type) { return type.FullName; }
+	}
+
+	internal static class ExceptionMessageReader
+	{
+		internal static string Read(Exception exception) { return exception.Message; }
+	}
+
+	internal static class StackTraceReader
+	{
+		internal static string Read(Exception exception) { return exception.StackTrace; }
+	}
+
+	internal static class LineSplitter
+	{
+		internal static string[] Split(string text) { return text == null ? null : text.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries); }
+	}
+
+	internal static class InnerExceptionReader
+	{
+		internal static Exception Read(Exception exception) { return exception.InnerException; }
+	}
+
+	internal static class InstanceHolder402
+	{
+		internal static List<Node> Create() { return new List<Node>(); }
+	}
+
+	internal static class InstanceHolder406
+	{
+		internal static void Add(List<Node> list, Node node) { list.Add(node); }
+	}
+
+	internal static class InstanceHolder355
+	{
+		internal static PropertyList Build(Exception exception, bool includeInnerExceptions, bool includeStackTrace) { return DataHelpers.BuildErrorReport(exception, includeInnerExceptions, includeStackTrace); }
+	}
+
+	internal static class NodeListConverter
+	{
+		internal static Node[] ToArray(List<Node> list) { return list.ToArray(); }
+	}
+
+	internal static class TextSplitter
+	{
+		internal static string[] Split(string text, string[] separators, StringSplitOptions options) { return text.Split(separators, options); }
+	}
+
+	internal static class AssemblyVersionReader
+	{
+		internal static Version Read(Assembly assembly) { return assembly.GetName().Version; }
+	}
+
+	internal static class AssemblyLocationReader
+	{
+		internal static string Read(Assembly assembly) { return assembly.Location; }
+	}
+
+	internal static class VersionInfoLoader
+	{
+		internal static FileVersionInfo Load(string path) { return FileVersionInfo.GetVersionInfo(path); }
+	}
+
+	internal static class FileVersionReader
+	{
+		internal static string Read(FileVersionInfo info) { return info.FileVersion; }
+	}
+
+	internal static class AssemblyDetailReader
+	{
+		internal static string Read(Assembly assembly) { return assembly.CodeBase; }
+	}
+
+	internal static class ProcessReader1
+	{
+		internal static int Read(Process process) { return process.Id; }
+	}
+
+	internal static class InstanceHolder473
+	{
+		internal static DateTime Read(Process process) { return process.StartTime; }
+	}
+
+	internal static class ProcessReader2
+	{
+		internal static long Read(Process process) { return process.PeakWorkingSet64; }
+	}
+
+	internal static class InstanceHolder472
+	{
+		internal static long Read(Process process) { return process.PrivateMemorySize64; }
+	}
+
+	internal static class ProcessReader3
+	{
+		internal static long Read(Process process) { return process.VirtualMemorySize64; }
+	}
+
+	internal static class ProcessReader4
+	{
+		internal static TimeSpan Read(Process process) { return process.TotalProcessorTime; }
+	}
+
+	internal static class ProcessReader5
+	{
+		internal static TimeSpan Read(Process process) { return process.UserProcessorTime; }
+	}
+
+	internal static class ProcessReader6
+	{
+		internal static int Read(Process process) { return process.HandleCount; }
+	}
+
+	internal static class ProcessReader7
+	{
+		internal static int Read(Process process) { return process.Threads.Count; }
+	}
+
+	internal static class InstanceHolder349
+	{
+		internal static void Add(PropertyList list, string name, object value) { list.AddPair(name, value); }
+
+		internal static void vmi(PropertyList list, string name, object value) { list.AddPair(name, value); }
+	}
+
+	internal static class InstanceHolder347
+	{
+		internal static void Add(PropertyList list, string name, string value) { list.AddString(name, value); }
+
+		internal static void vme(PropertyList list, string name, string value) { list.AddString(name, value); }
+	}
+
+	internal static class InstanceHolder400
+	{
+		internal static void vqg(PropertyList list, string name, object value) { list.AddValue(name, value); }
+	}
+
+	internal static class InstanceHolder344
+	{
+		internal static PropertyList vly(QueryActionBase action) { return action.Host; }
+	}
+
+	internal static class InstanceHolder386
+	{
+		internal static void vpe(QueryActionBase action, Exception error) { action.LogException(error); }
+	}
+
+	internal static class InstanceHolder412
+	{
+		internal static IEnumerable<SessionState> vre(LicenseLoader loader) { return loader.EntryValues; }
+	}
+
+	internal static class InstanceHolder416
+	{
+		internal static License3 vrm(SessionState session) { return session.License; }
+	}
+
+	internal static class EditionReader
+	{
+		internal static PackageManifest twd(License3 license) { return license.ProductEdition; }
+	}
+
+	internal static class LastValidatedReader
+	{
+		internal static DateTime? tvz(License3 license) { return license.LastValidated; }
+	}
+
+	internal static class UserNameReader
+	{
+		internal static string twp(License3 license) { return license.UserName; }
+	}
+
+	internal static class RestrictionsReader
+	{
+		internal static PackageInfo twj(License3 license) { return license.Restrictions; }
+	}
+
+	internal static class ElementLookup
+	{
+		internal static ICollection<Document> tvr(License3 license) { return license.Features; }
+	}
+
+	internal static class LicenseModulesReader
+	{
+		internal static ICollection<Folder> tvt(License3 license) { return license.Modules; }
+	}
+
+	internal static class InstanceHolder417
+	{
+		internal static string vro(PackageManifest manifest) { return manifest.Name; }
+	}
+
+	internal static class InstanceHolder418
+	{
+		internal static string vrq(PackageManifest manifest) { return manifest.Publisher; }
+	}
+
+	internal static class InstanceHolder419
+	{
+		internal static string vrs(PackageManifest manifest) { return manifest.Vendor; }
+	}
+
+	internal static class InstanceHolder420
+	{
+		internal static string vru(PackageManifest manifest) { return manifest.Channel; }
+	}
+
+	internal static class InstanceHolder421
+	{
+		internal static string vrw(PackageInfo info) { return info.Summary; }
+	}
+
+	internal static class InstanceHolder422
+	{
+		internal static string vry(PackageInfo info) { return info.Name; }
+	}
+
+	internal static class InstanceHolder423
+	{
+		internal static string vsa(PackageInfo info) { return info.Homepage; }
+	}
+
+	internal static class InstanceHolder424
+	{
+		internal static List<string> vsc(ImportOptions options) { return options.Filters; }
+	}
+
+	internal static class InstanceHolder433
+	{
+		internal static bool vsu(ImportOptions options) { return options.Verbose; }
+	}
+
+	internal static class InstanceHolder453
+	{
+		internal static bool vui(ImportOptions options) { return options.Recursive; }
+	}
+
+	internal static class InstanceHolder428
+	{
+		internal static IEnumerable<Entry> vsk(Observable limit) { return limit.Listeners; }
+	}
+
+	internal static class InstanceHolder440
+	{
+		internal static IEnumerable<Entry> vti(Document document) { return document.Entries; }
+	}
+
+	internal static class InstanceHolder448
+	{
+		internal static IEnumerable<Entry> vty(Folder module) { return module.Entries; }
+	}
+
+	internal static class InstanceHolder429
+	{
+		internal static void vsm(ElementWriter writer, IEnumerable<Entry> entries) { writer.ApplyResolvers(entries); }
+	}
+
+	internal static class InstanceHolder436
+	{
+		internal static void vta(ElementWriter writer, IEnumerable<Entry> entries) { writer.ReleaseResolvers(entries); }
+	}
+
+	internal static class InstanceHolder468
+	{
+		internal static void vvm(ScopeResolver resolver) { resolver.Activate(); }
+	}
+
+	internal static class InstanceHolder469
+	{
+		internal static void vvo(ScopeResolver resolver) { resolver.Deactivate(); }
+	}
+
+	internal static class InstanceHolder432
+	{
+		internal static DateTime? vss(Observable limit) { return limit.Timestamp; }
+	}
+
+	internal static class InstanceHolder441
+	{
+		internal static string vtk(Document document) { return document.Title; }
+	}
+
+	internal static class InstanceHolder442
+	{
+		internal static string vtm(Document document) { return document.Name; }
+	}
+
+	internal static class InstanceHolder443
+	{
+		internal static DateTime? vto(Document document) { return document.Timestamp; }
+	}
+
+	internal static class InstanceHolder449
+	{
+		internal static string vua(Folder module) { return module.Title; }
+	}
+
+	internal static class InstanceHolder450
+	{
+		internal static string vuc(Folder module) { return module.Name; }
+	}
+
+	internal static class InstanceHolder451
+	{
+		internal static string vue(Folder module) { return module.Key; }
+	}
+
+	internal static class InstanceHolder452
+	{
+		internal static string vug(string text, int maxLength) { return DataHelpers.Truncate(text, maxLength); }
+	}
+
+	internal static class InstanceHolder461
+	{
+		internal static string vuy(TimedRecord record) { return record.First; }
+	}
+
+	internal static class InstanceHolder462
+	{
+		internal static string vva(TimedRecord record) { return record.Second; }
+	}
+
+	internal static class InstanceHolder463
+	{
+		internal static int vvc(TimedRecord record) { return record.Count; }
+	}
+
+	internal static class InstanceHolder464
+	{
+		internal static DateTime vve(TimedRecord record) { return record.FirstUsed; }
+	}
+
+	internal static class InstanceHolder465
+	{
+		internal static DateTime vvg(TimedRecord record) { return record.LastUsed; }
+	}
+
+	internal static class ObjectCopier
+	{
+		internal static Observable RequireValue(Observable value) { if (value == null) throw new ArgumentNullException("value"); return value; }
+	}
+
+	internal static class SingletonHolder239
+	{
+		internal static string wse(string text, int maxLength) { return DataHelpers.Truncate(text, maxLength); }
+	}
+
+	internal static class SingletonHolder256
+	{
+		internal static void wtm(Document document, string key) { document.Key = key; }
+	}
+
+	internal static class SingletonHolder283
+	{
+		internal static string wvo(IPayloadSource source, string format) { return source.ProtectText(format); }
+	}
+
+	internal static class SingletonHolder298
+	{
+		internal static void wws(Observable item, string label) { item.Label = label; }
+	}
+
+	internal static class SetAlgorithmCall
+	{
+		internal static void Invoke(LicenseKeyEncoder encoder, KeyAlgorithm algorithm) { encoder.Algorithm = algorithm; }
+	}
+
+	internal static class SetKeyBytesCall
+	{
+		internal static void Invoke(LicenseKeyEncoder encoder, byte[] keyBytes) { encoder.KeyBytes = keyBytes; }
+	}
+
+	internal static class GetAlgorithmCall
+	{
+		internal static KeyAlgorithm Invoke(LicenseKeyEncoder encoder) { return encoder.Algorithm; }
+	}
+
+	internal static class GetKeyBytesCall
+	{
+		internal static byte[] Invoke(LicenseKeyEncoder encoder) { return encoder.KeyBytes; }
+	}
+
+	internal static class FormatKeyCall
+	{
+		internal static string Invoke(string key, int groupLength) { return ProductKey.ProtectValue(key, groupLength); }
+	}
+
+	internal static class EncodeKeyCall
+	{
+		internal static string Invoke(LicenseKeyEncoder encoder, KeyAlgorithm algorithm, byte[] keyBytes) { return encoder.EncodeKey(algorithm, keyBytes); }
+	}
+
+	internal static class CryptoProviderCall
+	{
+		internal static CryptoProvider Invoke() { return LicenseKeyEncoder.GetCryptoProvider(); }
+	}
+
+	internal static class ParseAlgorithmCall
+	{
+		internal static KeyAlgorithm Invoke(string key) { return LicenseKeyEncoder.ParseAlgorithm(key); }
+	}
+
+	internal static class ParseKeyBytesCall
+	{
+		internal static byte[] Invoke(string key) { return LicenseKeyEncoder.ParseKeyBytes(key); }
+	}
+
+	internal static class DeriveKeyCall
+	{
+		internal static byte[] Invoke(CryptoProvider provider, KeyAlgorithm algorithm, byte[] keyBytes) { return LicenseKeyEncoder.DeriveKey(provider, algorithm, keyBytes); }
+	}
+
+	internal static class VerifyKeyCall
+	{
+		internal static bool Invoke(string key, byte[] code, byte[] keyBytes) { return LicenseKeyEncoder.VerifyKey(key, code, keyBytes); }
+	}
+
+	internal static class ComposeKeyCall
+	{
+		internal static string Invoke(int algorithm, byte[] code, byte[] keyBytes) { return LicenseKeyEncoder.ComposeKey(algorithm, code, keyBytes); }
+	}
+
+	internal static class ServiceErrorFactory
+	{
+		internal static InvalidOperationException Create(string message) { return new InvalidOperationException(message); }
 	}
 }

@@ -278,12 +278,12 @@ namespace App.Storage
 
 	internal static class SingletonHolder320
 	{
-		internal static string[] wyk(string query, string[] properties) { using (var searcher = new ManagementObjectSearcher(query)) return searcher.Get().Cast<ManagementBaseObject>().SelectMany(row => properties.Where(p => p != null).Select(p => System.Convert.ToString(row[p]))).ToArray(); }
+		internal static string[] wyk(string className, string[] fields) { return WmiQueries.QueryValues(className, fields); }
 	}
 
 	internal static class InstanceHolder357
 	{
-		internal static IEnumerable<Dictionary<string, object>> vmy(string query) { using (var searcher = new ManagementObjectSearcher(query)) return searcher.Get().Cast<ManagementBaseObject>().Select(row => row.Properties.Cast<PropertyData>().ToDictionary(p => p.Name, p => p.Value)).ToList(); }
+		internal static IEnumerable<Dictionary<string, object>> vmy(string className) { return WmiQueries.QueryRecords(className); }
 	}
 
 	internal static class fow

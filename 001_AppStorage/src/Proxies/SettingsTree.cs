@@ -15,11 +15,15 @@ namespace App.Storage
 	internal static class BuilderFactory
 	{
 		internal static StringBuilder pio() { return new StringBuilder(); }
+
+		internal static StringBuilder Create() { return new StringBuilder(); }
 	}
 
 	internal static class SingletonHolder173
 	{
 		internal static bool wnc(char c) { return char.IsWhiteSpace(c); }
+
+		internal static bool IsAllowed(char c) { return System.Xml.XmlConvert.IsXmlChar(c); }
 	}
 
 	internal static class InstanceHolder359
@@ -151,6 +155,8 @@ namespace App.Storage
 	internal static class StringSlicer
 	{
 		internal static string phw(string text, int start, int length) { return text.Substring(start, length); }
+
+		internal static string Slice(string text, int start, int length) { return text.Substring(start, length); }
 	}
 
 	internal static class SingletonHolder191
@@ -161,6 +167,8 @@ namespace App.Storage
 	internal static class CharAccessor
 	{
 		internal static char pgs(string text, int index) { return text[index]; }
+
+		internal static char GetAt(string text, int index) { return text[index]; }
 	}
 
 	internal static class CharAppender

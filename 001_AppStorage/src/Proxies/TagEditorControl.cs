@@ -59,7 +59,7 @@ namespace App.Storage
 	{
 		internal static string qiy(object value, TagDataDisplayFormat format) { return TagValueConverter.FormatTagValue(value, format); }
 
-		internal static string Build(object value, TagDataDisplayFormat format) { return TagValueConverter.FormatTagValue(value, format); }
+		internal static string Build(object value, TagDataDisplayFormat format) { return value as string ?? TagValueConverter.FormatTagValue(value, format); }
 	}
 
 	// Tags
