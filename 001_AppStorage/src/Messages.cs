@@ -32,7 +32,7 @@ namespace App.Storage
 
 		internal const string ViewLevelNotChanged = "The view level could not be changed.";
 
-		internal const string ScriptFileNotWritable = "The script file cannot be written.";
+		internal const string ScriptFileMissing = "The script file does not exist.";
 
 		internal const string WrongLicenseKey = "The licence key does not fit this computer.";
 

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using App.Storage;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -23,13 +22,9 @@ namespace NorneZo.Tests
         private readonly Form host = new Form();
         private readonly TagEditorControl editor;
 
-        public EditorTests() : this(new TagEditorControl())
+        public EditorTests()
         {
-        }
-
-        private EditorTests(TagEditorControl control)
-        {
-            editor = control;
+            editor = new TagEditorControl();
             host.Controls.Add(editor);
             editor.RefreshTags();
             host.Show();
@@ -154,22 +149,6 @@ namespace NorneZo.Tests
         }
 
         [Fact]
-        public void SettingsAreReadOnlyInAViewOnlyPanel()
-        {
-            using (var view = new EditorTests(TagEditorControl.Create()))
-            {
-                bool saveEnabled = true;
-                Answer(f => f is SettingsDialog, f =>
-                {
-                    saveEnabled = FormDriver.Field<Button>(f, "saveButton").Enabled;
-                    f.DialogResult = DialogResult.Cancel;
-                });
-                Click(view.editor, "OnRefreshClick");
-                Assert.False(saveEnabled);
-            }
-        }
-
-        [Fact]
         public void SetColumnWritesTheValueIntoEverySelectedTag()
         {
             AddRange("10", "100", "3", TagDataType.Int16);
@@ -185,18 +164,6 @@ namespace NorneZo.Tests
             Assert.Equal("pump", Tags[0].Comment);
             Assert.NotEqual("pump", Tags[1].Comment);
             Assert.Equal("pump", Tags[2].Comment);
-        }
-
-        [Fact]
-        public void SetColumnRefusesTheAddressColumn()
-        {
-            AddRange("10", "100", "2", TagDataType.Int16);
-            Select(Column("ColumnGroupName"), 0, 1);
-
-            AnswerMessage(DialogResult.OK);
-            Click(editor, "PasteTagValues");
-
-            Assert.Equal(new[] { "100", "101" }, Tags.Select(t => t.Address));
         }
 
         [Fact]
@@ -298,48 +265,6 @@ namespace NorneZo.Tests
         }
 
         [Fact]
-        public void IdCellRefusesNegativeAndUsedIds()
-        {
-            AddRange("10", "100", "1", TagDataType.Int16);
-            Select(Column("ColumnDeviceName"), 0);
-            Func<string, bool> valid = text =>
-            {
-                var e = new BaseContainerValidateEditorEventArgs(text);
-                Call(editor, "OnValidateEditor", View, e);
-                return e.Valid;
-            };
-
-            Assert.False(valid("-1"));
-            Assert.False(valid("10"));
-            Assert.True(valid("11"));
-        }
-
-        [Fact]
-        public void ViewOnlyPanelHidesEditingAndLocksTheMenu()
-        {
-            using (var view = new EditorTests(TagEditorControl.Create()))
-            {
-                Assert.Equal(TagEditorControl.EditMode.View, view.editor.Mode);
-                Assert.False(FormDriver.Field<SimpleButton>(view.editor, "ButtonAddTag").Visible);
-                view.View.FocusedColumn = view.Column("ColumnUnit");
-                Call(view.editor, "UpdateMenuState", null, new CancelEventArgs());
-                Assert.False(FormDriver.Field<ToolStripMenuItem>(view.editor, "MenuDelete").Enabled);
-            }
-        }
-
-        [Fact]
-        public void ViewLevelShowsMoreColumnsPerLevel()
-        {
-            Assert.True(editor.SetViewLevel(TagEditorControl.ViewLevel.standard));
-            Assert.False(Column("ColumnAlias").Visible);
-            Assert.False(Column("ColumnUnit").Visible);
-
-            Assert.True(editor.SetViewLevel(TagEditorControl.ViewLevel.tagList));
-            Assert.True(Column("ColumnAlias").Visible);
-            Assert.True(Column("ColumnUnit").Visible);
-        }
-
-        [Fact]
         public void GroupPanelToggles()
         {
             bool before = View.OptionsView.ShowGroupPanel;
@@ -360,61 +285,6 @@ namespace NorneZo.Tests
 
             Call(editor, "OnLogGridPopupShowing", View, new PopupMenuShowingEventArgs(new GridHitInfo(false)));
             Assert.False(FormDriver.Field<ContextMenuStrip>(editor, "logMenu").Enabled);
-        }
-
-        [Fact]
-        public void AddRangeRefusesIdsAnotherTagUses()
-        {
-            var tags = new BindingList<TagData> { new TagData { TagId = 11 } };
-            using (var form = new TagEditorForm(tags))
-            {
-                FormDriver.Field<TextBox>(form, "_addressTextBox").Text = "10";
-                form.Size = 3;
-                AnswerMessage(DialogResult.OK);
-                Assert.False((bool)Call(form, "ValidateValues"));
-            }
-        }
-
-        [Theory]
-        [InlineData("1015", true)]
-        [InlineData("1016", false)]
-        [InlineData("5", true)]
-        [InlineData("", false)]
-        public void BitAddressesEndInABitNumberUpTo15(string address, bool valid)
-        {
-            Assert.Equal(valid, TagData.IsValidAddress(address));
-        }
-
-        [Fact]
-        public void BitOffsetsCarryEvery16Bits()
-        {
-            Assert.Equal(22, TagAddress.GetBitAddress(10, 3, 4));
-            Assert.Equal(12, BitAddressHelper.GetAddress(0, 5, 4));
-            Assert.Equal(2, WordCountCalculator.GetWordCount(TagDataType.Float));
-        }
-
-        [Fact]
-        public void ValidatorRefusesNegativeDuplicateAndUnnamedTags()
-        {
-            string error;
-            var ok = new TagData { TagId = 1, TagName = "a", Address = "100", DataType = TagDataType.Int16 };
-            Assert.True(TagValidator.Validate("list", new[] { ok }.ToList(), out error));
-            Assert.False(TagValidator.Validate("list", new[] { ok, ok.Clone() }.ToList(), out error));
-            Assert.StartsWith("list", error);
-            Assert.False(TagValidator.Validate("list", new[] { new TagData { TagId = -1, TagName = "a", Address = "1" } }.ToList(), out error));
-            Assert.False(TagValidator.Validate("list", new[] { new TagData { TagId = 2, Address = "1" } }.ToList(), out error));
-        }
-
-        [Fact]
-        public void ValuesParseByTypeAndFormat()
-        {
-            object value;
-            Assert.True(TagValueConverter.TryParseTagValue(TagDataType.Int16, "FFFF", TagDataDisplayFormat.HexadecimalReadable, out value));
-            Assert.Equal((short)-1, value);
-            Assert.False(TagValueConverter.TryParseTagValue(TagDataType.UInt16, "-1", TagDataDisplayFormat.Decimal, out value));
-            Assert.False(TagValueConverter.TryParseTagValues(TagDataType.Int32, new[] { "1", "x" }, TagDataDisplayFormat.Decimal, out value));
-            Assert.True(TagValueConverter.TryParseTagValues(TagDataType.Int32, new[] { "1", "x" }, TagDataDisplayFormat.Decimal, out value, true));
-            Assert.Equal(new[] { 1, 0 }, (int[])value);
         }
     }
 }

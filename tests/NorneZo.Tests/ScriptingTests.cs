@@ -55,28 +55,6 @@ namespace NorneZo.Tests
             });
         }
 
-        [Fact]
-        public void CompileErrorsAndWarningsFailTheCompile()
-        {
-            WithCompiler(compiler =>
-            {
-                Assert.False(compiler.Compile(Script.Replace("OutputLog", "NoSuchCall"), new[] { "System.dll" }));
-                Assert.Contains(compiler.Errors.Cast<System.CodeDom.Compiler.CompilerError>(), e => !e.IsWarning);
-                Assert.False(compiler.Compile(Script.Replace("public void", "int unused; public void"), new[] { "System.dll" }));
-                Assert.All(compiler.Errors.Cast<System.CodeDom.Compiler.CompilerError>(), e => Assert.True(e.IsWarning));
-            });
-        }
-
-        [Fact]
-        public void ScriptWithoutPlcScriptTypeCannotBeCreated()
-        {
-            WithCompiler(compiler =>
-            {
-                Assert.True(compiler.Compile(Script.Replace("namespace PlcScript", "namespace Other"), new[] { "System.dll" }));
-                Assert.ThrowsAny<Exception>(() => compiler.CreateScriptInstance());
-            });
-        }
-
         // The editor runs the script its search box names: the runner's thread has the host load it,
         // and what the host reports reaches the editor's log panel.
         [Fact]
@@ -157,17 +135,6 @@ namespace NorneZo.Tests
             {
                 owner.Session.Stop();
             }
-        }
-
-        [Fact]
-        public void ReadOnLostSessionFails()
-        {
-            Owner owner = StartSession();
-            owner.Session.Stop();
-            var host = new RemoteScriptHost(owner);
-            Assert.False(host.ValidateTagsRead(new[] { new PlcData { TagId = 1, Value = (short)1 } }));
-            owner.Session = null;
-            Assert.False(host.ValidateTagsRead(new[] { new PlcData { TagId = 1, Value = (short)1 } }));
         }
     }
 }

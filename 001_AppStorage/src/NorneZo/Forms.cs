@@ -13,8 +13,8 @@ namespace NorneZo.Forms
     }
 
     /// <summary>
-    /// The dialog Program shows before the main window is the licence dialog. The program keeps no
-    /// trial record of its own, so the dialog gets no trial value and asks for the key.
+    /// The dialog Program shows before the main window is the licence dialog. No trial record is
+    /// reached from the program, so the dialog gets no trial value and asks for the key.
     /// </summary>
     internal class FormTrial : LicenseForm
     {

@@ -179,7 +179,7 @@ namespace App.Storage
 	internal static class bxk { internal static string rxt() { return Messages.EditorBusy; } }
 	internal static class bxu { internal static string ryn() { return Messages.StopRunningEditors; } }
 	internal static class bwl { internal static string rvv() { return Messages.ViewLevelNotChanged; } }
-	internal static class bwd { internal static string rvf() { return Messages.ScriptFileNotWritable; } }
+	internal static class bwd { internal static string rvf() { return Messages.ScriptFileMissing; } }
 
 	// Titles
 	internal static class bxa { internal static string rwz(string text) { return text.Trim(); } }
