@@ -20,11 +20,6 @@ namespace App.Storage
             mvj = value;
         }
 
-        public int TagNo
-        {
-            get { return mvh; }
-        }
-
         public bool IsEmpty
         {
             get { return mvj == null; }

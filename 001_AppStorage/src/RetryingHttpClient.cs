@@ -1,5 +1,4 @@
 using System;
-using System.Configuration;
 using System.Net;
 using System.Threading.Tasks;
 
@@ -7,13 +6,10 @@ namespace App.Storage
 {
     /// <summary>
     /// Posts error reports (ErrorHandlers) to the report endpoint, trying again a few times when a
-    /// post fails. The endpoint comes from the appSettings key ErrorReportUrl and is this machine
-    /// when the key is absent.
+    /// post fails.
     /// </summary>
     internal sealed class RetryingHttpClient
     {
-        private const string EndpointSetting = "ErrorReportUrl";
-
         private readonly Uri endpoint;
         private readonly int attempts;
 
@@ -27,17 +23,6 @@ namespace App.Storage
 
         /// <summary>The client crash and exit reports go to; null until one is set.</summary>
         public static RetryingHttpClient Current { get; set; }
-
-        /// <summary>A client for the endpoint named in the settings.</summary>
-        public static RetryingHttpClient FromSettings()
-        {
-            return new RetryingHttpClient(new Uri(ConfigurationManager.AppSettings[EndpointSetting] ?? "http://localhost/"));
-        }
-
-        public Uri Endpoint
-        {
-            get { return endpoint; }
-        }
 
         /// <summary>Posts the report's text; true once a post succeeds, false after the last try fails.</summary>
         public bool Handle(object report)

@@ -26,7 +26,6 @@ namespace App.Storage
         public bool IsExpired()
         {
             bool expired = false;
-            this.sw.Stop();
             if (this.sw.Elapsed.TotalSeconds >= this.delay) expired = true;
             return expired;
         }

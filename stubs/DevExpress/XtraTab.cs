@@ -20,13 +20,9 @@ namespace DevExpress.XtraTab
         public TabPageEventArgs(XtraTabPage page, int pageIndex, TabControlAction action)
         {
             Page = page;
-            PageIndex = pageIndex;
-            Action = action;
         }
 
         public XtraTabPage Page { get; }
-        public int PageIndex { get; }
-        public TabControlAction Action { get; }
     }
 
     public class PageAppearance

@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using App.Storage;
 using DevExpress.XtraEditors;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -35,34 +36,9 @@ namespace NorneZo.Tests
             host.Dispose();
         }
 
-        private static object Call(object target, string name, params object[] args)
-        {
-            return target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public)
-                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(target, args);
-        }
-
         private static void Click(object target, string handler)
         {
-            Call(target, handler, null, EventArgs.Empty);
-        }
-
-        private static void Answer(Func<Form, bool> match, Action<Form> answer)
-        {
-            var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(match);
-                if (form == null)
-                    return;
-                timer.Stop();
-                answer(form);
-            };
-            timer.Start();
-        }
-
-        private static void AnswerMessage(DialogResult result)
-        {
-            Answer(f => f.GetType().Name == "MessageBoxForm", f => f.DialogResult = result);
+            FormDriver.Call(target, handler, null, EventArgs.Empty);
         }
 
         private BindingList<TagData> Tags { get { return editor.TagContext.Tags; } }
@@ -84,7 +60,7 @@ namespace NorneZo.Tests
 
         private void AddRange(string firstId, string address, string count, TagDataType type, string handler = "OnResetClick")
         {
-            Answer(f => f is TagEditorForm, f =>
+            FormDriver.Answer(() => Click(editor, handler), f =>
             {
                 FormDriver.Field<TextBox>(f, "_addressTextBox").Text = firstId;
                 FormDriver.Field<TextBox>(f, "_sizeTextBox").Text = count;
@@ -94,7 +70,6 @@ namespace NorneZo.Tests
                 FormDriver.Field<ComboBox>(f, "_dataType").SelectedItem = type;
                 Click(f, "OnOkClick");
             });
-            Click(editor, handler);
         }
 
         [Fact]
@@ -124,26 +99,23 @@ namespace NorneZo.Tests
             AddRange("10", "100", "3", TagDataType.Int16);
             Select(Column("ColumnUnit"), 0, 2);
 
-            AnswerMessage(DialogResult.No);
-            Click(editor, "OnDeleteClick");
+            FormDriver.Answer(() => Click(editor, "OnDeleteClick"), f => FormDriver.Press(f, DialogResult.No));
             Assert.Equal(3, Tags.Count);
 
-            AnswerMessage(DialogResult.Yes);
-            Click(editor, "OnDeleteClick");
+            FormDriver.Answer(() => Click(editor, "OnDeleteClick"), f => FormDriver.Press(f, DialogResult.Yes));
             Assert.Equal(new[] { 11 }, Tags.Select(t => t.TagId));
         }
 
         [Fact]
         public void SettingsDialogSavesTheDefinitionIntoTheConfig()
         {
-            Answer(f => f is SettingsDialog, f =>
+            FormDriver.Answer(() => Click(editor, "OnRefreshClick"), f =>
             {
                 // The name must match the dialog's own pattern; the pattern itself is such a name.
                 FormDriver.Field<TextBox>(f, "nameTextBox").Text = ConstantsHelper.GetString(13694);
                 FormDriver.Field<TextBox>(f, "commentTextBox").Text = "line 2";
                 Click(f, "saveButton_Click");
             });
-            Click(editor, "OnRefreshClick");
 
             Assert.Equal("line 2", editor.TagContext.Context.Settings.Comment);
         }
@@ -154,12 +126,11 @@ namespace NorneZo.Tests
             AddRange("10", "100", "3", TagDataType.Int16);
             Select(Column("ColumnUnit"), 0, 2);
 
-            Answer(f => f is TagGridForm, f =>
+            FormDriver.Answer(() => Click(editor, "PasteTagValues"), f =>
             {
                 FormDriver.Field<ComboBox>(f, "valueComboBox").Text = "pump";
                 Click(f, "okButton_Click");
             });
-            Click(editor, "PasteTagValues");
 
             Assert.Equal("pump", Tags[0].Comment);
             Assert.NotEqual("pump", Tags[1].Comment);
@@ -186,7 +157,7 @@ namespace NorneZo.Tests
             Select(Column("ColumnGroupName"), 0);
             var e = new KeyEventArgs(Keys.Control | (Keys)ResourceTables.GetIntAt(210));
 
-            Call(editor, "OnGridKeyDown", View, e);
+            FormDriver.Call(editor, "OnGridKeyDown", View, e);
 
             Assert.True(e.Handled);
             Assert.Equal("100", Clipboard.GetText());
@@ -197,8 +168,7 @@ namespace NorneZo.Tests
         {
             AddRange("10", "100", "2", TagDataType.Int16);
 
-            AnswerMessage(DialogResult.Yes);
-            Click(editor, "ConfirmAndClose");
+            FormDriver.Answer(() => Click(editor, "ConfirmAndClose"), f => FormDriver.Press(f, DialogResult.Yes));
 
             Assert.Empty(Tags);
         }
@@ -208,7 +178,7 @@ namespace NorneZo.Tests
         {
             var entries = FormDriver.Field<BindingList<LogData>>(editor, "logEntries");
             for (int i = 0; i <= AppConstants.DefaultTimeout; i++)
-                Call(editor, "AppendLogEntry", "entry " + i);
+                FormDriver.Call(editor, "AppendLogEntry", "entry " + i);
             Assert.Equal(AppConstants.DefaultTimeout, entries.Count);
             Assert.Equal("entry 1", entries[0].Value);
 
@@ -223,7 +193,7 @@ namespace NorneZo.Tests
 
             var scroll = FormDriver.Field<ToolStripMenuItem>(editor, "exportLogMenuItem");
             bool before = scroll.Checked;
-            Call(editor, "OnScrollMenuItemClick", scroll, EventArgs.Empty);
+            FormDriver.Call(editor, "OnScrollMenuItemClick", scroll, EventArgs.Empty);
             Assert.NotEqual(before, scroll.Checked);
         }
 
@@ -237,14 +207,13 @@ namespace NorneZo.Tests
                 dialog.DialogResult = DialogResult.OK;
                 text.Text = "1F";
                 var close = new FormClosingEventArgs(CloseReason.UserClosing, false);
-                Call(dialog, "TagFormatDialog_Closing", dialog, close);
+                FormDriver.Call(dialog, "TagFormatDialog_Closing", dialog, close);
                 Assert.False(close.Cancel);
                 Assert.Equal("1F", dialog.Tag);
                 Assert.Equal(TagDataDisplayFormat.HexadecimalReadable, dialog.SelectedFormat);
 
                 text.Text = "zz";
-                AnswerMessage(DialogResult.OK);
-                Call(dialog, "TagFormatDialog_Closing", dialog, close);
+                FormDriver.Answer(() => FormDriver.Call(dialog, "TagFormatDialog_Closing", dialog, close), f => FormDriver.Press(f, DialogResult.OK));
                 Assert.True(close.Cancel);
             }
         }
@@ -278,13 +247,69 @@ namespace NorneZo.Tests
         public void PopupHandlersEnableTheirOwnGridsMenu()
         {
             var tagArgs = new PopupMenuShowingEventArgs(new GridHitInfo(false));
-            Call(editor, "OnTagGridPopupShowing", View, tagArgs);
+            FormDriver.Call(editor, "OnTagGridPopupShowing", View, tagArgs);
             Assert.False(tagArgs.Allow);
             Assert.False(FormDriver.Field<ContextMenuStrip>(editor, "gridMenu").Enabled);
             Assert.True(FormDriver.Field<ContextMenuStrip>(editor, "logMenu").Enabled);
 
-            Call(editor, "OnLogGridPopupShowing", View, new PopupMenuShowingEventArgs(new GridHitInfo(false)));
+            FormDriver.Call(editor, "OnLogGridPopupShowing", View, new PopupMenuShowingEventArgs(new GridHitInfo(false)));
             Assert.False(FormDriver.Field<ContextMenuStrip>(editor, "logMenu").Enabled);
+        }
+
+        [Fact]
+        public void IdCellRefusesNegativeAndUsedIds()
+        {
+            AddRange("10", "100", "1", TagDataType.Int16);
+            Select(Column("ColumnDeviceName"), 0);
+            Func<string, bool> valid = text =>
+            {
+                var e = new BaseContainerValidateEditorEventArgs(text);
+                FormDriver.Call(editor, "OnValidateEditor", View, e);
+                return e.Valid;
+            };
+
+            Assert.False(valid("-1"));
+            Assert.False(valid("10"));
+            Assert.True(valid("11"));
+        }
+
+        [Fact]
+        public void AddRangeRefusesIdsAnotherTagUses()
+        {
+            var tags = new BindingList<TagData> { new TagData { TagId = 11 } };
+            using (var form = new TagEditorForm(tags))
+            {
+                FormDriver.Field<TextBox>(form, "_addressTextBox").Text = "10";
+                form.Size = 3;
+                bool accepted = true;
+                FormDriver.Answer(() => accepted = (bool)typeof(TagEditorForm).GetMethod("ValidateValues", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null),
+                    f => FormDriver.Press(f, DialogResult.OK));
+                Assert.False(accepted);
+            }
+        }
+
+        [Fact]
+        public void ValidatorRefusesNegativeDuplicateAndUnnamedTags()
+        {
+            string error;
+            var ok = new TagData { TagId = 1, TagName = "a", Address = "100", DataType = TagDataType.Int16 };
+            Assert.True(TagValidator.Validate("list", new[] { ok }.ToList(), out error));
+            Assert.False(TagValidator.Validate("list", new[] { ok, ok.Clone() }.ToList(), out error));
+            Assert.StartsWith("list", error);
+            Assert.False(TagValidator.Validate("list", new[] { new TagData { TagId = -1, TagName = "a", Address = "1" } }.ToList(), out error));
+            Assert.False(TagValidator.Validate("list", new[] { new TagData { TagId = 2, Address = "1" } }.ToList(), out error));
+        }
+
+        [Fact]
+        public void ValuesParseByTypeAndFormat()
+        {
+            object value;
+            Assert.True(TagValueConverter.TryParseTagValue(TagDataType.Int16, "FFFF", TagDataDisplayFormat.HexadecimalReadable, out value));
+            Assert.Equal((short)-1, value);
+            Assert.False(TagValueConverter.TryParseTagValue(TagDataType.UInt16, "-1", TagDataDisplayFormat.Decimal, out value));
+            Assert.False(TagValueConverter.TryParseTagValues(TagDataType.Int32, new[] { "1", "x" }, TagDataDisplayFormat.Decimal, out value));
+            Assert.True(TagValueConverter.TryParseTagValues(TagDataType.Int32, new[] { "1", "x" }, TagDataDisplayFormat.Decimal, out value, true));
+            Assert.Equal(new[] { 1, 0 }, (int[])value);
         }
     }
 }

@@ -27,6 +27,14 @@ namespace NorneZo.Tests
         }
 
         [Fact]
+        public void NameResolverRefusesAnUnsignedLicenceOnceAKeyIsSet()
+        {
+            var resolver = new NameResolver { Source = "<RSAKeyValue/>" };
+
+            Assert.ThrowsAny<CodedException>(() => resolver.Resolve("<Licenses><License Key='k'/></Licenses>"));
+        }
+
+        [Fact]
         public void ResolverRefusesALicenceNotedForOtherTypes()
         {
             License3 licence = new License4("k");

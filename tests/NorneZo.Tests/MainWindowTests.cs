@@ -3,6 +3,7 @@ using System.IO;
 using System.Threading;
 using System.Windows.Forms;
 using App.Storage;
+using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTab;
 using DevExpress.XtraTab.ViewInfo;
@@ -159,6 +160,47 @@ namespace NorneZo.Tests
             Assert.False(form.IsDisposed);
             Assert.Equal(1, Run("exitMenuItem", answer: DialogResult.No));
             Assert.True(form.IsDisposed);
+        }
+
+        /// <summary>Starts the current tab's PLC session from its start button, on a list that names the stand-in PLC.</summary>
+        private TagEditorControl StartEditor()
+        {
+            Run("newTagListMenuItem");
+            var settings = Editor.TagContext.Context.Settings;
+            settings.LibName = settings.DeviceName = settings.Parameter = "D";
+            settings.Address = "127.0.0.1";
+            settings.Port = "1";
+            Assert.Equal(0, FormDriver.Answer(() => FormDriver.Field<CheckButton>(Editor, "actionButton").Checked = true, f => FormDriver.Press(f, DialogResult.OK)));
+            Assert.NotNull(Editor.Presenter);
+            Assert.False(Editor.HasPendingChanges);
+            return Editor;
+        }
+
+        [Fact]
+        public void ClosingABusyTabIsRefusedWithAWarning()
+        {
+            TagEditorControl editor = StartEditor();
+            XtraTabPage page = Tabs.SelectedTabPage;
+            Action close = () => FormDriver.Call(form, "TabControl_CloseButtonClick", Tabs, new ClosePageButtonEventArgs(page));
+            Assert.Equal(1, FormDriver.Answer(close, f => FormDriver.Press(f, DialogResult.OK)));
+            Assert.Equal(1, Tabs.TabPages.Count);
+            Assert.NotNull(editor.Presenter);
+            // Once stopped from the same button, the tab closes without a word.
+            FormDriver.Field<CheckButton>(editor, "actionButton").Checked = false;
+            Assert.Equal(0, FormDriver.Answer(close, f => FormDriver.Press(f, DialogResult.OK)));
+            Assert.Equal(0, Tabs.TabPages.Count);
+        }
+
+        [Fact]
+        public void ExitAsksOnceForRunningEditorsAndStopsThem()
+        {
+            TagEditorControl editor = StartEditor();
+            Assert.Equal(1, Run("exitMenuItem", answer: DialogResult.No));
+            Assert.False(form.IsDisposed);
+            Assert.NotNull(editor.Presenter);
+            Assert.Equal(1, Run("exitMenuItem", answer: DialogResult.Yes));
+            Assert.True(form.IsDisposed);
+            Assert.Null(editor.Presenter);
         }
 
         [Fact]

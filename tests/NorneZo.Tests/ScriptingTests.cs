@@ -55,6 +55,28 @@ namespace NorneZo.Tests
             });
         }
 
+        [Fact]
+        public void CompileErrorsAndWarningsFailTheCompile()
+        {
+            WithCompiler(compiler =>
+            {
+                Assert.False(compiler.Compile(Script.Replace("OutputLog", "NoSuchCall"), new[] { "System.dll" }));
+                Assert.Contains(compiler.Errors.Cast<System.CodeDom.Compiler.CompilerError>(), e => !e.IsWarning);
+                Assert.False(compiler.Compile(Script.Replace("public void", "int unused; public void"), new[] { "System.dll" }));
+                Assert.All(compiler.Errors.Cast<System.CodeDom.Compiler.CompilerError>(), e => Assert.True(e.IsWarning));
+            });
+        }
+
+        [Fact]
+        public void ScriptWithoutPlcScriptTypeCannotBeCreated()
+        {
+            WithCompiler(compiler =>
+            {
+                Assert.True(compiler.Compile(Script.Replace("namespace PlcScript", "namespace Other"), new[] { "System.dll" }));
+                Assert.ThrowsAny<Exception>(() => compiler.CreateScriptInstance());
+            });
+        }
+
         // The editor runs the script its search box names: the runner's thread has the host load it,
         // and what the host reports reaches the editor's log panel.
         [Fact]
@@ -72,7 +94,7 @@ namespace NorneZo.Tests
             {
                 IntPtr handle = editor.Handle;
                 editor.LoadTags(Path.Combine(dir, "list.xml"));
-                IList<LogData> log = FindControls(editor).OfType<GridControl>()
+                IList<LogData> log = FormDriver.All(editor).OfType<GridControl>()
                     .Select(g => (g.DataSource as BindingSource)?.DataSource as BindingList<LogData>).First(l => l != null);
 
                 int before = log.Count;
@@ -86,16 +108,6 @@ namespace NorneZo.Tests
                 editor.ReleaseResources();
             }
             Directory.Delete(dir, true);
-        }
-
-        static IEnumerable<Control> FindControls(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control inner in FindControls(child))
-                    yield return inner;
-            }
         }
 
         // A script's reads and writes reach the PLC through the owner's session.
@@ -135,6 +147,17 @@ namespace NorneZo.Tests
             {
                 owner.Session.Stop();
             }
+        }
+
+        [Fact]
+        public void ReadOnLostSessionFails()
+        {
+            Owner owner = StartSession();
+            owner.Session.Stop();
+            var host = new RemoteScriptHost(owner);
+            Assert.False(host.ValidateTagsRead(new[] { new PlcData { TagId = 1, Value = (short)1 } }));
+            owner.Session = null;
+            Assert.False(host.ValidateTagsRead(new[] { new PlcData { TagId = 1, Value = (short)1 } }));
         }
     }
 }

@@ -21,6 +21,13 @@ namespace NorneZo.Tests
             Directory.Delete(dir, true);
         }
 
+        private string Write(string name, string xml)
+        {
+            string path = Path.Combine(dir, name);
+            File.WriteAllText(path, xml);
+            return path;
+        }
+
         [Fact]
         public void TagsSavedFromOneTabOpenTheSameInAnother()
         {
@@ -52,6 +59,38 @@ namespace NorneZo.Tests
                 Assert.Equal("127.0.0.1", other.TagContext.Context.Settings.Address);
                 Assert.Equal("5000", other.TagContext.Context.Settings.Port);
             }
+        }
+
+        [Fact]
+        public void MissingFileGivesAnEmptyListWithoutError()
+        {
+            string error = null;
+            var tags = TagRepository.ReadTags(Path.Combine(dir, "none.xml"), ref error);
+            Assert.Empty(tags);
+            Assert.Equal(string.Empty, error);
+        }
+
+        [Fact]
+        public void WrongRootIsRefused()
+        {
+            string path = Write("wrong.xml", "<Other><Tag><Name>x</Name></Tag></Other>");
+            Assert.ThrowsAny<Exception>(() => new ProjectConfig().LoadFile(path));
+
+            string error = null;
+            Assert.Empty(TagRepository.ReadTags(path, ref error));
+            Assert.NotEmpty(error);
+        }
+
+        [Fact]
+        public void BadValueIsReportedAndEarlierTagsAreKept()
+        {
+            string root = NorneZo.Scripting.Data.XmlName.Root;
+            string path = Write("bad.xml", "<" + root + "><Tag><Name>a</Name><Count>2</Count></Tag><Tag><Name>b</Name><Count>two</Count></Tag></" + root + ">");
+            string error = null;
+            var tags = TagRepository.ReadTags(path, ref error);
+            Assert.NotEmpty(error);
+            Assert.Equal("a", tags.Single().TagName);
+            Assert.Equal(2, tags.Single().NumberOfArray);
         }
     }
 }

@@ -113,7 +113,7 @@ namespace App.Storage
 
 	internal static class aso
 	{
-		internal static int poc(string text, int fallback) { int value; return int.TryParse(text, out value) ? value : fallback; }
+		internal static int poc(string text, int fallback) { return text.ParseIntOrDefault(fallback); }
 	}
 
 	internal static class amo
