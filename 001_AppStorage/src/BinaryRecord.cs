@@ -4,15 +4,15 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Xml.Linq;
 
 namespace App.Storage
 {
     /// <summary>
-    /// A licence document as read from XML text or from a file: its licences, the key it names
-    /// and its signature. The items a licence names (key, limits, features, modules) are resolved
-    /// through the ManifestResolver of the caller. The signed data is the document without its
-    /// Signature element, as UTF-8.
+    /// A signed payload as SignedPayload writes it (its text, or a file holding it): Base64 or
+    /// Base32 text of the PackageWriter blocks content, signature, signer flag and licences (key,
+    /// company name, activation and expiry dates).
+    /// Data is what was signed: the same bytes without the signature block. The payload names no
+    /// key, so Key is the one the caller's ManifestResolver gives without a name.
     /// </summary>
     internal sealed class BinaryRecord
     {
@@ -20,7 +20,7 @@ namespace App.Storage
 
         private List<License3> items = new List<License3>();
 
-        private int supportedVersion = int.MaxValue;
+        private int bufferSize = -1;
 
         public BinaryRecord(ManifestResolver resolver)
         {
@@ -40,18 +40,13 @@ namespace App.Storage
 
         public byte[] Signature { get; private set; }
 
-        /// <summary>
-        /// The document as loaded, its signature included.
-        /// </summary>
-        public XDocument Document { get; private set; }
-
         public bool IsSigned
         {
             get { return Signature != null; }
         }
 
         /// <summary>
-        /// The text last loaded; setting it loads the document.
+        /// The text last loaded; setting it loads the payload.
         /// </summary>
         public string Name
         {
@@ -62,75 +57,72 @@ namespace App.Storage
         private string name;
 
         /// <summary>
-        /// The newest document version this reader takes; a newer document is refused.
+        /// The content length the payload must have (SignedPayload's buffer); a payload whose
+        /// content differs is refused.
         /// </summary>
-        public void SetBufferSize(int version)
+        public void SetBufferSize(int size)
         {
-            supportedVersion = version;
+            bufferSize = size;
         }
 
         /// <summary>
-        /// Loads XML text, or the file it names when the text is not XML.
+        /// Loads the payload text, or the file it names.
         /// </summary>
         public void Load(string source)
         {
             if (source == null)
                 throw new ArgumentNullException("source");
-            string text = source.TrimStart().StartsWith("<", StringComparison.Ordinal) ? source : File.ReadAllText(source);
-            Document = XDocument.Parse(text);
-            XElement root = new XElement(Document.Root);
-            int version = (int?)root.Attribute("Version") ?? 0;
-            if (version > supportedVersion)
-                throw new InvalidDataException(string.Format(CultureInfo.InvariantCulture, "The licence document has version {0}; this reader takes up to {1}.", version, supportedVersion));
-
-            XElement signature = root.Element("Signature");
-            Signature = signature != null ? Convert.FromBase64String(signature.Value.Trim()) : null;
-            signature?.Remove();
-            Data = Encoding.UTF8.GetBytes(root.ToString(SaveOptions.DisableFormatting));
-
-            string keyName = (string)root.Attribute("Key");
-            Key = keyName != null ? resolver.ResolveFallbackDocument(keyName) : null;
-            items = root.Elements().Where(e => e.Name.LocalName == "License" || e.Name.LocalName == "License2").Select(ReadLicense).ToList();
+            string text = (File.Exists(source) ? File.ReadAllText(source) : source).Trim();
+            try
+            {
+                Read(new Base64Codec().Decode(text));
+            }
+            catch (Exception)
+            {
+                Read(new Base32Codec().Decode(text));
+            }
             name = source;
         }
 
-        private License3 ReadLicense(XElement element)
+        private void Read(byte[] payload)
         {
-            string key = (string)element.Attribute("Key") ?? string.Empty;
-            License3 license = element.Name.LocalName == "License2" ? (License3)new License2(key) : new License4(key);
-            license.UserName = (string)element.Element("UserName");
-            license.CompanyName = (string)element.Element("CompanyName");
-            license.ActivationDate = ReadDate(element, "ActivationDate");
-            license.ExpirationDate = ReadDate(element, "ExpirationDate");
-            license.LastValidated = ReadDate(element, "LastValidated");
-            Fill(license.Keys, element, "Key", n => n);
-            Fill(license.Notes, element, "Note", n => n);
-            Fill(license.Features, element, "Feature", resolver.ResolveAttribute);
-            Fill(license.Modules, element, "Module", resolver.ResolveValue);
-            Fill(license.Limits, element, "Limit", resolver.ResolveFallbackElement);
-            return license;
-        }
-
-        private static DateTime? ReadDate(XElement element, string name)
-        {
-            XElement date = element.Element(name);
-            return date != null ? DateTime.Parse(date.Value, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind) : (DateTime?)null;
-        }
-
-        /// <summary>
-        /// Adds each named item the resolver knows; a name it does not know is refused.
-        /// </summary>
-        private static void Fill<T>(ICollection<T> target, XElement element, string name, Func<string, T> resolve) where T : class
-        {
-            foreach (XElement item in element.Elements(name))
+            using (BinaryReader reader = new BinaryReader(new MemoryStream(payload), Encoding.UTF8))
             {
-                T value = resolve(item.Value);
-                if (value == null)
-                    throw new InvalidDataException(string.Format(CultureInfo.InvariantCulture, "The licence names the unknown {0} '{1}'.", name, item.Value));
-                if (target == null)
-                    throw new InvalidDataException(string.Format(CultureInfo.InvariantCulture, "This licence takes no {0}.", name));
-                target.Add(value);
+                byte[] content = ReadBlock(reader);
+                if (bufferSize >= 0 && (content == null || content.Length != bufferSize))
+                    throw new InvalidDataException(string.Format(CultureInfo.InvariantCulture, "The payload's content is not {0} bytes long.", bufferSize));
+                int signatureStart = (int)reader.BaseStream.Position;
+                byte[] signature = ReadBlock(reader);
+                int signatureEnd = (int)reader.BaseStream.Position;
+                reader.ReadBoolean();
+                List<License3> licenses = new List<License3>();
+                for (int count = reader.ReadInt32(); count > 0; count--)
+                {
+                    License3 license = new License4(reader.ReadString());
+                    license.CompanyName = reader.ReadString();
+                    license.ActivationDate = ReadDate(reader);
+                    license.ExpirationDate = ReadDate(reader);
+                    licenses.Add(license);
+                }
+                if (reader.BaseStream.Position != payload.Length)
+                    throw new InvalidDataException("The payload has bytes after its licences.");
+
+                Data = payload.Take(signatureStart).Concat(payload.Skip(signatureEnd)).ToArray();
+                Signature = signature;
+                items = licenses;
+                Key = resolver.ResolveFallbackDocument(null);
             }
+        }
+
+        private static DateTime? ReadDate(BinaryReader reader)
+        {
+            return reader.ReadBoolean() ? DateTime.FromBinary(reader.ReadInt64()) : (DateTime?)null;
+        }
+
+        private static byte[] ReadBlock(BinaryReader reader)
+        {
+            int length = reader.ReadInt32();
+            return length >= 0 ? reader.ReadBytes(length) : null;
         }
     }
 }

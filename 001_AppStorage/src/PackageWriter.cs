@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -32,7 +33,7 @@ namespace App.Storage
         }
 
         /// <summary>
-        /// Each licence by its key and company name, in list order.
+        /// Each licence by its key, company name and the dates the checks read, in list order.
         /// </summary>
         public void WriteLicenses(ICollection<License3> licenses)
         {
@@ -41,7 +42,16 @@ namespace App.Storage
             {
                 writer.Write(license.LicenseKey ?? string.Empty);
                 writer.Write(license.CompanyName ?? string.Empty);
+                WriteDate(license.ActivationDate);
+                WriteDate(license.ExpirationDate);
             }
+        }
+
+        private void WriteDate(DateTime? date)
+        {
+            writer.Write(date.HasValue);
+            if (date.HasValue)
+                writer.Write(date.Value.ToBinary());
         }
 
         public byte[] ToArray()

@@ -80,7 +80,7 @@ namespace App.Storage
 			{
 				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(25763), ResourceTables.GetIntAt(535)));
 			}
-			BinaryRecord reader = fdz.yky(new ResourceBinder(this, o, @as));
+			ConfigXmlReader reader = fdz.yky(new ResourceBinder(this, o, @as));
 			fec.yle(reader, e);
 			AsymmetricKey descriptor = this.Descriptor;
 			bool flag2 = descriptor == null;

@@ -90,7 +90,7 @@ namespace App.Storage
             return this.ToXmlString(format);
         }
 
-        private static string Text(int id, int key)
+        internal static string Text(int id, int key)
         {
             return StringResolver.tuz(ConstantsHelper.occ(id), ResourceTables.GetIntAt(key));
         }
@@ -577,8 +577,8 @@ namespace App.Storage
 
         private void ReadXml(string xml)
         {
-            BinaryRecord reader = new BinaryRecord(new XmlStoreAdapter(this));
-            reader.Load(xml);
+            ConfigXmlReader reader = new ConfigXmlReader(new XmlStoreAdapter(this));
+            reader.Read(xml);
             this.items = reader.Items.ToList();
             this.document = reader.Document;
             if (this.parent == null)

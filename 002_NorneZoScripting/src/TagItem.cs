@@ -1,9 +1,5 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Security.Permissions;
-
-// The program fills each tag item from its tag list before a script sees it.
-[assembly: InternalsVisibleTo("NorneZo")]
 
 namespace NorneZo.Scripting
 {

@@ -10,7 +10,17 @@ namespace NorneZo.Tests
     /// </summary>
     public class LicenceTests
     {
-        private const string Expired = "<Licenses><License Key='k'><ExpirationDate>2000-01-01</ExpirationDate></License></Licenses>";
+        /// <summary>
+        /// A licence as SignedPayload writes it, the text NameResolver reads.
+        /// </summary>
+        private static string Payload(DateTime? expirationDate)
+        {
+            License3 licence = new License4("k");
+            licence.ExpirationDate = expirationDate;
+            var payload = new SignedPayload();
+            payload.AddCertificate(licence);
+            return payload.ToString();
+        }
 
         [LicenseProvider(typeof(EmbeddedLicenseProvider2))]
         private class Guarded
@@ -21,9 +31,11 @@ namespace NorneZo.Tests
         public void NameResolverRefusesAnExpiredLicence()
         {
             var resolver = new NameResolver();
+            string expired = Payload(new DateTime(2000, 1, 1));
 
-            Assert.ThrowsAny<CodedException>(() => resolver.Resolve(Expired));
-            Assert.False(resolver.IsResolvable(Expired));
+            Assert.ThrowsAny<CodedException>(() => resolver.Resolve(expired));
+            Assert.False(resolver.IsResolvable(expired));
+            Assert.True(resolver.IsResolvable(Payload(null)));
         }
 
         [Fact]
@@ -31,7 +43,7 @@ namespace NorneZo.Tests
         {
             var resolver = new NameResolver { Source = "<RSAKeyValue/>" };
 
-            Assert.ThrowsAny<CodedException>(() => resolver.Resolve("<Licenses><License Key='k'/></Licenses>"));
+            Assert.ThrowsAny<CodedException>(() => resolver.Resolve(Payload(null)));
         }
 
         [Fact]
@@ -39,8 +51,16 @@ namespace NorneZo.Tests
         {
             License3 licence = new License4("k");
             licence.Notes.Add("Other.Type");
+            licence.ExpirationDate = new DateTime(2000, 1, 1);
+            var store = new XmlStore();
+            store.SetItem(licence);
+            var copy = new XmlStore();
+            copy.Parse(store.ToXmlString());
+            License3 read = Assert.Single(copy.GetItems());
+            Assert.Equal(licence.Notes, read.Notes);
+            Assert.Equal(licence.ExpirationDate, read.ExpirationDate);
 
-            OperationResult result = LicenseResolver2.ResolveSafely(licence, ServiceCache.Instance.Context, typeof(Guarded), null);
+            OperationResult result = LicenseResolver2.ResolveSafely(read, ServiceCache.Instance.Context, typeof(Guarded), null);
 
             Assert.False(result.IsOk());
         }

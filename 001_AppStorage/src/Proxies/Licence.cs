@@ -1184,7 +1184,7 @@ namespace App.Storage
 
 	internal static class fea
 	{
-		internal static IEnumerable<License3> yla(BinaryRecord record) { return record.Items; }
+		internal static IEnumerable<License3> yla(ConfigXmlReader reader) { return reader.Items; }
 	}
 
 	internal static class SingletonHolder372
@@ -1258,22 +1258,22 @@ namespace App.Storage
 
 	internal static class fdz
 	{
-		internal static BinaryRecord yky(ManifestResolver resolver) { return new BinaryRecord(resolver); }
+		internal static ConfigXmlReader yky(ManifestResolver resolver) { return new ConfigXmlReader(resolver); }
 	}
 
 	internal static class fec
 	{
-		internal static void yle(BinaryRecord record, string source) { record.Load(source); }
+		internal static void yle(ConfigXmlReader reader, string xml) { reader.Read(xml); }
 	}
 
 	internal static class fed
 	{
-		internal static AsymmetricKey ylg(BinaryRecord record) { return record.Key; }
+		internal static AsymmetricKey ylg(ConfigXmlReader reader) { return reader.Key; }
 	}
 
 	internal static class fee
 	{
-		internal static byte[] yli(BinaryRecord record) { return record.Signature; }
+		internal static byte[] yli(ConfigXmlReader reader) { return reader.Data; }
 	}
 
 	internal static class fcs
