@@ -313,8 +313,8 @@ namespace App.Storage
         {
             if(!IsConnected2)
                 return;
-            // Free space after the bytes already held. With a 1024-byte buffer and Offset 1000, up
-            // to 24 bytes are read. At Offset 1024 the held data is discarded and count becomes
+            // Free space after the bytes already held. With a 1024-byte buffer and BufferStart 1000, up
+            // to 24 bytes are read. At BufferStart 1024 the held data is discarded and count becomes
             // 1024.
             int count = Context.Buffer.Length - Context.BufferStart;
             if(count <= 0)
@@ -334,11 +334,11 @@ namespace App.Storage
                     ResetBuffer();
                     _receiveWatch.Reset();
                 }
-                // Reading after Offset lets a message split across reads build up in the buffer.
+                // Reading after BufferStart lets a message split across reads build up in the buffer.
                 int received = _socket.Receive(Context.Buffer, Context.BufferStart, count, SocketFlags.None);
                 if(received > 0)
                 {
-                    // Offset is saved before it advances so the trace shows only the new bytes.
+                    // BufferStart is saved before it advances so the trace shows only the new bytes.
                     int offset = Context.BufferStart;
                     Context.BufferStart += received;
                     LogFrame(false, new ArraySegment<byte>(Context.Buffer, offset, received));

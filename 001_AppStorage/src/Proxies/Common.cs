@@ -137,14 +137,14 @@ namespace App.Storage
 		internal static int rrd(string text, int fromBase) { return Convert.ToInt32(text, fromBase); }
 	}
 
-	internal static partial class StringCharConverter
+	internal static class StringCharConverter
 	{
 		internal static string phs(string text) { return text.Trim(); }
 
 		internal static string Convert(string text) { return text.Trim(); }
 	}
 
-	internal static partial class StringBuilderWriter
+	internal static class StringBuilderWriter
 	{
 		internal static StringBuilder qoo(StringBuilder builder, string text) { return builder.Append(text); }
 
