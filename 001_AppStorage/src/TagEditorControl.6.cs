@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 
 namespace App.Storage
 {
@@ -42,8 +43,9 @@ namespace App.Storage
             {
                 this.tagSource.Context.SaveFile(path);
             }
-            catch (Exception)
+            catch (Exception exc)
             {
+                MessageBox.Show(ExceptionMessageBuilder.Build(exc), Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 
