@@ -21,11 +21,6 @@ namespace App.Storage
             this.id = id;
         }
 
-        public string Id
-        {
-            get { return id; }
-        }
-
         /// <summary>The identifier one level below this one.</summary>
         public string Branch(string segment)
         {

@@ -20,9 +20,7 @@ namespace App.Storage
             this.y = y;
         }
 
-        public ByteSource2 Curve { get { return curve; } }
         public EntityName X { get { return x; } }
-        public EntityName Y { get { return y; } }
 
         public bool IsInfinity
         {

@@ -29,11 +29,6 @@ namespace App.Storage
             get { return algorithm; }
         }
 
-        public Node2 Parameters
-        {
-            get { return parameters; }
-        }
-
         public override Descriptor2 GetParts()
         {
             var items = new Collection();

@@ -14,11 +14,6 @@ namespace App.Storage
             this.owner = owner;
         }
 
-        public int Id
-        {
-            get { return id; }
-        }
-
         internal override void LoadSection(IWriter writer)
         {
             using (var body = new IWriter())

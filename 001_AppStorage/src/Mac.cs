@@ -10,11 +10,6 @@ namespace App.Storage
     {
         private HashAlgorithm hash = SHA256.Create();
 
-        public string AlgorithmName
-        {
-            get { return "SHA-256"; }
-        }
-
         public int DigestSize
         {
             get { return hash.HashSize / 8; }

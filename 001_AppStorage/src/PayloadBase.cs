@@ -1,7 +1,7 @@
 namespace App.Storage
 {
     /// <summary>
-    /// Produces a named block of bytes (a PEM object) for KeyWriter.
+    /// Produces a named block of bytes (a PEM object) for KeyTextWriter.
     /// </summary>
     internal interface PayloadBase
     {

@@ -24,10 +24,5 @@ namespace App.Storage
         {
             get { return mvj == null; }
         }
-
-        public Node2 GetObject()
-        {
-            return mvj;
-        }
     }
 }

@@ -1,7 +1,7 @@
 namespace App.Storage
 {
     /// <summary>
-    /// A named block of bytes, written by KeyWriter between BEGIN and END lines.
+    /// A named block of bytes, written by KeyTextWriter between BEGIN and END lines.
     /// </summary>
     internal sealed class Result
     {

@@ -509,8 +509,6 @@ namespace App.Storage
 
 	internal static class InstanceHolder115
 	{
-		internal static LicenseException CreateLicenseException(Type type, object instance, string message, Exception inner) { return new LicenseException(type, instance, message, inner); }
-
 		internal static FileNotFoundException CreateLicenseException(string message, Exception inner) { return new FileNotFoundException(message, inner); }
 	}
 
