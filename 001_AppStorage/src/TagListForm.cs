@@ -499,21 +499,23 @@ namespace App.Storage
                 reliableRichEditor = bvw.rur(tabControl1).Controls[0] as TagEditorControl;
             if (!bvx.rut(reliableRichEditor))
                 return false;
+            var page = (XtraTabPage)reliableRichEditor.Parent;
             // An editor whose path equals the placeholder constant (the name given to new and
-            // imported tabs) has never been saved, so this goes to Save As. It returns false
-            // whatever Save As does. Callers that check the result (closing a tab or the form)
-            // stop there.
+            // imported tabs) has never been saved, so its tab is selected and this goes to Save As.
+            // It returns false whatever Save As does. Callers that check the result (closing a tab
+            // or the form) stop there.
             if (StringEqualityHelper.oza(BuilderResult.pge(bww.rwr(reliableRichEditor)), ConstantsHelper.occ(3320)))
             {
+                bvp.rud(tabControl1, page);
                 SaveTabAs();
                 return false;
             }
             if (!bwx.rwt(reliableRichEditor, (string)bww.rwr(reliableRichEditor)))
                 return false;
-            // The changed marker is stripped from the selected tab's title, and the title is then
-            // copied to bwp.rwd, as every title change in this form does.
-            ControlTextSetter.qja(bvw.rur(tabControl1), Joiner.qqs(LabelTextReader.qji(bvw.rur(tabControl1)), ConstantsHelper.occ(3365), string.Empty));
-            bwp.rwd(bvw.rur(tabControl1), LabelTextReader.qji(bvw.rur(tabControl1)));
+            // The changed marker is stripped from the saved editor's own tab title, and the title
+            // is then copied to bwp.rwd, as every title change in this form does.
+            ControlTextSetter.qja(page, Joiner.qqs(LabelTextReader.qji(page), ConstantsHelper.occ(3365), string.Empty));
+            bwp.rwd(page, LabelTextReader.qji(page));
             AppSettingsProvider.pao().LastPath = alp.pag((string)bww.rwr(reliableRichEditor));
             aly.pay();
             return true;

@@ -7,6 +7,7 @@ using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraTab;
 using DevExpress.XtraTab.ViewInfo;
+using NorneZo.Data;
 using NorneZo.Forms;
 using Xunit;
 
@@ -160,6 +161,31 @@ namespace NorneZo.Tests
             Assert.False(form.IsDisposed);
             Assert.Equal(1, Run("exitMenuItem", answer: DialogResult.No));
             Assert.True(form.IsDisposed);
+        }
+
+        [Fact]
+        public void ExitSavesEachChangedTabToItsOwnFile()
+        {
+            string a = Path.Combine(dir, "new.xml"), b = SavedList("saved.xml");
+            Run("newTagListMenuItem");
+            TagEditorControl first = Editor;
+            Drop(b);
+            TagEditorControl second = Editor;
+            foreach (var editor in new[] { first, second })
+            {
+                editor.TagContext.Tags.Add(new TagData { TagId = 1, TagName = editor == first ? "First" : "Second", Device = "D", Address = "100", DataType = TagDataType.Int16 });
+                editor.SelectTabPage();
+            }
+            // The first tab was never saved: Yes selects it and asks for its file, and the exit stops there.
+            Assert.Equal(2, Run("exitMenuItem", a));
+            Assert.Equal(a, first.FilePath);
+            Assert.Equal(b, second.FilePath);
+            string error = null;
+            Assert.Equal("First", Assert.Single(TagRepository.ReadTags(a, ref error)).TagName);
+            // Only the second tab is asked about now; it is saved to its own file and the program ends.
+            Assert.Equal(1, Run("exitMenuItem"));
+            Assert.True(form.IsDisposed);
+            Assert.Equal("Second", Assert.Single(TagRepository.ReadTags(b, ref error)).TagName);
         }
 
         /// <summary>Starts the current tab's PLC session from its start button, on a list that names the stand-in PLC.</summary>
