@@ -29,11 +29,11 @@ namespace App.Storage
                 StringBuilder builder = new StringBuilder();
                 foreach (var section in this.Sections)
                 {
-                    if (section.Name != null) builder.Append($"[{section.Name}]");
+                    if (section.Name != null) builder.AppendLine($"[{section.Name}]");
                     foreach (var key in section.Keys)
                     {
-                        if (key.HasNoValue) builder.Append($"{key.Value}");
-                        else builder.Append($"{key.Name}={key.Value}");
+                        if (key.HasNoValue) builder.AppendLine($"{CommentChar}{key.Value}");
+                        else builder.AppendLine($"{key.Name}={key.Value}");
                     }
                     builder.AppendLine();
                 }

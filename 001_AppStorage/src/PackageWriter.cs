@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Text;
 
 namespace App.Storage
@@ -15,6 +16,8 @@ namespace App.Storage
 
         private readonly BinaryWriter writer;
 
+        private long signatureStart = -1, signatureEnd;
+
         public PackageWriter()
         {
             writer = new BinaryWriter(stream, Encoding.UTF8);
@@ -25,6 +28,16 @@ namespace App.Storage
             writer.Write(data != null ? data.Length : -1);
             if (data != null)
                 writer.Write(data);
+        }
+
+        /// <summary>
+        /// The signature block, which Data leaves out.
+        /// </summary>
+        public void WriteSignature(byte[] signature)
+        {
+            signatureStart = stream.Position;
+            WriteBlock(signature);
+            signatureEnd = stream.Position;
         }
 
         public void WriteFlag(bool value)
@@ -58,6 +71,18 @@ namespace App.Storage
         {
             writer.Flush();
             return stream.ToArray();
+        }
+
+        /// <summary>
+        /// What is signed: the bytes without the signature block, as BinaryRecord.Data reads them.
+        /// </summary>
+        public byte[] Data
+        {
+            get
+            {
+                byte[] bytes = ToArray();
+                return signatureStart < 0 ? bytes : bytes.Take((int)signatureStart).Concat(bytes.Skip((int)signatureEnd)).ToArray();
+            }
         }
     }
 }

@@ -10,6 +10,11 @@ namespace App.Storage
     {
         public static readonly ServiceCache Instance = new ServiceCache();
 
+        private ServiceCache()
+        {
+            AddService(typeof(CryptoProvider), HardwareInfo.Instance);
+        }
+
         private LicenseContext2 context;
 
         /// <summary>

@@ -47,6 +47,21 @@ namespace NorneZo.Tests
         }
 
         [Fact]
+        public void ASignedPayloadStillVerifiesOnceWrittenOut()
+        {
+            var key = new RsaKey(System.Security.Cryptography.RSA.Create());
+            var payload = new SignedPayload(key);
+            payload.AddCertificate(new License4("k"));
+            payload.Sign();
+            string text = payload.ToString();
+            var copy = new SignedPayload(key);
+            copy.LoadFrom(new System.IO.StringReader(text));
+
+            Assert.True(payload.Verify());
+            Assert.True(copy.Verify());
+        }
+
+        [Fact]
         public void ResolverRefusesALicenceNotedForOtherTypes()
         {
             License3 licence = new License4("k");

@@ -1561,12 +1561,12 @@ namespace App.Storage
 
 	internal static class SingletonHolder515
 	{
-		internal static byte[] xns(PackageWriter writer) { return writer.ToArray(); }
+		internal static byte[] xns(PackageWriter writer) { return writer.Data; }
 	}
 
 	internal static class SingletonHolder516
 	{
-		internal static void xnu(PackageWriter writer, byte[] signature) { writer.WriteBlock(signature); }
+		internal static void xnu(PackageWriter writer, byte[] signature) { writer.WriteSignature(signature); }
 	}
 
 	internal static class SingletonHolder517
