@@ -97,7 +97,8 @@ namespace App.Storage
                 if (bun.rrz(item) == ArgumentParser.ArgumentItem.ArgumentKind.Backup)
                 {
                     page = OpenBackup(buo.rsb(item));
-                    bus.rsj(this, tabControl1, bur.rsh(page, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
+                    if (page != null)
+                        bus.rsj(this, tabControl1, bur.rsh(page, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
                 }
                 else
                     page = OpenTagList(buo.rsb(item));
