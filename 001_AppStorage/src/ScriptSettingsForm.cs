@@ -56,7 +56,7 @@ namespace App.Storage
 
             // An existing folder from the current text overrides ConfigPaths.Root as the start
             // folder.
-            if (Directory.Exists(Path.GetDirectoryName(this.editorTextBox.Text)))
+            if (!string.IsNullOrWhiteSpace(this.editorTextBox.Text) && this.editorTextBox.Text.IndexOfAny(Path.GetInvalidPathChars()) < 0 && Directory.Exists(Path.GetDirectoryName(this.editorTextBox.Text)))
             {
                 openFileDialog.InitialDirectory = Path.GetDirectoryName(this.editorTextBox.Text);
             }

@@ -290,6 +290,18 @@ namespace NorneZo.Tests
         }
 
         [Fact]
+        public void ScriptSettingsBrowseOpensTheFileDialogWhenTheEditorBoxIsEmpty()
+        {
+            using (var settings = new ScriptSettingsForm())
+            {
+                settings.Show();
+                FormDriver.Field<TextBox>(settings, "editorTextBox").Text = "";
+                Assert.Equal(1, FormDriver.Answer(() => FormDriver.Field<SimpleButton>(settings, "browseButton").PerformClick(), f => FormDriver.File(f, null)));
+                Assert.Equal("", FormDriver.Field<TextBox>(settings, "editorTextBox").Text);
+            }
+        }
+
+        [Fact]
         public void HelpOpensTheUserGuideWhenPresentAndAboutShowsTheVersions()
         {
             string folder = Path.Combine(ExecutingLocation.paq(), AppConstants.ProductName);
