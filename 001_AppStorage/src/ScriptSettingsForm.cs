@@ -65,6 +65,8 @@ namespace App.Storage
             {
                 this.editorTextBox.Text = openFileDialog.FileName;
             }
+
+            openFileDialog.Dispose();
         }
 
         /// <summary>
