@@ -59,6 +59,8 @@ namespace App.Storage {
       public string Decrypt(string text) {
         if (String.IsNullOrEmpty(text))
           return String.Empty;
+        if (String.IsNullOrEmpty(this._password))
+          return text;
         byte[] data = TextCodec.Default.Decode(text);
         Cipher cipher = new Cipher();
         Hash128Hasher hasher = new Hash128Hasher(0);

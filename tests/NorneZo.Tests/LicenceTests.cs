@@ -62,6 +62,14 @@ namespace NorneZo.Tests
         }
 
         [Fact]
+        public void TextEncryptedWithoutPasswordDecryptsToItself()
+        {
+            var store = new ProtectedStore(string.Empty);
+
+            Assert.Equal("text", store.GetDecryptor().Decrypt(store.GetEncryptor().Encrypt("text")));
+        }
+
+        [Fact]
         public void ResolverRefusesALicenceNotedForOtherTypes()
         {
             License3 licence = new License4("k");
