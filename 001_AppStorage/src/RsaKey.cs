@@ -23,9 +23,9 @@ namespace App.Storage
             get { return m_RSAKeySize; }
             set
             {
-                // Only negative values are rejected, so zero passes. Changing the size does not
-                // affect a loaded key; it is used by the next GenerateKeyPair.
-                if (value < 0)
+                // Changing the size does not affect a loaded key; it is used by the next
+                // GenerateKeyPair.
+                if (value < 2048)
                 {
                     throw InstanceHolder125.Invoke("Legacy key size must be greater than or equal to 2048.");
                 }

@@ -62,6 +62,14 @@ namespace NorneZo.Tests
         }
 
         [Fact]
+        public void RsaKeyGeneratesNoPairBelow2048Bits()
+        {
+            var key = new RsaKey(System.Security.Cryptography.RSA.Create());
+
+            Assert.Throws<ArgumentOutOfRangeException>(() => { key.KeySize = 1024; key.GenerateKeyPair(); });
+        }
+
+        [Fact]
         public void TextEncryptedWithoutPasswordDecryptsToItself()
         {
             var store = new ProtectedStore(string.Empty);
