@@ -213,6 +213,7 @@ namespace App.Storage
 			}
 			// Zero is allowed and gives an empty, zero-filled buffer.
 			content = new byte[size];
+			signingData = null;
 		}
 
 		public void SetContent(byte[] data)
@@ -223,6 +224,7 @@ namespace App.Storage
 			}
 			// The array is kept by reference, so later edits by the caller change the content.
 			content = data;
+			signingData = null;
 		}
 
 		public void AddCertificate(License3 certificate)
@@ -338,8 +340,8 @@ namespace App.Storage
 
 		private byte[] GetSigningData()
 		{
-			// This is a cache. It is cleared when certificates change and replaced on load, so a
-			// loaded package verifies against its stored signing data.
+			// This is a cache. It is cleared when the content or certificates change and replaced
+			// on load, so a loaded package verifies against its stored signing data.
 			if (signingData != null)
 			{
 				return signingData;

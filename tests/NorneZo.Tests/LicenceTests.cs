@@ -62,6 +62,24 @@ namespace NorneZo.Tests
         }
 
         [Fact]
+        public void ASignedPayloadSignsTheContentItIsGiven()
+        {
+            var key = new RsaKey(System.Security.Cryptography.RSA.Create());
+            var payload = new SignedPayload(key);
+            payload.AddCertificate(new License4("k"));
+            payload.Sign();
+            var content = new byte[payload.content.Length];
+            content[0] = 2;
+            payload.SetContent(content);
+
+            Assert.False(payload.Verify());
+            payload.Sign();
+            var copy = new SignedPayload(key);
+            copy.LoadFrom(new System.IO.StringReader(payload.ToString()));
+            Assert.True(copy.Verify());
+        }
+
+        [Fact]
         public void RsaKeyGeneratesNoPairBelow2048Bits()
         {
             var key = new RsaKey(System.Security.Cryptography.RSA.Create());
