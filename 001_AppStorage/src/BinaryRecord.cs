@@ -36,6 +36,8 @@ namespace App.Storage
 
         public AsymmetricKey Key { get; private set; }
 
+        public byte[] Content { get; private set; }
+
         public byte[] Data { get; private set; }
 
         public byte[] Signature { get; private set; }
@@ -108,6 +110,7 @@ namespace App.Storage
                     throw new InvalidDataException("The payload has bytes after its licences.");
 
                 Data = payload.Take(signatureStart).Concat(payload.Skip(signatureEnd)).ToArray();
+                Content = content;
                 Signature = signature;
                 items = licenses;
                 Key = resolver.ResolveFallbackDocument(null);

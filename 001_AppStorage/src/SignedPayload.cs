@@ -165,6 +165,7 @@ namespace App.Storage
 			{
 				key = SingletonHolder363.xbs(record);
 			}
+			content = record.Content;
 			signingData = SingletonHolder366.xby(record);
 			signature = SingletonHolder482.xkw(record);
 		}
@@ -179,6 +180,7 @@ namespace App.Storage
 			{
 				key = SingletonHolder363.xbs(record);
 			}
+			content = record.Content;
 			signingData = SingletonHolder366.xby(record);
 			signature = SingletonHolder482.xkw(record);
 		}
