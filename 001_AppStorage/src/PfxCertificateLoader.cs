@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.IO;
 using System.Linq;
 using System.Text;
 using System.Runtime.InteropServices;
@@ -146,7 +147,7 @@ namespace App.Storage
         private void SelectCertificateFromCAPI(String srcFilePath, SecureString secsPassPhrase)
         {
             DataBlob blob = new DataBlob();
-            byte[] pfxByteArray = Encoding.Unicode.GetBytes(srcFilePath);
+            byte[] pfxByteArray = File.ReadAllBytes(srcFilePath);
 
             blob.Data = Marshal.AllocHGlobal(pfxByteArray.Length);
             blob.Size = pfxByteArray.Length;

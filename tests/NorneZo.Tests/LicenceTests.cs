@@ -113,6 +113,40 @@ namespace NorneZo.Tests
             Assert.Equal("text", store.GetDecryptor().Decrypt(store.GetEncryptor().Encrypt("text")));
         }
 
+        /// <summary>
+        /// A key container with the \\.\ prefix names a PFX file; under Mono that name is a file in the
+        /// working folder. The PFX holds one certificate (passphrase "pw"). The blob check passes, and
+        /// this machine's crypt32 stand-in then refuses the import.
+        /// </summary>
+        [Fact]
+        public void APrefixedKeyContainerIsImportedFromThePfxFileItNames()
+        {
+            string path = @"\\.\" + Guid.NewGuid().ToString("N") + ".pfx";
+            System.IO.File.WriteAllBytes(path, Convert.FromBase64String(
+                "MIICHAIBAzCCAdIGCSqGSIb3DQEHAaCCAcMEggG/MIIBuzCCAbcGCSqGSIb3DQEHAaCCAagEggGkMIIBoDCCAZwGCyqGSIb3" +
+                "DQEMCgEDoIIBizCCAYcGCiqGSIb3DQEJFgGgggF3BIIBczCCAW8wggEVoAMCAQICFBpbwuXrvgD9XkDsHfT95wy6Asi/MAoG" +
+                "CCqGSM49BAMCMA0xCzAJBgNVBAMMAmgxMB4XDTI2MTIxNDE3MDAxN1oXDTM2MTIxMTE3MDAxN1owDTELMAkGA1UEAwwCaDEw" +
+                "WTATBgcqhkjOPQIBBggqhkjOPQMBBwNCAASJ5H4d9tgWL6XPewGlBafT3oChwUFrw+4twwp5lZPE8Gfxzj/oOORjf6OG/oNA" +
+                "fSDF/Npg4QFvxs/NnOnE8mz+o1MwUTAdBgNVHQ4EFgQUY4lCQhEFaSawwIBYuY89aY5qTF4wHwYDVR0jBBgwFoAUY4lCQhEF" +
+                "aSawwIBYuY89aY5qTF4wDwYDVR0TAQH/BAUwAwEB/zAKBggqhkjOPQQDAgNIADBFAiAn0DOPSao6WzZMO+XRu9FClqL00l6E" +
+                "scqdHK7vfZrqAAIhALEVv9PzwsZP1pR44s+bQMhgKhYp/AliVXGrRxMASUU/MEEwMTANBglghkgBZQMEAgEFAAQglfzk6cOg" +
+                "Er+PuwzUIN2cGAOnKdNhcCPbIYEkj5GVHYEECNpzQ0L/jxc+AgIIAA=="));
+            var passphrase = new System.Security.SecureString();
+            passphrase.AppendChar('p');
+            passphrase.AppendChar('w');
+            try
+            {
+                using (var loader = new PfxCertificateLoader())
+                {
+                    Assert.Throws<Win32Exception>(() => loader.AcquireRsaProvider(path, null, passphrase));
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+        }
+
         [Fact]
         public void ResolverRefusesALicenceNotedForOtherTypes()
         {
