@@ -62,6 +62,92 @@ namespace NorneZo.Tests
         }
 
         [Fact]
+        public void ASignedPayloadSignsTheContentItIsGiven()
+        {
+            var key = new RsaKey(System.Security.Cryptography.RSA.Create());
+            var payload = new SignedPayload(key);
+            payload.AddCertificate(new License4("k"));
+            payload.Sign();
+            var content = new byte[payload.content.Length];
+            content[0] = 2;
+            payload.SetContent(content);
+
+            Assert.False(payload.Verify());
+            payload.Sign();
+            var copy = new SignedPayload(key);
+            copy.LoadFrom(new System.IO.StringReader(payload.ToString()));
+            Assert.True(copy.Verify());
+        }
+
+        [Fact]
+        public void ALoadedPayloadIsWrittenOutWithItsContent()
+        {
+            var key = new RsaKey(System.Security.Cryptography.RSA.Create());
+            var payload = new SignedPayload(key);
+            payload.AddCertificate(new License4("k"));
+            var content = new byte[payload.content.Length];
+            content[0] = 2;
+            payload.SetContent(content);
+            payload.Sign();
+            string text = payload.ToString();
+            var copy = new SignedPayload(key);
+            copy.LoadFrom(new System.IO.StringReader(text));
+
+            Assert.Equal(text, copy.ToString());
+            Assert.True(copy.Verify());
+        }
+
+        [Fact]
+        public void RsaKeyGeneratesNoPairBelow2048Bits()
+        {
+            var key = new RsaKey(System.Security.Cryptography.RSA.Create());
+
+            Assert.Throws<ArgumentOutOfRangeException>(() => { key.KeySize = 1024; key.GenerateKeyPair(); });
+        }
+
+        [Fact]
+        public void TextEncryptedWithoutPasswordDecryptsToItself()
+        {
+            var store = new ProtectedStore(string.Empty);
+
+            Assert.Equal("text", store.GetDecryptor().Decrypt(store.GetEncryptor().Encrypt("text")));
+        }
+
+        /// <summary>
+        /// A key container with the \\.\ prefix names a PFX file; under Mono that name is a file in the
+        /// working folder. The PFX holds one certificate (passphrase "pw"). The blob check passes, and
+        /// this machine's crypt32 stand-in then refuses the import.
+        /// </summary>
+        [Fact]
+        public void APrefixedKeyContainerIsImportedFromThePfxFileItNames()
+        {
+            string path = @"\\.\" + Guid.NewGuid().ToString("N") + ".pfx";
+            System.IO.File.WriteAllBytes(path, Convert.FromBase64String(
+                "MIICHAIBAzCCAdIGCSqGSIb3DQEHAaCCAcMEggG/MIIBuzCCAbcGCSqGSIb3DQEHAaCCAagEggGkMIIBoDCCAZwGCyqGSIb3" +
+                "DQEMCgEDoIIBizCCAYcGCiqGSIb3DQEJFgGgggF3BIIBczCCAW8wggEVoAMCAQICFBpbwuXrvgD9XkDsHfT95wy6Asi/MAoG" +
+                "CCqGSM49BAMCMA0xCzAJBgNVBAMMAmgxMB4XDTI2MTIxNDE3MDAxN1oXDTM2MTIxMTE3MDAxN1owDTELMAkGA1UEAwwCaDEw" +
+                "WTATBgcqhkjOPQIBBggqhkjOPQMBBwNCAASJ5H4d9tgWL6XPewGlBafT3oChwUFrw+4twwp5lZPE8Gfxzj/oOORjf6OG/oNA" +
+                "fSDF/Npg4QFvxs/NnOnE8mz+o1MwUTAdBgNVHQ4EFgQUY4lCQhEFaSawwIBYuY89aY5qTF4wHwYDVR0jBBgwFoAUY4lCQhEF" +
+                "aSawwIBYuY89aY5qTF4wDwYDVR0TAQH/BAUwAwEB/zAKBggqhkjOPQQDAgNIADBFAiAn0DOPSao6WzZMO+XRu9FClqL00l6E" +
+                "scqdHK7vfZrqAAIhALEVv9PzwsZP1pR44s+bQMhgKhYp/AliVXGrRxMASUU/MEEwMTANBglghkgBZQMEAgEFAAQglfzk6cOg" +
+                "Er+PuwzUIN2cGAOnKdNhcCPbIYEkj5GVHYEECNpzQ0L/jxc+AgIIAA=="));
+            var passphrase = new System.Security.SecureString();
+            passphrase.AppendChar('p');
+            passphrase.AppendChar('w');
+            try
+            {
+                using (var loader = new PfxCertificateLoader())
+                {
+                    Assert.Throws<Win32Exception>(() => loader.AcquireRsaProvider(path, null, passphrase));
+                }
+            }
+            finally
+            {
+                System.IO.File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void ResolverRefusesALicenceNotedForOtherTypes()
         {
             License3 licence = new License4("k");
