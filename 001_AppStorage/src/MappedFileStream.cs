@@ -122,6 +122,11 @@ namespace App.Storage
 
 		public void WriteBytes(long position, byte[] buffer, int offset, int count)
 		{
+			// The mapping cannot grow, so a write that does not fit is refused rather than cut.
+			if (this.length - position < count)
+			{
+				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
+			}
 			int address = this.EnsureMapped(position, ref count);
 			this.WriteAt(address, buffer, offset, count);
 		}

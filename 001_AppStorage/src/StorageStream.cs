@@ -31,7 +31,7 @@ namespace App.Storage
 					throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
 				}
 				fsi.zno(this.store, value);
-				this.position = fsk.zns(this.store);
+				this.position = value;
 			}
 		}
 
@@ -108,7 +108,9 @@ namespace App.Storage
 			{
 				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
 			}
-			return fsp.zoc(this.store, this.position, buffer, offset, count);
+			int read = fsp.zoc(this.store, this.position, buffer, offset, count);
+			this.position += read;
+			return read;
 		}
 
 		public override void Write(byte[] buffer, int offset, int count)
@@ -131,6 +133,7 @@ namespace App.Storage
 				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
 			}
 			fsq.zoe(this.store, this.position, buffer, offset, count);
+			this.position += count;
 		}
 
 		public int ReadStruct<T>(long offset, out T value) where T : struct

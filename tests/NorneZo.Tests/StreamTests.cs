@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using App.Storage;
+using Xunit;
+
+namespace NorneZo.Tests
+{
+    /// <summary>
+    /// The library's streams, readers and text documents keep what is written to them.
+    /// </summary>
+    public class StreamTests
+    {
+        private static StorageStream Open(int size)
+        {
+            return new StorageStream(MappedFileStream.OpenPath("NorneZo.Tests." + Guid.NewGuid().ToString("N"), size));
+        }
+
+        [Fact]
+        public void StorageStreamReadsAndWritesOnFromItsPosition()
+        {
+            using (StorageStream stream = Open(16))
+            {
+                stream.Write(new byte[] { 1, 2 }, 0, 2);
+                stream.Write(new byte[] { 3, 4 }, 0, 2);
+                Assert.Equal(4, stream.Position);
+                stream.Position = 6;
+                stream.Write(new byte[] { 7 }, 0, 1);
+                stream.Seek(0, SeekOrigin.Begin);
+                byte[] first = new byte[2], second = new byte[5];
+                Assert.Equal(2, stream.Read(first, 0, 2));
+                Assert.Equal(5, stream.Read(second, 0, 5));
+
+                Assert.Equal(new byte[] { 1, 2 }, first);
+                Assert.Equal(new byte[] { 3, 4, 0, 0, 7 }, second);
+                Assert.Equal(9, stream.Read(new byte[16], 0, 16));
+                Assert.Equal(0, stream.Read(new byte[16], 0, 16));
+            }
+        }
+
+        [Fact]
+        public void StorageStreamRefusesAWritePastItsEnd()
+        {
+            using (StorageStream stream = Open(4))
+            {
+                stream.Position = 2;
+                Assert.Throws<ArgumentOutOfRangeException>(() => stream.Write(new byte[] { 1, 2, 3, 4 }, 0, 4));
+            }
+        }
+    }
+}
