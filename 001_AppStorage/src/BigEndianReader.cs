@@ -118,11 +118,21 @@ namespace App.Storage
                 return new byte[ResourceTables.GetIntAt(0)];
             }
             byte[] result = new byte[count];
-            // When byte-aligned, the bytes come straight from the stream. Otherwise each byte
-            // straddles the partial byte and has to go through the bit path one byte at a time.
+            // When byte-aligned, the bytes come straight from the stream, read on until all have
+            // come; a stream that ends first throws. Otherwise each byte straddles the partial
+            // byte and has to go through the bit path one byte at a time.
             if (this.bitPosition == 0)
             {
-                ArrayCopier2.rod(this.baseStream, result, ResourceTables.GetIntAt(0), count);
+                int read = ResourceTables.GetIntAt(0);
+                while (read < count)
+                {
+                    int got = ArrayCopier2.rod(this.baseStream, result, read, count - read);
+                    if (got <= 0)
+                    {
+                        ThrowEndOfStream();
+                    }
+                    read += got;
+                }
                 return result;
             }
             for (int index = ResourceTables.GetIntAt(0); index < count; index += ResourceTables.GetIntAt(1))

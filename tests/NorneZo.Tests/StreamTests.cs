@@ -15,6 +15,15 @@ namespace NorneZo.Tests
             return new StorageStream(MappedFileStream.OpenPath("NorneZo.Tests." + Guid.NewGuid().ToString("N"), size));
         }
 
+        /// <summary>
+        /// A stream that hands out one byte per read, as pipes and sockets may.
+        /// </summary>
+        private class Trickle : MemoryStream
+        {
+            public Trickle(byte[] bytes) : base(bytes) { }
+            public override int Read(byte[] buffer, int offset, int count) { return base.Read(buffer, offset, Math.Min(count, 1)); }
+        }
+
         [Fact]
         public void StorageStreamReadsAndWritesOnFromItsPosition()
         {
@@ -45,6 +54,13 @@ namespace NorneZo.Tests
                 stream.Position = 2;
                 Assert.Throws<ArgumentOutOfRangeException>(() => stream.Write(new byte[] { 1, 2, 3, 4 }, 0, 4));
             }
+        }
+
+        [Fact]
+        public void BigEndianReaderReadsWholeOrReportsTheEnd()
+        {
+            Assert.Equal(new byte[] { 1, 2, 3 }, new BigEndianReader(new Trickle(new byte[] { 1, 2, 3 })).ReadBytes(3));
+            Assert.Throws<EndOfStreamException>(() => new BigEndianReader(new MemoryStream(new byte[] { 1, 2, 3 })).ReadBytes(5));
         }
     }
 }
