@@ -178,7 +178,8 @@ namespace App.Storage
 
         /// <summary>
         /// Uses one, two or four bytes depending on the value. The first byte carries a tag in its
-        /// high bits that tells the reader which form follows.
+        /// high bits that tells the reader which form follows; a value too wide for the four-byte
+        /// form throws.
         /// </summary>
         public void WriteUInt32(uint value)
         {
@@ -192,6 +193,12 @@ namespace App.Storage
                 this.WriteByte((byte)(ResourceTables.GetIntAt(69) | (int)(value >> ResourceTables.GetIntAt(6))));
                 this.WriteByte((byte)((int)value & ResourceTables.GetIntAt(28)));
                 return;
+            }
+            // The reader keeps only the first byte's bits under its mask; a value with more would
+            // run into the tag and read back as another value, so it is refused.
+            if (((value >> ResourceTables.GetIntAt(27)) & ~(uint)ResourceTables.GetIntAt(1265)) != 0)
+            {
+                throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
             }
             this.WriteByte((byte)((int)(value >> ResourceTables.GetIntAt(27)) | ResourceTables.GetIntAt(300)));
             this.WriteByte((byte)((int)(value >> ResourceTables.GetIntAt(21)) & ResourceTables.GetIntAt(28)));

@@ -62,5 +62,14 @@ namespace NorneZo.Tests
             Assert.Equal(new byte[] { 1, 2, 3 }, new BigEndianReader(new Trickle(new byte[] { 1, 2, 3 })).ReadBytes(3));
             Assert.Throws<EndOfStreamException>(() => new BigEndianReader(new MemoryStream(new byte[] { 1, 2, 3 })).ReadBytes(5));
         }
+
+        [Fact]
+        public void BufferedBinaryWriterRefusesAValueTooWideForItsForms()
+        {
+            var memory = new MemoryStream();
+
+            Assert.Throws<ArgumentOutOfRangeException>(() => new BufferedBinaryWriter(memory).WriteUInt32(uint.MaxValue));
+            Assert.Equal(0, memory.Length);
+        }
     }
 }
