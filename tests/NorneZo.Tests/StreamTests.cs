@@ -71,5 +71,15 @@ namespace NorneZo.Tests
             Assert.Throws<ArgumentOutOfRangeException>(() => new BufferedBinaryWriter(memory).WriteUInt32(uint.MaxValue));
             Assert.Equal(0, memory.Length);
         }
+
+        [Fact]
+        public void IniDocumentTextReadsBackItsSections()
+        {
+            var copy = new IniDocument(new IniDocument("[main]\n;note\na=1\nb=2").Text);
+
+            Assert.Equal("main", copy.Sections[0].Name);
+            Assert.Equal(3, copy.Sections[0].Keys.Count);
+            Assert.Equal("2", copy.GetValue("main", "b"));
+        }
     }
 }
