@@ -36,11 +36,14 @@ namespace App.Storage
                     && (aph.pho(parts[1]) <= ResourceTables.GetIntAt(32))
                     && (aph.pho(parts[ResourceTables.GetIntAt(4)]) <= ResourceTables.GetIntAt(32)))
                 {
-                    // The sums are unchecked, so a large first part wraps silently rather than
-                    // throwing.
-                    num += uint.Parse(parts[0]) * (uint) ResourceTables.GetIntAt(34);
-                    num += uint.Parse(parts[1]) * (uint) ResourceTables.GetIntAt(35);
-                    num += uint.Parse(parts[ResourceTables.GetIntAt(4)]);
+                    // The sums are checked, so a first part too large for a code throws and the
+                    // result stays 0 instead of wrapping.
+                    checked
+                    {
+                        num += uint.Parse(parts[0]) * (uint) ResourceTables.GetIntAt(34);
+                        num += uint.Parse(parts[1]) * (uint) ResourceTables.GetIntAt(35);
+                        num += uint.Parse(parts[ResourceTables.GetIntAt(4)]);
+                    }
                 }
             }
             catch

@@ -96,8 +96,8 @@ internal static class ErrorHandlers
     /// </summary>
     private static void RegisterFatalExceptionHandler()
     {
-        // Every call adds another subscription. If SubscribeUnhandled is called N times, each
-        // crash is reported N times.
+        // Removed first, so however often SubscribeUnhandled is called each crash is reported once.
+        AppDomain.CurrentDomain.UnhandledException -= OnFatalException;
         AppDomain.CurrentDomain.UnhandledException += OnFatalException;
     }
 

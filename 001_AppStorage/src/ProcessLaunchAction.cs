@@ -23,9 +23,11 @@ namespace App.Storage
             // Milliseconds since system start; the value wraps after about 24.9 days.
             Host[""] = Environment.TickCount;
 
-            Process process = Process.GetCurrentProcess();
-            if (process != null)
-                Host[""] = process.StartTime;
+            using (Process process = Process.GetCurrentProcess())
+            {
+                if (process != null)
+                    Host[""] = process.StartTime;
+            }
         }
     }
 }

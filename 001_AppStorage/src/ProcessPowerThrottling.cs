@@ -45,7 +45,8 @@ namespace App.Storage
                 try
                 {
                     Marshal.StructureToPtr(state, buffer, false);
-                    return SetProcessInformation(System.Diagnostics.Process.GetCurrentProcess().Handle, 4, buffer, (uint)size);
+                    using (System.Diagnostics.Process process = System.Diagnostics.Process.GetCurrentProcess())
+                        return SetProcessInformation(process.Handle, 4, buffer, (uint)size);
                 }
                 finally
                 {

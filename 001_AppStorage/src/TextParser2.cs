@@ -284,6 +284,11 @@ namespace App.Storage
                     // After an escape marker, the next character is taken literally unless it
                     // introduces a hex code.
                     index++;
+                    // A marker that ends the text leaves the string unterminated.
+                    if (index >= LengthOf.ont(text))
+                    {
+                        break;
+                    }
                     c = CharAccessor.pgs(text, index);
                     if (c == ResourceTables.GetIntAt(380))
                     {
