@@ -269,11 +269,17 @@ namespace App.Storage
             // A partially consumed byte stays at buffer[0], so fresh bytes are placed after it
             // instead of overwriting it.
             int offset = hasPartialByte ? ResourceTables.GetIntAt(1) : ResourceTables.GetIntAt(0);
-            // A short read means the stream ended before enough bits arrived; the reader does not
-            // retry.
-            if (ArrayCopier2.rod(this.baseStream, this.buffer, offset, byteCount) != byteCount)
+            // A short read is followed by another for the rest; only a stream that ends before
+            // enough bits arrived throws.
+            while (byteCount > 0)
             {
-                BufferErrorHandler.zko();
+                int got = ArrayCopier2.rod(this.baseStream, this.buffer, offset, byteCount);
+                if (got <= 0)
+                {
+                    BufferErrorHandler.zko();
+                }
+                offset += got;
+                byteCount -= got;
             }
         }
 

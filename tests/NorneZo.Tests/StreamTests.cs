@@ -61,6 +61,8 @@ namespace NorneZo.Tests
         {
             Assert.Equal(new byte[] { 1, 2, 3 }, new BigEndianReader(new Trickle(new byte[] { 1, 2, 3 })).ReadBytes(3));
             Assert.Throws<EndOfStreamException>(() => new BigEndianReader(new MemoryStream(new byte[] { 1, 2, 3 })).ReadBytes(5));
+            byte[] number = { 1, 2, 3, 4, 5, 6, 7, 8 };
+            Assert.Equal(new BigEndianReader(new MemoryStream(number)).ReadInt32(), new BigEndianReader(new Trickle(number)).ReadInt32());
         }
 
         [Fact]
