@@ -118,11 +118,21 @@ namespace App.Storage
                 return new byte[ResourceTables.GetIntAt(0)];
             }
             byte[] result = new byte[count];
-            // When byte-aligned, the bytes come straight from the stream. Otherwise each byte
-            // straddles the partial byte and has to go through the bit path one byte at a time.
+            // When byte-aligned, the bytes come straight from the stream, read on until all have
+            // come; a stream that ends first throws. Otherwise each byte straddles the partial
+            // byte and has to go through the bit path one byte at a time.
             if (this.bitPosition == 0)
             {
-                ArrayCopier2.rod(this.baseStream, result, ResourceTables.GetIntAt(0), count);
+                int read = ResourceTables.GetIntAt(0);
+                while (read < count)
+                {
+                    int got = ArrayCopier2.rod(this.baseStream, result, read, count - read);
+                    if (got <= 0)
+                    {
+                        ThrowEndOfStream();
+                    }
+                    read += got;
+                }
                 return result;
             }
             for (int index = ResourceTables.GetIntAt(0); index < count; index += ResourceTables.GetIntAt(1))
@@ -259,11 +269,17 @@ namespace App.Storage
             // A partially consumed byte stays at buffer[0], so fresh bytes are placed after it
             // instead of overwriting it.
             int offset = hasPartialByte ? ResourceTables.GetIntAt(1) : ResourceTables.GetIntAt(0);
-            // A short read means the stream ended before enough bits arrived; the reader does not
-            // retry.
-            if (ArrayCopier2.rod(this.baseStream, this.buffer, offset, byteCount) != byteCount)
+            // A short read is followed by another for the rest; only a stream that ends before
+            // enough bits arrived throws.
+            while (byteCount > 0)
             {
-                BufferErrorHandler.zko();
+                int got = ArrayCopier2.rod(this.baseStream, this.buffer, offset, byteCount);
+                if (got <= 0)
+                {
+                    BufferErrorHandler.zko();
+                }
+                offset += got;
+                byteCount -= got;
             }
         }
 
