@@ -301,6 +301,14 @@ namespace NorneZo.Tests
         }
 
         [Fact]
+        public void AddressCheckRefusesGAddressesAndNonDigitBits()
+        {
+            Assert.True(TagData.IsValidAddress("D100.12"));
+            Assert.False(TagData.IsValidAddress("G.D100"));
+            Assert.False(TagData.IsValidAddress("D1.AB"));
+        }
+
+        [Fact]
         public void ValuesParseByTypeAndFormat()
         {
             object value;

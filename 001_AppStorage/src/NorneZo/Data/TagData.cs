@@ -113,21 +113,18 @@ namespace NorneZo.Data
             int bitNumber;
             int remainLength = tagAddress.Length;
 
-            // An empty address is rejected before Substring, which would otherwise get a negative
-            // start.
+            // An empty address is rejected first; it has no bit number to read.
             if (remainLength == 0)
             {
                 return false;
             }
 
-            string lastChar = tagAddress.Substring(tagAddress.Length - 1, 1);
-
-            if (Regex.IsMatch(lastChar, @"G\.D\d+$"))
+            if (Regex.IsMatch(tagAddress, @"G\.D\d+$"))
             {
                 return false;
             }
 
-            if (Regex.IsMatch(lastChar, @"G\.{0}\d+$"))
+            if (Regex.IsMatch(tagAddress, @"G\.{0}\d+$"))
             {
                 return false;
             }
@@ -138,11 +135,11 @@ namespace NorneZo.Data
 
             if (start < 0)
             {
-                bitNumber = int.Parse(tagAddress);
+                if (!int.TryParse(tagAddress, out bitNumber)) return false;
             }
             else
             {
-                bitNumber = int.Parse(tagAddress.Substring(start, 2));
+                if (!int.TryParse(tagAddress.Substring(start, 2), out bitNumber)) return false;
             }
 
             if (bitNumber < 0 || bitNumber > 15)
