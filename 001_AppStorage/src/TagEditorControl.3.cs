@@ -54,25 +54,22 @@ namespace App.Storage
                 int index = gridView.GetDataSourceRowIndex(rowHandle);
                 TagData target = tagSource.Tags[index];
 
-                for (int j = 0; j < target.WordCount; j++)
-                {
-                    if (column == ColumnAlias)
-                        target.DisplayFormat = source.DisplayFormat;
-                    else if (column == ColumnDataType)
-                        target.Device = source.Device;
-                    else if (column == ColumnMinValue)
-                        target.DataType = source.DataType;
-                    else if (column == ColumnMaxValue)
-                        target.NumberOfArray = source.NumberOfArray;
-                    else if (column == ColumnDescription)
-                        target.IsMonitor = source.IsMonitor;
-                    else if (column == ColumnUnit)
-                        target.Comment = source.Comment;
-                    else if (column == ColumnFormat)
-                        target.IsNotify = source.IsNotify;
-                    else if (column == ColumnComment)
-                        target.TagName = source.TagName;
-                }
+                if (column == ColumnAlias)
+                    target.DisplayFormat = source.DisplayFormat;
+                else if (column == ColumnDataType)
+                    target.Device = source.Device;
+                else if (column == ColumnMinValue)
+                    target.DataType = source.DataType;
+                else if (column == ColumnMaxValue)
+                    target.NumberOfArray = source.NumberOfArray;
+                else if (column == ColumnDescription)
+                    target.IsMonitor = source.IsMonitor;
+                else if (column == ColumnUnit)
+                    target.Comment = source.Comment;
+                else if (column == ColumnFormat)
+                    target.IsNotify = source.IsNotify;
+                else if (column == ColumnComment)
+                    target.TagName = source.TagName;
             }
 
             // The tags were changed in place, so the bindings are reset to make the grid show the

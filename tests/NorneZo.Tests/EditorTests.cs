@@ -138,6 +138,21 @@ namespace NorneZo.Tests
         }
 
         [Fact]
+        public void SetColumnWritesStringTagsToo()
+        {
+            AddRange("10", "100", "2", TagDataType.String);
+            Select(Column("ColumnUnit"), 0, 1);
+
+            FormDriver.Answer(() => Click(editor, "PasteTagValues"), f =>
+            {
+                FormDriver.Field<ComboBox>(f, "valueComboBox").Text = "name";
+                Click(f, "okButton_Click");
+            });
+
+            Assert.All(Tags, t => Assert.Equal("name", t.Comment));
+        }
+
+        [Fact]
         public void CopiedTagsArePastedBeforeTheSelectedRow()
         {
             AddRange("10", "100", "2", TagDataType.Int16);
