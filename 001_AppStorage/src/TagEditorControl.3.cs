@@ -213,8 +213,9 @@ namespace App.Storage
 
             foreach (var tag in pasted)
             {
-                // The tags from the clipboard object are inserted as they are, with no Clone call.
-                tagSource.Tags.Insert(insertIndex++, tag);
+                // Each tag is cloned, so tags pasted in the process they were copied from do not
+                // share the copied rows' objects.
+                tagSource.Tags.Insert(insertIndex++, tag.Clone());
             }
 
             tagSource.Tags.ResetBindings();
