@@ -132,19 +132,6 @@ namespace App.Storage
                 _addressTextBox.Focus();
                 return false;
             }
-            int row = rowOn;
-            // Every register from the address through address + Size - 1 must be free. For
-            // example, address 10 with Size 3 tests rows 10, 11 and 12. Size here is the property
-            // value, which is assigned from the size box only further down.
-            while (row < rowOn + Size)
-            {
-                if (tags.Where(tag => tag.TagId == row).Count() > 0)
-                {
-                    MessageBox.Show($"Register for tag on row {row} is used by another tag.", MainForm.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    return false;
-                }
-                row++;
-            }
             Address = rowOn;
             if (string.IsNullOrWhiteSpace(_sizeTextBox.Text))
             {
@@ -160,6 +147,18 @@ namespace App.Storage
                 return false;
             }
             Size = size;
+            int row = rowOn;
+            // Every register from the address through address + Size - 1 must be free. For
+            // example, address 10 with Size 3 tests rows 10, 11 and 12.
+            while (row < rowOn + Size)
+            {
+                if (tags.Where(tag => tag.TagId == row).Count() > 0)
+                {
+                    MessageBox.Show($"Register for tag on row {row} is used by another tag.", MainForm.AppName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return false;
+                }
+                row++;
+            }
             // The length limit applies to the trimmed text, but Name keeps the untrimmed text.
             if (_nameTextBox.Text.Trim().Length > MaxNameLength)
             {

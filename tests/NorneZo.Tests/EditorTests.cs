@@ -294,8 +294,12 @@ namespace NorneZo.Tests
             var tags = new BindingList<TagData> { new TagData { TagId = 11 } };
             using (var form = new TagEditorForm(tags))
             {
+                form.Show();
+                Application.DoEvents();
                 FormDriver.Field<TextBox>(form, "_addressTextBox").Text = "10";
-                form.Size = 3;
+                FormDriver.Field<TextBox>(form, "_sizeTextBox").Text = "3";
+                FormDriver.Field<TextBox>(form, "_commentTextBox").Text = "100";
+                FormDriver.Field<ComboBox>(form, "_dataType").SelectedItem = TagDataType.Int16;
                 bool accepted = true;
                 FormDriver.Answer(() => accepted = (bool)typeof(TagEditorForm).GetMethod("ValidateValues", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null),
                     f => FormDriver.Press(f, DialogResult.OK));
