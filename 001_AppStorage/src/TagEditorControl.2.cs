@@ -511,8 +511,6 @@ namespace App.Storage
 
         public void ReleaseResources()
         {
-            tagSource.Unsubscribe();
-
             if (processHandle != null)
             {
                 processHandle.Stop();
@@ -524,6 +522,8 @@ namespace App.Storage
                 plcCodeSource.Stop();
                 plcCodeSource = null;
             }
+
+            tagSource.Unsubscribe();
 
             if (loadingIndicator != null)
             {
