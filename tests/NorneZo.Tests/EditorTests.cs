@@ -138,6 +138,21 @@ namespace NorneZo.Tests
         }
 
         [Fact]
+        public void SetColumnWritesStringTagsToo()
+        {
+            AddRange("10", "100", "2", TagDataType.String);
+            Select(Column("ColumnUnit"), 0, 1);
+
+            FormDriver.Answer(() => Click(editor, "PasteTagValues"), f =>
+            {
+                FormDriver.Field<ComboBox>(f, "valueComboBox").Text = "name";
+                Click(f, "okButton_Click");
+            });
+
+            Assert.All(Tags, t => Assert.Equal("name", t.Comment));
+        }
+
+        [Fact]
         public void CopiedTagsArePastedBeforeTheSelectedRow()
         {
             AddRange("10", "100", "2", TagDataType.Int16);
@@ -279,8 +294,12 @@ namespace NorneZo.Tests
             var tags = new BindingList<TagData> { new TagData { TagId = 11 } };
             using (var form = new TagEditorForm(tags))
             {
+                form.Show();
+                Application.DoEvents();
                 FormDriver.Field<TextBox>(form, "_addressTextBox").Text = "10";
-                form.Size = 3;
+                FormDriver.Field<TextBox>(form, "_sizeTextBox").Text = "3";
+                FormDriver.Field<TextBox>(form, "_commentTextBox").Text = "100";
+                FormDriver.Field<ComboBox>(form, "_dataType").SelectedItem = TagDataType.Int16;
                 bool accepted = true;
                 FormDriver.Answer(() => accepted = (bool)typeof(TagEditorForm).GetMethod("ValidateValues", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, null),
                     f => FormDriver.Press(f, DialogResult.OK));
@@ -298,6 +317,14 @@ namespace NorneZo.Tests
             Assert.StartsWith("list", error);
             Assert.False(TagValidator.Validate("list", new[] { new TagData { TagId = -1, TagName = "a", Address = "1" } }.ToList(), out error));
             Assert.False(TagValidator.Validate("list", new[] { new TagData { TagId = 2, Address = "1" } }.ToList(), out error));
+        }
+
+        [Fact]
+        public void AddressCheckRefusesGAddressesAndNonDigitBits()
+        {
+            Assert.True(TagData.IsValidAddress("D100.12"));
+            Assert.False(TagData.IsValidAddress("G.D100"));
+            Assert.False(TagData.IsValidAddress("D1.AB"));
         }
 
         [Fact]
