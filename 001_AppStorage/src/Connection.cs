@@ -197,7 +197,7 @@ namespace App.Storage
             // request.
             temp.Value = ConversionExtensions.DeepClone<object>(value);
 
-            temp.ValueKind = TagRecord.AccessMode.Read;
+            temp.ValueKind = TagRecord.AccessMode.Write;
 
             this.Results.Add(temp);
         }
@@ -209,7 +209,7 @@ namespace App.Storage
         {
             TagRecord temp = new TagRecord();
             temp.TagId = id;
-            temp.ValueKind = TagRecord.AccessMode.Write;
+            temp.ValueKind = TagRecord.AccessMode.Read;
             
             this.Results.Add(temp);
         }

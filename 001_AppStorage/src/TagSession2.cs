@@ -119,8 +119,8 @@ namespace App.Storage
         }
 
         /// <summary>
-        /// Add(id, value) queues its item as AccessMode.Read (the PLC takes the value in), Add(id)
-        /// as AccessMode.Write (the PLC gives the value out into the item).
+        /// Add(id, value) queues its item as AccessMode.Write (the value is written to the PLC),
+        /// Add(id) as AccessMode.Read (the PLC's value is read into the item).
         /// </summary>
         private void Carry(MessageDispatcher message)
         {
@@ -129,7 +129,7 @@ namespace App.Storage
             {
                 foreach (TagRecord item in message.Results)
                 {
-                    if (item.ValueKind == TagRecord.AccessMode.Read)
+                    if (item.ValueKind == TagRecord.AccessMode.Write)
                     {
                         PlcErrors.ThrowIfError(this.driver.Write(item.TagId, item.Value));
                     }

@@ -50,11 +50,13 @@ namespace NorneZo.Tests
                 var write = new MessageDispatcher();
                 write.Add(1, (short)-1234);
                 write.Add(2, new[] { 7, 70000, -5 });
+                Assert.Equal(TagRecord.AccessMode.Write, write.Results[0].ValueKind);
                 Assert.Equal(MessageDispatcher.MessageState.Done, Send(session, write).State);
 
                 var read = new MessageDispatcher();
                 read.Add(1);
                 read.Add(2);
+                Assert.Equal(TagRecord.AccessMode.Read, read.Results[0].ValueKind);
                 Send(session, read);
                 Assert.Equal(MessageDispatcher.MessageState.Done, read.State);
                 Assert.Equal((short)-1234, read.Results[0].Value);
