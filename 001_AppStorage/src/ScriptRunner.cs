@@ -164,13 +164,13 @@ namespace App.Storage
             {
                 WorkItem messages = null;
 
-                // Every call queues one Process item per elapsed resource before taking an item.
-                // These count toward MaxQueuedItems, so with many resources elapsing at once the
-                // queue fills up. Dispatch then throws, and the catch below records that exception
-                // as Error.
+                // A pass takes one item, so resources are polled only while the queue is empty;
+                // queuing one item per elapsed resource on every pass would fill the queue and make
+                // Dispatch throw. A timer stays signaled until it is polled, so none is skipped.
+                bool idle = _messages.Count == 0;
                 foreach (int id in _body.Resources.Keys)
                 {
-                    if (_body.Resources[id].IsElapsed())
+                    if (idle && _body.Resources[id].IsElapsed())
                     {
                         var item = new WorkItem();
                         item.Action = WorkItem.WorkAction.Process;

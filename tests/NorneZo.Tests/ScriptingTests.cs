@@ -149,6 +149,34 @@ namespace NorneZo.Tests
             }
         }
 
+        // Two timers of the script that elapse on every pass of the runner: the runner keeps taking
+        // its work, so a restart queued later still stops and drops them.
+        [Fact]
+        public void ElapsingTimersDoNotStopTheRunnersWork()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, Script);
+            using (var owner = new Owner { ScriptName = file, Tags = new List<TagData>() })
+            {
+                IntPtr handle = owner.Handle;
+                var runner = new ScriptRunner(owner);
+                RemoteScriptHost host = FormDriver.Field<RemoteScriptHost>(runner, "_body");
+                foreach (int id in new[] { 1, 2 })
+                {
+                    host.Resources.Add(id, new NativeResource());
+                    host.Resources[id].Start(1);
+                }
+                runner.Start();
+                runner.WaitStarted();
+                System.Threading.Thread.Sleep(1000);
+                runner.RequestStart();
+                Pump(() => host.Resources.Count == 0);
+                Assert.Empty(host.Resources);
+                runner.Stop();
+            }
+            File.Delete(file);
+        }
+
         [Fact]
         public void ReadOnLostSessionFails()
         {
