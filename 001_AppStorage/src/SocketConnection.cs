@@ -124,6 +124,7 @@ namespace App.Storage
             }
             if(!started)
             {
+                Close();
                 _action = CheckState;
                 return;
             }
@@ -182,6 +183,8 @@ namespace App.Storage
             catch(Exception ex)
             {
                 ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(12195), HostName, Port, ex.Message));
+                if(_listener != null)
+                    _listener.Close();
                 _listener = null;
             }
             // On failure, wait one retry interval before CheckState tries to listen again.
@@ -288,11 +291,13 @@ namespace App.Storage
             try
             {
                 // Sends only if the socket is writable at this instant; otherwise the call returns
-                // without sending.
+                // without sending. Send may take only part of the data, so the rest follows until
+                // all of it is sent; a socket that cannot take more throws, which drops it below.
                 if(_socket.Poll(0, SelectMode.SelectWrite))
                 {
                     LogFrame(true, new ArraySegment<byte>(data));
-                    _socket.Send(data);
+                    for(int sent = 0; sent < data.Length; )
+                        sent += _socket.Send(data, sent, data.Length - sent, SocketFlags.None);
                 }
             }
             catch(SocketException ex)
@@ -350,12 +355,13 @@ namespace App.Storage
             }
             catch(SocketException ex)
             {
-                // WouldBlock means there is nothing to read yet. Other socket errors keep the
-                // socket open, while non-socket errors close it.
+                // WouldBlock means there is nothing to read yet. Any other error ends the link, so
+                // the socket is closed as when the peer closes it.
                 if(ex.SocketErrorCode != SocketError.WouldBlock)
                 {
                     ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(8290), ex.Message, ex.SocketErrorCode.ToString()));
                     Fail();
+                    Close();
                 }
             }
             catch(Exception ex)

@@ -168,5 +168,29 @@ namespace NorneZo.Tests
                 server.Stop();
             }
         }
+
+        // A server the session cannot connect to (here a port out of range) fails every attempt at
+        // once; each attempt's socket is closed, so retrying does not use up the process's handles.
+        [Fact]
+        public void FailedConnectAttemptsCloseTheirSockets()
+        {
+            TagRepository repository = Repository();
+            repository.Context.Settings.Address = "127.0.0.1";
+            repository.Context.Settings.Port = "70000";
+            var link = new TagSession(repository, null, new NotifyContext(null, null));
+            link.IsSuspended = true;
+            link.Start(ThreadPriority.Normal);
+            try
+            {
+                Thread.Sleep(500);
+                int before = System.IO.Directory.GetFiles("/proc/self/fd").Length;
+                Thread.Sleep(1000);
+                Assert.InRange(System.IO.Directory.GetFiles("/proc/self/fd").Length - before, -20, 20);
+            }
+            finally
+            {
+                link.Stop();
+            }
+        }
     }
 }
