@@ -50,11 +50,13 @@ namespace NorneZo.Tests
                 var write = new MessageDispatcher();
                 write.Add(1, (short)-1234);
                 write.Add(2, new[] { 7, 70000, -5 });
+                Assert.Equal(TagRecord.AccessMode.Write, write.Results[0].ValueKind);
                 Assert.Equal(MessageDispatcher.MessageState.Done, Send(session, write).State);
 
                 var read = new MessageDispatcher();
                 read.Add(1);
                 read.Add(2);
+                Assert.Equal(TagRecord.AccessMode.Read, read.Results[0].ValueKind);
                 Send(session, read);
                 Assert.Equal(MessageDispatcher.MessageState.Done, read.State);
                 Assert.Equal((short)-1234, read.Results[0].Value);
@@ -164,6 +166,30 @@ namespace NorneZo.Tests
             {
                 link.Stop();
                 server.Stop();
+            }
+        }
+
+        // A server the session cannot connect to (here a port out of range) fails every attempt at
+        // once; each attempt's socket is closed, so retrying does not use up the process's handles.
+        [Fact]
+        public void FailedConnectAttemptsCloseTheirSockets()
+        {
+            TagRepository repository = Repository();
+            repository.Context.Settings.Address = "127.0.0.1";
+            repository.Context.Settings.Port = "70000";
+            var link = new TagSession(repository, null, new NotifyContext(null, null));
+            link.IsSuspended = true;
+            link.Start(ThreadPriority.Normal);
+            try
+            {
+                Thread.Sleep(500);
+                int before = System.IO.Directory.GetFiles("/proc/self/fd").Length;
+                Thread.Sleep(1000);
+                Assert.InRange(System.IO.Directory.GetFiles("/proc/self/fd").Length - before, -20, 20);
+            }
+            finally
+            {
+                link.Stop();
             }
         }
     }
