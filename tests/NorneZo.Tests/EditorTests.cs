@@ -124,7 +124,8 @@ namespace NorneZo.Tests
         public void SetColumnWritesTheValueIntoEverySelectedTag()
         {
             AddRange("10", "100", "3", TagDataType.Int16);
-            Select(Column("ColumnUnit"), 0, 2);
+            AddRange("20", "200", "1", TagDataType.String);
+            Select(Column("ColumnUnit"), 0, 2, 3);
 
             FormDriver.Answer(() => Click(editor, "PasteTagValues"), f =>
             {
@@ -135,21 +136,7 @@ namespace NorneZo.Tests
             Assert.Equal("pump", Tags[0].Comment);
             Assert.NotEqual("pump", Tags[1].Comment);
             Assert.Equal("pump", Tags[2].Comment);
-        }
-
-        [Fact]
-        public void SetColumnWritesStringTagsToo()
-        {
-            AddRange("10", "100", "2", TagDataType.String);
-            Select(Column("ColumnUnit"), 0, 1);
-
-            FormDriver.Answer(() => Click(editor, "PasteTagValues"), f =>
-            {
-                FormDriver.Field<ComboBox>(f, "valueComboBox").Text = "name";
-                Click(f, "okButton_Click");
-            });
-
-            Assert.All(Tags, t => Assert.Equal("name", t.Comment));
+            Assert.Equal("pump", Tags[3].Comment);
         }
 
         [Fact]

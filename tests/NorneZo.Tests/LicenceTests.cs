@@ -62,7 +62,7 @@ namespace NorneZo.Tests
         }
 
         [Fact]
-        public void ASignedPayloadSignsTheContentItIsGiven()
+        public void ASignedPayloadSignsAndWritesOutTheContentItIsGiven()
         {
             var key = new RsaKey(System.Security.Cryptography.RSA.Create());
             var payload = new SignedPayload(key);
@@ -74,25 +74,9 @@ namespace NorneZo.Tests
 
             Assert.False(payload.Verify());
             payload.Sign();
-            var copy = new SignedPayload(key);
-            copy.LoadFrom(new System.IO.StringReader(payload.ToString()));
-            Assert.True(copy.Verify());
-        }
-
-        [Fact]
-        public void ALoadedPayloadIsWrittenOutWithItsContent()
-        {
-            var key = new RsaKey(System.Security.Cryptography.RSA.Create());
-            var payload = new SignedPayload(key);
-            payload.AddCertificate(new License4("k"));
-            var content = new byte[payload.content.Length];
-            content[0] = 2;
-            payload.SetContent(content);
-            payload.Sign();
             string text = payload.ToString();
             var copy = new SignedPayload(key);
             copy.LoadFrom(new System.IO.StringReader(text));
-
             Assert.Equal(text, copy.ToString());
             Assert.True(copy.Verify());
         }
