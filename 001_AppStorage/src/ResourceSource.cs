@@ -1,7 +1,7 @@
 namespace App.Storage
 {
     /// <summary>
-    /// A named curve built from its three parameters (TuxedoLibrary descriptors, Registry2).
+    /// A named curve built from its three parameters (ProviderRegistry descriptors, Registry2).
     /// </summary>
     internal sealed class ResourceSource : ByteSource2
     {

@@ -129,7 +129,7 @@ unsigned int WaitForSingleObject(void *handle, unsigned int milliseconds)
 	}
 }
 
-/* Named file mappings (MappedFileStream, NativeMethods2 in Class1.cs; LicenseState's trial record):
+/* Named file mappings (MappedFileStream, NativeMethods2 in HardwareInfo.cs; LicenseState's trial record):
  * CreateFileMapping, OpenFileMapping, MapViewOfFile, UnmapViewOfFile, FlushViewOfFile and CloseHandle
  * on a mapping, with POSIX shared memory. A mapping backed by the paging file (file handle -1) and
  * named lives in shm_open("/<name>") and, as in Win32, is gone once the last handle is closed or the
