@@ -8,7 +8,7 @@ namespace App.Storage
     /// Cipher parameters with the random source to use with them; also encrypts a byte array
     /// under a key (AES in CBC mode with a random IV stored before the data).
     /// </summary>
-    internal sealed class Cipher : qf
+    internal sealed class Cipher : ICipherParameters
     {
         private readonly object parameters;
         private readonly ByteSink random;

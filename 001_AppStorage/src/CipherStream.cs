@@ -3,7 +3,7 @@ namespace App.Storage {
         internal byte[] BlockBuffer;
         internal int BlockPosition;
         internal bool IsFinal;
-        internal qa Context;
+        internal IBlockCipher Context;
 
         protected CipherStream() {
         }
@@ -14,7 +14,7 @@ namespace App.Storage {
             }
         }
 
-        public override void Finish(bool forEncryption, qf param) {
+        public override void Finish(bool forEncryption, ICipherParameters param) {
             IsFinal = forEncryption;
             if (param is Cipher) {
                 param = ggx.aaqq((Cipher)param);

@@ -10,7 +10,7 @@ namespace App.Storage
 
         public abstract string Description { get; }
 
-        public abstract void Finish(bool forEncryption, qf param);
+        public abstract void Finish(bool forEncryption, ICipherParameters param);
 
         public abstract int __nc1f947181590251bdde34357();
 

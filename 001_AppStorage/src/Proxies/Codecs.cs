@@ -109,12 +109,12 @@ namespace App.Storage
 
 	internal static class ggw
 	{
-		internal static string aaqo(qa cipher) { return cipher.AlgorithmName; }
+		internal static string aaqo(IBlockCipher cipher) { return cipher.AlgorithmName; }
 	}
 
 	internal static class ggx
 	{
-		internal static qf aaqq(Cipher parameters) { return (qf)parameters.Parameters; }
+		internal static ICipherParameters aaqq(Cipher parameters) { return (ICipherParameters)parameters.Parameters; }
 	}
 
 	internal static class ggy
@@ -124,12 +124,12 @@ namespace App.Storage
 
 	internal static class ggz
 	{
-		internal static void aaqu(qa cipher, bool forEncryption, qf parameters) { cipher.Init(forEncryption, parameters); }
+		internal static void aaqu(IBlockCipher cipher, bool forEncryption, ICipherParameters parameters) { cipher.Init(forEncryption, parameters); }
 	}
 
 	internal static class gha
 	{
-		internal static int aaqw(qa cipher) { return cipher.GetBlockSize(); }
+		internal static int aaqw(IBlockCipher cipher) { return cipher.GetBlockSize(); }
 	}
 
 	internal static class ghb
@@ -139,7 +139,7 @@ namespace App.Storage
 
 	internal static class SingletonHolder0012
 	{
-		internal static int aara(qa cipher, byte[] input, int inOff, byte[] output, int outOff) { return cipher.ProcessBlock(input, inOff, output, outOff); }
+		internal static int aara(IBlockCipher cipher, byte[] input, int inOff, byte[] output, int outOff) { return cipher.ProcessBlock(input, inOff, output, outOff); }
 	}
 
 	internal static class SingletonHolder0022
@@ -174,12 +174,12 @@ namespace App.Storage
 
 	internal static class SingletonHolder0082
 	{
-		internal static bool aaro(qa cipher) { return cipher.IsPartialBlockOkay; }
+		internal static bool aaro(IBlockCipher cipher) { return cipher.IsPartialBlockOkay; }
 	}
 
 	internal static class SingletonHolder0092
 	{
-		internal static void aarq(qa cipher) { cipher.Reset(); }
+		internal static void aarq(IBlockCipher cipher) { cipher.Reset(); }
 	}
 
 	internal static class fvf

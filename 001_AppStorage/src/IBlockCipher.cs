@@ -3,11 +3,11 @@ namespace App.Storage
     /// <summary>
     /// A block cipher that CipherStream feeds one block at a time.
     /// </summary>
-    internal interface qa
+    internal interface IBlockCipher
     {
         string AlgorithmName { get; }
 
-        void Init(bool forEncryption, qf parameters);
+        void Init(bool forEncryption, ICipherParameters parameters);
 
         int GetBlockSize();
 
