@@ -13,7 +13,7 @@ namespace App.Storage
 {
     internal partial class TagEditorControl : XtraUserControl, IGridContainer
     {
-        private void PasteTagValues(object sender, EventArgs e)
+        private void EditSelectedRows(object sender, EventArgs e)
         {
             // The selection is read before the dialog opens, so the rows changed are the ones
             // selected at that moment.
@@ -29,7 +29,7 @@ namespace App.Storage
 
             if (column == ColumnTagName)
             {
-                CopyTagValues();
+                SendTagValues();
                 return;
             }
 
@@ -79,7 +79,7 @@ namespace App.Storage
         }
 
 
-        private void CopyTagValues()
+        private void SendTagValues()
         {
             GridView view = gridControl.MainView as GridView;
 
@@ -143,11 +143,11 @@ namespace App.Storage
                 dispatcher.Add(item.Item1, item.Item2);
             }
 
-            plcCodeSource.Send(dispatcher);
+            plcSession.Send(dispatcher);
         }
 
 
-        private void ShowTagDetails(object sender, EventArgs e)
+        private void InsertTags(object sender, EventArgs e)
         {
             var selectedRows = gridView.GetSelectedRows();
 
@@ -166,11 +166,11 @@ namespace App.Storage
                 index = gridView.GetDataSourceRowIndex(selectedRows[0]);
             }
 
-            WriteTagValues(index);
+            AddTags(index);
         }
 
 
-        private void ExportTagsToList(object sender, EventArgs e)
+        private void CopyTagsToClipboard(object sender, EventArgs e)
         {
             var selectedRows = gridView.GetSelectedRows();
 
@@ -223,9 +223,9 @@ namespace App.Storage
         }
 
 
-        private void CloseForm(object sender, EventArgs e)
+        private void SaveAndClearTags(object sender, EventArgs e)
         {
-            // Tags are saved before clearing, so closing keeps the edits. ConfirmAndClose clears
+            // Tags are saved before clearing, so closing keeps the edits. ConfirmAndClearTags clears
             // without saving.
             Save(FilePath);
             ClearTags();
@@ -233,7 +233,7 @@ namespace App.Storage
         }
 
 
-        private void ConfirmAndClose(object sender, EventArgs e)
+        private void ConfirmAndClearTags(object sender, EventArgs e)
         {
             if (MessageBox.Show(Messages.ConfirmClear, Messages.Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;

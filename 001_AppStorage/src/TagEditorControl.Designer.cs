@@ -49,7 +49,7 @@ namespace App.Storage
             this.ColumnComment = new GridColumn();
             this.ColumnAlias = new GridColumn();
             this.detailView = new GridView();
-            this.saveButton = new CheckButton();
+            this.scriptButton = new CheckButton();
             this.revertButton = new CheckButton();
             this.actionButton = new CheckButton();
             this.applyButton = new CheckButton();
@@ -123,13 +123,13 @@ namespace App.Storage
             // 
             this.MenuCopy.Name = "MenuCopy";
             this.MenuCopy.Size = new Size(180, 22);
-            this.MenuCopy.Click += new EventHandler(this.PasteTagValues);
+            this.MenuCopy.Click += new EventHandler(this.EditSelectedRows);
             // 
             // MenuSelectAll
             // 
             this.MenuSelectAll.Name = "MenuSelectAll";
             this.MenuSelectAll.Size = new Size(180, 22);
-            this.MenuSelectAll.Click += new EventHandler(this.ExportTagsToList);
+            this.MenuSelectAll.Click += new EventHandler(this.CopyTagsToClipboard);
             // 
             // MenuProperties
             // 
@@ -141,7 +141,7 @@ namespace App.Storage
             // 
             this.MenuPaste.Name = "MenuPaste";
             this.MenuPaste.Size = new Size(180, 22);
-            this.MenuPaste.Click += new EventHandler(this.CloseForm);
+            this.MenuPaste.Click += new EventHandler(this.SaveAndClearTags);
             // 
             // MenuDelete
             // 
@@ -153,19 +153,19 @@ namespace App.Storage
             // 
             this.MenuExport.Name = "MenuExport";
             this.MenuExport.Size = new Size(180, 22);
-            this.MenuExport.Click += new EventHandler(this.ConfirmAndClose);
+            this.MenuExport.Click += new EventHandler(this.ConfirmAndClearTags);
             // 
             // MenuImport
             // 
             this.MenuImport.Name = "MenuImport";
             this.MenuImport.Size = new Size(180, 22);
-            this.MenuImport.Click += new EventHandler(this.ShowTagDetails);
+            this.MenuImport.Click += new EventHandler(this.InsertTags);
             // 
             // MenuRefresh
             // 
             this.MenuRefresh.Name = "MenuRefresh";
             this.MenuRefresh.Size = new Size(180, 22);
-            this.MenuRefresh.Click += new EventHandler(this.OnResetClick);
+            this.MenuRefresh.Click += new EventHandler(this.OnAddClick);
             // 
             // gridView
             // 
@@ -296,15 +296,15 @@ namespace App.Storage
             this.detailView.GridControl = this.gridControl;
             this.detailView.Name = "detailView";
             // 
-            // saveButton
+            // scriptButton
             // 
-            this.saveButton.Enabled = false;
-            this.saveButton.Location = new Point(3, 3);
-            this.saveButton.Name = "saveButton";
-            this.saveButton.Size = new Size(75, 23);
-            this.saveButton.Text = "Script";
-            this.saveButton.TabIndex = 1;
-            this.saveButton.CheckedChanged += this.RunScript;
+            this.scriptButton.Enabled = false;
+            this.scriptButton.Location = new Point(3, 3);
+            this.scriptButton.Name = "saveButton";
+            this.scriptButton.Size = new Size(75, 23);
+            this.scriptButton.Text = "Script";
+            this.scriptButton.TabIndex = 1;
+            this.scriptButton.CheckedChanged += this.RunScript;
             // 
             // revertButton
             // 
@@ -321,7 +321,7 @@ namespace App.Storage
             this.actionButton.Size = new Size(75, 23);
             this.actionButton.Text = "Start";
             this.actionButton.TabIndex = 3;
-            this.actionButton.CheckedChanged += this.RunAsyncOperation;
+            this.actionButton.CheckedChanged += this.ToggleSession;
             // 
             // applyButton
             // 
@@ -339,7 +339,7 @@ namespace App.Storage
             this.addButton.Size = new Size(60, 23);
             this.addButton.TabIndex = 5;
             this.addButton.Text = "Insert";
-            this.addButton.Click += new EventHandler(this.ShowTagDetails);
+            this.addButton.Click += new EventHandler(this.InsertTags);
             // 
             // ButtonAddTag
             // 
@@ -348,7 +348,7 @@ namespace App.Storage
             this.ButtonAddTag.Size = new Size(60, 23);
             this.ButtonAddTag.TabIndex = 6;
             this.ButtonAddTag.Text = "Add";
-            this.ButtonAddTag.Click += new EventHandler(this.OnResetClick);
+            this.ButtonAddTag.Click += new EventHandler(this.OnAddClick);
             // 
             // ButtonRemoveTag
             // 
@@ -375,7 +375,7 @@ namespace App.Storage
             this.moveDownButton.Size = new Size(60, 23);
             this.moveDownButton.TabIndex = 9;
             this.moveDownButton.Text = "Set";
-            this.moveDownButton.Click += new EventHandler(this.PasteTagValues);
+            this.moveDownButton.Click += new EventHandler(this.EditSelectedRows);
             // 
             // clearButton
             // 
@@ -384,7 +384,7 @@ namespace App.Storage
             this.clearButton.Size = new Size(60, 23);
             this.clearButton.TabIndex = 10;
             this.clearButton.Text = "Clear";
-            this.clearButton.Click += new EventHandler(this.ConfirmAndClose);
+            this.clearButton.Click += new EventHandler(this.ConfirmAndClearTags);
             // 
             // refreshButton
             // 
@@ -393,13 +393,13 @@ namespace App.Storage
             this.refreshButton.Size = new Size(60, 23);
             this.refreshButton.TabIndex = 11;
             this.refreshButton.Text = "Settings";
-            this.refreshButton.Click += new EventHandler(this.OnRefreshClick);
+            this.refreshButton.Click += new EventHandler(this.OnSettingsClick);
             // 
             // refreshTimer
             // 
             this.refreshTimer.Enabled = true;
             this.refreshTimer.Interval = 500;
-            this.refreshTimer.Tick += new EventHandler(this.UpdateRowColumns);
+            this.refreshTimer.Tick += new EventHandler(this.RefreshVisibleRows);
             // 
             // logGrid
             // 
@@ -522,7 +522,7 @@ namespace App.Storage
             this.Controls.Add(this.applyButton);
             this.Controls.Add(this.actionButton);
             this.Controls.Add(this.revertButton);
-            this.Controls.Add(this.saveButton);
+            this.Controls.Add(this.scriptButton);
             this.Controls.Add(this.statusLabel);
             this.Name = "TagEditorControl";
             this.Size = new Size(760, 500);

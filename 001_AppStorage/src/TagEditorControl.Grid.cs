@@ -26,7 +26,7 @@ namespace App.Storage
             base.Dispose(disposing);
         }
 
-        private void UpdateRowColumns(object sender, EventArgs e)
+        private void RefreshVisibleRows(object sender, EventArgs e)
         {
             // Walks a fixed number of rows starting from the GridRowCounter position. It stops
             // early when the lookup returns the end value.
@@ -117,7 +117,7 @@ namespace App.Storage
                     return;
                 }
 
-                if (this.plcCodeSource == null)
+                if (this.plcSession == null)
                 {
                     return;
                 }
@@ -140,7 +140,7 @@ namespace App.Storage
                 }
                 MessageDispatcher message = atd.ppg();
                 atl.ppw(message, TagIdHelper.ppu(data), buffer);
-                atp.pqe(this.plcCodeSource, message);
+                atp.pqe(this.plcSession, message);
                 return;
             }
 
@@ -249,7 +249,7 @@ namespace App.Storage
             e.Value = csz.toy(this.popupDocker);
             MessageDispatcher message = atd.ppg();
             atl.ppw(message, TagIdHelper.ppu(cta.tpa(this.popupDocker)), e.Value);
-            atp.pqe(this.plcCodeSource, message);
+            atp.pqe(this.plcSession, message);
         }
 
         private void SelectRowAndColumn(int index)

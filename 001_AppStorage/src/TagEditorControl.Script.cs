@@ -22,7 +22,7 @@ namespace App.Storage
 
         public TagSession2 Session
         {
-            get { return plcCodeSource; }
+            get { return plcSession; }
         }
 
         /// <summary>
@@ -35,39 +35,39 @@ namespace App.Storage
 
         /// <summary>
         /// The script button runs the script while it is checked. It is enabled only while the PLC
-        /// session runs, and RunAsyncOperation unchecks it before that session stops. Work is done
-        /// only when the state differs from isChecked, so a repeated call does nothing.
+        /// session runs, and ToggleSession unchecks it before that session stops. Work is done
+        /// only when the state differs from isScriptRunning, so a repeated call does nothing.
         /// </summary>
         private void RunScript(object sender, EventArgs e)
         {
-            bool running = saveButton.Checked;
-            if (running == isChecked)
+            bool running = scriptButton.Checked;
+            if (running == isScriptRunning)
             {
                 return;
             }
 
-            isChecked = running;
+            isScriptRunning = running;
 
             if (running)
             {
                 try
                 {
-                    loadingIndicator = new ScriptRunner(this);
-                    loadingIndicator.Start(ThreadPriority.Normal);
+                    scriptRunner = new ScriptRunner(this);
+                    scriptRunner.Start(ThreadPriority.Normal);
                 }
                 catch (Exception ex)
                 {
                     // An unreadable script file: the button goes back up and the reason is logged.
                     AppendLogEntry(ex.Message);
-                    loadingIndicator = null;
-                    isChecked = false;
-                    saveButton.Checked = false;
+                    scriptRunner = null;
+                    isScriptRunning = false;
+                    scriptButton.Checked = false;
                 }
             }
-            else if (loadingIndicator != null)
+            else if (scriptRunner != null)
             {
-                loadingIndicator.Stop();
-                loadingIndicator = null;
+                scriptRunner.Stop();
+                scriptRunner = null;
             }
 
             UpdateStatusLabel();

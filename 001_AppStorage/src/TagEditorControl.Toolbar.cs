@@ -86,7 +86,7 @@ namespace App.Storage
                 searchBox.Text = text;
             }
 
-            saveButton.Checked = true;
+            scriptButton.Checked = true;
         }
 
         /// <summary>
@@ -174,7 +174,7 @@ namespace App.Storage
                 statusText = string.Concat(statusText, string.Format(ConstantsHelper.GetStringAt(1626), tagSource.Context.Settings.Name));
             }
 
-            if (isChecked)
+            if (isScriptRunning)
             {
                 // The separator is added only when there is earlier text, so a checked status on
                 // its own has no leading separator.
@@ -213,12 +213,12 @@ namespace App.Storage
             page.Tooltip = page.Text;
         }
 
-        private void OnResetClick(object sender, EventArgs e)
+        private void OnAddClick(object sender, EventArgs e)
         {
-            WriteTagValues(-1);
+            AddTags(-1);
         }
 
-        private void WriteTagValues(int index = -1)
+        private void AddTags(int index = -1)
         {
             char? hexSuffix = null;
             int hexDigits = 0;
@@ -317,11 +317,11 @@ namespace App.Storage
                 return;
             }
 
-            SortColumnValues();
+            RemoveSelectedRows();
             SelectTabPage();
         }
 
-        private void SortColumnValues()
+        private void RemoveSelectedRows()
         {
             int[] selectedRows = gridView.GetSelectedRows();
             if (selectedRows.Length == 0)
@@ -369,7 +369,7 @@ namespace App.Storage
             tagSource.Tags.ResetBindings();
         }
 
-        private void OnRefreshClick(object sender, EventArgs e)
+        private void OnSettingsClick(object sender, EventArgs e)
         {
             TagDefinition definition = tagSource.Context.Settings;
             // Settings open read-only while a session runs, while the panel is read-only, or in
@@ -388,19 +388,19 @@ namespace App.Storage
             }
         }
 
-        private void RunAsyncOperation(object sender, EventArgs e)
+        private void ToggleSession(object sender, EventArgs e)
         {
-            if (isLoaded)
+            if (ignoreToggle)
             {
-                isLoaded = false;
+                ignoreToggle = false;
                 return;
             }
 
-            // isLoaded is set before the button is unchecked. If unchecking calls this handler
+            // ignoreToggle is set before the button is unchecked. If unchecking calls this handler
             // again, that call only clears the flag and returns.
             if (!CanStartSession() || !CheckTarget())
             {
-                isLoaded = true;
+                ignoreToggle = true;
                 actionButton.Checked = false;
                 return;
             }
@@ -427,16 +427,16 @@ namespace App.Storage
 
                     // The callback captures the current synchronization context, so notifications
                     // are posted back to the thread that started the session.
-                    plcCodeSource = new TagSession2(definition, tagSource
+                    plcSession = new TagSession2(definition, tagSource
                         , new NotifyContext(SynchronizationContext.Current, new SendOrPostCallback(OnCodeSourceNotified)));
-                    plcCodeSource.Start(ThreadPriority.Normal);
+                    plcSession.Start(ThreadPriority.Normal);
                     // Blocks until the code session finishes. Tags are loaded under the
                     // definition's name only after that session has run without error.
-                    plcCodeSource.WaitUntilReady();
+                    plcSession.WaitUntilReady();
 
-                    if (plcCodeSource.HasError)
+                    if (plcSession.HasError)
                     {
-                        AppendLogEntry(plcCodeSource.Error.Message);
+                        AppendLogEntry(plcSession.Error.Message);
                         actionButton.Checked = false;
                         return;
                     }
@@ -452,33 +452,33 @@ namespace App.Storage
                         return;
                     }
 
-                    processHandle = new TagSession(tagSource, plcCodeSource
+                    tagSession = new TagSession(tagSource, plcSession
                         , new NotifyContext(SynchronizationContext.Current, new SendOrPostCallback(OnWorkerNotified)));
-                    processHandle.Start(ThreadPriority.Normal);
-                    processHandle.IsSuspended = true;
-                    saveButton.Enabled = true;
+                    tagSession.Start(ThreadPriority.Normal);
+                    tagSession.IsSuspended = true;
+                    scriptButton.Enabled = true;
                     AppendLogEntry(Resources.SessionStarted);
                 }
                 else
                 {
                     // The code session is stopped before the tag session, and the source is closed
                     // after both.
-                    saveButton.Checked = false;
+                    scriptButton.Checked = false;
 
-                    if (plcCodeSource != null)
+                    if (plcSession != null)
                     {
-                        plcCodeSource.Stop();
-                        plcCodeSource = null;
+                        plcSession.Stop();
+                        plcSession = null;
                     }
 
-                    if (processHandle != null)
+                    if (tagSession != null)
                     {
-                        processHandle.Stop();
-                        processHandle = null;
+                        tagSession.Stop();
+                        tagSession = null;
                     }
 
                     tagSource.Unsubscribe();
-                    saveButton.Enabled = false;
+                    scriptButton.Enabled = false;
                     AppendLogEntry(Resources.SessionStopped);
                 }
             }
@@ -511,24 +511,24 @@ namespace App.Storage
 
         public void ReleaseResources()
         {
-            if (processHandle != null)
+            if (tagSession != null)
             {
-                processHandle.Stop();
-                processHandle = null;
+                tagSession.Stop();
+                tagSession = null;
             }
 
-            if (plcCodeSource != null)
+            if (plcSession != null)
             {
-                plcCodeSource.Stop();
-                plcCodeSource = null;
+                plcSession.Stop();
+                plcSession = null;
             }
 
             tagSource.Unsubscribe();
 
-            if (loadingIndicator != null)
+            if (scriptRunner != null)
             {
-                loadingIndicator.Stop();
-                loadingIndicator = null;
+                scriptRunner.Stop();
+                scriptRunner = null;
             }
         }
     }

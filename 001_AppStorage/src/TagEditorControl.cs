@@ -19,14 +19,14 @@ namespace App.Storage
     {
         private BindingList<LogData> logEntries;
         private TagRepository tagSource;
-        private TagSession processHandle;
-        private TagSession2 plcCodeSource;
-        private ScriptRunner loadingIndicator;
-        private bool isLoaded;
+        private TagSession tagSession;
+        private TagSession2 plcSession;
+        private ScriptRunner scriptRunner;
+        private bool ignoreToggle;
         private bool isBusy;
         private bool isReadOnly;
         private bool isBatchMode;
-        private bool isChecked;
+        private bool isScriptRunning;
         private RepositoryItemTextEdit textEditRepository;
         private RepositoryItemPopupContainerEdit popupEditRepository;
         private PopupContainerControl popupContainer;
@@ -46,7 +46,7 @@ namespace App.Storage
         private GridColumn ColumnDescription;
         private GridColumn ColumnFormat;
         private GridColumn ColumnComment;
-        private CheckButton saveButton;
+        private CheckButton scriptButton;
         private CheckButton revertButton;
         private CheckButton actionButton;
         private SimpleButton addButton;
@@ -112,7 +112,7 @@ namespace App.Storage
         {
             get
             {
-                return this.plcCodeSource;
+                return this.plcSession;
             }
         }
 
@@ -122,7 +122,7 @@ namespace App.Storage
             {
                 // True only while none of the busy, read-only, batch and checked flags is set; any
                 // one of them makes this false.
-                return !this.isBusy && !this.isReadOnly && !this.isBatchMode && !this.isChecked;
+                return !this.isBusy && !this.isReadOnly && !this.isBatchMode && !this.isScriptRunning;
             }
         }
 
@@ -167,7 +167,7 @@ namespace App.Storage
             control.clearButton.Visible = false;
             control.moveUpButton.Visible = false;
             control.moveDownButton.Visible = false;
-            control.saveButton.Visible = false;
+            control.scriptButton.Visible = false;
             control.searchBox.Visible = false;
             control.gridView.OptionsBehavior.Editable = false;
             // The refresh button takes the place of the hidden add-tag button so no gap is left in
@@ -185,13 +185,13 @@ namespace App.Storage
         /// </summary>
         private void ReleaseResources(object sender, EventArgs e)
         {
-            if (this.processHandle != null)
+            if (this.tagSession != null)
             {
-                this.processHandle.Stop();
+                this.tagSession.Stop();
             }
-            if (this.loadingIndicator != null)
+            if (this.scriptRunner != null)
             {
-                this.loadingIndicator.Stop();
+                this.scriptRunner.Stop();
             }
             this.textEditRepository.Dispose();
             this.popupContainer.Dispose();

@@ -58,7 +58,7 @@ namespace NorneZo.Tests
             return FormDriver.Field<GridColumn>(editor, name);
         }
 
-        private void AddRange(string firstId, string address, string count, TagDataType type, string handler = "OnResetClick")
+        private void AddRange(string firstId, string address, string count, TagDataType type, string handler = "OnAddClick")
         {
             FormDriver.Answer(() => Click(editor, handler), f =>
             {
@@ -88,7 +88,7 @@ namespace NorneZo.Tests
             AddRange("10", "100", "2", TagDataType.Int16);
             Select(Column("ColumnUnit"), 1);
 
-            AddRange("20", "200", "1", TagDataType.Int16, "ShowTagDetails");
+            AddRange("20", "200", "1", TagDataType.Int16, "InsertTags");
 
             Assert.Equal(new[] { 10, 20, 11 }, Tags.Select(t => t.TagId));
         }
@@ -109,7 +109,7 @@ namespace NorneZo.Tests
         [Fact]
         public void SettingsDialogSavesTheDefinitionIntoTheConfig()
         {
-            FormDriver.Answer(() => Click(editor, "OnRefreshClick"), f =>
+            FormDriver.Answer(() => Click(editor, "OnSettingsClick"), f =>
             {
                 // The name must match the dialog's own pattern; the pattern itself is such a name.
                 FormDriver.Field<TextBox>(f, "nameTextBox").Text = ConstantsHelper.GetString(13694);
@@ -127,7 +127,7 @@ namespace NorneZo.Tests
             AddRange("20", "200", "1", TagDataType.String);
             Select(Column("ColumnUnit"), 0, 2, 3);
 
-            FormDriver.Answer(() => Click(editor, "PasteTagValues"), f =>
+            FormDriver.Answer(() => Click(editor, "EditSelectedRows"), f =>
             {
                 FormDriver.Field<ComboBox>(f, "valueComboBox").Text = "pump";
                 Click(f, "okButton_Click");
@@ -144,7 +144,7 @@ namespace NorneZo.Tests
         {
             AddRange("10", "100", "2", TagDataType.Int16);
             Select(Column("ColumnUnit"), 0);
-            Click(editor, "ExportTagsToList");
+            Click(editor, "CopyTagsToClipboard");
             Select(Column("ColumnUnit"), 1);
 
             Click(editor, "PasteTagsFromClipboard");
@@ -170,7 +170,7 @@ namespace NorneZo.Tests
         {
             AddRange("10", "100", "2", TagDataType.Int16);
 
-            FormDriver.Answer(() => Click(editor, "ConfirmAndClose"), f => FormDriver.Press(f, DialogResult.Yes));
+            FormDriver.Answer(() => Click(editor, "ConfirmAndClearTags"), f => FormDriver.Press(f, DialogResult.Yes));
 
             Assert.Empty(Tags);
         }
