@@ -136,9 +136,9 @@ namespace App.Storage {
         }
 
         public override byte[] FlushBlock() {
-            // With nothing to return, the shared CipherStreamBase.mjh array is returned instead of
+            // With nothing to return, the shared CipherStreamBase.EmptyResult array is returned instead of
             // a new one.
-            byte[] array = CipherStreamBase.mjh;
+            byte[] array = CipherStreamBase.EmptyResult;
             int length = SingletonHolder0062.aark(this, 0);
             if (length > 0) {
                 array = new byte[length];
@@ -159,7 +159,7 @@ namespace App.Storage {
                 throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
             }
             int outLength = SingletonHolder0062.aark(this, length);
-            byte[] array = CipherStreamBase.mjh;
+            byte[] array = CipherStreamBase.EmptyResult;
             if (outLength > 0) {
                 array = new byte[outLength];
                 int pos = length > 0 ? SingletonHolder0042.aarg(this, input, inOff, length, array, 0) : 0;

@@ -6,7 +6,7 @@ namespace App.Storage
     internal abstract class CipherStreamBase
     {
         /// <summary>The empty result returned when there is nothing to give back.</summary>
-        protected internal static readonly byte[] mjh = new byte[0];
+        protected internal static readonly byte[] EmptyResult = new byte[0];
 
         public abstract string Description { get; }
 

@@ -3,9 +3,9 @@ namespace App.Storage
 	internal sealed class Credential
 	{
 		/// <summary>
-		/// Chains with EntityName.lxp as the scope, so this form never passes a null scope.
+		/// Chains with EntityName.DefaultCofactor as the scope, so this form never passes a null scope.
 		/// </summary>
-		public Credential(ByteSource2 issuer, CertificateInfo subject, EntityName domain) : this(issuer, subject, domain, EntityName.lxp)
+		public Credential(ByteSource2 issuer, CertificateInfo subject, EntityName domain) : this(issuer, subject, domain, EntityName.DefaultCofactor)
 		{
 		}
 

@@ -11,8 +11,8 @@ namespace App.Storage
     internal sealed class EntityName
     {
         /// <summary>The default cofactor of a curve: one.</summary>
-        public static readonly EntityName lxp = new EntityName(BigInteger.One);
-        public static readonly EntityName Primary = lxp;
+        public static readonly EntityName DefaultCofactor = new EntityName(BigInteger.One);
+        public static readonly EntityName Primary = DefaultCofactor;
         public static readonly EntityName Secondary = new EntityName(new BigInteger(2));
 
         private readonly BigInteger value;

@@ -12,7 +12,7 @@ namespace App.Storage
             this.source = source;
         }
 
-        public Result __nae8aeff2a6485ebee034a547()
+        public Result CreateBlock()
         {
             string name = null;
             byte[] data = null;

@@ -20,7 +20,7 @@ namespace App.Storage
 
         public void Write(PayloadBase source)
         {
-            Result block = source.__nae8aeff2a6485ebee034a547();
+            Result block = source.CreateBlock();
             string text = Convert.ToBase64String(block.Content);
             writer.WriteLine("-----BEGIN " + block.Name + "-----");
             for (int i = 0; i < text.Length; i += 64)

@@ -5,6 +5,6 @@ namespace App.Storage
     /// </summary>
     internal interface PayloadBase
     {
-        Result __nae8aeff2a6485ebee034a547();
+        Result CreateBlock();
     }
 }

@@ -1,12 +1,12 @@
 namespace App.Storage
 {
     /// <summary>
-    /// A context-tagged ASN.1 value: tag number mvh, explicit flag mvi and the tagged value mvj.
+    /// A context-tagged ASN.1 value: tag number TagNumber, explicit flag IsExplicit and the tagged value mvj.
     /// </summary>
     internal abstract class ReaderBase : Descriptor2
     {
-        internal readonly int mvh;
-        internal readonly bool mvi;
+        internal readonly int TagNumber;
+        internal readonly bool IsExplicit;
         internal readonly Node2 mvj;
 
         protected ReaderBase(int tag, Node2 value) : this(true, tag, value)
@@ -15,8 +15,8 @@ namespace App.Storage
 
         protected ReaderBase(bool isExplicit, int tag, Node2 value)
         {
-            mvh = tag;
-            mvi = isExplicit;
+            TagNumber = tag;
+            IsExplicit = isExplicit;
             mvj = value;
         }
 
