@@ -68,7 +68,7 @@ namespace App.Storage
                         }
                         if (Options.RetryMode == RetryMode.Disabled)
                         {
-                            TimerScheduler.psc(Context.Socket, Options.ShutdownDelay);
+                            Context.Socket.SetTimeout(Options.ShutdownDelay);
                         }
                     }
                     else
@@ -79,7 +79,7 @@ namespace App.Storage
                         }
                         if (Options.RetryMode == RetryMode.Disabled)
                         {
-                            SocketReleaser.psg(Context.Socket);
+                            Context.Socket.Stop();
                         }
                     }
                     isSuspended = value;
@@ -110,7 +110,7 @@ namespace App.Storage
         protected override void OnInitialize()
         {
             worker = new ReconnectWorker(this, null);
-            ResourceCleaner.oqh(startSignal);
+            startSignal.Set();
         }
 
         protected override void OnCleanup()
@@ -139,8 +139,8 @@ namespace App.Storage
                 {
                     if (Context.CurrentMessage != null)
                     {
-                        MessageFlagSetter.psu(Context.CurrentMessage, ChannelBuffer.ChannelState.Completed);
-                        ResourceCleaner.oqh(MessageHandleProvider.psw(Context.CurrentMessage));
+                        Context.CurrentMessage.State = ChannelBuffer.ChannelState.Completed;
+                        Context.CurrentMessage.Signal.Set();
                     }
                 }
                 else if (state == ConnectionState.Failed)
@@ -151,8 +151,8 @@ namespace App.Storage
                     ReleaseQueuedMessages();
                     if (Context.CurrentMessage != null)
                     {
-                        MessageFlagSetter.psu(Context.CurrentMessage, ChannelBuffer.ChannelState.Failed);
-                        ResourceCleaner.oqh(MessageHandleProvider.psw(Context.CurrentMessage));
+                        Context.CurrentMessage.State = ChannelBuffer.ChannelState.Failed;
+                        Context.CurrentMessage.Signal.Set();
                     }
                 }
                 // The state is stored only after the messages are marked. A reader that sees
@@ -167,8 +167,8 @@ namespace App.Storage
             {
                 Context.PendingMessages.ForEach(message =>
                 {
-                    MessageFlagSetter.psu(message, ChannelBuffer.ChannelState.Failed);
-                    ResourceCleaner.oqh(MessageHandleProvider.psw(message));
+                    message.State = ChannelBuffer.ChannelState.Failed;
+                    message.Signal.Set();
                 });
                 Context.PendingMessages.Clear();
             }
@@ -184,8 +184,8 @@ namespace App.Storage
                 {
                     throw new ConnectionException(ErrorCode.Invalid);
                 }
-                MessageFlagSetter.psu(message, ChannelBuffer.ChannelState.Pending);
-                HandleDisposer.orf(MessageHandleProvider.psw(message));
+                message.State = ChannelBuffer.ChannelState.Pending;
+                message.Signal.Reset();
                 Context.PendingMessages.Add(message);
             }
         }
@@ -223,14 +223,14 @@ namespace App.Storage
                     ChangeState(ConnectionState.Closed);
                     if (Options.RetryMode == RetryMode.Disabled)
                     {
-                        SocketCloser.ptk(Context.Socket);
+                        Context.Socket.Stop();
                     }
                     Context.IsOpen = false;
                 }
             }
             catch (ConnectionException ex)
             {
-                ErrorReporter.pto(this, ex.FormattedMessage);
+                WriteLog(ex.FormattedMessage);
                 ChangeState(ConnectionState.Failed);
             }
             catch
@@ -271,8 +271,8 @@ namespace App.Storage
                 text.AppendFormat((outgoing ? ConstantsHelper.occ(11846) : ConstantsHelper.occ(11851)) + ConstantsHelper.occ(11869), frame.Count);
                 text.AppendFormat(ConstantsHelper.occ(11891), hexText.ToString());
                 text.AppendFormat(ConstantsHelper.occ(11909), charText.ToString());
-                string line = string.Format(ConstantsHelper.occ(11862), now.ToString(ConstantsHelper.occ(11883), ProcessInfo.pfm()), text.ToString());
-                File.AppendAllText(logPath, line, EncodingProvider.pkk());
+                string line = string.Format(ConstantsHelper.occ(11862), now.ToString(ConstantsHelper.occ(11883), System.Globalization.CultureInfo.CurrentCulture), text.ToString());
+                File.AppendAllText(logPath, line, Encoding.UTF8);
             }
             catch
             {
@@ -326,8 +326,8 @@ namespace App.Storage
                 RotateLogFiles();
                 string logPath = Path.Combine(Options.LogDirectory, Options.LogFileName + ConstantsHelper.occ(11835));
                 DateTime now = DateTime.Now;
-                string line = string.Format(ConstantsHelper.occ(11862), now.ToString(ConstantsHelper.occ(11883), ProcessInfo.pfm()), message);
-                File.AppendAllText(logPath, line, EncodingProvider.pkk());
+                string line = string.Format(ConstantsHelper.occ(11862), now.ToString(ConstantsHelper.occ(11883), System.Globalization.CultureInfo.CurrentCulture), message);
+                File.AppendAllText(logPath, line, Encoding.UTF8);
             }
             catch
             {
@@ -340,7 +340,7 @@ namespace App.Storage
             {
                 return;
             }
-            ErrorReporter.pto(this, message);
+            WriteLog(message);
         }
 
         public class ConnectionContext
@@ -504,10 +504,10 @@ namespace App.Storage
 
             private void CheckQueue()
             {
-                if (ConnectionChecker.pve(Connection.Context.Socket) && HandleStatusChecker.pvg(Connection.Context.Socket))
+                if (Connection.Context.Socket.IsRunning() && Connection.Context.Socket.IsExpired())
                 {
                     Connection.Connect();
-                    SocketCloser.ptk(Connection.Context.Socket);
+                    Connection.Context.Socket.Stop();
                 }
                 if (Connection.Context.PendingMessages.Count <= 0)
                 {
@@ -516,7 +516,7 @@ namespace App.Storage
                 // The message is taken from the head of the queue, so messages go out in the order
                 // they were enqueued. Its retry count starts at zero.
                 Connection.Context.CurrentMessage = Connection.Context.PendingMessages[0];
-                MessageFlagSetter.psu(Connection.Context.CurrentMessage, ChannelBuffer.ChannelState.Pending);
+                Connection.Context.CurrentMessage.State = ChannelBuffer.ChannelState.Pending;
                 Connection.ChangeState(ConnectionState.Connected);
                 Connection.Context.PendingMessages.RemoveAt(0);
                 retryCount = 0;
@@ -527,15 +527,15 @@ namespace App.Storage
             {
                 // Runs before every send, including resends, so each attempt gets a full
                 // RetryDelay.
-                SocketReleaser.psg(retryWatch);
+                retryWatch.Stop();
                 try
                 {
-                    Connection.Send(MessageInfoReader.pvo(Connection.Context.CurrentMessage));
+                    Connection.Send(Connection.Context.CurrentMessage.ToArray());
                     // A non-blocking message is treated as done right after sending. Closing marks
                     // it Completed, and the worker moves on without waiting.
                     if (Connection.Context.CurrentMessage.IsBlocking)
                     {
-                        TimerScheduler.psc(retryWatch, Connection.Options.RetryDelay);
+                        retryWatch.SetTimeout(Connection.Options.RetryDelay);
                         step = new Action(WaitForReply);
                     }
                     else
@@ -579,7 +579,7 @@ namespace App.Storage
             /// </summary>
             private void CheckRetry()
             {
-                if (!HandleStatusChecker.pvg(retryWatch))
+                if (!retryWatch.IsExpired())
                 {
                     return;
                 }

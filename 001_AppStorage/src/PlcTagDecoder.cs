@@ -75,7 +75,7 @@ namespace App.Storage
 			args[ResourceTables.GetIntAt(0)] = (((object)firstValue != null) ? firstValue.ToString() : null);
 			T1 secondValue = second;
 			args[ResourceTables.GetIntAt(1)] = (((object)secondValue != null) ? secondValue.ToString() : null);
-			return Formatter.oib(null, format, args);
+			return string.Format(null, format, args);
 		}
 	}
 }

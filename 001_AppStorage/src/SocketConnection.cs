@@ -104,7 +104,7 @@ namespace App.Storage
             bool started = true;
             try
             {
-                ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(12049), HostName, Port));
+                WriteLog(string.Format(ConstantsHelper.GetString(12049), HostName, Port));
                 _socket.Connect(HostName, Port);
             }
             catch(SocketException ex)
@@ -113,13 +113,13 @@ namespace App.Storage
                 // it counts as started.
                 if(ex.SocketErrorCode != SocketError.WouldBlock)
                 {
-                    ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(12081), ex.Message, ex.SocketErrorCode.ToString()));
+                    WriteLog(string.Format(ConstantsHelper.GetString(12081), ex.Message, ex.SocketErrorCode.ToString()));
                     started = false;
                 }
             }
             catch(Exception ex)
             {
-                ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(12121), ex.Message));
+                WriteLog(string.Format(ConstantsHelper.GetString(12121), ex.Message));
                 started = false;
             }
             if(!started)
@@ -137,7 +137,7 @@ namespace App.Storage
             // completes.
             if(_socket.Poll(0, SelectMode.SelectWrite))
             {
-                ErrorReporter.Report(this, ConstantsHelper.GetString(12138));
+                WriteLog(ConstantsHelper.GetString(12138));
                 _isEstablished = true;
                 _action = CheckState;
                 return;
@@ -146,7 +146,7 @@ namespace App.Storage
             // then starts a fresh attempt if connecting is still permitted.
             if(_retryTimer.IsElapsed())
             {
-                ErrorReporter.Report(this, ConstantsHelper.GetString(12156));
+                WriteLog(ConstantsHelper.GetString(12156));
                 _isEstablished = false;
                 _retryTimer.Stop();
                 Close();
@@ -171,18 +171,18 @@ namespace App.Storage
                     var endPoint = new IPEndPoint(IPAddress.Parse(HostName), Port);
                     _listener.Bind(endPoint);
                     _listener.Listen(1);
-                    ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(12146), HostName, Port));
+                    WriteLog(string.Format(ConstantsHelper.GetString(12146), HostName, Port));
                 }
                 catch(SocketException ex)
                 {
-                    ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(12162), HostName, Port, ex.Message, ex.SocketErrorCode.ToString()));
+                    WriteLog(string.Format(ConstantsHelper.GetString(12162), HostName, Port, ex.Message, ex.SocketErrorCode.ToString()));
                     _listener.Close();
                     _listener = null;
                 }
             }
             catch(Exception ex)
             {
-                ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(12195), HostName, Port, ex.Message));
+                WriteLog(string.Format(ConstantsHelper.GetString(12195), HostName, Port, ex.Message));
                 if(_listener != null)
                     _listener.Close();
                 _listener = null;
@@ -220,16 +220,16 @@ namespace App.Storage
                     _socket = client;
                     _isEstablished = true;
                     OnConnected(client);
-                    ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(12229), address));
+                    WriteLog(string.Format(ConstantsHelper.GetString(12229), address));
                 }
             }
             catch(SocketException ex)
             {
-                ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(12249), ex.Message, ex.SocketErrorCode.ToString()));
+                WriteLog(string.Format(ConstantsHelper.GetString(12249), ex.Message, ex.SocketErrorCode.ToString()));
             }
             catch(Exception ex)
             {
-                ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(12262), ex.Message));
+                WriteLog(string.Format(ConstantsHelper.GetString(12262), ex.Message));
             }
         }
         protected virtual void OnConnected(Socket s)
@@ -259,7 +259,7 @@ namespace App.Storage
                 }
                 catch
                 {
-                    ErrorReporter.Report(this, ConstantsHelper.GetString(12272));
+                    WriteLog(ConstantsHelper.GetString(12272));
                     throw new InvalidOperationException(ConstantsHelper.GetString(8221));
                 }
             }
@@ -271,7 +271,7 @@ namespace App.Storage
                 _socket.Close();
                 _socket = null;
                 OnDisconnected();
-                ErrorReporter.Report(this, ConstantsHelper.GetString(8233));
+                WriteLog(ConstantsHelper.GetString(8233));
             }
             if(_listener != null)
             {
@@ -302,14 +302,14 @@ namespace App.Storage
             }
             catch(SocketException ex)
             {
-                ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(8243), ex.Message, ex.SocketErrorCode));
+                WriteLog(string.Format(ConstantsHelper.GetString(8243), ex.Message, ex.SocketErrorCode));
                 // Any send failure drops the socket before rethrowing to the caller.
                 Close();
                 throw;
             }
             catch(Exception ex)
             {
-                ErrorReporter.Report(this, string.Concat(ConstantsHelper.GetString(8286), ex.Message));
+                WriteLog(string.Concat(ConstantsHelper.GetString(8286), ex.Message));
                 Close();
                 throw;
             }
@@ -324,7 +324,7 @@ namespace App.Storage
             int count = Context.Buffer.Length - Context.BufferStart;
             if(count <= 0)
             {
-                ErrorReporter.Report(this, ConstantsHelper.GetString(8274));
+                WriteLog(ConstantsHelper.GetString(8274));
                 ResetBuffer();
                 count = Context.Buffer.Length;
             }
@@ -359,14 +359,14 @@ namespace App.Storage
                 // the socket is closed as when the peer closes it.
                 if(ex.SocketErrorCode != SocketError.WouldBlock)
                 {
-                    ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(8290), ex.Message, ex.SocketErrorCode.ToString()));
+                    WriteLog(string.Format(ConstantsHelper.GetString(8290), ex.Message, ex.SocketErrorCode.ToString()));
                     Fail();
                     Close();
                 }
             }
             catch(Exception ex)
             {
-                ErrorReporter.Report(this, string.Format(ConstantsHelper.GetString(8331), ex.Message));
+                WriteLog(string.Format(ConstantsHelper.GetString(8331), ex.Message));
                 Fail();
                 Close();
             }

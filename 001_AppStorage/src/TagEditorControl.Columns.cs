@@ -22,8 +22,8 @@ namespace App.Storage
 
             internal void SetupComboColumn(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(7832));
-                ComboEditorHelper.SetEditor(e, ComboEditor);
+                e.Caption = ConstantsHelper.GetString(7832);
+                e.ColumnEdit = ComboEditor;
             }
 
             internal void ConvertEditValue(object sender, ConvertEditValueEventArgs e)
@@ -31,12 +31,12 @@ namespace App.Storage
                 // The focused row handle is turned into a data-source row index before indexing
                 // the tag list, because the grid's row handles need not match positions in the
                 // source.
-                int rowIndex = RowIndexHelper.GetDataSourceRowIndex(Owner.gridView, FocusedRowHelper.GetFocusedRowHandle(Owner.gridView));
-                TagData tag = TagDataReader.GetAt(TagCollectionProvider.GetTags(Owner.tagSource), rowIndex);
-                ConvertValueWriter.SetValue(e, ComboValueBuilder.Build(ConvertValueHelper.GetValue(e), ComboItemKeyHelper.GetKey(tag)));
+                int rowIndex = Owner.gridView.GetDataSourceRowIndex(Owner.gridView.FocusedRowHandle);
+                TagData tag = Owner.tagSource.Tags[rowIndex];
+                e.Value = e.Value as string ?? TagValueConverter.FormatTagValue(e.Value, tag.DisplayFormat);
                 // Marking the event handled keeps the value built above, so the editor does not
                 // apply its own conversion over it.
-                ConvertArgsHelper.SetHandled(e, true);
+                e.Handled = true;
             }
         }
 
@@ -65,89 +65,89 @@ namespace App.Storage
 
             internal void ApplyDefaultCaption(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(8457));
+                e.Caption = ConstantsHelper.GetString(8457);
             }
 
             internal void ApplyUnboundColumnType(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(7844));
+                e.Caption = ConstantsHelper.GetString(7844);
                 // The unbound type comes from a resource table entry rather than a literal.
                 // ApplyUnboundColumnTypeAlt uses the same entry and differs only in caption.
-                UnboundColumnHelper.SetUnboundType(e, (UnboundColumnType)ResourceTables.GetIntAt(42));
+                e.UnboundType = (UnboundColumnType)ResourceTables.GetIntAt(42);
                 // This is the flag ColumnOptionsApplier writes as !IsEnabled, so false here
                 // matches its enabled case.
-                ColumnOptionsWriter.SetFlag(ColumnOptionsHelper.GetOptions(e), false);
+                e.OptionsColumn.AllowEdit = false;
             }
 
             internal void ApplyUnboundColumnTypeAlt(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(7863));
-                UnboundColumnHelper.SetUnboundType(e, (UnboundColumnType)ResourceTables.GetIntAt(42));
-                ColumnOptionsWriter.SetFlag(ColumnOptionsHelper.GetOptions(e), false);
+                e.Caption = ConstantsHelper.GetString(7863);
+                e.UnboundType = (UnboundColumnType)ResourceTables.GetIntAt(42);
+                e.OptionsColumn.AllowEdit = false;
             }
 
             internal void ApplyHeaderText(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(8432));
+                e.Caption = ConstantsHelper.GetString(8432);
             }
 
             internal void ApplyToolTipText(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(8445));
+                e.Caption = ConstantsHelper.GetString(8445);
             }
 
             internal void ApplyFilterText(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(8426));
+                e.Caption = ConstantsHelper.GetString(8426);
             }
 
             internal void ApplySortText(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(7873));
+                e.Caption = ConstantsHelper.GetString(7873);
             }
 
             internal void ApplyGroupText(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(7895));
+                e.Caption = ConstantsHelper.GetString(7895);
             }
 
             internal void ApplyWidthText(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(7913));
+                e.Caption = ConstantsHelper.GetString(7913);
             }
 
             internal void ApplyFormatText(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(7904));
+                e.Caption = ConstantsHelper.GetString(7904);
             }
 
             internal void ApplyEditText(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(8404));
-                ColumnSettingsHelper.Apply(e, ResourceTables.GetIntAt(248));
+                e.Caption = ConstantsHelper.GetString(8404);
+                e.Width = ResourceTables.GetIntAt(248);
             }
 
             internal void ApplyFixedStyle(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(7928));
-                ColumnSettingsHelper.Apply(e, ResourceTables.GetIntAt(110));
+                e.Caption = ConstantsHelper.GetString(7928);
+                e.Width = ResourceTables.GetIntAt(110);
                 // The column is pinned after its caption and settings are applied, so it stays in
                 // view while the grid scrolls horizontally.
-                FixedStyleHelper.SetFixed(e, FixedStyle.Left);
+                e.Fixed = FixedStyle.Left;
             }
 
             internal void ApplyAlignment(GridColumn e)
             {
-                GridColumnHelper.SetCaption(e, ConstantsHelper.GetString(7419));
-                ColumnSettingsHelper.Apply(e, ResourceTables.GetIntAt(19));
+                e.Caption = ConstantsHelper.GetString(7419);
+                e.Width = ResourceTables.GetIntAt(19);
                 // Near is written into the text options of the column's appearance, which puts the
                 // text at the leading edge of the cell.
-                AlignmentHelper.SetHorzAlignment(AlignmentSource.GetTextOptions(ColumnFieldHelper.GetAppearance(e)), HorzAlignment.Near);
+                e.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Near;
             }
 
             internal int GetColumnIndex(TagRecord e)
             {
-                return ColumnIndexHelper.GetIndex(e);
+                return e.TagId;
             }
         }
 
@@ -161,17 +161,17 @@ namespace App.Storage
 
             internal void ApplyOptions(GridColumn e)
             {
-                OptionsColumn options = ColumnOptionsHelper.GetOptions(e);
-                ColumnOptionsWriter.SetFlag(options, !IsEnabled);
+                OptionsColumn options = e.OptionsColumn;
+                options.AllowEdit = !IsEnabled;
                 if (IsEnabled)
                 {
                     // All three message arguments use the same table entry.
-                    MessageHelper.Apply(ColumnTagHelper.Get(e), MessageArguments.Create(ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249)));
+                    e.AppearanceCell.BackColor = System.Drawing.Color.FromArgb(ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249));
                 }
                 else
                 {
                     // Disabled columns get their tag reset instead of a message being applied.
-                    ColumnRefreshHelper.Reset(ColumnTagHelper.Get(e));
+                    e.AppearanceCell.Reset();
                 }
             }
         }
@@ -186,7 +186,7 @@ namespace App.Storage
 
             internal bool Matches(TagData e)
             {
-                return TagIdHelper.GetId(e) == TagId;
+                return e.TagId == TagId;
             }
         }
 

@@ -341,7 +341,7 @@ namespace App.Storage
             }
             catch (Exception exc)
             {
-                MessageBox.Show(ExceptionMessageBuilder.Build(exc), Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(exc.Message, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

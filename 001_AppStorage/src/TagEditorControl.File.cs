@@ -24,7 +24,7 @@ namespace App.Storage
             ProjectConfig config = new ProjectConfig();
             config.LoadFile(path);
             this.tagSource = new TagRepository(config);
-            this.bindingSource.DataSource = TagCollectionProvider.GetTags(this.tagSource);
+            this.bindingSource.DataSource = tagSource.Tags;
             this.gridControl.DataSource = this.bindingSource;
         }
 
@@ -45,7 +45,7 @@ namespace App.Storage
             }
             catch (Exception exc)
             {
-                MessageBox.Show(ExceptionMessageBuilder.Build(exc), Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(exc.Message, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return false;
             }
 

@@ -32,15 +32,15 @@ namespace App.Storage
             // early when the lookup returns the end value.
             foreach (int i in Enumerable.Range(0, ResourceTables.GetIntAt(8)))
             {
-                int iRow = GridRowLookup.tme(this.gridView, GridRowCounter.tmc(this.gridView) + i);
+                int iRow = gridView.GetVisibleRowHandle(gridView.TopRowIndex + i);
 
                 if (iRow == ResourceTables.GetIntAt(229))
                 {
                     break;
                 }
 
-                GridRowColumnSetter.tmg(this.gridView, iRow, this.ColumnTagName);
-                GridRowColumnSetter.tmg(this.gridView, iRow, this.actionColumn);
+                gridView.RefreshRowCell(iRow, ColumnTagName);
+                gridView.RefreshRowCell(iRow, actionColumn);
             }
         }
 
@@ -60,15 +60,15 @@ namespace App.Storage
                 Date = DateTime.Now.ToString(ConstantsHelper.occ(1836)),
                 Value = text
             });
-            BindingSourceEnabler.tmw(this.logBindingSource, false);
+            logBindingSource.ResetBindings(false);
 
             // When the menu item is checked, the newest entry is selected and focused, which keeps
             // the log scrolled to the end.
             if (this.exportLogMenuItem.Checked)
             {
-                int rowHandle = GridRowFinder.tna(this.logView, this.logEntries.Count - 1);
-                GridRowSelector.tnc(this.logView, rowHandle);
-                GridRowFocuser.tne(this.logView, rowHandle);
+                int rowHandle = logView.GetRowHandle(logEntries.Count - 1);
+                logView.SelectRow(rowHandle);
+                logView.FocusedRowHandle = rowHandle;
             }
         }
 
@@ -76,19 +76,19 @@ namespace App.Storage
 
         private void OnLogGridPopupShowing(object sender, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs e)
         {
-            PopupMenuArgsWriter.tnk(e, GridHitInfoReader.tni(PopupMenuArgsReader.tng(e)));
-            bnl.rdw(this.logMenu, GridHitInfoReader.tni(PopupMenuArgsReader.tng(e)));
+            e.Allow = e.HitInfo.InRow;
+            logMenu.Enabled = e.HitInfo.InRow;
         }
 
         private void ToggleGroupPanel(object sender, EventArgs e)
         {
             // The group panel is shown when the check passes and hidden otherwise.
-            if (GridHasRowsChecker.tnm(this.gridView))
+            if (!gridView.OptionsView.ShowGroupPanel)
             {
-                GridGroupPanelShower.tno(this.gridView);
+                gridView.OptionsView.ShowGroupPanel = true;
                 return;
             }
-            GridGroupPanelHider.tnq(this.gridView);
+            gridView.OptionsView.ShowGroupPanel = false;
         }
 
         private void OnCustomColumnData(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDataEventArgs e)
@@ -96,24 +96,24 @@ namespace App.Storage
             GridColumn column = e.Column;
             if (column == this.ColumnTagName)
             {
-                TagData data = TagDataReader.smu(TagCollectionProvider.pzy(this.tagSource), e.ListSourceRowIndex);
+                TagData data = tagSource.Tags[e.ListSourceRowIndex];
                 if (e.IsGetData)
                 {
                     // Cells stay empty until the source has a non-null object that passes csm.tny.
-                    if (atm.ppy(this.tagSource) == null)
+                    if (tagSource.Watch == null)
                     {
                         return;
                     }
-                    if (!csm.tny(atm.ppy(this.tagSource)))
+                    if (!tagSource.Watch.IsOpen)
                     {
                         return;
                     }
-                    if (atg.ppm(data) == 1)
+                    if (data.NumberOfArray == 1)
                     {
-                        e.Value = cpe.thi(atm.ppy(this.tagSource), TagIdHelper.ppu(data), 0);
+                        e.Value = tagSource.Watch.ReadObject(data.TagId, 0);
                         return;
                     }
-                    e.Value = cpd.thg(atm.ppy(this.tagSource), TagIdHelper.ppu(data));
+                    e.Value = tagSource.Watch.ReadArray(data.TagId);
                     return;
                 }
 
@@ -133,14 +133,14 @@ namespace App.Storage
                 // The buffer is filled only on a successful conversion. On failure the user is
                 // told and no message is sent.
                 object buffer = 0;
-                if (!cax.seu(ati.ppq(data), e.Value.ToString(), ComboItemKeyHelper.sjm(data), ref buffer))
+                if (!TagValueConverter.TryParseTagValue(data.DataType, e.Value.ToString(), data.DisplayFormat, out buffer))
                 {
-                    amp.pcg(csp.toe(), amo.pce(), MessageBoxButtons.OK, (MessageBoxIcon)ResourceTables.GetIntAt(43));
+                    MessageBox.Show(NorneZo.Properties.Resources.InvalidValue, Messages.Caption, MessageBoxButtons.OK, (MessageBoxIcon)ResourceTables.GetIntAt(43));
                     return;
                 }
-                MessageDispatcher message = atd.ppg();
-                atl.ppw(message, TagIdHelper.ppu(data), buffer);
-                atp.pqe(this.plcSession, message);
+                MessageDispatcher message = new MessageDispatcher();
+                message.Add(data.TagId, buffer);
+                plcSession.Send(message);
                 return;
             }
 
@@ -149,20 +149,20 @@ namespace App.Storage
             {
                 return;
             }
-            TagData tagData = TagDataReader.smu(TagCollectionProvider.pzy(this.tagSource), e.ListSourceRowIndex);
+            TagData tagData = tagSource.Tags[e.ListSourceRowIndex];
             if (!e.IsGetData)
             {
                 return;
             }
-            if (atm.ppy(this.tagSource) == null)
+            if (tagSource.Watch == null)
             {
                 return;
             }
-            if (!csm.tny(atm.ppy(this.tagSource)))
+            if (!tagSource.Watch.IsOpen)
             {
                 return;
             }
-            SwPlcCode code = (SwPlcCode)PlcCodeCaster.tjs(atm.ppy(this.tagSource), TagIdHelper.ppu(tagData));
+            SwPlcCode code = (SwPlcCode)tagSource.Watch.ReadOffset(tagData.TagId);
             e.Value = this.GetPlcCodeText(code);
         }
 
@@ -198,7 +198,7 @@ namespace App.Storage
             // Row handles differ from list indices once the grid is sorted or grouped, so the tag
             // is looked up by its data source index.
             int index = this.gridView.GetDataSourceRowIndex(e.RowHandle);
-            data = TagDataReader.smu(TagCollectionProvider.pzy(this.tagSource), index);
+            data = tagSource.Tags[index];
 
             if (e.CellValue == null)
             {
@@ -208,7 +208,7 @@ namespace App.Storage
             // Tags where atg.ppm returns 1 or less are edited as plain text and written in
             // OnCustomColumnData. Larger ones use the popup editor and are written in
             // OnQueryResultValue.
-            if (atg.ppm(data) <= 1)
+            if (data.NumberOfArray <= 1)
             {
                 e.RepositoryItem = this.textEditRepository;
                 return;
@@ -216,72 +216,72 @@ namespace App.Storage
 
             // The popup docker is loaded with this row's value and tag before it is assigned. The
             // display and result handlers read the tag back from it.
-            cst.tom(this.popupDocker, e.CellValue);
-            csu.too(this.popupDocker, data);
-            csv.toq(this.popupDocker);
+            popupDocker.Owner = e.CellValue;
+            popupDocker.SelectedTag = data;
+            popupDocker.ResetState();
             e.RepositoryItem = this.popupEditRepository;
         }
 
         private void OnRefreshTagEditor(object sender, EventArgs e)
         {
-            csx.tou(this.popupDocker);
+            popupDocker.ApplyTags();
         }
 
         private void OnQueryDisplayText(object sender, DevExpress.XtraEditors.Controls.QueryDisplayTextEventArgs e)
         {
-            if (csy.tow(this.popupDocker))
+            if (popupDocker.IsModified)
             {
-                e.DisplayText = ComboValueBuilder.qiy(csz.toy(this.popupDocker), ComboItemKeyHelper.sjm(cta.tpa(this.popupDocker)));
+                e.DisplayText = TagValueConverter.FormatTagValue(popupDocker.ExportedData, popupDocker.SelectedTag.DisplayFormat);
                 return;
             }
-            e.DisplayText = ComboValueBuilder.qiy(ctc.tpe(this.popupDocker), ComboItemKeyHelper.sjm(cta.tpa(this.popupDocker)));
+            e.DisplayText = TagValueConverter.FormatTagValue(popupDocker.Owner, popupDocker.SelectedTag.DisplayFormat);
         }
 
         private void OnQueryResultValue(object sender, DevExpress.XtraEditors.Controls.QueryResultValueEventArgs e)
         {
             // If the popup check fails, e.Value is left as the editor produced it and nothing is
             // sent to the controller.
-            if (!ctd.tpg(this.popupDocker))
+            if (!popupDocker.IsModified)
             {
                 return;
             }
 
-            e.Value = csz.toy(this.popupDocker);
-            MessageDispatcher message = atd.ppg();
-            atl.ppw(message, TagIdHelper.ppu(cta.tpa(this.popupDocker)), e.Value);
-            atp.pqe(this.plcSession, message);
+            e.Value = popupDocker.ExportedData;
+            MessageDispatcher message = new MessageDispatcher();
+            message.Add(popupDocker.SelectedTag.TagId, e.Value);
+            plcSession.Send(message);
         }
 
         private void SelectRowAndColumn(int index)
         {
             // The index is first mapped through ctg.tpm to a list index and then to a row handle.
             // It is not used as a row handle directly.
-            int tagIndex = ctg.tpm(this.tagSource, index);
-            int rowHandle = GridRowFinder.tna(this.gridView, tagIndex);
-            GridRowColumnSetter.tmg(this.gridView, rowHandle, this.ColumnTagName);
-            GridRowColumnSetter.tmg(this.gridView, rowHandle, this.actionColumn);
+            int tagIndex = tagSource.GetIndex(index);
+            int rowHandle = gridView.GetRowHandle(tagIndex);
+            gridView.RefreshRowCell(rowHandle, ColumnTagName);
+            gridView.RefreshRowCell(rowHandle, actionColumn);
         }
 
         private void OnValidateEditor(object sender, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e)
         {
-            int rowIndex = cth.tpo(this.gridView);
+            int rowIndex = gridView.GetDataSourceRowIndex(gridView.FocusedRowHandle);
 
             if (this.gridView.FocusedColumn == this.ColumnDeviceName)
             {
                 TagIdMatcher matcher = new TagIdMatcher();
-                matcher.TagId = aso.poc(e.Value.ToString(), 0);
+                matcher.TagId = e.Value.ToString().ParseIntOrDefault(0);
                 // Negative ids are rejected before the duplicate check. Any existing tag matching
                 // the parsed id makes the entry invalid.
                 if (matcher.TagId < 0)
                 {
                     e.Valid = false;
-                    e.ErrorText = ctl.tpw();
+                    e.ErrorText = NorneZo.Properties.Resources.TagIdNegative;
                     return;
                 }
-                if (((IEnumerable<TagData>)TagCollectionProvider.pzy(this.tagSource)).Where(matcher.Matches).Count() > 0)
+                if (((IEnumerable<TagData>)tagSource.Tags).Where(matcher.Matches).Count() > 0)
                 {
                     e.Valid = false;
-                    e.ErrorText = ctn.tqa();
+                    e.ErrorText = NorneZo.Properties.Resources.TagIdDuplicate;
                 }
                 return;
             }
@@ -290,7 +290,7 @@ namespace App.Storage
             {
                 string text = (string)e.Value;
                 // An empty group address is accepted without any parsing.
-                if (StringCharConverter.phs(text).Length == 0)
+                if (text.Trim().Length == 0)
                 {
                     return;
                 }
@@ -300,40 +300,40 @@ namespace App.Storage
                 // malformed addresses.
                 try
                 {
-                    if ((int)ati.ppq(TagDataReader.smu(TagCollectionProvider.pzy(cto.tqc(this)), rowIndex)) == ResourceTables.GetIntAt(52))
+                    if ((int)TagContext.Tags[rowIndex].DataType == ResourceTables.GetIntAt(52))
                     {
-                        text = Joiner.qqs(CharSequenceConverter.ozg(text), ConstantsHelper.occ(3071), string.Empty);
-                        text = Joiner.qqs(CharSequenceConverter.ozg(text), ConstantsHelper.occ(3065), string.Empty);
+                        text = text.ToUpper().Replace(ConstantsHelper.occ(3071), string.Empty);
+                        text = text.ToUpper().Replace(ConstantsHelper.occ(3065), string.Empty);
                         string[] parts = text.Split(new char[] { (char)ResourceTables.GetIntAt(47) });
                         // Only text that splits into exactly two parts is reformatted. Otherwise
                         // the stripped text is written back unchanged.
                         if (parts.Length == 2)
                         {
                             string head = parts[0];
-                            int number = aso.poc(parts[1], 0);
-                            text = NameFormatter.oxc(head, number.ToString(ConstantsHelper.occ(3067)));
+                            int number = parts[1].ParseIntOrDefault(0);
+                            text = string.Concat(head, number.ToString(ConstantsHelper.occ(3067)));
                         }
                         e.Value = text;
                     }
 
                     // The last character decides which parse is used. That character is removed
                     // from the text before parsing, except in the final branch.
-                    if (BooleanHelper.ozi(CharSequenceConverter.ozg(text.Substring(text.Length - 1, 1)), ConstantsHelper.occ(3071)))
+                    if (string.Equals(text.Substring(text.Length - 1, 1).ToUpper(), ConstantsHelper.occ(3071)))
                     {
-                        NumberConverter.rrd(text.Substring(0, text.Length - 1), ResourceTables.GetIntAt(21));
+                        Convert.ToInt32(text.Substring(0, text.Length - 1), ResourceTables.GetIntAt(21));
                     }
-                    else if (BooleanHelper.ozi(CharSequenceConverter.ozg(text.Substring(text.Length - 1, 1)), ConstantsHelper.occ(3065)))
+                    else if (string.Equals(text.Substring(text.Length - 1, 1).ToUpper(), ConstantsHelper.occ(3065)))
                     {
-                        NumberConverter.rrd(text.Substring(0, text.Length - 1), 8);
+                        Convert.ToInt32(text.Substring(0, text.Length - 1), 8);
                     }
                     else
                     {
-                        NumberConverter.rrd(text.Substring(0, text.Length), ResourceTables.GetIntAt(52));
+                        Convert.ToInt32(text.Substring(0, text.Length), ResourceTables.GetIntAt(52));
                     }
                 }
                 catch
                 {
-                    e.ErrorText = ctq.tqg();
+                    e.ErrorText = NorneZo.Properties.Resources.InvalidComment;
                     e.Valid = false;
                 }
                 return;
@@ -345,15 +345,15 @@ namespace App.Storage
                 if (e.Value.ToString().Length > ResourceTables.GetIntAt(26))
                 {
                     e.Valid = false;
-                    e.ErrorText = Formatter2.oxa(ctr.tqi(), (object)ResourceTables.GetIntAt(26));
+                    e.ErrorText = string.Format(NorneZo.Properties.Resources.TextTooLong, (object)ResourceTables.GetIntAt(26));
                 }
             }
         }
 
         private void OnTagGridPopupShowing(object sender, DevExpress.XtraGrid.Views.Grid.PopupMenuShowingEventArgs e)
         {
-            PopupMenuArgsWriter.tnk(e, GridHitInfoReader.tni(PopupMenuArgsReader.tng(e)));
-            bnl.rdw(this.gridMenu, GridHitInfoReader.tni(PopupMenuArgsReader.tng(e)));
+            e.Allow = e.HitInfo.InRow;
+            gridMenu.Enabled = e.HitInfo.InRow;
         }
 
         private void CopyLogToClipboard(object sender, EventArgs e)
@@ -368,20 +368,17 @@ namespace App.Storage
                 // view keeps rows in list order, without sorting or grouping.
                 LogData data = this.logEntries[index];
 
-                StringBuilderWriter.qoo(msg, all.ozy(ConstantsHelper.occ(1843),
-                                        data.Date,
-                                        data.Value,
-                                        DefaultTextProvider.rob()));
+                msg.Append(string.Format(ConstantsHelper.occ(1843), data.Date, data.Value, Environment.NewLine));
             }
 
-            cos.tgk(msg.ToString());
+            Clipboard.SetDataObject(msg.ToString(), true);
         }
 
         private void ClearLog(object sender, EventArgs e)
         {
             this.logEntries.Clear();
             // The binding source is notified the same way as after an append.
-            BindingSourceEnabler.tmw(this.logBindingSource, false);
+            logBindingSource.ResetBindings(false);
         }
 
         private void OnScrollMenuItemClick(object sender, EventArgs e)
@@ -402,9 +399,9 @@ namespace App.Storage
                 return;
             }
 
-            if (bhy.qsw(this.gridView) != null)
+            if (gridView.GetFocusedValue() != null)
             {
-                cos.tgk(bhy.qsw(this.gridView).ToString());
+                Clipboard.SetDataObject(gridView.GetFocusedValue().ToString(), true);
             }
 
             // The key is marked handled even when there is no value to copy, so the grid never

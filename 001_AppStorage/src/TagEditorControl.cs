@@ -246,7 +246,7 @@ namespace App.Storage
             combo.TextEditStyle = TextEditStyles.DisableTextEditor;
             combo.AutoComplete = false;
             handler.ComboEditor = combo;
-            handler.ComboEditor.Items.AddRange(DisplayFormatCatalog.GetItems());
+            handler.ComboEditor.Items.AddRange(TagData.GetFormatLabels());
 
             ConversionExtensions.Apply<GridColumn>(this.ColumnDeviceName, ColumnHandlers.Default.ApplyDefaultCaption);
             ConversionExtensions.Apply<GridColumn>(this.ColumnTagName, ColumnHandlers.Default.ApplyUnboundColumnType);
@@ -305,7 +305,7 @@ namespace App.Storage
             this.tagSource = new TagRepository(config);
             // The grid is rebound on every reload so it shows the new repository's tags rather
             // than the previous ones.
-            this.bindingSource.DataSource = TagCollectionProvider.GetTags(this.tagSource);
+            this.bindingSource.DataSource = tagSource.Tags;
             this.gridControl.DataSource = this.bindingSource;
         }
 
@@ -332,7 +332,7 @@ namespace App.Storage
             // Tags from the file replace the current repository even after a warning, so a partial
             // load is shown.
             this.tagSource = new TagRepository(tags);
-            this.bindingSource.DataSource = TagCollectionProvider.GetTags(this.tagSource);
+            this.bindingSource.DataSource = tagSource.Tags;
             this.gridControl.DataSource = this.bindingSource;
         }
 
@@ -343,7 +343,7 @@ namespace App.Storage
         {
             ProjectConfig config = ProjectConfig.Current;
             this.tagSource = new TagRepository(config);
-            this.bindingSource.DataSource = TagCollectionProvider.GetTags(this.tagSource);
+            this.bindingSource.DataSource = tagSource.Tags;
             this.gridControl.DataSource = this.bindingSource;
         }
     }

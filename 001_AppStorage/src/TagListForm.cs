@@ -69,14 +69,14 @@ namespace App.Storage
             // The window title is built from the form's own text, a constant and the product name.
             // Further constants are appended when RuntimeInfo.ozk() returns 8 and outside debug
             // mode.
-            ControlTextSetter.qja(this, Formatter.onv(LabelTextReader.qji(this), ConstantsHelper.occ(2743), ProductNameGetter.rnh()));
-            if (RuntimeInfo.ozk() == 8)
-                ControlTextSetter.qja(this, NameFormatter.oxc(LabelTextReader.qji(this), ConstantsHelper.occ(2737)));
+            Text = string.Concat(Text, ConstantsHelper.occ(2743), ProductNameGetter.GetProductName());
+            if (IntPtr.Size == 8)
+                Text = string.Concat(Text, ConstantsHelper.occ(2737));
             if (!NorneZo.Program.isDebugMode)
-                ControlTextSetter.qja(this, NameFormatter.oxc(LabelTextReader.qji(this), ConstantsHelper.occ(3305)));
+                Text = string.Concat(Text, ConstantsHelper.occ(3305));
             // Close buttons appear only in the active tab's header. TabControl_CloseButtonClick
             // handles them.
-            bui.rrp(tabControl1, ClosePageButtonShowMode.InActiveTabPageHeader);
+            tabControl1.ClosePageButtonShowMode = ClosePageButtonShowMode.InActiveTabPageHeader;
             // No tabs exist yet, so this disables Save, Save As and Export.
             UpdateMenuState();
         }
@@ -88,46 +88,46 @@ namespace App.Storage
         {
             // Command-line entries are processed in order. Each opens its own tab before its
             // action runs.
-            if (arguments == null || !amq.pci(arguments))
+            if (arguments == null || !arguments.IsValid)
                 return;
-            foreach (var item in buk.rrt(arguments))
+            foreach (var item in arguments.Entries)
             {
                 XtraTabPage page;
                 // Backup entries open through OpenBackup; every other kind opens as a tag list.
-                if (bun.rrz(item) == ArgumentParser.ArgumentItem.ArgumentKind.Backup)
+                if (item.Kind == ArgumentParser.ArgumentItem.ArgumentKind.Backup)
                 {
-                    page = OpenBackup(buo.rsb(item));
+                    page = OpenBackup(item.Key);
                     if (page != null)
-                        bus.rsj(this, tabControl1, bur.rsh(page, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
+                        TabControl_Selected(tabControl1, new TabPageEventArgs(page, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
                 }
                 else
-                    page = OpenTagList(buo.rsb(item));
+                    page = OpenTagList(item.Key);
                 // An entry whose file failed to load or was already open gets no action.
                 if (page == null)
                     continue;
                 var editor = page.Controls[0] as TagEditorControl;
                 if (editor == null)
                     continue;
-                switch (bun.rrz(item))
+                switch (item.Kind)
                 {
                     case ArgumentParser.ArgumentItem.ArgumentKind.Save:
-                        buv.rsp(editor, null);
+                        editor.EnableRevertButton(null);
                         break;
                     case ArgumentParser.ArgumentItem.ArgumentKind.Compile:
-                        buw.rsr(editor, null);
+                        editor.EnableActionButton(null);
                         break;
                     case ArgumentParser.ArgumentItem.ArgumentKind.Backup:
-                        bux.rst(editor);
+                        editor.EnableApplyButton();
                         break;
                 }
                 // Processing of the entry stops here when buy.rsv is true for the editor or
                 // buz.rsx is false for the entry.
-                if (buy.rsv(editor))
+                if (editor.HasPendingChanges)
                     continue;
-                if (!buz.rsx(item))
+                if (!item.HasValue)
                     continue;
-                bvb.rtb(editor, bva.rsz(item));
-                bvc.rtd(editor, null);
+                editor.SearchBoxText = item.Value;
+                editor.SetSearchText(null);
             }
         }
 
@@ -166,7 +166,7 @@ namespace App.Storage
             var page = OpenBackup(null);
             if (page == null)
                 return;
-            bus.rsj(this, tabControl1, bur.rsh(page, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
+            TabControl_Selected(tabControl1, new TabPageEventArgs(page, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
         }
 
         private void NewTagListMenuItem_Click(object sender, EventArgs e)
@@ -204,34 +204,34 @@ namespace App.Storage
             var page = OpenBackup(null);
             if (page == null)
                 return;
-            bus.rsj(this, tabControl1, bur.rsh(page, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
+            TabControl_Selected(tabControl1, new TabPageEventArgs(page, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
         }
 
         private void ExitMenuItem_Click(object sender, EventArgs e)
         {
-            bwa.ruz(this);
+            Close();
         }
 
         private void EditScriptMenuItem_Click(object sender, EventArgs e)
         {
-            var saveFileDialog = bvy.ruv();
-            bro.rmd(saveFileDialog, bwb.rvb());
-            if (brs.rml(saveFileDialog) != DialogResult.OK)
+            var saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = Messages.ScriptFilter;
+            if (saveFileDialog.ShowDialog() != DialogResult.OK)
                 return;
             // The chosen file must pass bwc.rvd before the external editor starts.
-            if (!bwc.rvd(brt.rmn(saveFileDialog)))
+            if (!System.IO.File.Exists(saveFileDialog.FileName))
             {
-                MessageBox.Show(bwd.rvf(), amo.pce(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Messages.ScriptFileMissing, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            var startInfo = bwe.rvh();
-            bwf.rvj(startInfo, AppSettingsProvider.pao().ScriptEditor);
-            bwg.rvl(startInfo, AppSettingsProvider.pao().ScriptEditorArgs);
+            var startInfo = new System.Diagnostics.ProcessStartInfo();
+            startInfo.FileName = AppBootstrap.UserSettings.ScriptEditor;
+            startInfo.Arguments = AppBootstrap.UserSettings.ScriptEditorArgs;
             // The configured arguments are rewritten with the chosen path only when they are
             // non-empty.
-            if (LengthOf.ont(bwh.rvn(startInfo)) > 0)
-                bwg.rvl(startInfo, Joiner.qqs(bwh.rvn(startInfo), AppConstants.CompanyName, brt.rmn(saveFileDialog)));
-            bwi.rvp(startInfo);
+            if (startInfo.Arguments.Length > 0)
+                startInfo.Arguments = startInfo.Arguments.Replace(AppConstants.CompanyName, saveFileDialog.FileName);
+            System.Diagnostics.Process.Start(startInfo);
         }
 
         #region новая вкладка
@@ -256,46 +256,46 @@ namespace App.Storage
             // box, not thrown.
             if (tabControl1.TabPages.Count == 0)
             {
-                MessageBox.Show(bvv.rup(), amo.pce(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Messages.NoTagListOpen, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            var richEditor = bvw.rur(tabControl1).Controls[0] as TagEditorControl;
-            if (!bvx.rut(richEditor)) return;
-            if (!bwk.rvt(richEditor, t))
-                MessageBox.Show(bwl.rvv(), amo.pce(), MessageBoxButtons.OK, MessageBoxIcon.Error);
+            var richEditor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
+            if (!richEditor.ValidateSyntax()) return;
+            if (!richEditor.SetViewLevel(t))
+                MessageBox.Show(Messages.ViewLevelNotChanged, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
         #endregion
 
         #region примеры скриптов
         private void UserGuideMenuItem_Click(object sender, EventArgs e)
         {
-            var opentagManagerScriptsFilePath = beu.qmo(ExecutingLocation.paq(), AppConstants.ProductName, ConstantsHelper.occ(3341));
+            var opentagManagerScriptsFilePath = System.IO.Path.Combine(ExecutingLocation.GetPath(), AppConstants.ProductName, ConstantsHelper.occ(3341));
             // A help file that does not exist is skipped without a message.
-            if (FileChecker.oyu(opentagManagerScriptsFilePath))
-                bqe.rjj(opentagManagerScriptsFilePath);
+            if (System.IO.File.Exists(opentagManagerScriptsFilePath))
+                System.Diagnostics.Process.Start(opentagManagerScriptsFilePath);
         }
 
         private void TagListExamplesMenuItem_Click(object sender, EventArgs e)
         {
-            var openTagListExamples = beu.qmo(ExecutingLocation.paq(), AppConstants.ProductName, ConstantsHelper.occ(3334));
-            if (FileChecker.oyu(openTagListExamples))
-                bqe.rjj(openTagListExamples);
+            var openTagListExamples = System.IO.Path.Combine(ExecutingLocation.GetPath(), AppConstants.ProductName, ConstantsHelper.occ(3334));
+            if (System.IO.File.Exists(openTagListExamples))
+                System.Diagnostics.Process.Start(openTagListExamples);
         }
 
         private void ScriptExamplesMenuItem_Click(object sender, EventArgs e)
         {
-            var wiwExamples = beu.qmo(ExecutingLocation.paq(), AppConstants.ProductName, ConstantsHelper.occ(3350));
-            if (FileChecker.oyu(wiwExamples))
-                bqe.rjj(wiwExamples);
+            var wiwExamples = System.IO.Path.Combine(ExecutingLocation.GetPath(), AppConstants.ProductName, ConstantsHelper.occ(3350));
+            if (System.IO.File.Exists(wiwExamples))
+                System.Diagnostics.Process.Start(wiwExamples);
         }
         #endregion
 
         private void AboutMenuItem_Click(object sender, EventArgs e)
         {
-            var about = bwm.rvx();
+            var about = new AboutForm();
             try
             {
-                bwn.rvz(about, this);
+                about.ShowDialog(this);
             }
             finally
             {
@@ -305,14 +305,14 @@ namespace App.Storage
 
         private void ScriptSettingsMenuItem_Click(object sender, EventArgs e)
         {
-            var varForm = bwo.rwb();
+            var varForm = new ScriptSettingsForm();
             try
             {
                 // Settings are passed to aly.pay only when the dialog returns OK. The dialog is
                 // disposed either way.
-                if (amj.pbu(varForm) == DialogResult.OK)
+                if (varForm.ShowDialog() == DialogResult.OK)
                 {
-                    aly.pay();
+                    AppBootstrap.ShowSplash();
                 }
             }
             finally
@@ -326,20 +326,20 @@ namespace App.Storage
         #region вкладки
         private XtraTabPage CreateTab(string e = DefaultTagListName)
         {
-            var xtraTabPage = bvk.rtt(tabControl1.TabPages, GetUniqueTitle(e, null));
-            bwp.rwd(xtraTabPage, LabelTextReader.qji(xtraTabPage));
-            var itemize = bvm.rtx();
-            bwq.rwf(itemize);
-            bvo.rub(itemize, DockStyle.Fill);
+            var xtraTabPage = tabControl1.TabPages.Add(GetUniqueTitle(e, null));
+            xtraTabPage.Tooltip = xtraTabPage.Text;
+            var itemize = new TagEditorControl();
+            itemize.RefreshTags();
+            itemize.Dock = DockStyle.Fill;
             // The editor's path is set to the tab name. Callers pass the placeholder constant,
             // which makes SaveTab ask for a file.
-            bvq.ruf(itemize, e);
-            bvs.ruj(itemize, bvr.ruh(this));
-            bvt.rul(itemize);
-            ControlAdder.qlq(xtraTabPage.Controls, itemize);
-            bvp.rud(tabControl1, xtraTabPage);
+            itemize.FilePath = e;
+            itemize.SearchText = Text;
+            itemize.SelectTabPage();
+            xtraTabPage.Controls.Add(itemize);
+            tabControl1.SelectedTabPage = xtraTabPage;
             UpdateMenuState();
-            bus.rsj(this, tabControl1, bur.rsh(xtraTabPage, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
+            TabControl_Selected(tabControl1, new TabPageEventArgs(xtraTabPage, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
             return xtraTabPage;
         }
 
@@ -347,16 +347,16 @@ namespace App.Storage
         {
             if (e == null)
             {
-                var openFileDialog2 = brm.rlz();
-                bro.rmd(openFileDialog2, bwr.rwh());
+                var openFileDialog2 = new OpenFileDialog();
+                openFileDialog2.Filter = Messages.TagListFilter;
                 string initialDirectory;
-                if (!BooleanHelper.ozi(AppSettingsProvider.pao().LastPath, string.Empty))
-                    initialDirectory = AppSettingsProvider.pao().LastPath;
+                if (!string.Equals(AppBootstrap.UserSettings.LastPath, string.Empty))
+                    initialDirectory = AppBootstrap.UserSettings.LastPath;
                 else
-                    initialDirectory = ExecutingLocation.paq();
-                brr.rmj(openFileDialog2, initialDirectory);
-                if (brs.rml(openFileDialog2) != DialogResult.OK) return null;
-                e = brt.rmn(openFileDialog2);
+                    initialDirectory = ExecutingLocation.GetPath();
+                openFileDialog2.InitialDirectory = initialDirectory;
+                if (openFileDialog2.ShowDialog() != DialogResult.OK) return null;
+                e = openFileDialog2.FileName;
             }
             // A path that is already open only brings that tab forward and returns null.
             // Command-line entries and dropped files therefore never open a second copy, and Load
@@ -364,37 +364,37 @@ namespace App.Storage
             var existingTag = FindOpenTab(e);
             if (existingTag != null)
             {
-                bvp.rud(tabControl1, existingTag);
+                tabControl1.SelectedTabPage = existingTag;
                 return null;
             }
-            var tm = bvm.rtx();
+            var tm = new TagEditorControl();
             try
             {
-                bwt.rwl(tm, e);
+                tm.LoadFile(e);
             }
             catch (Exception exception)
             {
                 // The editor was never added to a page, so it is released here. No tab is created
                 // and LastPath stays unchanged.
-                bwu.rwn(tm);
-                MessageBox.Show(ExceptionMessageBuilder.owi(exception), amo.pce(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                tm.Dispose();
+                MessageBox.Show(exception.Message, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return null;
             }
-            var xtraTabPage = bvk.rtt(tabControl1.TabPages, GetUniqueTitle(NameFormatter2.qby(e), null));
-            bvl.rtv(xtraTabPage, DefaultBoolean.True);
-            bwp.rwd(xtraTabPage, LabelTextReader.qji(xtraTabPage));
-            bvo.rub(tm, DockStyle.Fill);
-            ControlAdder.qlq(xtraTabPage.Controls, tm);
-            bvq.ruf(tm, e);
-            bvs.ruj(tm, bvr.ruh(this));
-            bvp.rud(tabControl1, xtraTabPage);
+            var xtraTabPage = tabControl1.TabPages.Add(GetUniqueTitle(System.IO.Path.GetFileNameWithoutExtension(e), null));
+            xtraTabPage.ShowCloseButton = DefaultBoolean.True;
+            xtraTabPage.Tooltip = xtraTabPage.Text;
+            tm.Dock = DockStyle.Fill;
+            xtraTabPage.Controls.Add(tm);
+            tm.FilePath = e;
+            tm.SearchText = Text;
+            tabControl1.SelectedTabPage = xtraTabPage;
             UpdateMenuState();
-            AppSettingsProvider.pao().LastPath = alp.pag(e);
-            aly.pay();
+            AppBootstrap.UserSettings.LastPath = System.IO.Path.GetDirectoryName(e);
+            AppBootstrap.ShowSplash();
             // The index Count - 1 relies on bvk.rtt having appended the page last. UpdateMenuState
             // runs before this step, so the per-editor state set on selection wins over the
             // tab-count state.
-            bus.rsj(this, tabControl1, bur.rsh(xtraTabPage, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
+            TabControl_Selected(tabControl1, new TabPageEventArgs(xtraTabPage, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
             return xtraTabPage;
         }
 
@@ -407,64 +407,63 @@ namespace App.Storage
         {
             if (tPath == null)
             {
-                var openFileDialog2 = brm.rlz();
-                bro.rmd(openFileDialog2, bwr.rwh());
-                brr.rmj(openFileDialog2,
-                    !BooleanHelper.ozi(AppSettingsProvider.pao().LastPath, string.Empty) ? AppSettingsProvider.pao().LastPath : ExecutingLocation.paq());
-                if (brs.rml(openFileDialog2) != DialogResult.OK) return null;
-                tPath = brt.rmn(openFileDialog2);
+                var openFileDialog2 = new OpenFileDialog();
+                openFileDialog2.Filter = Messages.TagListFilter;
+                openFileDialog2.InitialDirectory = !string.Equals(AppBootstrap.UserSettings.LastPath, string.Empty) ? AppBootstrap.UserSettings.LastPath : ExecutingLocation.GetPath();
+                if (openFileDialog2.ShowDialog() != DialogResult.OK) return null;
+                tPath = openFileDialog2.FileName;
             }
 
-            var tm = bwv.rwp();
+            var tm = TagEditorControl.Create();
             try
             {
-                bwt.rwl(tm, tPath);
+                tm.LoadFile(tPath);
             }
             catch (Exception exception)
             {
-                bwu.rwn(tm);
-                MessageBox.Show(ExceptionMessageBuilder.owi(exception), amo.pce(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                tm.Dispose();
+                MessageBox.Show(exception.Message, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return null;
             }
-            var page = bvk.rtt(tabControl1.TabPages, GetUniqueTitle(NameFormatter2.qby(tPath), null));
-            bvl.rtv(page, DefaultBoolean.True);
-            bwp.rwd(page, LabelTextReader.qji(page));
-            ControlTextSetter.qja(page, NameFormatter.oxc(ConstantsHelper.occ(3371), LabelTextReader.qji(page)));
-            bvo.rub(tm, DockStyle.Fill);
-            ControlAdder.qlq(page.Controls, tm);
-            bvq.ruf(tm, tPath);
-            bvs.ruj(tm, bvr.ruh(this));
-            bvp.rud(tabControl1, page);
+            var page = tabControl1.TabPages.Add(GetUniqueTitle(System.IO.Path.GetFileNameWithoutExtension(tPath), null));
+            page.ShowCloseButton = DefaultBoolean.True;
+            page.Tooltip = page.Text;
+            page.Text = string.Concat(ConstantsHelper.occ(3371), page.Text);
+            tm.Dock = DockStyle.Fill;
+            page.Controls.Add(tm);
+            tm.FilePath = tPath;
+            tm.SearchText = Text;
+            tabControl1.SelectedTabPage = page;
             UpdateMenuState();
-            AppSettingsProvider.pao().LastPath = alp.pag(tPath);
-            aly.pay();
+            AppBootstrap.UserSettings.LastPath = System.IO.Path.GetDirectoryName(tPath);
+            AppBootstrap.ShowSplash();
             return page;
         }
 
         private void ImportFile()
         {
-            var openFileDialog2 = brm.rlz();
-            bro.rmd(openFileDialog2, bvi.rtp());
+            var openFileDialog2 = new OpenFileDialog();
+            openFileDialog2.Filter = Messages.TagListFilter;
             string initialDirectory;
-            if (!BooleanHelper.ozi(AppSettingsProvider.pao().LastPath, string.Empty))
-                initialDirectory = AppSettingsProvider.pao().LastPath;
+            if (!string.Equals(AppBootstrap.UserSettings.LastPath, string.Empty))
+                initialDirectory = AppBootstrap.UserSettings.LastPath;
             else
-                initialDirectory = ExecutingLocation.paq();
-            brr.rmj(openFileDialog2, initialDirectory);
-            if (brs.rml(openFileDialog2) != DialogResult.OK) return;
-            var fileName = brt.rmn(openFileDialog2);
-            var page = bvk.rtt(tabControl1.TabPages, GetUniqueTitle(NameFormatter2.qby(fileName), null));
-            bvl.rtv(page, DefaultBoolean.True);
-            var editor = bvm.rtx();
-            bvn.rtz(editor, fileName);
-            bvo.rub(editor, DockStyle.Fill);
-            ControlAdder.qlq(page.Controls, editor);
-            bvp.rud(tabControl1, page);
+                initialDirectory = ExecutingLocation.GetPath();
+            openFileDialog2.InitialDirectory = initialDirectory;
+            if (openFileDialog2.ShowDialog() != DialogResult.OK) return;
+            var fileName = openFileDialog2.FileName;
+            var page = tabControl1.TabPages.Add(GetUniqueTitle(System.IO.Path.GetFileNameWithoutExtension(fileName), null));
+            page.ShowCloseButton = DefaultBoolean.True;
+            var editor = new TagEditorControl();
+            editor.LoadTags(fileName);
+            editor.Dock = DockStyle.Fill;
+            page.Controls.Add(editor);
+            tabControl1.SelectedTabPage = page;
             // The imported editor gets the placeholder path, so its first save goes through Save
             // As. Import neither checks for an open copy nor updates LastPath.
-            bvq.ruf(editor, ConstantsHelper.occ(3320));
-            bvs.ruj(editor, bvr.ruh(this));
-            bvt.rul(editor);
+            editor.FilePath = ConstantsHelper.occ(3320);
+            editor.SearchText = Text;
+            editor.SelectTabPage();
             UpdateMenuState();
         }
 
@@ -472,15 +471,15 @@ namespace App.Storage
         {
             if (tabControl1.TabPages.Count == 0)
             {
-                MessageBox.Show(bvv.rup(), amo.pce(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Messages.NoTagListOpen, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            var reliableRichEditor = bvw.rur(tabControl1).Controls[0] as TagEditorControl;
-            if (!bvx.rut(reliableRichEditor)) return;
-            var saveFileDialog = bvy.ruv();
-            bro.rmd(saveFileDialog, bvi.rtp());
-            if (brs.rml(saveFileDialog) == DialogResult.OK)
-                bvz.rux(reliableRichEditor, brt.rmn(saveFileDialog));
+            var reliableRichEditor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
+            if (!reliableRichEditor.ValidateSyntax()) return;
+            var saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = Messages.TagListFilter;
+            if (saveFileDialog.ShowDialog() == DialogResult.OK)
+                reliableRichEditor.Save(saveFileDialog.FileName);
         }
         #endregion
 
@@ -492,33 +491,33 @@ namespace App.Storage
         {
             if (tabControl1.TabPages.Count == 0)
             {
-                MessageBox.Show(bvv.rup(), amo.pce(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Messages.NoTagListOpen, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
             TagEditorControl reliableRichEditor = rtb;
             if (rtb == null)
-                reliableRichEditor = bvw.rur(tabControl1).Controls[0] as TagEditorControl;
-            if (!bvx.rut(reliableRichEditor))
+                reliableRichEditor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
+            if (!reliableRichEditor.ValidateSyntax())
                 return false;
             var page = (XtraTabPage)reliableRichEditor.Parent;
             // An editor whose path equals the placeholder constant (the name given to new and
             // imported tabs) has never been saved, so its tab is selected and this goes to Save As.
             // It returns false whatever Save As does. Callers that check the result (closing a tab
             // or the form) stop there.
-            if (StringEqualityHelper.oza(BuilderResult.pge(bww.rwr(reliableRichEditor)), ConstantsHelper.occ(3320)))
+            if (string.Equals(reliableRichEditor.FilePath.ToString(), ConstantsHelper.occ(3320)))
             {
-                bvp.rud(tabControl1, page);
+                tabControl1.SelectedTabPage = page;
                 SaveTabAs();
                 return false;
             }
-            if (!bwx.rwt(reliableRichEditor, (string)bww.rwr(reliableRichEditor)))
+            if (!reliableRichEditor.Save((string)reliableRichEditor.FilePath))
                 return false;
             // The changed marker is stripped from the saved editor's own tab title, and the title
             // is then copied to bwp.rwd, as every title change in this form does.
-            ControlTextSetter.qja(page, Joiner.qqs(LabelTextReader.qji(page), ConstantsHelper.occ(3365), string.Empty));
-            bwp.rwd(page, LabelTextReader.qji(page));
-            AppSettingsProvider.pao().LastPath = alp.pag((string)bww.rwr(reliableRichEditor));
-            aly.pay();
+            page.Text = page.Text.Replace(ConstantsHelper.occ(3365), string.Empty);
+            page.Tooltip = page.Text;
+            AppBootstrap.UserSettings.LastPath = System.IO.Path.GetDirectoryName((string)reliableRichEditor.FilePath);
+            AppBootstrap.ShowSplash();
             return true;
         }
 
@@ -527,74 +526,74 @@ namespace App.Storage
         {
             if (tabControl1.TabPages.Count == 0)
             {
-                MessageBox.Show(bvv.rup(), amo.pce(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Messages.NoTagListOpen, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            var reliableRichEditor = bvw.rur(tabControl1).Controls[0] as TagEditorControl;
-            if (!bvx.rut(reliableRichEditor)) return;
-            var saveFileDialog = bvy.ruv();
-            bro.rmd(saveFileDialog, bwr.rwh());
-            if (brs.rml(saveFileDialog) != DialogResult.OK) return;
-            var existingTagList = FindOpenTab(brt.rmn(saveFileDialog));
+            var reliableRichEditor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
+            if (!reliableRichEditor.ValidateSyntax()) return;
+            var saveFileDialog = new SaveFileDialog();
+            saveFileDialog.Filter = Messages.TagListFilter;
+            if (saveFileDialog.ShowDialog() != DialogResult.OK) return;
+            var existingTagList = FindOpenTab(saveFileDialog.FileName);
             if (existingTagList != null)
             {
-                MessageBox.Show(bwy.rwv(), amo.pce(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Messages.TagListAlreadyOpen, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            if (!bwx.rwt(reliableRichEditor, brt.rmn(saveFileDialog)))
+            if (!reliableRichEditor.Save(saveFileDialog.FileName))
                 return;
-            bvq.ruf(reliableRichEditor, brt.rmn(saveFileDialog));
+            reliableRichEditor.FilePath = saveFileDialog.FileName;
             // The current page is passed so that a lone match with its own old title keeps the
             // plain name. Replacing the title also drops any changed marker.
-            ControlTextSetter.qja(bvw.rur(tabControl1), GetUniqueTitle(NameFormatter2.qby(brt.rmn(saveFileDialog)), bvw.rur(tabControl1)));
-            bwp.rwd(bvw.rur(tabControl1), LabelTextReader.qji(bvw.rur(tabControl1)));
+            tabControl1.SelectedTabPage.Text = GetUniqueTitle(System.IO.Path.GetFileNameWithoutExtension(saveFileDialog.FileName), tabControl1.SelectedTabPage);
+            tabControl1.SelectedTabPage.Tooltip = tabControl1.SelectedTabPage.Text;
         }
 
         private string GetUniqueTitle(string title, XtraTabPage page = null)
         {
-            title = bxa.rwz(title);
+            title = title.Trim();
             // Titles matching the placeholder constant are returned unchanged, so new tabs are
             // never numbered here.
-            if (NameMatcher.rnb(title, ConstantsHelper.occ(3320)))
+            if (string.Equals(title, ConstantsHelper.occ(3320)))
                 return title;
-            var samePages = tabControl1.TabPages.Cast<XtraTabPage>().Where(p => ala.ozc(LabelTextReader.qji(p), title));
+            var samePages = tabControl1.TabPages.Cast<XtraTabPage>().Where(p => p.Text.Contains(title));
             if (samePages.Count() == 0)
                 return title;
             // A single match that is the page being renamed keeps the plain title. Any other
             // single match gets the constant suffix.
             if (samePages.Count() == 1)
             {
-                if (page != null && ArrayEquality.rxb(samePages.ToArray()[0], page))
+                if (page != null && object.Equals(samePages.ToArray()[0], page))
                     return title;
-                return NameFormatter.oxc(title, ConstantsHelper.occ(3367));
+                return string.Concat(title, ConstantsHelper.occ(3367));
             }
             // With two or more matches, the constants are stripped from each title and the rest is
             // parsed as a number, with 0 as the default. The new suffix is bxc.rxd of those
             // numbers plus one. The page being renamed is not excluded here.
-            int number = bxc.rxd(samePages
-                .Select(p => Joiner.qqs(LabelTextReader.qji(p), ConstantsHelper.occ(3320), string.Empty))
-                .Select(s => Joiner.qqs(s, ConstantsHelper.occ(3363), string.Empty))
-                .Select(s => Joiner.qqs(s, ConstantsHelper.occ(3389), string.Empty))
-                .Select(s => aso.poc(s, 0))) + 1;
-            return bfv.qoq(title, ConstantsHelper.occ(3363), bnz.rez(ref number), ConstantsHelper.occ(3389));
+            int number = samePages
+                .Select(p => p.Text.Replace(ConstantsHelper.occ(3320), string.Empty))
+                .Select(s => s.Replace(ConstantsHelper.occ(3363), string.Empty))
+                .Select(s => s.Replace(ConstantsHelper.occ(3389), string.Empty))
+                .Select(s => s.ParseIntOrDefault(0)).Max() + 1;
+            return string.Concat(title, ConstantsHelper.occ(3363), number.ToString(), ConstantsHelper.occ(3389));
         }
 
         private string GetNextTagListName()
         {
             string prefix = ConstantsHelper.occ(3391);
-            List<int> numbers = bxd.rxf(tabControl1.TabPages.Count);
+            List<int> numbers = new List<int>(tabControl1.TabPages.Count);
             foreach (XtraTabPage page in tabControl1.TabPages)
             {
-                if (bxe.rxh(page.Controls) == 1 && page.Controls[0] is TagEditorControl)
+                if (page.Controls.Count == 1 && page.Controls[0] is TagEditorControl)
                 {
                     var editor = page.Controls[0] as TagEditorControl;
-                    bxg.rxl(numbers, aso.poc(Joiner.qqs(bxf.rxj(editor), prefix, string.Empty), 0));
+                    numbers.Add(editor.FilePath.Replace(prefix, string.Empty).ParseIntOrDefault(0));
                 }
             }
-            if (bxh.rxn(numbers) == 0)
-                return NameFormatter.oxc(prefix, ConstantsHelper.occ(13955));
-            int next = bxc.rxd(numbers) + 1;
-            return NameFormatter.oxc(prefix, bnz.rez(ref next));
+            if (numbers.Count == 0)
+                return string.Concat(prefix, ConstantsHelper.occ(13955));
+            int next = numbers.Max() + 1;
+            return string.Concat(prefix, next.ToString());
         }
 
         private XtraTabPage FindOpenTab(string path)
@@ -604,11 +603,11 @@ namespace App.Storage
                 var editor = page.Controls[0] as TagEditorControl;
                 // Backup tabs and never-saved editors are never matched. Both paths go through
                 // CharSequenceConverter.ozg before they are compared.
-                if (editor == null || ala.ozc(LabelTextReader.qji(page), ConstantsHelper.occ(3371)))
+                if (editor == null || page.Text.Contains(ConstantsHelper.occ(3371)))
                     continue;
-                if (StringEqualityHelper.oza(BuilderResult.pge(bww.rwr(editor)), ConstantsHelper.occ(3320)))
+                if (string.Equals(editor.FilePath.ToString(), ConstantsHelper.occ(3320)))
                     continue;
-                if (StringEqualityHelper.oza(CharSequenceConverter.ozg(BuilderResult.pge(bww.rwr(editor))), CharSequenceConverter.ozg(path)))
+                if (string.Equals(editor.FilePath.ToString().ToUpper(), path.ToUpper()))
                     return page;
             }
             return null;
@@ -619,21 +618,21 @@ namespace App.Storage
             if (!(sender is XtraTabControl))
                 return;
             var tabPageView = e as ClosePageButtonEventArgs;
-            var tabPage = (XtraTabPage)bxi.rxp(tabPageView);
+            var tabPage = (XtraTabPage)tabPageView.Page;
             var rtb = (TagEditorControl)tabPage.Controls[0];
             // A tab in this state cannot be closed on its own. Form closing instead asks once
             // whether to go on for all such tabs.
-            if (!buy.rsv(rtb) && (int)bxj.rxr(rtb) != 1)
+            if (!rtb.HasPendingChanges && (int)rtb.Mode != 1)
             {
-                MessageBox.Show(bxk.rxt(), amo.pce(), MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                MessageBox.Show(Messages.EditorBusy, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
             // Only tabs whose title holds the changed marker get the save prompt. Yes closes the
             // tab only if the save returned true, No closes it without saving, and Cancel keeps
             // it.
-            if (ala.ozc(LabelTextReader.qji(tabPage), ConstantsHelper.occ(3365)))
+            if (tabPage.Text.Contains(ConstantsHelper.occ(3365)))
             {
-                var dialogResult = MessageBox.Show(Formatter2.oxa(bxl.rxv(), ValueSlicer.pju(LabelTextReader.qji(tabPage), 1)), amo.pce(),
+                var dialogResult = MessageBox.Show(string.Format(Messages.SaveChanges, tabPage.Text.Substring(1)), Messages.Caption,
                     MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question);
                 if (dialogResult == DialogResult.Yes)
                 {
@@ -643,7 +642,7 @@ namespace App.Storage
                 else if (dialogResult == DialogResult.Cancel)
                     return;
             }
-            CloseTab((XtraTabPage)bxi.rxp(tabPageView));
+            CloseTab((XtraTabPage)tabPageView.Page);
         }
 
         private void CloseTab(XtraTabPage e)
@@ -651,14 +650,14 @@ namespace App.Storage
             if (e == null)
                 return;
             // Both calls take Controls[0], so the page must hold its editor as its first control.
-            bxn.rxz((TagEditorControl)e.Controls[0]);
-            bwu.rwn(e.Controls[0]);
+            ((TagEditorControl)e.Controls[0]).ReleaseResources();
+            e.Controls[0].Dispose();
             // The index must be read before the page is removed. Afterwards the previous tab is
             // selected, or the first one when the closed tab was first. Example: closing index 2
             // of 4 selects index 1. Closing index 0 of 3 selects the old second tab, now at index
             // 0. Closing the last remaining tab gives -1, and nothing is selected.
-            int compTabIndex = bxo.ryb(tabControl1.TabPages, e);
-            bxp.ryd(tabControl1.TabPages, e);
+            int compTabIndex = tabControl1.TabPages.IndexOf(e);
+            tabControl1.TabPages.Remove(e);
             compTabIndex -= 1;
             if (compTabIndex < 0 && tabControl1.TabPages.Count > 0)
                 compTabIndex = 0;
@@ -667,10 +666,10 @@ namespace App.Storage
                 // When the selected index already equals the target, the control raises no change.
                 // The selection step is therefore raised by hand to refresh the per-editor menu
                 // state.
-                if (bxq.ryf(tabControl1) != compTabIndex)
-                    bxr.ryh(tabControl1, compTabIndex);
+                if (tabControl1.SelectedTabPageIndex != compTabIndex)
+                    tabControl1.SelectedTabPageIndex = compTabIndex;
                 else
-                    bus.rsj(this, tabControl1, bur.rsh(tabControl1.TabPages[compTabIndex], compTabIndex, TabControlAction.Selected));
+                    TabControl_Selected(tabControl1, new TabPageEventArgs(tabControl1.TabPages[compTabIndex], compTabIndex, TabControlAction.Selected));
             }
             UpdateMenuState();
         }
@@ -683,9 +682,9 @@ namespace App.Storage
         private void UpdateMenuState()
         {
             var tabOnSelf = tabControl1.TabPages.Count > 0;
-            bxt.ryl(saveMenuItem, tabOnSelf);
-            bxt.ryl(saveAsMenuItem, tabOnSelf);
-            bxt.ryl(exportMenuItem, tabOnSelf);
+            saveMenuItem.Enabled = tabOnSelf;
+            saveAsMenuItem.Enabled = tabOnSelf;
+            exportMenuItem.Enabled = tabOnSelf;
         }
 
         /// <summary>
@@ -702,9 +701,9 @@ namespace App.Storage
             while (k < tabControl1.TabPages.Count)
             {
                 var page = tabControl1.TabPages[k];
-                if (ala.ozc(LabelTextReader.qji(page), ConstantsHelper.occ(3365)))
+                if (page.Text.Contains(ConstantsHelper.occ(3365)))
                 {
-                    DialogResult result = MessageBox.Show(Formatter2.oxa(bxl.rxv(), ValueSlicer.pju(LabelTextReader.qji(page), 1)), amo.pce(), MessageBoxButtons.YesNoCancel,
+                    DialogResult result = MessageBox.Show(string.Format(Messages.SaveChanges, page.Text.Substring(1)), Messages.Caption, MessageBoxButtons.YesNoCancel,
                         MessageBoxIcon.Question);
                     if (result == DialogResult.Yes)
                     {
@@ -727,7 +726,7 @@ namespace App.Storage
             for (int i = 0; i < tabControl1.TabPages.Count; i++)
             {
                 TagEditorControl rtb = (TagEditorControl)tabControl1.TabPages[i].Controls[0];
-                if (!buy.rsv(rtb) && (int)bxj.rxr(rtb) != 1)
+                if (!rtb.HasPendingChanges && (int)rtb.Mode != 1)
                 {
                     unsaved = true;
                     break;
@@ -735,7 +734,7 @@ namespace App.Storage
             }
             if (unsaved)
             {
-                if (MessageBox.Show(bxu.ryn(), amo.pce(), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) ==
+                if (MessageBox.Show(Messages.StopRunningEditors, Messages.Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) ==
                     DialogResult.No)
                 {
                     o.Cancel = true;
@@ -747,28 +746,28 @@ namespace App.Storage
                 for (int i = 0; i < tabControl1.TabPages.Count; i++)
                 {
                     TagEditorControl rtb = (TagEditorControl)tabControl1.TabPages[i].Controls[0];
-                    if (!buy.rsv(rtb))
-                        bxv.ryp(rtb);
+                    if (!rtb.HasPendingChanges)
+                        rtb.UpdateButtonStates();
                 }
             }
             // This is reached only when no prompt cancelled the close, because every cancel path
             // returns first.
-            bxw.ryr(ConstantsHelper.occ(3382));
+            System.Diagnostics.Trace.WriteLine(ConstantsHelper.occ(3382));
         }
 
         internal void TabControl_Selected(object e, TabPageEventArgs o)
         {
             // Pages without controls, or without an editor first, leave the menu state unchanged.
-            if (bxe.rxh(o.Page.Controls) == 0) return;
+            if (o.Page.Controls.Count == 0) return;
             if (!(o.Page.Controls[0] is TagEditorControl)) return;
             var rtb = o.Page.Controls[0] as TagEditorControl;
             // Save, Save As and the script menu are enabled only when bxj.rxr(rtb) is 0. This
             // overrides what UpdateMenuState set from the tab count.
-            bxt.ryl(saveAsMenuItem, (int)bxj.rxr(rtb) == 0);
-            bnl.rdw(saveAsButton, (int)bxj.rxr(rtb) == 0);
-            bxt.ryl(scriptMenuItem, (int)bxj.rxr(rtb) == 0);
-            bnl.rdw(saveButton, (int)bxj.rxr(rtb) == 0);
-            bxt.ryl(saveMenuItem, (int)bxj.rxr(rtb) == 0);
+            saveAsMenuItem.Enabled = (int)rtb.Mode == 0;
+            saveAsButton.Enabled = (int)rtb.Mode == 0;
+            scriptMenuItem.Enabled = (int)rtb.Mode == 0;
+            saveButton.Enabled = (int)rtb.Mode == 0;
+            saveMenuItem.Enabled = (int)rtb.Mode == 0;
         }
 
         #region drag and drop
@@ -785,7 +784,7 @@ namespace App.Storage
             var _Paths = (string[])o.Data.GetData(DataFormats.FileDrop, false);
             for (var i = 0; i < _Paths.Length; i++)
             {
-                if (NameMatcher.rnb(CharSequenceConverter.ozg(akx.oyw(_Paths[i])), ConstantsHelper.occ(3423)))
+                if (string.Equals(System.IO.Path.GetExtension(_Paths[i]).ToUpper(), ConstantsHelper.occ(3423)))
                     return;
             }
             o.Effect = DragDropEffects.Copy;
@@ -817,357 +816,357 @@ namespace App.Storage
         /// </summary>
         private void InitializeComponent()
         {
-            components = bkx.qyu();
-            ComponentResourceManager resources = bru.rmp(typeof(TagListForm));
-            tabControl1 = byc.rzd();
-            menuStrip1 = byd.rzf();
-            fileMenuItem = bye.rzh();
-            newTagListMenuItem = bye.rzh();
-            openMenuItem = bye.rzh();
-            saveMenuItem = bye.rzh();
-            saveAsMenuItem = bye.rzh();
-            importMenuItem = bye.rzh();
-            exportMenuItem = bye.rzh();
-            openBackupMenuItem = bye.rzh();
-            exitMenuItem = bye.rzh();
-            scriptMenuItem = bye.rzh();
-            editScriptMenuItem = bye.rzh();
-            viewLevelMenuItem = bye.rzh();
-            standardViewMenuItem = bye.rzh();
-            customViewMenuItem = bye.rzh();
-            tagListViewMenuItem = bye.rzh();
-            scriptSettingsMenuItem = bye.rzh();
-            helpMenuItem = bye.rzh();
-            userGuideMenuItem = bye.rzh();
-            scriptExamplesMenuItem = bye.rzh();
-            tagListExamplesMenuItem = bye.rzh();
-            aboutMenuItem = bye.rzh();
-            timer1 = byf.rzj(components);
-            saveButton = brv.rmr();
-            newTagListButton = brv.rmr();
-            openButton = brv.rmr();
-            saveAsButton = brv.rmr();
-            importButton = brv.rmr();
-            exportButton = brv.rmr();
-            imageList1 = byg.rzl(components);
-            openBackupButton = brv.rmr();
-            separatorLabel1 = LabelFactory.qjy();
-            separatorLabel2 = LabelFactory.qjy();
-            ImageListSetter.qti(tabControl1);
-            bqk.rjv(menuStrip1);
-            bdp.qke(this);
+            components = new System.ComponentModel.Container();
+            ComponentResourceManager resources = new ComponentResourceManager(typeof(TagListForm));
+            tabControl1 = new XtraTabControl();
+            menuStrip1 = new MenuStrip();
+            fileMenuItem = new ToolStripMenuItem();
+            newTagListMenuItem = new ToolStripMenuItem();
+            openMenuItem = new ToolStripMenuItem();
+            saveMenuItem = new ToolStripMenuItem();
+            saveAsMenuItem = new ToolStripMenuItem();
+            importMenuItem = new ToolStripMenuItem();
+            exportMenuItem = new ToolStripMenuItem();
+            openBackupMenuItem = new ToolStripMenuItem();
+            exitMenuItem = new ToolStripMenuItem();
+            scriptMenuItem = new ToolStripMenuItem();
+            editScriptMenuItem = new ToolStripMenuItem();
+            viewLevelMenuItem = new ToolStripMenuItem();
+            standardViewMenuItem = new ToolStripMenuItem();
+            customViewMenuItem = new ToolStripMenuItem();
+            tagListViewMenuItem = new ToolStripMenuItem();
+            scriptSettingsMenuItem = new ToolStripMenuItem();
+            helpMenuItem = new ToolStripMenuItem();
+            userGuideMenuItem = new ToolStripMenuItem();
+            scriptExamplesMenuItem = new ToolStripMenuItem();
+            tagListExamplesMenuItem = new ToolStripMenuItem();
+            aboutMenuItem = new ToolStripMenuItem();
+            timer1 = new Timer(components);
+            saveButton = new SimpleButton();
+            newTagListButton = new SimpleButton();
+            openButton = new SimpleButton();
+            saveAsButton = new SimpleButton();
+            importButton = new SimpleButton();
+            exportButton = new SimpleButton();
+            imageList1 = new ImageList(components);
+            openBackupButton = new SimpleButton();
+            separatorLabel1 = new Label();
+            separatorLabel2 = new Label();
+            tabControl1.BeginInit();
+            menuStrip1.SuspendLayout();
+            SuspendLayout();
             // 
             // tabControl1
             // 
-            bdq.qkg(tabControl1, AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right);
-            MessageHelper.rzp(byh.rzn(tabControl1), ImageLoader.rot());
-            byj.rzr(ScaleProvider.qnc(byh.rzn(tabControl1)), true);
-            MessageHelper.rzp(byl.rzv(byk.rzt(tabControl1)), MessageArguments.pek(ResourceTables.GetIntAt(142), ResourceTables.GetIntAt(142), ResourceTables.GetIntAt(142)));
-            byj.rzr(ScaleProvider.qnc(byl.rzv(byk.rzt(tabControl1))), true);
-            bym.rzx(tabControl1, ImageLayout.Center);
-            LocationSetter.qkk(tabControl1, new Point(ResourceTables.GetIntAt(140), ResourceTables.GetIntAt(139)));
-            byo.sab(byn.rzz(tabControl1), LookAndFeelStyle.Flat);
-            ControlTextSetter2.qko(tabControl1, ConstantsHelper.occ(475));
-            SizeSetter.qkq(tabControl1, new Size(ResourceTables.GetIntAt(208), ResourceTables.GetIntAt(94)));
-            TabIndexSetter.qks(tabControl1, ResourceTables.GetIntAt(59));
-            byp.sad(tabControl1, new EventHandler(TabControl_CloseButtonClick));
-            byq.saf(tabControl1, new TabPageEventHandler(TabControl_Selected));
+            tabControl1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
+            tabControl1.Appearance.BackColor = Color.Transparent;
+            tabControl1.Appearance.Options.UseBackColor = true;
+            tabControl1.AppearancePage.Header.BackColor = Color.FromArgb(ResourceTables.GetIntAt(142), ResourceTables.GetIntAt(142), ResourceTables.GetIntAt(142));
+            tabControl1.AppearancePage.Header.Options.UseBackColor = true;
+            tabControl1.BackgroundImageLayout = ImageLayout.Center;
+            tabControl1.Location = new Point(ResourceTables.GetIntAt(140), ResourceTables.GetIntAt(139));
+            tabControl1.LookAndFeel.Style = LookAndFeelStyle.Flat;
+            tabControl1.Name = ConstantsHelper.occ(475);
+            tabControl1.Size = new Size(ResourceTables.GetIntAt(208), ResourceTables.GetIntAt(94));
+            tabControl1.TabIndex = ResourceTables.GetIntAt(59);
+            tabControl1.CloseButtonClick += new EventHandler(TabControl_CloseButtonClick);
+            tabControl1.Selected += new TabPageEventHandler(TabControl_Selected);
             // 
             // menuStrip1
             // 
-            bys.saj(byr.sah(menuStrip1), new ToolStripItem[] { fileMenuItem, scriptMenuItem, helpMenuItem });
-            LocationSetter.qkk(menuStrip1, new Point(0, 0));
-            ControlTextSetter2.qko(menuStrip1, ConstantsHelper.occ(541));
-            SizeSetter.qkq(menuStrip1, new Size(ResourceTables.GetIntAt(209), 24));
-            TabIndexSetter.qks(menuStrip1, ResourceTables.GetIntAt(140));
-            ControlTextSetter.qja(menuStrip1, ConstantsHelper.occ(520));
+            menuStrip1.Items.AddRange(new ToolStripItem[] { fileMenuItem, scriptMenuItem, helpMenuItem });
+            menuStrip1.Location = new Point(0, 0);
+            menuStrip1.Name = ConstantsHelper.occ(541);
+            menuStrip1.Size = new Size(ResourceTables.GetIntAt(209), 24);
+            menuStrip1.TabIndex = ResourceTables.GetIntAt(140);
+            menuStrip1.Text = ConstantsHelper.occ(520);
             // 
             // fileMenuItem
             // 
-            bys.saj(byt.sal(fileMenuItem), new ToolStripItem[]
+            fileMenuItem.DropDownItems.AddRange(new ToolStripItem[]
             {
                 newTagListMenuItem, openMenuItem, saveMenuItem, saveAsMenuItem,
                 importMenuItem, exportMenuItem, openBackupMenuItem, exitMenuItem
             });
-            byu.san(fileMenuItem, ConstantsHelper.occ(482));
-            byv.sap(fileMenuItem, new Size(ResourceTables.GetIntAt(210), ResourceTables.GetIntAt(65)));
-            byw.sar(fileMenuItem, ConstantsHelper.occ(3673));
+            fileMenuItem.Name = ConstantsHelper.occ(482);
+            fileMenuItem.Size = new Size(ResourceTables.GetIntAt(210), ResourceTables.GetIntAt(65));
+            fileMenuItem.Text = ConstantsHelper.occ(3673);
             // 
             // newTagListMenuItem
             // 
-            byu.san(newTagListMenuItem, ConstantsHelper.occ(3688));
-            byx.sat(newTagListMenuItem, (Keys)ResourceTables.GetIntAt(211));
-            byv.sap(newTagListMenuItem, new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104)));
-            byw.sar(newTagListMenuItem, ConstantsHelper.occ(3703));
-            byy.sav(newTagListMenuItem, new EventHandler(NewTagListMenuItem_Click));
+            newTagListMenuItem.Name = ConstantsHelper.occ(3688);
+            newTagListMenuItem.ShortcutKeys = (Keys)ResourceTables.GetIntAt(211);
+            newTagListMenuItem.Size = new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104));
+            newTagListMenuItem.Text = ConstantsHelper.occ(3703);
+            newTagListMenuItem.Click += new EventHandler(NewTagListMenuItem_Click);
             // 
             // openMenuItem
             // 
-            byu.san(openMenuItem, ConstantsHelper.occ(3718));
-            byx.sat(openMenuItem, (Keys)ResourceTables.GetIntAt(213));
-            byv.sap(openMenuItem, new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104)));
-            byw.sar(openMenuItem, ConstantsHelper.occ(3756));
-            byy.sav(openMenuItem, new EventHandler(OpenMenuItem_Click));
+            openMenuItem.Name = ConstantsHelper.occ(3718);
+            openMenuItem.ShortcutKeys = (Keys)ResourceTables.GetIntAt(213);
+            openMenuItem.Size = new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104));
+            openMenuItem.Text = ConstantsHelper.occ(3756);
+            openMenuItem.Click += new EventHandler(OpenMenuItem_Click);
             // 
             // saveMenuItem
             // 
-            byu.san(saveMenuItem, ConstantsHelper.occ(3966));
-            byx.sat(saveMenuItem, (Keys)ResourceTables.GetIntAt(214));
-            byv.sap(saveMenuItem, new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104)));
-            byw.sar(saveMenuItem, ConstantsHelper.occ(3974));
-            byy.sav(saveMenuItem, new EventHandler(SaveMenuItem_Click));
+            saveMenuItem.Name = ConstantsHelper.occ(3966);
+            saveMenuItem.ShortcutKeys = (Keys)ResourceTables.GetIntAt(214);
+            saveMenuItem.Size = new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104));
+            saveMenuItem.Text = ConstantsHelper.occ(3974);
+            saveMenuItem.Click += new EventHandler(SaveMenuItem_Click);
             // 
             // saveAsMenuItem
             // 
-            byu.san(saveAsMenuItem, ConstantsHelper.occ(3986));
-            byx.sat(saveAsMenuItem, (Keys)ResourceTables.GetIntAt(215));
-            byv.sap(saveAsMenuItem, new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104)));
-            byw.sar(saveAsMenuItem, ConstantsHelper.occ(4026));
-            byy.sav(saveAsMenuItem, new EventHandler(SaveAsMenuItem_Click));
+            saveAsMenuItem.Name = ConstantsHelper.occ(3986);
+            saveAsMenuItem.ShortcutKeys = (Keys)ResourceTables.GetIntAt(215);
+            saveAsMenuItem.Size = new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104));
+            saveAsMenuItem.Text = ConstantsHelper.occ(4026);
+            saveAsMenuItem.Click += new EventHandler(SaveAsMenuItem_Click);
             // 
             // importMenuItem
             // 
-            byu.san(importMenuItem, ConstantsHelper.occ(167));
-            byv.sap(importMenuItem, new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104)));
-            byw.sar(importMenuItem, ConstantsHelper.occ(207));
-            byy.sav(importMenuItem, new EventHandler(ImportMenuItem_Click));
+            importMenuItem.Name = ConstantsHelper.occ(167);
+            importMenuItem.Size = new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104));
+            importMenuItem.Text = ConstantsHelper.occ(207);
+            importMenuItem.Click += new EventHandler(ImportMenuItem_Click);
             // 
             // exportMenuItem
             // 
-            byu.san(exportMenuItem, ConstantsHelper.occ(212));
-            byv.sap(exportMenuItem, new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104)));
-            byw.sar(exportMenuItem, ConstantsHelper.occ(252));
-            byy.sav(exportMenuItem, new EventHandler(ExportMenuItem_Click));
+            exportMenuItem.Name = ConstantsHelper.occ(212);
+            exportMenuItem.Size = new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104));
+            exportMenuItem.Text = ConstantsHelper.occ(252);
+            exportMenuItem.Click += new EventHandler(ExportMenuItem_Click);
             // 
             // openBackupMenuItem
             // 
-            byu.san(openBackupMenuItem, ConstantsHelper.occ(262));
-            byv.sap(openBackupMenuItem, new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104)));
-            byw.sar(openBackupMenuItem, ConstantsHelper.occ(745));
-            byy.sav(openBackupMenuItem, new EventHandler(OpenBackupMenuItem_Click));
+            openBackupMenuItem.Name = ConstantsHelper.occ(262);
+            openBackupMenuItem.Size = new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104));
+            openBackupMenuItem.Text = ConstantsHelper.occ(745);
+            openBackupMenuItem.Click += new EventHandler(OpenBackupMenuItem_Click);
             // 
             // exitMenuItem
             // 
-            byu.san(exitMenuItem, ConstantsHelper.occ(706));
-            byx.sat(exitMenuItem, (Keys)ResourceTables.GetIntAt(216));
-            byv.sap(exitMenuItem, new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104)));
-            byw.sar(exitMenuItem, ConstantsHelper.occ(709));
-            byy.sav(exitMenuItem, new EventHandler(ExitMenuItem_Click));
+            exitMenuItem.Name = ConstantsHelper.occ(706);
+            exitMenuItem.ShortcutKeys = (Keys)ResourceTables.GetIntAt(216);
+            exitMenuItem.Size = new Size(ResourceTables.GetIntAt(212), ResourceTables.GetIntAt(104));
+            exitMenuItem.Text = ConstantsHelper.occ(709);
+            exitMenuItem.Click += new EventHandler(ExitMenuItem_Click);
             // 
             // scriptMenuItem
             // 
-            bys.saj(byt.sal(scriptMenuItem), new ToolStripItem[] { editScriptMenuItem, viewLevelMenuItem, scriptSettingsMenuItem });
-            byu.san(scriptMenuItem, ConstantsHelper.occ(674));
-            byv.sap(scriptMenuItem, new Size(ResourceTables.GetIntAt(35), ResourceTables.GetIntAt(65)));
-            byw.sar(scriptMenuItem, ConstantsHelper.occ(3872));
+            scriptMenuItem.DropDownItems.AddRange(new ToolStripItem[] { editScriptMenuItem, viewLevelMenuItem, scriptSettingsMenuItem });
+            scriptMenuItem.Name = ConstantsHelper.occ(674);
+            scriptMenuItem.Size = new Size(ResourceTables.GetIntAt(35), ResourceTables.GetIntAt(65));
+            scriptMenuItem.Text = ConstantsHelper.occ(3872);
             // 
             // editScriptMenuItem
             // 
-            byu.san(editScriptMenuItem, ConstantsHelper.occ(3836));
-            byv.sap(editScriptMenuItem, new Size(ResourceTables.GetIntAt(188), ResourceTables.GetIntAt(104)));
-            byw.sar(editScriptMenuItem, ConstantsHelper.occ(3780));
-            byy.sav(editScriptMenuItem, new EventHandler(EditScriptMenuItem_Click));
+            editScriptMenuItem.Name = ConstantsHelper.occ(3836);
+            editScriptMenuItem.Size = new Size(ResourceTables.GetIntAt(188), ResourceTables.GetIntAt(104));
+            editScriptMenuItem.Text = ConstantsHelper.occ(3780);
+            editScriptMenuItem.Click += new EventHandler(EditScriptMenuItem_Click);
             // 
             // viewLevelMenuItem
             // 
-            bys.saj(byt.sal(viewLevelMenuItem), new ToolStripItem[] { standardViewMenuItem, customViewMenuItem, tagListViewMenuItem });
-            byu.san(viewLevelMenuItem, ConstantsHelper.occ(3868));
-            byv.sap(viewLevelMenuItem, new Size(ResourceTables.GetIntAt(188), ResourceTables.GetIntAt(104)));
-            byw.sar(viewLevelMenuItem, ConstantsHelper.occ(3745));
+            viewLevelMenuItem.DropDownItems.AddRange(new ToolStripItem[] { standardViewMenuItem, customViewMenuItem, tagListViewMenuItem });
+            viewLevelMenuItem.Name = ConstantsHelper.occ(3868);
+            viewLevelMenuItem.Size = new Size(ResourceTables.GetIntAt(188), ResourceTables.GetIntAt(104));
+            viewLevelMenuItem.Text = ConstantsHelper.occ(3745);
             // 
             // standardViewMenuItem
             // 
-            byu.san(standardViewMenuItem, ConstantsHelper.occ(3418));
-            byv.sap(standardViewMenuItem, new Size(ResourceTables.GetIntAt(217), ResourceTables.GetIntAt(104)));
-            byw.sar(standardViewMenuItem, ConstantsHelper.occ(3448));
-            byy.sav(standardViewMenuItem, new EventHandler(StandardViewMenuItem_Click));
+            standardViewMenuItem.Name = ConstantsHelper.occ(3418);
+            standardViewMenuItem.Size = new Size(ResourceTables.GetIntAt(217), ResourceTables.GetIntAt(104));
+            standardViewMenuItem.Text = ConstantsHelper.occ(3448);
+            standardViewMenuItem.Click += new EventHandler(StandardViewMenuItem_Click);
             // 
             // customViewMenuItem
             // 
-            byu.san(customViewMenuItem, ConstantsHelper.occ(3444));
-            byv.sap(customViewMenuItem, new Size(ResourceTables.GetIntAt(217), ResourceTables.GetIntAt(104)));
-            byw.sar(customViewMenuItem, ConstantsHelper.occ(3482));
-            byy.sav(customViewMenuItem, new EventHandler(CustomViewMenuItem_Click));
+            customViewMenuItem.Name = ConstantsHelper.occ(3444);
+            customViewMenuItem.Size = new Size(ResourceTables.GetIntAt(217), ResourceTables.GetIntAt(104));
+            customViewMenuItem.Text = ConstantsHelper.occ(3482);
+            customViewMenuItem.Click += new EventHandler(CustomViewMenuItem_Click);
             // 
             // tagListViewMenuItem
             // 
-            byu.san(tagListViewMenuItem, ConstantsHelper.occ(3479));
-            byv.sap(tagListViewMenuItem, new Size(ResourceTables.GetIntAt(217), ResourceTables.GetIntAt(104)));
-            byw.sar(tagListViewMenuItem, ConstantsHelper.occ(606));
-            byy.sav(tagListViewMenuItem, new EventHandler(TagListViewMenuItem_Click));
+            tagListViewMenuItem.Name = ConstantsHelper.occ(3479);
+            tagListViewMenuItem.Size = new Size(ResourceTables.GetIntAt(217), ResourceTables.GetIntAt(104));
+            tagListViewMenuItem.Text = ConstantsHelper.occ(606);
+            tagListViewMenuItem.Click += new EventHandler(TagListViewMenuItem_Click);
             // 
             // scriptSettingsMenuItem
             // 
-            byu.san(scriptSettingsMenuItem, ConstantsHelper.occ(657));
-            byv.sap(scriptSettingsMenuItem, new Size(ResourceTables.GetIntAt(188), ResourceTables.GetIntAt(104)));
-            byw.sar(scriptSettingsMenuItem, ConstantsHelper.occ(613));
-            byy.sav(scriptSettingsMenuItem, new EventHandler(ScriptSettingsMenuItem_Click));
+            scriptSettingsMenuItem.Name = ConstantsHelper.occ(657);
+            scriptSettingsMenuItem.Size = new Size(ResourceTables.GetIntAt(188), ResourceTables.GetIntAt(104));
+            scriptSettingsMenuItem.Text = ConstantsHelper.occ(613);
+            scriptSettingsMenuItem.Click += new EventHandler(ScriptSettingsMenuItem_Click);
             // 
             // helpMenuItem
             // 
-            bys.saj(byt.sal(helpMenuItem), new ToolStripItem[] { userGuideMenuItem, scriptExamplesMenuItem, tagListExamplesMenuItem, aboutMenuItem });
-            byu.san(helpMenuItem, ConstantsHelper.occ(648));
-            byv.sap(helpMenuItem, new Size(ResourceTables.GetIntAt(131), ResourceTables.GetIntAt(65)));
-            byw.sar(helpMenuItem, ConstantsHelper.occ(599));
+            helpMenuItem.DropDownItems.AddRange(new ToolStripItem[] { userGuideMenuItem, scriptExamplesMenuItem, tagListExamplesMenuItem, aboutMenuItem });
+            helpMenuItem.Name = ConstantsHelper.occ(648);
+            helpMenuItem.Size = new Size(ResourceTables.GetIntAt(131), ResourceTables.GetIntAt(65));
+            helpMenuItem.Text = ConstantsHelper.occ(599);
             // 
             // userGuideMenuItem
             // 
-            byu.san(userGuideMenuItem, ConstantsHelper.occ(4057));
-            byv.sap(userGuideMenuItem, new Size(ResourceTables.GetIntAt(16), ResourceTables.GetIntAt(104)));
-            byw.sar(userGuideMenuItem, ConstantsHelper.occ(4065));
-            byy.sav(userGuideMenuItem, new EventHandler(UserGuideMenuItem_Click));
+            userGuideMenuItem.Name = ConstantsHelper.occ(4057);
+            userGuideMenuItem.Size = new Size(ResourceTables.GetIntAt(16), ResourceTables.GetIntAt(104));
+            userGuideMenuItem.Text = ConstantsHelper.occ(4065);
+            userGuideMenuItem.Click += new EventHandler(UserGuideMenuItem_Click);
             // 
             // scriptExamplesMenuItem
             // 
-            byu.san(scriptExamplesMenuItem, ConstantsHelper.occ(4081));
-            byv.sap(scriptExamplesMenuItem, new Size(ResourceTables.GetIntAt(16), ResourceTables.GetIntAt(104)));
-            byw.sar(scriptExamplesMenuItem, ConstantsHelper.occ(16));
-            byy.sav(scriptExamplesMenuItem, new EventHandler(ScriptExamplesMenuItem_Click));
+            scriptExamplesMenuItem.Name = ConstantsHelper.occ(4081);
+            scriptExamplesMenuItem.Size = new Size(ResourceTables.GetIntAt(16), ResourceTables.GetIntAt(104));
+            scriptExamplesMenuItem.Text = ConstantsHelper.occ(16);
+            scriptExamplesMenuItem.Click += new EventHandler(ScriptExamplesMenuItem_Click);
             // 
             // tagListExamplesMenuItem
             // 
-            byu.san(tagListExamplesMenuItem, ConstantsHelper.occ(50));
-            byv.sap(tagListExamplesMenuItem, new Size(ResourceTables.GetIntAt(16), ResourceTables.GetIntAt(104)));
-            byw.sar(tagListExamplesMenuItem, ConstantsHelper.occ(367));
-            byy.sav(tagListExamplesMenuItem, new EventHandler(TagListExamplesMenuItem_Click));
+            tagListExamplesMenuItem.Name = ConstantsHelper.occ(50);
+            tagListExamplesMenuItem.Size = new Size(ResourceTables.GetIntAt(16), ResourceTables.GetIntAt(104));
+            tagListExamplesMenuItem.Text = ConstantsHelper.occ(367);
+            tagListExamplesMenuItem.Click += new EventHandler(TagListExamplesMenuItem_Click);
             // 
             // aboutMenuItem
             // 
-            byu.san(aboutMenuItem, ConstantsHelper.occ(396));
-            byv.sap(aboutMenuItem, new Size(ResourceTables.GetIntAt(16), ResourceTables.GetIntAt(104)));
-            byw.sar(aboutMenuItem, ConstantsHelper.occ(2874));
-            byy.sav(aboutMenuItem, new EventHandler(AboutMenuItem_Click));
+            aboutMenuItem.Name = ConstantsHelper.occ(396);
+            aboutMenuItem.Size = new Size(ResourceTables.GetIntAt(16), ResourceTables.GetIntAt(104));
+            aboutMenuItem.Text = ConstantsHelper.occ(2874);
+            aboutMenuItem.Click += new EventHandler(AboutMenuItem_Click);
             // 
             // saveButton
             // 
-            brx.rmv(saveButton, (Image)brw.rmt(resources, ConstantsHelper.occ(407)));
-            LocationSetter.qkk(saveButton, new Point(ResourceTables.GetIntAt(137), ResourceTables.GetIntAt(60)));
-            PaddingSetter.qkm(saveButton, new Padding(1));
-            ControlTextSetter2.qko(saveButton, ConstantsHelper.occ(444));
-            SizeSetter.qkq(saveButton, new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58)));
-            TabIndexSetter.qks(saveButton, ResourceTables.GetIntAt(39));
-            byz.sax(saveButton, ConstantsHelper.occ(535));
-            ClickBinder.qkw(saveButton, new EventHandler(SaveButton_Click));
+            saveButton.Image = (Image)resources.GetObject(ConstantsHelper.occ(407));
+            saveButton.Location = new Point(ResourceTables.GetIntAt(137), ResourceTables.GetIntAt(60));
+            saveButton.Padding = new Padding(1);
+            saveButton.Name = ConstantsHelper.occ(444);
+            saveButton.Size = new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58));
+            saveButton.TabIndex = ResourceTables.GetIntAt(39);
+            saveButton.ToolTip = ConstantsHelper.occ(535);
+            saveButton.Click += new EventHandler(SaveButton_Click);
             // 
             // newTagListButton
             // 
-            brx.rmv(newTagListButton, (Image)brw.rmt(resources, ConstantsHelper.occ(544)));
-            LocationSetter.qkk(newTagListButton, new Point(15, ResourceTables.GetIntAt(60)));
-            PaddingSetter.qkm(newTagListButton, new Padding(1));
-            ControlTextSetter2.qko(newTagListButton, ConstantsHelper.occ(590));
-            SizeSetter.qkq(newTagListButton, new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58)));
-            TabIndexSetter.qks(newTagListButton, 13);
-            ControlTextSetter.qja(newTagListButton, ConstantsHelper.occ(80));
-            byz.sax(newTagListButton, ConstantsHelper.occ(82));
-            ClickBinder.qkw(newTagListButton, new EventHandler(NewTagListButton_Click));
+            newTagListButton.Image = (Image)resources.GetObject(ConstantsHelper.occ(544));
+            newTagListButton.Location = new Point(15, ResourceTables.GetIntAt(60));
+            newTagListButton.Padding = new Padding(1);
+            newTagListButton.Name = ConstantsHelper.occ(590);
+            newTagListButton.Size = new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58));
+            newTagListButton.TabIndex = 13;
+            newTagListButton.Text = ConstantsHelper.occ(80);
+            newTagListButton.ToolTip = ConstantsHelper.occ(82);
+            newTagListButton.Click += new EventHandler(NewTagListButton_Click);
             // 
             // openButton
             // 
-            brx.rmv(openButton, (Image)brw.rmt(resources, ConstantsHelper.occ(97)));
-            LocationSetter.qkk(openButton, new Point(ResourceTables.GetIntAt(218), ResourceTables.GetIntAt(60)));
-            PaddingSetter.qkm(openButton, new Padding(1));
-            ControlTextSetter2.qko(openButton, ConstantsHelper.occ(142));
-            SizeSetter.qkq(openButton, new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58)));
-            TabIndexSetter.qks(openButton, 14);
-            byz.sax(openButton, ConstantsHelper.occ(153));
-            ClickBinder.qkw(openButton, new EventHandler(OpenButton_Click));
+            openButton.Image = (Image)resources.GetObject(ConstantsHelper.occ(97));
+            openButton.Location = new Point(ResourceTables.GetIntAt(218), ResourceTables.GetIntAt(60));
+            openButton.Padding = new Padding(1);
+            openButton.Name = ConstantsHelper.occ(142);
+            openButton.Size = new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58));
+            openButton.TabIndex = 14;
+            openButton.ToolTip = ConstantsHelper.occ(153);
+            openButton.Click += new EventHandler(OpenButton_Click);
             // 
             // saveAsButton
             // 
-            brx.rmv(saveAsButton, (Image)brw.rmt(resources, ConstantsHelper.occ(3579)));
-            LocationSetter.qkk(saveAsButton, new Point(ResourceTables.GetIntAt(9), ResourceTables.GetIntAt(60)));
-            PaddingSetter.qkm(saveAsButton, new Padding(1));
-            ControlTextSetter2.qko(saveAsButton, ConstantsHelper.occ(3586));
-            SizeSetter.qkq(saveAsButton, new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58)));
-            TabIndexSetter.qks(saveAsButton, 15);
-            byz.sax(saveAsButton, ConstantsHelper.occ(3631));
-            ClickBinder.qkw(saveAsButton, new EventHandler(SaveAsButton_Click));
+            saveAsButton.Image = (Image)resources.GetObject(ConstantsHelper.occ(3579));
+            saveAsButton.Location = new Point(ResourceTables.GetIntAt(9), ResourceTables.GetIntAt(60));
+            saveAsButton.Padding = new Padding(1);
+            saveAsButton.Name = ConstantsHelper.occ(3586);
+            saveAsButton.Size = new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58));
+            saveAsButton.TabIndex = 15;
+            saveAsButton.ToolTip = ConstantsHelper.occ(3631);
+            saveAsButton.Click += new EventHandler(SaveAsButton_Click);
             // 
             // importButton
             // 
-            brx.rmv(importButton, (Image)brw.rmt(resources, ConstantsHelper.occ(3638)));
-            LocationSetter.qkk(importButton, new Point(141, ResourceTables.GetIntAt(60)));
-            PaddingSetter.qkm(importButton, new Padding(1));
-            ControlTextSetter2.qko(importButton, ConstantsHelper.occ(302));
-            SizeSetter.qkq(importButton, new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58)));
-            TabIndexSetter.qks(importButton, ResourceTables.GetIntAt(21));
-            byz.sax(importButton, ConstantsHelper.occ(315));
-            ClickBinder.qkw(importButton, new EventHandler(ImportButton_Click));
+            importButton.Image = (Image)resources.GetObject(ConstantsHelper.occ(3638));
+            importButton.Location = new Point(141, ResourceTables.GetIntAt(60));
+            importButton.Padding = new Padding(1);
+            importButton.Name = ConstantsHelper.occ(302);
+            importButton.Size = new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58));
+            importButton.TabIndex = ResourceTables.GetIntAt(21);
+            importButton.ToolTip = ConstantsHelper.occ(315);
+            importButton.Click += new EventHandler(ImportButton_Click);
             // 
             // exportButton
             // 
-            brx.rmv(exportButton, (Image)brw.rmt(resources, ConstantsHelper.occ(324)));
-            LocationSetter.qkk(exportButton, new Point(ResourceTables.GetIntAt(200), ResourceTables.GetIntAt(60)));
-            PaddingSetter.qkm(exportButton, new Padding(1));
-            ControlTextSetter2.qko(exportButton, ConstantsHelper.occ(3513));
-            SizeSetter.qkq(exportButton, new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58)));
-            TabIndexSetter.qks(exportButton, ResourceTables.GetIntAt(145));
-            byz.sax(exportButton, ConstantsHelper.occ(3530));
-            ClickBinder.qkw(exportButton, new EventHandler(ExportButton_Click));
+            exportButton.Image = (Image)resources.GetObject(ConstantsHelper.occ(324));
+            exportButton.Location = new Point(ResourceTables.GetIntAt(200), ResourceTables.GetIntAt(60));
+            exportButton.Padding = new Padding(1);
+            exportButton.Name = ConstantsHelper.occ(3513);
+            exportButton.Size = new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58));
+            exportButton.TabIndex = ResourceTables.GetIntAt(145);
+            exportButton.ToolTip = ConstantsHelper.occ(3530);
+            exportButton.Click += new EventHandler(ExportButton_Click);
             // 
             // imageList1
             // 
-            bza.saz(imageList1, ColorDepth.Depth8Bit);
-            bzb.sbb(imageList1, new Size(ResourceTables.GetIntAt(21), ResourceTables.GetIntAt(21)));
-            bzc.sbd(imageList1, ImageLoader.rot());
+            imageList1.ColorDepth = ColorDepth.Depth8Bit;
+            imageList1.ImageSize = new Size(ResourceTables.GetIntAt(21), ResourceTables.GetIntAt(21));
+            imageList1.TransparentColor = Color.Transparent;
             // 
             // openBackupButton
             // 
-            brx.rmv(openBackupButton, (Image)brw.rmt(resources, ConstantsHelper.occ(3536)));
-            LocationSetter.qkk(openBackupButton, new Point(ResourceTables.GetIntAt(220), ResourceTables.GetIntAt(60)));
-            PaddingSetter.qkm(openBackupButton, new Padding(1));
-            ControlTextSetter2.qko(openBackupButton, ConstantsHelper.occ(3894));
-            SizeSetter.qkq(openBackupButton, new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58)));
-            TabIndexSetter.qks(openBackupButton, ResourceTables.GetIntAt(169));
-            byz.sax(openBackupButton, ConstantsHelper.occ(3907));
-            ClickBinder.qkw(openBackupButton, new EventHandler(OpenBackupButton_Click));
+            openBackupButton.Image = (Image)resources.GetObject(ConstantsHelper.occ(3536));
+            openBackupButton.Location = new Point(ResourceTables.GetIntAt(220), ResourceTables.GetIntAt(60));
+            openBackupButton.Padding = new Padding(1);
+            openBackupButton.Name = ConstantsHelper.occ(3894);
+            openBackupButton.Size = new Size(ResourceTables.GetIntAt(58), ResourceTables.GetIntAt(58));
+            openBackupButton.TabIndex = ResourceTables.GetIntAt(169);
+            openBackupButton.ToolTip = ConstantsHelper.occ(3907);
+            openBackupButton.Click += new EventHandler(OpenBackupButton_Click);
             // 
             // separatorLabel1
             // 
-            bzd.sbf(separatorLabel1, BorderStyle.Fixed3D);
-            LocationSetter.qkk(separatorLabel1, new Point(ResourceTables.GetIntAt(181), 28));
-            ControlTextSetter2.qko(separatorLabel1, ConstantsHelper.occ(12581));
-            SizeSetter.qkq(separatorLabel1, new Size(1, ResourceTables.GetIntAt(159)));
-            TabIndexSetter.qks(separatorLabel1, ResourceTables.GetIntAt(65));
+            separatorLabel1.BorderStyle = BorderStyle.Fixed3D;
+            separatorLabel1.Location = new Point(ResourceTables.GetIntAt(181), 28);
+            separatorLabel1.Name = ConstantsHelper.occ(12581);
+            separatorLabel1.Size = new Size(1, ResourceTables.GetIntAt(159));
+            separatorLabel1.TabIndex = ResourceTables.GetIntAt(65);
             // 
             // separatorLabel2
             // 
-            bzd.sbf(separatorLabel2, BorderStyle.Fixed3D);
-            LocationSetter.qkk(separatorLabel2, new Point(ResourceTables.GetIntAt(221), 28));
-            ControlTextSetter2.qko(separatorLabel2, ConstantsHelper.occ(13124));
-            SizeSetter.qkq(separatorLabel2, new Size(1, ResourceTables.GetIntAt(159)));
-            TabIndexSetter.qks(separatorLabel2, ResourceTables.GetIntAt(129));
+            separatorLabel2.BorderStyle = BorderStyle.Fixed3D;
+            separatorLabel2.Location = new Point(ResourceTables.GetIntAt(221), 28);
+            separatorLabel2.Name = ConstantsHelper.occ(13124);
+            separatorLabel2.Size = new Size(1, ResourceTables.GetIntAt(159));
+            separatorLabel2.TabIndex = ResourceTables.GetIntAt(129);
             // 
             // TagListForm
             // 
-            bze.sbh(this, true);
-            bec.qle(this, new SizeF(ResourceTables.GetFloatAt(5), ResourceTables.GetFloatAt(3)));
-            AutoScaleSetter.qlg(this, AutoScaleMode.Font);
-            FormSizeSetter.qlk(this, new Size(ResourceTables.GetIntAt(209), ResourceTables.GetIntAt(222)));
-            ControlAdder.qlq(ControlsAccessor.qlo(this), separatorLabel2);
-            ControlAdder.qlq(ControlsAccessor.qlo(this), separatorLabel1);
-            ControlAdder.qlq(ControlsAccessor.qlo(this), openBackupButton);
-            ControlAdder.qlq(ControlsAccessor.qlo(this), exportButton);
-            ControlAdder.qlq(ControlsAccessor.qlo(this), importButton);
-            ControlAdder.qlq(ControlsAccessor.qlo(this), saveAsButton);
-            ControlAdder.qlq(ControlsAccessor.qlo(this), openButton);
-            ControlAdder.qlq(ControlsAccessor.qlo(this), newTagListButton);
-            ControlAdder.qlq(ControlsAccessor.qlo(this), saveButton);
-            ControlAdder.qlq(ControlsAccessor.qlo(this), menuStrip1);
-            ControlAdder.qlq(ControlsAccessor.qlo(this), tabControl1);
-            bzf.sbj(this, (Icon)brw.rmt(resources, ConstantsHelper.occ(463)));
-            NameSetter.qma(this, ConstantsHelper.occ(448));
-            StartPositionSetter.qme(this, FormStartPosition.CenterScreen);
-            ControlTextSetter.qja(this, ConstantsHelper.occ(2964));
-            beq.qmg(this, new FormClosingEventHandler(TagListForm_FormClosing));
-            bjy.qww(this, new EventHandler(TagListForm_Load));
-            bzg.sbl(this, new DragEventHandler(TagListForm_DragDrop));
-            bzh.sbn(this, new DragEventHandler(TagListForm_DragEnter));
-            ImageCacheSetter.qwy(tabControl1);
-            bre.rlj(menuStrip1, false);
-            brf.rll(menuStrip1);
-            ber.qmi(this, false);
-            FormRunner.qmk(this);
+            AllowDrop = true;
+            AutoScaleDimensions = new SizeF(ResourceTables.GetFloatAt(5), ResourceTables.GetFloatAt(3));
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(ResourceTables.GetIntAt(209), ResourceTables.GetIntAt(222));
+            Controls.Add(separatorLabel2);
+            Controls.Add(separatorLabel1);
+            Controls.Add(openBackupButton);
+            Controls.Add(exportButton);
+            Controls.Add(importButton);
+            Controls.Add(saveAsButton);
+            Controls.Add(openButton);
+            Controls.Add(newTagListButton);
+            Controls.Add(saveButton);
+            Controls.Add(menuStrip1);
+            Controls.Add(tabControl1);
+            Icon = (Icon)resources.GetObject(ConstantsHelper.occ(463));
+            Name = ConstantsHelper.occ(448);
+            StartPosition = FormStartPosition.CenterScreen;
+            Text = ConstantsHelper.occ(2964);
+            FormClosing += new FormClosingEventHandler(TagListForm_FormClosing);
+            Load += new EventHandler(TagListForm_Load);
+            DragDrop += new DragEventHandler(TagListForm_DragDrop);
+            DragEnter += new DragEventHandler(TagListForm_DragEnter);
+            tabControl1.EndInit();
+            menuStrip1.ResumeLayout(false);
+            menuStrip1.PerformLayout();
+            ResumeLayout(false);
+            PerformLayout();
         }
     }
 }

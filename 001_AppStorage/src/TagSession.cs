@@ -42,7 +42,7 @@ namespace App.Storage
             Options.ErrorLogEnabled = ResourceTables.GetIntAt(0) != 0;
             Options.MaxRetries = ResourceTables.GetIntAt(1);
             Options.RetryDelay = ResourceTables.GetIntAt(41);
-            ResourceCleaner.Release(startSignal);
+            startSignal.Set();
         }
 
         protected override void OnCleanup()
@@ -90,7 +90,7 @@ namespace App.Storage
             }
             else if (start >= count - ResourceTables.GetIntAt(1))
             {
-                throw ExceptionFactory.Create((ConnectionBase.ErrorCode)ResourceTables.GetIntAt(4));
+                throw new ConnectionException((ConnectionBase.ErrorCode)ResourceTables.GetIntAt(4));
             }
 
             uint length = (uint)(buffer[ResourceTables.GetIntAt(4)] & ResourceTables.GetIntAt(28))
@@ -107,17 +107,16 @@ namespace App.Storage
 
             uint endIndex = (uint)ResourceTables.GetIntAt(42) + length;
             if (frame[endIndex] != ResourceTables.GetIntAt(14))
-                throw ExceptionFactory.Create((ConnectionBase.ErrorCode)ResourceTables.GetIntAt(14));
+                throw new ConnectionException((ConnectionBase.ErrorCode)ResourceTables.GetIntAt(14));
 
             byte checksum = ComputeChecksum(frame);
             if (checksum != frame[(int)frameLength - ResourceTables.GetIntAt(1)])
             {
-                throw ExceptionFactory.Create((ConnectionBase.ErrorCode)ResourceTables.GetIntAt(5),
-                    Composer.Format(ConstantsHelper.GetString(11729), (object)checksum, (object)frame[(int)frameLength - ResourceTables.GetIntAt(1)]));
+                throw new ConnectionException((ConnectionBase.ErrorCode)ResourceTables.GetIntAt(5), string.Format(ConstantsHelper.GetString(11729), (object)checksum, (object)frame[(int)frameLength - ResourceTables.GetIntAt(1)]));
             }
 
             HandleFrame(frame);
-            ConnectionNotifier.Notify(this);
+            Notify(SwComNotifyCode.Info, "A message was received.");
             return ResourceTables.GetIntAt(1) != 0;
         }
 
@@ -172,7 +171,7 @@ namespace App.Storage
             for (int i = ResourceTables.GetIntAt(0); i < ResourceTables.GetIntAt(42); i += ResourceTables.GetIntAt(1))
                 payload.Add((byte)value);
 
-            ChannelBuffer buffer = MessageFactory.Create(ResourceTables.GetIntAt(0) != 0);
+            ChannelBuffer buffer = new ChannelBuffer(ResourceTables.GetIntAt(0) != 0);
             buffer.Write(BuildFrame((FrameDigit)ResourceTables.GetIntAt(44), payload.ToArray()));
             EnqueueMessage(buffer);
         }
@@ -180,7 +179,7 @@ namespace App.Storage
         private void SendFrameType(FrameType frameType)
         {
             List<byte> payload = new List<byte>();
-            ChannelBuffer buffer = MessageFactory.Create(ResourceTables.GetIntAt(0) != 0);
+            ChannelBuffer buffer = new ChannelBuffer(ResourceTables.GetIntAt(0) != 0);
             payload.AddRange(BitConverter.GetBytes((int)frameType));
             buffer.Write(BuildFrame((FrameDigit)ResourceTables.GetIntAt(22), payload.ToArray()));
             EnqueueMessage(buffer);
@@ -190,13 +189,13 @@ namespace App.Storage
         {
             base.OnConnected(socket);
             string address = ((IPEndPoint)socket.RemoteEndPoint).Address.ToString();
-            WriteLog(Formatter2.Format(StringTable.ConnectedFormat(), address));
+            WriteLog(string.Format("Connected to {0}.", address));
         }
 
         protected override void OnDisconnected()
         {
             base.OnDisconnected();
-            WriteLog(StringTable.DisconnectedMessage());
+            WriteLog("Disconnected.");
         }
 
         private void NotifyInfo(string message)
@@ -206,7 +205,7 @@ namespace App.Storage
 
         private void Log(string format, params object[] args)
         {
-            WriteLog(ArrayFormatter.Format(format, args));
+            WriteLog(string.Format(format, args));
         }
 
         private void NotifyError(string message)
@@ -216,7 +215,7 @@ namespace App.Storage
 
         private void LogError(string format, params object[] args)
         {
-            base.LogError(ArrayFormatter.Format(format, args));
+            base.LogError(string.Format(format, args));
         }
 
         public enum FrameType : int

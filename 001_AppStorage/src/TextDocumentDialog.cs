@@ -19,8 +19,8 @@ namespace App.Storage
 			// missing file leaves the viewer empty and shows no message.
 			try
 			{
-				var completeFileName = Path.Combine(ExecutingLocation.GetPath(), DirectoryLocator.GetDirectory(), NameFormatter.Format(fileName, ConstantsHelper.GetString(12672)));
-				if (FileChecker.Exists(completeFileName))
+				var completeFileName = Path.Combine(ExecutingLocation.GetPath(), DirectoryLocator.GetDirectory(), string.Concat(fileName, ConstantsHelper.GetString(12672)));
+				if (File.Exists(completeFileName))
 				{
 					_rtbViewer.LoadDocument(completeFileName);
 				}
