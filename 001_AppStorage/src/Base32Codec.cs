@@ -40,12 +40,12 @@ namespace App.Storage
         {
             if (@string == null)
             {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(5173), ResourceTables.GetIntAt(488)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(5173), ResourceTables.GetIntAt(488)));
             }
 
-            for (var index = 0; index < LengthOf.ont(@string); index++)
+            for (var index = 0; index < @string.Length; index++)
             {
-                if (!fiu.yuo(CharAccessor.pgs(@string, index)))
+                if (!Base32Codec.IsCodeChar(@string[index]))
                 {
                     return false;
                 }
@@ -58,12 +58,12 @@ namespace App.Storage
         {
             if (@bytes == null)
             {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(40991), ResourceTables.GetIntAt(1084)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(40991), ResourceTables.GetIntAt(1084)));
             }
 
             // Groups of ResourceTables.GetIntAt(5) bytes are packed into a uint and written as one
             // block of characters.
-            StringBuilder sb = InstanceHolder122.uuv(@bytes.Length * ResourceTables.GetIntAt(13) / ResourceTables.GetIntAt(5));
+            StringBuilder sb = new StringBuilder(@bytes.Length * ResourceTables.GetIntAt(13) / ResourceTables.GetIntAt(5));
 
             uint buf = 0;
             var next = 0;
@@ -79,11 +79,11 @@ namespace App.Storage
                     // ResourceTables.GetIntAt(108), not as a full block.
                     if (buf == 0)
                     {
-                        CharAppender.pty(sb, (char)ResourceTables.GetIntAt(108));
+                        sb.Append((char)ResourceTables.GetIntAt(108));
                     }
                     else
                     {
-                        fiv.yuq(sb, buf, 0);
+                        Base32Codec.AppendBlock(sb, buf, 0);
                     }
 
                     next = 0;
@@ -95,40 +95,40 @@ namespace App.Storage
             {
                 // For a trailing partial group, the count of missing bytes tells AppendBlock how
                 // many characters to cut.
-                fiv.yuq(sb, buf, ResourceTables.GetIntAt(5) - next);
+                Base32Codec.AppendBlock(sb, buf, ResourceTables.GetIntAt(5) - next);
             }
 
-            return BuilderResult.pge(sb);
+            return sb.ToString();
         }
 
         public byte[] DecodeFromString(string hash)
         {
             if (hash == null)
             {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(5173), ResourceTables.GetIntAt(488)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(5173), ResourceTables.GetIntAt(488)));
             }
 
-            MemoryStream os = fiw.yus(LengthOf.ont(hash) * ResourceTables.GetIntAt(5) / ResourceTables.GetIntAt(13));
+            MemoryStream os = new MemoryStream(hash.Length * ResourceTables.GetIntAt(5) / ResourceTables.GetIntAt(13));
             try
             {
                 var next = 0;
                 uint buf = 0;
 
-                for (var read = 0; read < LengthOf.ont(hash); read++)
+                for (var read = 0; read < hash.Length; read++)
                 {
-                    var @char = CharAccessor.pgs(hash, read);
+                    var @char = hash[read];
 
                     // The zero shortcut is honoured only at the start of a group; elsewhere it
                     // goes through the normal range check.
                     if (@char == ResourceTables.GetIntAt(108) && next == 0)
                     {
-                        fix.yuu(os, buf, 0);
+                        Base32Codec.WriteBlock(os, buf, 0);
                         continue;
                     }
 
                     if (@char < ResourceTables.GetIntAt(105) || @char > ResourceTables.GetIntAt(380))
                     {
-                        throw fiy.yuw(StringResolver.tuz(ConstantsHelper.occ(41007), ResourceTables.GetIntAt(1085)));
+                        throw new FormatException(StringResolver.tuz(ConstantsHelper.occ(41007), ResourceTables.GetIntAt(1085)));
                     }
 
                     try
@@ -139,14 +139,14 @@ namespace App.Storage
                     }
                     catch (OverflowException ex)
                     {
-                        throw fiz.yuy(StringResolver.tuz(ConstantsHelper.occ(41044), ResourceTables.GetIntAt(1086)), ex);
+                        throw new FormatException(StringResolver.tuz(ConstantsHelper.occ(41044), ResourceTables.GetIntAt(1086)), ex);
                     }
 
                     next++;
 
                     if (next == ResourceTables.GetIntAt(13))
                     {
-                        fix.yuu(os, buf, 0);
+                        Base32Codec.WriteBlock(os, buf, 0);
                         next = 0;
                         buf = 0;
                     }
@@ -155,7 +155,7 @@ namespace App.Storage
                 // A trailing group of exactly one character is rejected.
                 if (next == 1)
                 {
-                    throw fiy.yuw(StringResolver.tuz(ConstantsHelper.occ(41105), ResourceTables.GetIntAt(1087)));
+                    throw new FormatException(StringResolver.tuz(ConstantsHelper.occ(41105), ResourceTables.GetIntAt(1087)));
                 }
 
                 if (next > 1)
@@ -170,28 +170,28 @@ namespace App.Storage
                         }
                         catch (OverflowException ex)
                         {
-                            throw fiz.yuy(StringResolver.tuz(ConstantsHelper.occ(41282), ResourceTables.GetIntAt(1088)), ex);
+                            throw new FormatException(StringResolver.tuz(ConstantsHelper.occ(41282), ResourceTables.GetIntAt(1088)), ex);
                         }
                     }
 
-                    fix.yuu(os, buf, ResourceTables.GetIntAt(13) - next);
+                    Base32Codec.WriteBlock(os, buf, ResourceTables.GetIntAt(13) - next);
                 }
 
                 // The bytes are read out before the finally block disposes the stream.
-                return StreamReader2.ubn(os);
+                return os.ToArray();
             }
             finally
             {
                 if (os != null)
                 {
-                    DisposeHelper.pbw(os);
+                    os.Dispose();
                 }
             }
         }
 
         public bool IsAlphabetChar(char @char)
         {
-            return fiu.yuo(@char);
+            return Base32Codec.IsCodeChar(@char);
         }
 
         internal static bool IsCodeChar(char @char)
@@ -221,30 +221,30 @@ namespace App.Storage
                 Array.Resize(ref @out, ResourceTables.GetIntAt(13) - @as);
             }
 
-            fja.yva(@to, @out);
+            @to.Append(@out);
         }
 
         internal static void WriteBlock(Stream @to, uint @in, int @as)
         {
-            dcg.uhn(@to, (byte)(@in >> ResourceTables.GetIntAt(27)));
+            @to.WriteByte((byte)(@in >> ResourceTables.GetIntAt(27)));
             if (@as == ResourceTables.GetIntAt(14))
             {
                 return;
             }
 
-            dcg.uhn(@to, (byte)((int)(@in >> ResourceTables.GetIntAt(21)) & ResourceTables.GetIntAt(28)));
+            @to.WriteByte((byte)((int)(@in >> ResourceTables.GetIntAt(21)) & ResourceTables.GetIntAt(28)));
             if (@as == ResourceTables.GetIntAt(4))
             {
                 return;
             }
 
-            dcg.uhn(@to, (byte)((int)(@in >> ResourceTables.GetIntAt(6)) & ResourceTables.GetIntAt(28)));
+            @to.WriteByte((byte)((int)(@in >> ResourceTables.GetIntAt(6)) & ResourceTables.GetIntAt(28)));
             if (@as == 1)
             {
                 return;
             }
 
-            dcg.uhn(@to, (byte)((int)@in & ResourceTables.GetIntAt(28)));
+            @to.WriteByte((byte)((int)@in & ResourceTables.GetIntAt(28)));
         }
     }
 }

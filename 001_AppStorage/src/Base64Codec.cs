@@ -9,7 +9,7 @@ namespace App.Storage
         {
             if (value == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Fetch(5173), ResourceTables.GetIntAt(488)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Fetch(5173), ResourceTables.GetIntAt(488)));
             }
             for (int i = 0; i < value.Length; i++)
             {
@@ -41,7 +41,7 @@ namespace App.Storage
             {
                 return code - ResourceTables.GetIntAt(55);
             }
-            throw InstanceHolder036.CreateException(StringResolver.Resolve(ConstantsHelper.Fetch(42496), ResourceTables.GetIntAt(1137)));
+            throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Fetch(42496), ResourceTables.GetIntAt(1137)));
         }
 
         /// <summary>
@@ -58,7 +58,7 @@ namespace App.Storage
             {
                 return (char)(value + ResourceTables.GetIntAt(27));
             }
-            throw InstanceHolder036.CreateException(StringResolver.Resolve(ConstantsHelper.Fetch(42496), ResourceTables.GetIntAt(1137)));
+            throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Fetch(42496), ResourceTables.GetIntAt(1137)));
         }
 
         /// <summary>

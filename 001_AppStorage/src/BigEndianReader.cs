@@ -23,7 +23,7 @@ namespace App.Storage
         }
 
         // Methods
-        public BigEndianReader(Stream stream) : this(stream, EncodingSource.pcy(), ResourceTables.GetIntAt(0) != 0)
+        public BigEndianReader(Stream stream) : this(stream, Encoding.UTF8, ResourceTables.GetIntAt(0) != 0)
         {
         }
 
@@ -35,11 +35,11 @@ namespace App.Storage
         {
             if (stream == null)
             {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
             }
             if (encoding == null)
             {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(36685), ResourceTables.GetIntAt(1263)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(36685), ResourceTables.GetIntAt(1263)));
             }
             this.baseStream = stream;
             this.encoding = encoding;
@@ -58,7 +58,7 @@ namespace App.Storage
                 // With leaveOpen set, the caller keeps ownership of the stream and must close it.
                 if (stream != null && !this.leaveOpen)
                 {
-                    StreamCloser.ron(stream);
+                    stream.Close();
                 }
             }
             this.baseStream = null;
@@ -67,13 +67,13 @@ namespace App.Storage
 
         public void Dispose()
         {
-            Finalization.tux(this);
-            DisposeHelper2.zjw(this, ResourceTables.GetIntAt(1) != 0);
+            GC.SuppressFinalize(this);
+            Dispose(ResourceTables.GetIntAt(1) != 0);
         }
 
         internal static void ThrowEndOfStream()
         {
-            throw EndOfStreamExceptions.zjy(StringResolver.tuz(ConstantsHelper.occ(36692), ResourceTables.GetIntAt(1019)));
+            throw new EndOfStreamException(StringResolver.tuz(ConstantsHelper.occ(36692), ResourceTables.GetIntAt(1019)));
         }
 
         internal void ResetBuffer()
@@ -83,28 +83,28 @@ namespace App.Storage
 
         public bool ReadBoolean()
         {
-            PositionChecker.zka(this, ResourceTables.GetIntAt(1));
-            return BufferedReader.zkc(this, ResourceTables.GetIntAt(1)) > ResourceTables.GetIntAt(0);
+            FillBuffer(ResourceTables.GetIntAt(1));
+            return ReadBits(ResourceTables.GetIntAt(1)) > ResourceTables.GetIntAt(0);
         }
 
         public long ReadSizedInteger(int bitCount)
         {
             if (bitCount <= ResourceTables.GetIntAt(0) || bitCount > ResourceTables.GetIntAt(142))
             {
-                throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
+                throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
             }
-            PositionChecker.zka(this, bitCount);
-            return BufferedReader.zkc(this, bitCount);
+            FillBuffer(bitCount);
+            return ReadBits(bitCount);
         }
 
         public byte ReadByte()
         {
-            PositionChecker.zka(this, ResourceTables.GetIntAt(6));
+            FillBuffer(ResourceTables.GetIntAt(6));
             // Only a zero bitPosition counts as byte-aligned. Any other value sends the read
             // through the bit-level path.
             if (this.bitPosition != 0)
             {
-                return (byte)BufferedReader.zkc(this, ResourceTables.GetIntAt(6));
+                return (byte)ReadBits(ResourceTables.GetIntAt(6));
             }
             return this.buffer[ResourceTables.GetIntAt(0)];
         }
@@ -126,7 +126,7 @@ namespace App.Storage
                 int read = ResourceTables.GetIntAt(0);
                 while (read < count)
                 {
-                    int got = ArrayCopier2.rod(this.baseStream, result, read, count - read);
+                    int got = baseStream.Read(result, read, count - read);
                     if (got <= 0)
                     {
                         ThrowEndOfStream();
@@ -137,28 +137,28 @@ namespace App.Storage
             }
             for (int index = ResourceTables.GetIntAt(0); index < count; index += ResourceTables.GetIntAt(1))
             {
-                PositionChecker.zka(this, ResourceTables.GetIntAt(6));
-                result[index] = (byte)BufferedReader.zkc(this, ResourceTables.GetIntAt(6));
+                FillBuffer(ResourceTables.GetIntAt(6));
+                result[index] = (byte)ReadBits(ResourceTables.GetIntAt(6));
             }
             return result;
         }
 
         public int ReadInt32()
         {
-            PositionChecker.zka(this, ResourceTables.GetIntAt(45));
+            FillBuffer(ResourceTables.GetIntAt(45));
             if (this.bitPosition != 0)
             {
-                return (int)BufferedReader.zkc(this, ResourceTables.GetIntAt(45));
+                return (int)ReadBits(ResourceTables.GetIntAt(45));
             }
             return this.buffer[ResourceTables.GetIntAt(14)] | this.buffer[ResourceTables.GetIntAt(4)] << ResourceTables.GetIntAt(6) | this.buffer[ResourceTables.GetIntAt(1)] << ResourceTables.GetIntAt(21) | this.buffer[ResourceTables.GetIntAt(0)] << ResourceTables.GetIntAt(27);
         }
 
         public long ReadInt64()
         {
-            PositionChecker.zka(this, ResourceTables.GetIntAt(142));
+            FillBuffer(ResourceTables.GetIntAt(142));
             if (this.bitPosition != 0)
             {
-                return BufferedReader.zkc(this, ResourceTables.GetIntAt(142));
+                return ReadBits(ResourceTables.GetIntAt(142));
             }
             // The low half is a uint, so OR-ing it into the long zero-extends it and cannot set
             // bits in the high half.
@@ -168,10 +168,10 @@ namespace App.Storage
 
         public ushort ReadUInt16()
         {
-            PositionChecker.zka(this, ResourceTables.GetIntAt(21));
+            FillBuffer(ResourceTables.GetIntAt(21));
             if (this.bitPosition != 0)
             {
-                return (ushort)BufferedReader.zkc(this, ResourceTables.GetIntAt(21));
+                return (ushort)ReadBits(ResourceTables.GetIntAt(21));
             }
             return (ushort)(this.buffer[ResourceTables.GetIntAt(1)] | this.buffer[ResourceTables.GetIntAt(0)] << ResourceTables.GetIntAt(6));
         }
@@ -180,14 +180,14 @@ namespace App.Storage
         {
             // The uint length is cast to int. A length that turns negative is rejected by
             // EnsureAvailable before any bytes are read.
-            int length = (int)UInt32Source.zke(this);
+            int length = (int)ReadVariableUInt32();
             if (length == 0)
             {
                 return string.Empty;
             }
             this.EnsureAvailable(length);
-            byte[] bytes = ByteArrayReader.zkg(this, length);
-            return SingletonHolder395.xee(this.encoding, bytes, ResourceTables.GetIntAt(0), bytes.Length);
+            byte[] bytes = ReadBytes(length);
+            return encoding.GetString(bytes, ResourceTables.GetIntAt(0), bytes.Length);
         }
 
         public DateTime ReadDate()
@@ -195,7 +195,7 @@ namespace App.Storage
             // A packed 16-bit value holds day in the lowest field, month in the next field, and
             // the year in the top bits as an offset from a base. DateTime throws
             // ArgumentOutOfRangeException if the day or month field is invalid for that year.
-            ushort value = UInt16Source.zki(this);
+            ushort value = ReadUInt16();
             int day = value & ResourceTables.GetIntAt(26);
             int month = (value >> ResourceTables.GetIntAt(13)) & ResourceTables.GetIntAt(74);
             return new DateTime((value >> ResourceTables.GetIntAt(59)) + ResourceTables.GetIntAt(41), month, day);
@@ -205,8 +205,8 @@ namespace App.Storage
         {
             // Here the year is a separate 32-bit field ahead of the packed month and day. The
             // result always has a midnight time of day.
-            uint year = UInt32Source.zke(this);
-            ushort value = UInt16Source.zki(this);
+            uint year = ReadVariableUInt32();
+            ushort value = ReadUInt16();
             int day = value & ResourceTables.GetIntAt(26);
             int month = (value >> ResourceTables.GetIntAt(13)) & ResourceTables.GetIntAt(74);
             return new DateTime((int)year, month, day);
@@ -216,31 +216,31 @@ namespace App.Storage
         {
             // Flag bits in the first byte choose a one-, two- or four-byte form. The flag bits are
             // masked off before the first byte is shifted into place.
-            byte first = ByteSource.zkk(this);
+            byte first = ReadByte();
             if ((first & ResourceTables.GetIntAt(69)) == 0)
             {
                 return first;
             }
             if ((first & ResourceTables.GetIntAt(142)) == 0)
             {
-                return (uint)((first & ResourceTables.GetIntAt(1264)) << ResourceTables.GetIntAt(6) | ByteSource.zkk(this));
+                return (uint)((first & ResourceTables.GetIntAt(1264)) << ResourceTables.GetIntAt(6) | ReadByte());
             }
-            return (uint)((first & ResourceTables.GetIntAt(1265)) << ResourceTables.GetIntAt(27)) | (uint)ByteSource.zkk(this) << ResourceTables.GetIntAt(21) | (uint)ByteSource.zkk(this) << ResourceTables.GetIntAt(6) | ByteSource.zkk(this);
+            return (uint)((first & ResourceTables.GetIntAt(1265)) << ResourceTables.GetIntAt(27)) | (uint)ReadByte() << ResourceTables.GetIntAt(21) | (uint)ReadByte() << ResourceTables.GetIntAt(6) | ReadByte();
         }
 
         public byte[] ReadByteArray()
         {
-            int length = (int)UInt32Source.zke(this);
+            int length = (int)ReadVariableUInt32();
             if (length <= ResourceTables.GetIntAt(0))
             {
                 return new byte[ResourceTables.GetIntAt(0)];
             }
             if (length > ResourceTables.GetIntAt(28))
             {
-                ByteSkipper.zkm(this);
+                ResetBuffer();
             }
             this.EnsureAvailable(length);
-            return ByteArrayReader.zkg(this, length);
+            return ReadBytes(length);
         }
 
         private void EnsureAvailable(int length)
@@ -273,10 +273,10 @@ namespace App.Storage
             // enough bits arrived throws.
             while (byteCount > 0)
             {
-                int got = ArrayCopier2.rod(this.baseStream, this.buffer, offset, byteCount);
+                int got = baseStream.Read(buffer, offset, byteCount);
                 if (got <= 0)
                 {
-                    BufferErrorHandler.zko();
+                    BigEndianReader.ThrowEndOfStream();
                 }
                 offset += got;
                 byteCount -= got;
@@ -293,11 +293,11 @@ namespace App.Storage
             int available = ResourceTables.GetIntAt(6) - this.bitPosition;
             if (bitCount < available)
             {
-                long value = fqw.zkq(this, ResourceTables.GetIntAt(0), this.bitPosition, bitCount);
+                long value = ExtractBits(ResourceTables.GetIntAt(0), bitPosition, bitCount);
                 this.bitPosition += bitCount;
                 return value;
             }
-            long result = fqw.zkq(this, ResourceTables.GetIntAt(0), this.bitPosition, available);
+            long result = ExtractBits(ResourceTables.GetIntAt(0), bitPosition, available);
             int remaining = bitCount - available;
             this.bitPosition = ResourceTables.GetIntAt(0);
             if (remaining == 0)
@@ -319,7 +319,7 @@ namespace App.Storage
             }
             result = result << (this.bitPosition & ResourceTables.GetIntAt(143));
             index += ResourceTables.GetIntAt(1);
-            result |= (byte)fqw.zkq(this, index, ResourceTables.GetIntAt(0), this.bitPosition);
+            result |= (byte)ExtractBits(index, ResourceTables.GetIntAt(0), bitPosition);
             this.buffer[ResourceTables.GetIntAt(0)] = this.buffer[index];
             return result;
         }

@@ -11,7 +11,7 @@ namespace App.Storage
         private byte[] buffer;
         private int bitCount;
 
-        public BufferedBinaryWriter(Stream stream) : this(stream, EncodingSource.pcy(), ResourceTables.GetIntAt(0) != 0)
+        public BufferedBinaryWriter(Stream stream) : this(stream, Encoding.UTF8, ResourceTables.GetIntAt(0) != 0)
         {
         }
 
@@ -19,11 +19,11 @@ namespace App.Storage
         {
             if (stream == null)
             {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
             }
             if (encoding == null)
             {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(36685), ResourceTables.GetIntAt(1263)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(36685), ResourceTables.GetIntAt(1263)));
             }
             this.stream = stream;
             this.encoding = encoding;
@@ -52,7 +52,7 @@ namespace App.Storage
 
         public void Dispose()
         {
-            Finalization.tux(this);
+            GC.SuppressFinalize(this);
             this.Dispose(true);
         }
 
@@ -82,7 +82,7 @@ namespace App.Storage
             // path.
             if (numBits <= ResourceTables.GetIntAt(0) || numBits > ResourceTables.GetIntAt(142))
             {
-                throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
+                throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
             }
             this.WriteBitsCore(value, numBits);
         }
@@ -103,7 +103,7 @@ namespace App.Storage
         {
             if (buffer == null)
             {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(5187), ResourceTables.GetIntAt(489)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(5187), ResourceTables.GetIntAt(489)));
             }
             // An unaligned array is written byte by byte through the bit path, which is much
             // slower than the direct copy.
@@ -167,7 +167,7 @@ namespace App.Storage
         {
             // A null string writes a zero length, so it reads back the same as an empty string.
             // The prefix counts encoded bytes, not characters.
-            byte[] bytes = value == null ? new byte[ResourceTables.GetIntAt(0)] : Encoder.qpu(this.encoding, value);
+            byte[] bytes = value == null ? new byte[ResourceTables.GetIntAt(0)] : encoding.GetBytes(value);
             this.WriteUInt32((uint)bytes.Length);
             for (int index = 0; index < bytes.Length; index += ResourceTables.GetIntAt(1))
             {
@@ -198,7 +198,7 @@ namespace App.Storage
             // run into the tag and read back as another value, so it is refused.
             if (((value >> ResourceTables.GetIntAt(27)) & ~(uint)ResourceTables.GetIntAt(1265)) != 0)
             {
-                throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
+                throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
             }
             this.WriteByte((byte)((int)(value >> ResourceTables.GetIntAt(27)) | ResourceTables.GetIntAt(300)));
             this.WriteByte((byte)((int)(value >> ResourceTables.GetIntAt(21)) & ResourceTables.GetIntAt(28)));
@@ -225,7 +225,7 @@ namespace App.Storage
 
         public void WriteDateTime(DateTime value)
         {
-            int year = YearReader.pme(ref value) - ResourceTables.GetIntAt(41);
+            int year = value.Year - ResourceTables.GetIntAt(41);
             // The year offset is clamped so it fits its bit field instead of spilling into the
             // other fields.
             if (year < ResourceTables.GetIntAt(0))
@@ -236,9 +236,9 @@ namespace App.Storage
             {
                 year = ResourceTables.GetIntAt(287);
             }
-            int packed = DayReader.pmi(ref value);
+            int packed = value.Day;
             packed |= year << ResourceTables.GetIntAt(59);
-            packed |= MonthReader.pmg(ref value) << ResourceTables.GetIntAt(13);
+            packed |= value.Month << ResourceTables.GetIntAt(13);
             // Day, year offset and month share one 16-bit value; the cast to short drops anything
             // above 16 bits.
             this.WriteInt16((short)packed);
@@ -248,9 +248,9 @@ namespace App.Storage
         {
             // The full year goes first as a variable-length number, so no clamping is needed; day
             // and month follow in 16 bits.
-            this.WriteUInt32((uint)YearReader.pme(ref value));
-            int packed = DayReader.pmi(ref value);
-            packed |= MonthReader.pmg(ref value) << ResourceTables.GetIntAt(13);
+            this.WriteUInt32((uint)value.Year);
+            int packed = value.Day;
+            packed |= value.Month << ResourceTables.GetIntAt(13);
             this.WriteInt16((short)packed);
         }
 

@@ -10,22 +10,22 @@ namespace App.Storage {
 
         public override string Description {
             get {
-                return ggw.aaqo(Context);
+                return Context.AlgorithmName;
             }
         }
 
         public override void Finish(bool forEncryption, ICipherParameters param) {
             IsFinal = forEncryption;
             if (param is Cipher) {
-                param = ggx.aaqq((Cipher)param);
+                param = (ICipherParameters)((Cipher)param).Parameters;
             }
             // Runs on this stream before Context is set up with the new direction and parameters.
-            ggy.aaqs(this);
-            ggz.aaqu(Context, forEncryption, param);
+            Clear();
+            Context.Init(forEncryption, param);
         }
 
         public override int __nc1f947181590251bdde34357() {
-            return gha.aaqw(Context);
+            return Context.GetBlockSize();
         }
 
         /// <summary>
@@ -52,23 +52,23 @@ namespace App.Storage {
             BlockBuffer[BlockPosition++] = input;
             if (BlockPosition == BlockBuffer.Length) {
                 if (outOff + BlockBuffer.Length > outArray.Length) {
-                    throw ghb.aaqy(StringResolver.tuz(ConstantsHelper.occ(59607), ResourceTables.GetIntAt(1393)));
+                    throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59607), ResourceTables.GetIntAt(1393)));
                 }
                 BlockPosition = 0;
-                return SingletonHolder0012.aara(Context, BlockBuffer, 0, outArray, outOff);
+                return Context.ProcessBlock(BlockBuffer, 0, outArray, outOff);
             }
             return 0;
         }
 
         public override byte[] ProcessByte(byte input) {
-            int outLength = SingletonHolder0022.aarc(this, 1);
+            int outLength = RoundDownToBlock(1);
             // The result is null when no block completes, and is trimmed when fewer bytes were
             // written than estimated.
             byte[] array = outLength > 0 ? new byte[outLength] : null;
-            int pos = SingletonHolder0032.aare(this, input, array, 0);
+            int pos = ProcessByte(input, array, 0);
             if (outLength > 0 && pos < outLength) {
                 byte[] shorter = new byte[pos];
-                ArrayCopier.pte(array, 0, shorter, 0, pos);
+                System.Array.Copy(array, 0, shorter, 0, pos);
                 array = shorter;
             }
             return array;
@@ -76,18 +76,18 @@ namespace App.Storage {
 
         public override byte[] TransformFinalBlock(byte[] input, int inOff, int length) {
             if (input == null) {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
+                throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
             }
             // Returns null, not an empty array, for zero or negative length.
             if (length < 1) {
                 return null;
             }
-            int outLength = SingletonHolder0022.aarc(this, length);
+            int outLength = RoundDownToBlock(length);
             byte[] array = outLength > 0 ? new byte[outLength] : null;
-            int pos = SingletonHolder0042.aarg(this, input, inOff, length, array, 0);
+            int pos = TransformBlock(input, inOff, length, array, 0);
             if (outLength > 0 && pos < outLength) {
                 byte[] shorter = new byte[pos];
-                ArrayCopier.pte(array, 0, shorter, 0, pos);
+                System.Array.Copy(array, 0, shorter, 0, pos);
                 array = shorter;
             }
             return array;
@@ -97,39 +97,39 @@ namespace App.Storage {
             // Zero length is a no-op returning 0; negative length throws.
             if (length < 1) {
                 if (length < 0) {
-                    throw InstanceHolder036.uof(StringResolver.tuz(ConstantsHelper.occ(59693), ResourceTables.GetIntAt(1394)));
+                    throw new System.InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(59693), ResourceTables.GetIntAt(1394)));
                 }
                 return 0;
             }
-            int blockSize = SingletonHolder0052.aari(this);
-            int outLength = SingletonHolder0022.aarc(this, length);
+            int blockSize = __nc1f947181590251bdde34357();
+            int outLength = RoundDownToBlock(length);
             // The whole output range is checked before any byte is buffered or transformed, so a
             // throw here leaves the buffer untouched.
             if (outLength > 0 && outOff + outLength > output.Length) {
-                throw ghb.aaqy(StringResolver.tuz(ConstantsHelper.occ(59607), ResourceTables.GetIntAt(1393)));
+                throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59607), ResourceTables.GetIntAt(1393)));
             }
             int resultLen = 0;
             // Example: block 16, position 10, length 40. Six bytes complete the buffer, two blocks
             // go straight from input, two bytes stay buffered; 48 bytes are written.
             int gapLen = BlockBuffer.Length - BlockPosition;
             if (length > gapLen) {
-                ArrayCopier.pte(input, inOff, BlockBuffer, BlockPosition, gapLen);
-                resultLen += SingletonHolder0012.aara(Context, BlockBuffer, 0, output, outOff);
+                System.Array.Copy(input, inOff, BlockBuffer, BlockPosition, gapLen);
+                resultLen += Context.ProcessBlock(BlockBuffer, 0, output, outOff);
                 BlockPosition = 0;
                 length -= gapLen;
                 inOff += gapLen;
                 // Strict > leaves a last exact full block to the buffer path below, which
                 // transforms it once BlockPosition reaches the block length.
                 while (length > BlockBuffer.Length) {
-                    resultLen += SingletonHolder0012.aara(Context, input, inOff, output, outOff + resultLen);
+                    resultLen += Context.ProcessBlock(input, inOff, output, outOff + resultLen);
                     length -= blockSize;
                     inOff += blockSize;
                 }
             }
-            ArrayCopier.pte(input, inOff, BlockBuffer, BlockPosition, length);
+            System.Array.Copy(input, inOff, BlockBuffer, BlockPosition, length);
             BlockPosition += length;
             if (BlockPosition == BlockBuffer.Length) {
-                resultLen += SingletonHolder0012.aara(Context, BlockBuffer, 0, output, outOff + resultLen);
+                resultLen += Context.ProcessBlock(BlockBuffer, 0, output, outOff + resultLen);
                 BlockPosition = 0;
             }
             return resultLen;
@@ -139,38 +139,38 @@ namespace App.Storage {
             // With nothing to return, the shared CipherStreamBase.EmptyResult array is returned instead of
             // a new one.
             byte[] array = CipherStreamBase.EmptyResult;
-            int length = SingletonHolder0062.aark(this, 0);
+            int length = OffsetFrom(0);
             if (length > 0) {
                 array = new byte[length];
-                int pos = SingletonHolder0072.aarm(this, array, 0);
+                int pos = FlushBlockInto(array, 0);
                 if (pos < array.Length) {
                     byte[] shorter = new byte[pos];
-                    ArrayCopier.pte(array, 0, shorter, 0, pos);
+                    System.Array.Copy(array, 0, shorter, 0, pos);
                     array = shorter;
                 }
             } else {
-                ggy.aaqs(this);
+                Clear();
             }
             return array;
         }
 
         public override byte[] FlushBlock(byte[] input, int inOff, int length) {
             if (input == null) {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
+                throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
             }
-            int outLength = SingletonHolder0062.aark(this, length);
+            int outLength = OffsetFrom(length);
             byte[] array = CipherStreamBase.EmptyResult;
             if (outLength > 0) {
                 array = new byte[outLength];
-                int pos = length > 0 ? SingletonHolder0042.aarg(this, input, inOff, length, array, 0) : 0;
-                pos += SingletonHolder0072.aarm(this, array, pos);
+                int pos = length > 0 ? TransformBlock(input, inOff, length, array, 0) : 0;
+                pos += FlushBlockInto(array, pos);
                 if (pos < array.Length) {
                     byte[] shorter = new byte[pos];
-                    ArrayCopier.pte(array, 0, shorter, 0, pos);
+                    System.Array.Copy(array, 0, shorter, 0, pos);
                     array = shorter;
                 }
             } else {
-                ggy.aaqs(this);
+                Clear();
             }
             return array;
         }
@@ -180,28 +180,28 @@ namespace App.Storage {
                 if (BlockPosition != 0) {
                     // A partial block is accepted only when SingletonHolder0082.aaro allows it for
                     // Context; otherwise this throws.
-                    if (!SingletonHolder0082.aaro(Context)) {
-                        throw ghb.aaqy(StringResolver.tuz(ConstantsHelper.occ(59783), ResourceTables.GetIntAt(1395)));
+                    if (!Context.IsPartialBlockOkay) {
+                        throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59783), ResourceTables.GetIntAt(1395)));
                     }
                     if (outOff + BlockPosition > o.Length) {
-                        throw ghb.aaqy(StringResolver.tuz(ConstantsHelper.occ(59857), ResourceTables.GetIntAt(1396)));
+                        throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59857), ResourceTables.GetIntAt(1396)));
                     }
                     // The partial block is transformed in place, and only BlockPosition bytes are
                     // copied out.
-                    SingletonHolder0012.aara(Context, BlockBuffer, 0, BlockBuffer, 0);
-                    ArrayCopier.pte(BlockBuffer, 0, o, outOff, BlockPosition);
+                    Context.ProcessBlock(BlockBuffer, 0, BlockBuffer, 0);
+                    System.Array.Copy(BlockBuffer, 0, o, outOff, BlockPosition);
                 }
                 return BlockPosition;
             } finally {
-                ggy.aaqs(this);
+                Clear();
             }
         }
 
         public override void Clear() {
-            fvf.zti(BlockBuffer, 0, BlockBuffer.Length);
+            System.Array.Clear(BlockBuffer, 0, BlockBuffer.Length);
             // The next byte starts a fresh block.
             BlockPosition = 0;
-            SingletonHolder0092.aarq(Context);
+            Context.Reset();
         }
     }
 }

@@ -33,8 +33,8 @@ namespace App.Storage
                 // The code is built only with the exact part count and with the middle and last
                 // parts within the limit. Otherwise the result stays 0.
                 if ((parts.Length == ResourceTables.GetIntAt(14))
-                    && (aph.pho(parts[1]) <= ResourceTables.GetIntAt(32))
-                    && (aph.pho(parts[ResourceTables.GetIntAt(4)]) <= ResourceTables.GetIntAt(32)))
+                    && (int.Parse(parts[1]) <= ResourceTables.GetIntAt(32))
+                    && (int.Parse(parts[ResourceTables.GetIntAt(4)]) <= ResourceTables.GetIntAt(32)))
                 {
                     // The sums are checked, so a first part too large for a code throws and the
                     // result stays 0 instead of wrapping.
@@ -56,7 +56,7 @@ namespace App.Storage
         {
             decimal value = 0m;
             // Null input becomes empty and ends up formatted as zero.
-            text = (text == null) ? string.Empty : aky.oyy(StringCharConverter.phs(text));
+            text = (text == null) ? string.Empty : text.Trim().ToLowerInvariant();
             if (text.Length > 0)
             {
                 if (text.IndexOf((char) ResourceTables.GetIntAt(36), 0) >= 0)

@@ -106,7 +106,7 @@ namespace App.Storage
         public static string GetAttributeValue(this XElement parent, string name)
         {
             XAttribute attribute = parent.Attribute(name);
-            return (((attribute != null) && !string.IsNullOrEmpty(attribute.Value)) ? BuilderResult.pge(attribute.Value) : string.Empty);
+            return (((attribute != null) && !string.IsNullOrEmpty(attribute.Value)) ? attribute.Value.ToString() : string.Empty);
         }
 
         /// <summary>

@@ -30,10 +30,10 @@ namespace App.Storage
             for (int index = ResourceTables.GetIntAt(0); index < data.Length; index += ResourceTables.GetIntAt(1))
             {
                 byte value = data[index];
-                chars[position++] = HexCharSource.ToChar(value >> ResourceTables.GetIntAt(5), lowerCase);
-                chars[position++] = HexCharSource.ToChar(value & ResourceTables.GetIntAt(74), lowerCase);
+                chars[position++] = DataHelpers.ToHexChar(value >> ResourceTables.GetIntAt(5), lowerCase);
+                chars[position++] = DataHelpers.ToHexChar(value & ResourceTables.GetIntAt(74), lowerCase);
             }
-            return CharArrayText.Create(chars);
+            return new string(chars);
         }
 
         /// <summary>
@@ -56,23 +56,23 @@ namespace App.Storage
         /// </summary>
         public static byte[] ReadExactBytes(BinaryReader reader, int count)
         {
-            byte[] buffer = InstanceHolder155.Read(reader, count);
+            byte[] buffer = reader.ReadBytes(count);
             if (buffer.Length != count)
             {
-                throw StreamErrorFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(22020), ResourceTables.GetIntAt(1019)));
+                throw new EndOfStreamException(StringResolver.Resolve(ConstantsHelper.Get(22020), ResourceTables.GetIntAt(1019)));
             }
             // WriteBytes applies this same transform before writing, so reads and writes have to
             // stay in step.
-            ByteArrayTransform.Apply(buffer);
+            Array.Reverse(buffer);
             return buffer;
         }
 
         public static void WriteBytes(BinaryWriter writer, byte[] data)
         {
             // The transform runs on the value from ArrayCloner.Clone, not on data itself.
-            byte[] copy = (byte[])ArrayCloner.Clone(data);
-            ByteArrayTransform.Apply(copy);
-            InstanceHolder163.Write(writer, copy);
+            byte[] copy = (byte[])data.Clone();
+            Array.Reverse(copy);
+            writer.Write(copy);
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace App.Storage
         public static byte[] CreateRandomBytes(int length)
         {
             byte[] buffer = new byte[length];
-            ByteSinkWriter.Write(InstanceHolder144.Get(), buffer);
+            new ByteSink().GetBytes(buffer);
             return buffer;
         }
 
@@ -125,38 +125,38 @@ namespace App.Storage
         /// </summary>
         public static bool ContainsMatch(List<string> patterns, string value, StringComparison comparison)
         {
-            if (patterns == null || PropertyCounter.Count(patterns) == 0)
+            if (patterns == null || patterns.Count == 0)
             {
                 return true;
             }
-            List<string>.Enumerator enumerator = ListEnumeratorSource.GetEnumerator(patterns);
+            List<string>.Enumerator enumerator = patterns.GetEnumerator();
             try
             {
-                while (ListEnumeratorStep.MoveNext(ref enumerator))
+                while (enumerator.MoveNext())
                 {
-                    string pattern = ListEnumeratorCurrent.Get(ref enumerator);
+                    string pattern = enumerator.Current;
                     Regex regex = null;
                     // A Regex is built only for entries that PatternInspector accepts. The
                     // comparison value picks between building with no options and building with
                     // explicit options.
-                    if (PatternInspector.IsPattern(pattern))
+                    if (Regex.Escape(pattern) != pattern)
                     {
                         if ((int)comparison == ResourceTables.GetIntAt(5))
                         {
-                            regex = RegexBuilder.Create(pattern);
+                            regex = new Regex(pattern);
                         }
                         else
                         {
-                            regex = RegexOptionsBuilder.Create(pattern, (RegexOptions)ResourceTables.GetIntAt(1));
+                            regex = new Regex(pattern, (RegexOptions)ResourceTables.GetIntAt(1));
                         }
                     }
                     // The direct comparison runs first, so a pattern entry can also match as plain
                     // text.
-                    if (SingletonHolder347.AreEqual(pattern, value, comparison))
+                    if (string.Equals(pattern, value, comparison))
                     {
                         return true;
                     }
-                    if (regex != null && RegexMatcher.IsMatch(regex, value))
+                    if (regex != null && regex.IsMatch(value))
                     {
                         return true;
                     }
@@ -175,10 +175,10 @@ namespace App.Storage
         /// </summary>
         public static Guid ToGuid(string text)
         {
-            Hash128Hasher hasher = SingletonHolder037.Create(SingletonHolder005.Create(text));
-            byte[] bytes = Encoder.GetBytes(EncodingSource.Get(), text);
-            SingletonHolder038.Update(hasher, bytes, ResourceTables.GetIntAt(0), bytes.Length);
-            return GuidBuilder.FromHasher(hasher);
+            Hash128Hasher hasher = new Hash128Hasher(text.GetHashCode());
+            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text);
+            hasher.ComputeHash(bytes, ResourceTables.GetIntAt(0), bytes.Length);
+            return hasher.ToGuid();
         }
 
         /// <summary>
@@ -191,9 +191,9 @@ namespace App.Storage
             {
                 return true;
             }
-            for (int index = ResourceTables.GetIntAt(0); index < LengthOf.Get(text); index += ResourceTables.GetIntAt(1))
+            for (int index = ResourceTables.GetIntAt(0); index < text.Length; index += ResourceTables.GetIntAt(1))
             {
-                if (!SingletonHolder173.IsAllowed(CharAccessor.GetAt(text, index)))
+                if (!System.Xml.XmlConvert.IsXmlChar(text[index]))
                 {
                     return false;
                 }
@@ -211,12 +211,12 @@ namespace App.Storage
             {
                 return null;
             }
-            text = StringCharConverter.Convert(text);
-            if (LengthOf.Get(text) > maxLength)
+            text = text.Trim();
+            if (text.Length > maxLength)
             {
                 // A resolved suffix is appended after the slice, so the result length is not
                 // bounded by maxLength alone.
-                text = NameFormatter.Concat(StringSlicer.Slice(text, ResourceTables.GetIntAt(0), maxLength), StringResolver.Resolve(ConstantsHelper.Get(22084), ResourceTables.GetIntAt(1020)));
+                text = string.Concat(text.Substring(ResourceTables.GetIntAt(0), maxLength), StringResolver.Resolve(ConstantsHelper.Get(22084), ResourceTables.GetIntAt(1020)));
             }
             return text;
         }
@@ -227,27 +227,27 @@ namespace App.Storage
         /// </summary>
         public static string NormalizeName(string name)
         {
-            if (BoolConverter.IsEmpty(name))
+            if (string.IsNullOrEmpty(name))
             {
                 return name;
             }
-            if (LeadingCharTest.Check(name, ResourceTables.GetIntAt(0)))
+            if (char.IsLower(name, ResourceTables.GetIntAt(0)))
             {
                 return name;
             }
             // The length test guards the second-character access on one-character names.
-            if (LengthOf.Get(name) > ResourceTables.GetIntAt(1) && SecondCharTest.Check(name, ResourceTables.GetIntAt(1)))
+            if (name.Length > ResourceTables.GetIntAt(1) && char.IsUpper(name, ResourceTables.GetIntAt(1)))
             {
                 return name;
             }
             // Only the first character is converted. The rest is appended unchanged.
-            char first = CharConverter.Convert(CharAccessor.GetAt(name, ResourceTables.GetIntAt(0)));
-            return NameFormatter.Concat(CharText.ToText(ref first), ValueSlicer.Slice(name, ResourceTables.GetIntAt(1)));
+            char first = char.ToLowerInvariant(name[ResourceTables.GetIntAt(0)]);
+            return string.Concat(first.ToString(), name.Substring(ResourceTables.GetIntAt(1)));
         }
 
         internal static object CreateInstance(Type type)
         {
-            return InstanceActivator.Create(type, null);
+            return Activator.CreateInstance(type, null);
         }
 
         /// <summary>
@@ -255,25 +255,25 @@ namespace App.Storage
         /// </summary>
         internal static object CreateInstanceWithArgs(Type type, object[] args)
         {
-            if (TypeChecker.AreEqual(type, null))
+            if (type == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(7961), ResourceTables.GetIntAt(255)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(7961), ResourceTables.GetIntAt(255)));
             }
-            return InstanceActivatorWithArgs.Create(type, args);
+            return Activator.CreateInstance(type, args);
         }
 
         internal static Attribute GetCustomAttribute(Type type, Type attributeType, bool inherit = false)
         {
-            return AttributeLookup.Get(type, attributeType, inherit);
+            return Attribute.GetCustomAttribute(type, attributeType, inherit);
         }
 
         internal static byte[] GetTypeHash(Type type)
         {
-            if (TypeChecker.AreEqual(type, null))
+            if (type == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(7961), ResourceTables.GetIntAt(255)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(7961), ResourceTables.GetIntAt(255)));
             }
-            return GuidBytes.Get(TypeResolver.Resolve(type));
+            return type.GUID.ToByteArray();
         }
 
         /// <summary>
@@ -282,12 +282,12 @@ namespace App.Storage
         /// </summary>
         internal static byte[] GetAssemblyKey(Assembly assembly)
         {
-            if (SingletonHolder229.AreEqual(assembly, null))
+            if (assembly == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(17347), ResourceTables.GetIntAt(862)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(17347), ResourceTables.GetIntAt(862)));
             }
-            byte[] key = PublicKeyReader.Read(AssemblyLocator.GetName(assembly));
-            if (KeyValidator.IsValid(key))
+            byte[] key = assembly.GetName().GetPublicKey();
+            if (DataHelpers.HasKeyLength(key))
             {
                 return key;
             }
@@ -309,40 +309,40 @@ namespace App.Storage
         /// </summary>
         public static string GetElementValue(this XElement element, string name)
         {
-            XElement child = XmlElementLookup.Find(element, XmlNameFactory.Create(name));
+            XElement child = element.Element(XName.Get(name));
             if (child != null)
             {
-                return XmlElementValue.Get(child);
+                return child.Value;
             }
             return null;
         }
 
         public static byte[] GetElementBytes(this XElement element, string name)
         {
-            XElement child = XmlElementLookup.Find(element, XmlNameFactory.Create(name));
+            XElement child = element.Element(XName.Get(name));
             if (child != null)
             {
-                return XmlElementBytes.Get(child);
+                return child.GetBase64Content();
             }
             return null;
         }
 
         public static byte[] GetBase64Content(this XElement element)
         {
-            string content = XmlElementValue.Get(element);
+            string content = element.Value;
             if (content != null)
             {
-                return InstanceHolder158.Decode(content);
+                return Convert.FromBase64String(content);
             }
             return null;
         }
 
         public static string GetAttributeValue(this XElement element, string name)
         {
-            XAttribute attribute = XmlAttributeLookup.Find(element, XmlNameFactory.Create(name));
+            XAttribute attribute = element.Attribute(XName.Get(name));
             if (attribute != null)
             {
-                return XmlAttributeValue.Get(attribute);
+                return attribute.Value;
             }
             return null;
         }
@@ -353,12 +353,12 @@ namespace App.Storage
         /// </summary>
         public static DateTime? GetAttributeDate(this XElement element, string name)
         {
-            XAttribute attribute = XmlAttributeLookup.Find(element, XmlNameFactory.Create(name));
+            XAttribute attribute = element.Attribute(XName.Get(name));
             try
             {
                 if (attribute != null)
                 {
-                    return DateParser.Parse(XmlAttributeValue.Get(attribute), null, (DateTimeStyles)ResourceTables.GetIntAt(69));
+                    return DateTime.Parse(attribute.Value, null, (DateTimeStyles)ResourceTables.GetIntAt(69));
                 }
             }
             catch (Exception)
@@ -369,7 +369,7 @@ namespace App.Storage
 
         public static string FormatDate(DateTime date)
         {
-            return DateFormatter.Format(date, StringResolver.Resolve(ConstantsHelper.Get(19789), ResourceTables.GetIntAt(831)));
+            return date.ToString(StringResolver.Resolve(ConstantsHelper.Get(19789), ResourceTables.GetIntAt(831)), CultureInfo.InvariantCulture);
         }
 
         /// <summary>
@@ -378,30 +378,30 @@ namespace App.Storage
         /// </summary>
         public static PropertyList BuildErrorReport(Exception exception, bool includeInnerExceptions = true, bool includeStackTrace = true)
         {
-            PropertyList report = InstanceHolder359.Create();
-            InstanceHolder349.Add(report, StringResolver.Resolve(ConstantsHelper.Get(7961), ResourceTables.GetIntAt(255)), TypeNameReader.GetName(ExceptionTypeReader.Read(exception)));
-            InstanceHolder349.Add(report, StringResolver.Resolve(ConstantsHelper.Get(22110), ResourceTables.GetIntAt(1021)), ExceptionMessageReader.Read(exception));
-            InstanceHolder349.Add(report, StringResolver.Resolve(ConstantsHelper.Get(22123), ResourceTables.GetIntAt(1022)), ExceptionMessageBuilder.Build(exception));
+            PropertyList report = new PropertyList();
+            report.AddPair(StringResolver.Resolve(ConstantsHelper.Get(7961), ResourceTables.GetIntAt(255)), exception.GetType().FullName);
+            report.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22110), ResourceTables.GetIntAt(1021)), exception.Message);
+            report.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22123), ResourceTables.GetIntAt(1022)), exception.Message);
             if (includeStackTrace)
             {
-                InstanceHolder349.Add(report, StringResolver.Resolve(ConstantsHelper.Get(22129), ResourceTables.GetIntAt(1023)), LineSplitter.Split(StackTraceReader.Read(exception)));
+                report.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22129), ResourceTables.GetIntAt(1023)), exception.StackTrace == null ? null : exception.StackTrace.Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
             }
             // With no inner exception the inner-report entry is left out entirely, not added as an
             // empty array.
-            if (!includeInnerExceptions || InnerExceptionReader.Read(exception) == null)
+            if (!includeInnerExceptions || exception.InnerException == null)
             {
                 return report;
             }
-            List<Node> innerReports = InstanceHolder402.Create();
-            Exception inner = InnerExceptionReader.Read(exception);
+            List<Node> innerReports = new List<Node>();
+            Exception inner = exception.InnerException;
             // The chain is flattened into one list, from the direct inner exception to the
             // deepest. Each entry is built with false as its first flag.
             while (inner != null)
             {
-                InstanceHolder406.Add(innerReports, InstanceHolder355.Build(inner, false, true));
-                inner = InnerExceptionReader.Read(inner);
+                innerReports.Add(DataHelpers.BuildErrorReport(inner, false, true));
+                inner = inner.InnerException;
             }
-            InstanceHolder349.Add(report, StringResolver.Resolve(ConstantsHelper.Get(22166), ResourceTables.GetIntAt(1024)), NodeListConverter.ToArray(innerReports));
+            report.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22166), ResourceTables.GetIntAt(1024)), innerReports.ToArray());
             return report;
         }
 
@@ -411,32 +411,32 @@ namespace App.Storage
         /// </summary>
         private static string[] SplitLines(string text)
         {
-            if (BoolConverter.IsEmpty(text))
+            if (string.IsNullOrEmpty(text))
             {
                 return null;
             }
-            return TextSplitter.Split(text, Escaper.Wrap(StringResolver.Resolve(ConstantsHelper.Get(22212), ResourceTables.GetIntAt(1025))), (StringSplitOptions)ResourceTables.GetIntAt(1));
+            return text.Split(new[] { StringResolver.Resolve(ConstantsHelper.Get(22212), ResourceTables.GetIntAt(1025)) }, (StringSplitOptions)ResourceTables.GetIntAt(1));
         }
 
         public static PropertyList BuildAssemblyInfo(Assembly assembly)
         {
-            PropertyList info = InstanceHolder359.Create();
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(22237), ResourceTables.GetIntAt(1026)), StringHelper2.Describe(assembly));
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(22244), ResourceTables.GetIntAt(1027)), (object)AssemblyVersionReader.Read(assembly));
+            PropertyList info = new PropertyList();
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22237), ResourceTables.GetIntAt(1026)), assembly.FullName);
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22244), ResourceTables.GetIntAt(1027)), (object)assembly.GetName().Version);
             // The file version is read only when a location is present. Any failure while loading
             // it drops just that entry and leaves the rest of the report intact.
-            if (!BoolConverter.IsEmpty(AssemblyLocationReader.Read(assembly)))
+            if (!string.IsNullOrEmpty(assembly.Location))
             {
                 try
                 {
-                    FileVersionInfo versionInfo = VersionInfoLoader.Load(AssemblyLocationReader.Read(assembly));
-                    InstanceHolder347.Add(info, StringResolver.Resolve(ConstantsHelper.Get(22270), ResourceTables.GetIntAt(1028)), FileVersionReader.Read(versionInfo));
+                    FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(assembly.Location);
+                    info.AddString(StringResolver.Resolve(ConstantsHelper.Get(22270), ResourceTables.GetIntAt(1028)), versionInfo.FileVersion);
                 }
                 catch (Exception)
                 {
                 }
             }
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(22296), ResourceTables.GetIntAt(1029)), (object)AssemblyDetailReader.Read(assembly));
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22296), ResourceTables.GetIntAt(1029)), (object)assembly.CodeBase);
             return info;
         }
 
@@ -445,18 +445,18 @@ namespace App.Storage
         /// </summary>
         public static PropertyList BuildProcessInfo(Process process)
         {
-            PropertyList info = InstanceHolder359.Create();
-            InstanceHolder347.Add(info, StringResolver.Resolve(ConstantsHelper.Get(32017), ResourceTables.GetIntAt(621)), InstanceHolder410.Read(process));
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(22327), ResourceTables.GetIntAt(1030)), (object)ProcessReader1.Read(process));
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(22383), ResourceTables.GetIntAt(1031)), (object)InstanceHolder473.Read(process));
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(22427), ResourceTables.GetIntAt(1032)), (object)InstanceHolder471.Read(process));
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(22456), ResourceTables.GetIntAt(1033)), (object)ProcessReader2.Read(process));
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(22509), ResourceTables.GetIntAt(526)), (object)InstanceHolder472.Read(process));
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(43011), ResourceTables.GetIntAt(1034)), (object)ProcessReader3.Read(process));
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(43077), ResourceTables.GetIntAt(1035)), (object)ProcessReader4.Read(process));
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(43121), ResourceTables.GetIntAt(1036)), (object)ProcessReader5.Read(process));
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(43185), ResourceTables.GetIntAt(1037)), (object)ProcessReader6.Read(process));
-            InstanceHolder349.Add(info, StringResolver.Resolve(ConstantsHelper.Get(43262), ResourceTables.GetIntAt(1038)), (object)ProcessReader7.Read(process));
+            PropertyList info = new PropertyList();
+            info.AddString(StringResolver.Resolve(ConstantsHelper.Get(32017), ResourceTables.GetIntAt(621)), process.ProcessName);
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22327), ResourceTables.GetIntAt(1030)), (object)process.Id);
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22383), ResourceTables.GetIntAt(1031)), (object)process.StartTime);
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22427), ResourceTables.GetIntAt(1032)), (object)process.WorkingSet64);
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22456), ResourceTables.GetIntAt(1033)), (object)process.PeakWorkingSet64);
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(22509), ResourceTables.GetIntAt(526)), (object)process.PrivateMemorySize64);
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(43011), ResourceTables.GetIntAt(1034)), (object)process.VirtualMemorySize64);
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(43077), ResourceTables.GetIntAt(1035)), (object)process.TotalProcessorTime);
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(43121), ResourceTables.GetIntAt(1036)), (object)process.UserProcessorTime);
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(43185), ResourceTables.GetIntAt(1037)), (object)process.HandleCount);
+            info.AddPair(StringResolver.Resolve(ConstantsHelper.Get(43262), ResourceTables.GetIntAt(1038)), (object)process.Threads.Count);
             return info;
         }
     }

@@ -12,10 +12,10 @@ namespace App.Storage {
         private ulong state2;
 
         public Hash128Hasher() {
-            Random random = RandomFactory.zdu();
+            Random random = new Random();
             byte[] buffer = new byte[4];
-            ByteSinkWriter.yco(random, buffer);
-            this.seed = (uint) ByteArrayUInt32Reader.zcq(buffer, 0);
+            random.NextBytes(buffer);
+            this.seed = (uint) BitConverter.ToUInt32(buffer, 0);
         }
 
         public Hash128Hasher(int seed) {
@@ -33,34 +33,34 @@ namespace App.Storage {
             get {
                 byte[] result = new byte[16];
                 // Lane one fills bytes 0 to 7 and lane two fills bytes 8 to 15.
-                ArrayCopier.pte(UInt64Converter.zds(this.state1), 0, result, 0, 8);
-                ArrayCopier.pte(UInt64Converter.zds(this.state2), 0, result, 8, 8);
+                Array.Copy(BitConverter.GetBytes(state1), 0, result, 0, 8);
+                Array.Copy(BitConverter.GetBytes(state2), 0, result, 8, 8);
                 return result;
             }
         }
 
         public byte[] ComputeHash(byte[] data, int offset, int count) {
             if (data == null) {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(5187), ResourceTables.GetIntAt(489)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(5187), ResourceTables.GetIntAt(489)));
             }
             if (offset < 0) {
-                throw InvalidStateFactory.zdw();
+                throw new ArgumentOutOfRangeException("offset");
             }
             if (count < 0 || count > data.Length) {
-                throw OutOfRangeFactory.zdy();
+                throw new ArgumentOutOfRangeException("count");
             }
             // Written as a subtraction so offset plus count cannot overflow int. With a length of
             // 10 and a count of 4, offset 6 covers bytes 6 to 9, while offset 7 is rejected
             // because 6 < 7.
             if (data.Length - count < offset) {
-                throw OutOfRangeFactory.zdy();
+                throw new ArgumentOutOfRangeException("count");
             }
-            ByteCopier.zea(this, data, offset, count);
-            return HashResultConverter.zec(this);
+            HashCore(data, offset, count);
+            return ToByteArray;
         }
 
         public Guid ToGuid() {
-            return new Guid(HashResultConverter.zec(this));
+            return new Guid(ToByteArray);
         }
 
         /// <summary>
@@ -73,22 +73,22 @@ namespace App.Storage {
             this.state1 = this.seed;
             this.state2 = this.seed;
             for (int i = 0; i < blocks; i++) {
-                ulong firstBlock = UInt64Reader.zee(data, offset + 8 * (2 * i));
-                ulong secondBlock = UInt64Reader.zee(data, offset + 8 * (2 * i + 1));
+                ulong firstBlock = HashBits.ReadUInt64(data, offset + 8 * (2 * i));
+                ulong secondBlock = HashBits.ReadUInt64(data, offset + 8 * (2 * i + 1));
 
                 firstBlock *= multiplier1;
-                firstBlock = BitRotator.zeg(firstBlock, ResourceTables.GetIntAt(26));
+                firstBlock = HashBits.RotateLeft64(firstBlock, ResourceTables.GetIntAt(26));
                 firstBlock *= multiplier2;
                 this.state1 ^= firstBlock;
-                this.state1 = BitRotator.zeg(this.state1, ResourceTables.GetIntAt(60));
+                this.state1 = HashBits.RotateLeft64(state1, ResourceTables.GetIntAt(60));
                 this.state1 += this.state2;
                 this.state1 = this.state1 * (ulong) ResourceTables.GetIntAt(13) + (ulong) ResourceTables.GetIntAt(1152);
 
                 secondBlock *= multiplier2;
-                secondBlock = BitRotator.zeg(secondBlock, ResourceTables.GetIntAt(105));
+                secondBlock = HashBits.RotateLeft64(secondBlock, ResourceTables.GetIntAt(105));
                 secondBlock *= multiplier1;
                 this.state2 ^= secondBlock;
-                this.state2 = BitRotator.zeg(this.state2, ResourceTables.GetIntAt(26));
+                this.state2 = HashBits.RotateLeft64(state2, ResourceTables.GetIntAt(26));
                 this.state2 += this.state1;
                 this.state2 = this.state2 * (ulong) ResourceTables.GetIntAt(13) + (ulong) ResourceTables.GetIntAt(1153);
             }
@@ -123,7 +123,7 @@ namespace App.Storage {
                 case 9:
                     second ^= data[tail + 8];
                     second *= multiplier2;
-                    second = BitRotator.zeg(second, ResourceTables.GetIntAt(105));
+                    second = HashBits.RotateLeft64(second, ResourceTables.GetIntAt(105));
                     second *= multiplier1;
                     this.state2 ^= second;
                     goto case 8;
@@ -151,7 +151,7 @@ namespace App.Storage {
                 case 1:
                     first ^= data[tail];
                     first *= multiplier1;
-                    first = BitRotator.zeg(first, ResourceTables.GetIntAt(26));
+                    first = HashBits.RotateLeft64(first, ResourceTables.GetIntAt(26));
                     first *= multiplier2;
                     this.state1 ^= first;
                     break;
@@ -166,8 +166,8 @@ namespace App.Storage {
             // all of the input. The order matters: state2 uses the already updated state1.
             this.state1 += this.state2;
             this.state2 += this.state1;
-            this.state1 = Mixer.zei(this.state1);
-            this.state2 = Mixer.zei(this.state2);
+            this.state1 = Hash128Hasher.MixFinal(state1);
+            this.state2 = Hash128Hasher.MixFinal(state2);
             this.state1 += this.state2;
             this.state2 += this.state1;
         }
@@ -213,7 +213,7 @@ namespace App.Storage {
         }
 
         public static ulong ReadUInt64(byte[] data, int offset) {
-            return ByteReader.omp(data, offset);
+            return BitConverter.ToUInt64(data, offset);
         }
     }
 }

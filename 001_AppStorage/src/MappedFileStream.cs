@@ -16,7 +16,7 @@ namespace App.Storage
 		{
 			if (name == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
 			}
 			// A handle of -1 makes the mapping backed by the paging file rather than a disk file.
 			// The handle is not owned, so nothing closes it.
@@ -33,16 +33,16 @@ namespace App.Storage
 		{
 			if (fileStream == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(20662), ResourceTables.GetIntAt(988)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(20662), ResourceTables.GetIntAt(988)));
 			}
 			long fileLength = fileStream.Length;
 			// A zero-length file cannot be mapped when its own length is used as the mapping size.
 			if (fileLength == 0L)
 			{
-				throw frj.zlq(StringResolver.tuz(ConstantsHelper.occ(20662), ResourceTables.GetIntAt(988)), StringResolver.tuz(ConstantsHelper.occ(36789), ResourceTables.GetIntAt(1303)));
+				throw new ArgumentException(StringResolver.tuz(ConstantsHelper.occ(36789), ResourceTables.GetIntAt(1303)), StringResolver.tuz(ConstantsHelper.occ(20662), ResourceTables.GetIntAt(988)));
 			}
 			int options = ResourceTables.GetIntAt(5);
-			if (frk.zls(fileStream))
+			if (fileStream.CanWrite)
 			{
 				options |= ResourceTables.GetIntAt(4);
 			}
@@ -52,7 +52,7 @@ namespace App.Storage
 			this.CreateMapping(fileStream.SafeFileHandle, options, name, this.fileStream.Length);
 			this.InitializeGranularity();
 			this.leaveOpen = leaveOpen;
-			this.MapView(dcd.uhh(fileStream), this.allocationGranularity);
+			this.MapView(fileStream.Position, this.allocationGranularity);
 		}
 
 		public FileStream BaseStream
@@ -95,7 +95,7 @@ namespace App.Storage
 				// start, which can be below the value set.
 				if (value < 0L || value >= this.length)
 				{
-					throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
+					throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
 				}
 				if (this.viewOffset == value)
 				{
@@ -125,7 +125,7 @@ namespace App.Storage
 			// The mapping cannot grow, so a write that does not fit is refused rather than cut.
 			if (this.length - position < count)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
 			}
 			int address = this.EnsureMapped(position, ref count);
 			this.WriteAt(address, buffer, offset, count);
@@ -134,7 +134,7 @@ namespace App.Storage
 		public void ReadPointer(long position, IntPtr buffer, int count)
 		{
 			int address = this.EnsureMapped(position, ref count);
-			frr.zmg(new IntPtr(this.viewPointer.ToInt64() + address), buffer, (uint)count);
+			NativeMethods2.RtlMoveMemory(buffer, new IntPtr(viewPointer.ToInt64() + address), (uint)count);
 		}
 
 		public int ReadBytes(long position, byte[] buffer, int offset, int count)
@@ -146,7 +146,7 @@ namespace App.Storage
 		public int WritePointer(long position, IntPtr buffer, int count)
 		{
 			int address = this.EnsureMapped(position, ref count);
-			frr.zmg(buffer, new IntPtr(this.viewPointer.ToInt64() + address), (uint)count);
+			NativeMethods2.RtlMoveMemory(new IntPtr(viewPointer.ToInt64() + address), buffer, (uint)count);
 			return count;
 		}
 
@@ -161,7 +161,7 @@ namespace App.Storage
 			// closed.
 			if (disposing && this.fileStream != null && !this.leaveOpen)
 			{
-				StreamCloser.ron(this.fileStream);
+				fileStream.Close();
 			}
 			this.CloseMapping();
 		}
@@ -209,7 +209,7 @@ namespace App.Storage
 					int error = Marshal.GetLastWin32Error();
 					if (error != ResourceTables.GetIntAt(13))
 					{
-						throw frz.zmw(frx.zms(error), fry.zmu(error));
+						throw new IOException(NativeMethods2.GetErrorMessage(error), NativeMethods2.ApplyErrorFacility(error));
 					}
 					this.mappingHandle = OpenFileMapping(options, false, name);
 					if (this.mappingHandle != IntPtr.Zero)
@@ -219,9 +219,9 @@ namespace App.Storage
 					error = Marshal.GetLastWin32Error();
 					if (error != ResourceTables.GetIntAt(4))
 					{
-						throw frz.zmw(frx.zms(error), fry.zmu(error));
+						throw new IOException(NativeMethods2.GetErrorMessage(error), NativeMethods2.ApplyErrorFacility(error));
 					}
-					cpy.tiw(delay);
+					System.Threading.Thread.Sleep(delay);
 					delay *= ResourceTables.GetIntAt(4);
 					if (attempts-- <= 0)
 					{
@@ -233,7 +233,7 @@ namespace App.Storage
 			if (this.mappingHandle == IntPtr.Zero)
 			{
 				Marshal.GetLastWin32Error();
-				throw amx.pcw(StringResolver.tuz(ConstantsHelper.occ(36853), ResourceTables.GetIntAt(1304)));
+				throw new InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(36853), ResourceTables.GetIntAt(1304)));
 			}
 		}
 
@@ -241,15 +241,15 @@ namespace App.Storage
 		{
 			if (position > this.length)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
 			}
 			if (size < 0)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
 			}
 			if (this.mappingHandle == IntPtr.Zero)
 			{
-				throw ThrowHelper.oqx();
+				throw new ObjectDisposedException(null);
 			}
 			// Only one view is held at a time, so the old one is released before mapping the next.
 			this.UnmapView();
@@ -275,7 +275,7 @@ namespace App.Storage
 			if (this.viewPointer == IntPtr.Zero)
 			{
 				int error = Marshal.GetLastWin32Error();
-				throw frz.zmw(frx.zms(error), fry.zmu(error));
+				throw new IOException(NativeMethods2.GetErrorMessage(error), NativeMethods2.ApplyErrorFacility(error));
 			}
 			this.viewOffset = start;
 			this.viewSize = viewLength;
@@ -292,7 +292,7 @@ namespace App.Storage
 			if (!UnmapViewOfFile(this.viewPointer))
 			{
 				int error = Marshal.GetLastWin32Error();
-				throw frz.zmw(frx.zms(error), fry.zmu(error));
+				throw new IOException(NativeMethods2.GetErrorMessage(error), NativeMethods2.ApplyErrorFacility(error));
 			}
 			this.viewPointer = IntPtr.Zero;
 			this.viewOffset = 0L;
@@ -306,7 +306,7 @@ namespace App.Storage
 			if (!FlushViewOfFile(this.viewPointer, new IntPtr(0L)))
 			{
 				int error = Marshal.GetLastWin32Error();
-				throw frz.zmw(frx.zms(error), fry.zmu(error));
+				throw new IOException(NativeMethods2.GetErrorMessage(error), NativeMethods2.ApplyErrorFacility(error));
 			}
 		}
 
@@ -320,7 +320,7 @@ namespace App.Storage
 			if (!CloseHandle(this.mappingHandle))
 			{
 				int error = Marshal.GetLastWin32Error();
-				throw frz.zmw(frx.zms(error), fry.zmu(error));
+				throw new IOException(NativeMethods2.GetErrorMessage(error), NativeMethods2.ApplyErrorFacility(error));
 			}
 			this.mappingHandle = IntPtr.Zero;
 		}

@@ -27,7 +27,7 @@ namespace App.Storage
 
 			private ArrayStore()
 			{
-				System.IO.Stream stream = ResourceStreams.oeo(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(ResourceTables.ArrayStore.resourceName.Invoke()));
+				System.IO.Stream stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(ResourceTables.ArrayStore.resourceName.Invoke());
 				this.ReadTables(stream);
 			}
 
@@ -84,7 +84,7 @@ namespace App.Storage
 				System.IO.MemoryStream serializationStream = new System.IO.MemoryStream(data);
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter binaryFormatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 				binaryFormatter.Binder = new ResourceTables.ArrayStore.CoreTypesBinder();
-				using (System.IO.Stream stream = ResourceStreams.oeo(serializationStream))
+				using (System.IO.Stream stream = serializationStream)
 				{
 					return (System.Array)binaryFormatter.Deserialize(stream);
 				}

@@ -21,33 +21,33 @@ namespace App.Storage
         {
             int read;
 
-            var ms = StreamAllocator.pgg();
+            var ms = new System.IO.MemoryStream();
             for (read = 0; read < seeds.Length; read++)
             {
                 var seed = seeds[read];
                 try
                 {
-                    BufferCopier.ubz(ms, seed, 0, seed.Length);
+                    ms.Write(seed, 0, seed.Length);
                 }
                 catch (System.IO.IOException)
                 {
                     // A write failure is rethrown through InstanceHolder036, and the partly filled
                     // stream is dropped.
-                    throw InstanceHolder036.uof(StringResolver.tuz(ConstantsHelper.occ(44993), ResourceTables.GetIntAt(1083)));
+                    throw new System.InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(44993), ResourceTables.GetIntAt(1083)));
                 }
             }
 
-            return fit.yum(StreamReader2.ubn(ms));
+            return new SeededRandom(ms.ToArray());
         }
         public override void NextBytes(byte[] @bytes)
         {
             // The position only ever advances, so no byte is handed out twice.
-            ArrayCopier.pte(data, position, @bytes, 0, @bytes.Length);
+            System.Array.Copy(data, position, @bytes, 0, @bytes.Length);
             position += @bytes.Length;
         }
         public override void NextBytes(byte[] @bytes, int offset, int length)
         {
-            ArrayCopier.pte(data, position, @bytes, offset, length);
+            System.Array.Copy(data, position, @bytes, offset, length);
             position += length;
         }
     }

@@ -28,9 +28,9 @@ namespace App.Storage
 				this.EnsureOpen();
 				if (value < 0L)
 				{
-					throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
+					throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
 				}
-				fsi.zno(this.store, value);
+				store.Position = value;
 				this.position = value;
 			}
 		}
@@ -40,7 +40,7 @@ namespace App.Storage
 			get
 			{
 				this.EnsureOpen();
-				return fsl.znu(this.store);
+				return store.Length;
 			}
 		}
 
@@ -72,7 +72,7 @@ namespace App.Storage
 		{
 			if (stream == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(32875), ResourceTables.GetIntAt(1306)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(32875), ResourceTables.GetIntAt(1306)));
 			}
 			this.Initialize(stream);
 		}
@@ -81,16 +81,16 @@ namespace App.Storage
 		{
 			this.store = stream;
 			this.isOpen = true;
-			this.canRead = (fsn.zny(stream) & ResourceTables.GetIntAt(5)) > 0;
-			this.canWrite = (fsn.zny(stream) & ResourceTables.GetIntAt(4)) > 0;
-			this.position = fsk.zns(this.store);
+			this.canRead = (stream.Access & ResourceTables.GetIntAt(5)) > 0;
+			this.canWrite = (stream.Access & ResourceTables.GetIntAt(4)) > 0;
+			this.position = store.Position;
 			this.origin = this.position;
 		}
 
 		public override void Flush()
 		{
 			this.EnsureOpen();
-			fso.zoa(this.store);
+			store.Flush();
 		}
 
 		public override int Read(byte[] buffer, int offset, int count)
@@ -98,17 +98,17 @@ namespace App.Storage
 			this.EnsureOpen();
 			if (buffer == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(5187), ResourceTables.GetIntAt(489)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(5187), ResourceTables.GetIntAt(489)));
 			}
 			if (offset < 0)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
 			}
 			if (count < 0 || buffer.Length - offset < count)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
 			}
-			int read = fsp.zoc(this.store, this.position, buffer, offset, count);
+			int read = store.ReadBytes(position, buffer, offset, count);
 			this.position += read;
 			return read;
 		}
@@ -118,21 +118,21 @@ namespace App.Storage
 			this.EnsureOpen();
 			if (!this.canWrite)
 			{
-				throw InstanceHolder036.uof(StringResolver.tuz(ConstantsHelper.occ(32904), ResourceTables.GetIntAt(1307)));
+				throw new InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(32904), ResourceTables.GetIntAt(1307)));
 			}
 			if (buffer == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(5187), ResourceTables.GetIntAt(489)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(5187), ResourceTables.GetIntAt(489)));
 			}
 			if (offset < 0)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
 			}
 			if (count < 0 || buffer.Length - offset < count)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
 			}
-			fsq.zoe(this.store, this.position, buffer, offset, count);
+			store.WriteBytes(position, buffer, offset, count);
 			this.position += count;
 		}
 
@@ -141,22 +141,22 @@ namespace App.Storage
 			this.EnsureOpen();
 			if (offset < 0L)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
 			}
-			int size = TypeIdResolver.oil(TypeHandleHelper.oij(typeof(T).TypeHandle));
-			if (fsl.znu(this.store) - offset < size)
+			int size = System.Runtime.InteropServices.Marshal.SizeOf(Type.GetTypeFromHandle(typeof(T).TypeHandle));
+			if (store.Length - offset < size)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
 			}
-			IntPtr buffer = HandleAllocator.pne(size);
+			IntPtr buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(size);
 			try
 			{
-				fsr.zog(this.store, offset, buffer, size);
-				value = (T)ObjectCaster.oip(buffer, TypeHandleHelper.oij(typeof(T).TypeHandle));
+				store.ReadPointer(offset, buffer, size);
+				value = (T)System.Runtime.InteropServices.Marshal.PtrToStructure(buffer, Type.GetTypeFromHandle(typeof(T).TypeHandle));
 			}
 			finally
 			{
-				NativeMemoryReleaser.pno(buffer);
+				System.Runtime.InteropServices.Marshal.FreeHGlobal(buffer);
 			}
 			return size;
 		}
@@ -166,26 +166,26 @@ namespace App.Storage
 			this.EnsureOpen();
 			if (!this.canWrite)
 			{
-				throw InstanceHolder036.uof(StringResolver.tuz(ConstantsHelper.occ(32904), ResourceTables.GetIntAt(1307)));
+				throw new InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(32904), ResourceTables.GetIntAt(1307)));
 			}
 			if (offset < 0L)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
 			}
-			int size = TypeIdResolver.oil(TypeHandleHelper.oij(typeof(T).TypeHandle));
-			if (fsl.znu(this.store) - offset < size)
+			int size = System.Runtime.InteropServices.Marshal.SizeOf(Type.GetTypeFromHandle(typeof(T).TypeHandle));
+			if (store.Length - offset < size)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
 			}
-			IntPtr buffer = HandleAllocator.pne(size);
+			IntPtr buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(size);
 			try
 			{
 				ProcessInfoSetter.png(value, buffer, true);
-				fss.zoi(this.store, offset, buffer, size);
+				store.WritePointer(offset, buffer, size);
 			}
 			finally
 			{
-				NativeMemoryReleaser.pno(buffer);
+				System.Runtime.InteropServices.Marshal.FreeHGlobal(buffer);
 			}
 		}
 
@@ -210,16 +210,16 @@ namespace App.Storage
 				newPosition = this.position + offset;
 				break;
 			case SeekOrigin.End:
-				if (fsl.znu(this.store) + offset < this.origin)
+				if (store.Length + offset < this.origin)
 				{
 					ThrowSeekBeforeBegin();
 				}
-				newPosition = fsl.znu(this.store) + offset;
+				newPosition = store.Length + offset;
 				break;
 			default:
-				throw InstanceHolder036.uof(StringResolver.tuz(ConstantsHelper.occ(32975), ResourceTables.GetIntAt(1308)));
+				throw new InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(32975), ResourceTables.GetIntAt(1308)));
 			}
-			fsi.zno(this.store, newPosition);
+			store.Position = newPosition;
 			this.position = newPosition;
 			return newPosition;
 		}
@@ -227,12 +227,12 @@ namespace App.Storage
 		public override void SetLength(long value)
 		{
 			this.EnsureOpen();
-			bool leaveOpen = fsu.zom(this.store);
-			FileStream fileStream = fsy.zou(this.store);
-			fsx.zos(this.store, true);
-			fsz.zow(this.store);
-			fta.zoy(fileStream, value);
-			this.store = fsv.zoo(fileStream, leaveOpen);
+			bool leaveOpen = store.LeaveOpen;
+			FileStream fileStream = store.BaseStream;
+			store.LeaveOpen = true;
+			store.Dispose();
+			fileStream.SetLength(value);
+			this.store = new MappedFileStream(fileStream, leaveOpen);
 		}
 
 		protected override void Dispose(bool disposing)
@@ -242,7 +242,7 @@ namespace App.Storage
 				this.isOpen = false;
 				if (disposing && this.store != null)
 				{
-					fsz.zow(this.store);
+					store.Dispose();
 					this.store = null;
 				}
 			}
@@ -256,13 +256,13 @@ namespace App.Storage
 		{
 			if (!this.isOpen)
 			{
-				throw ftc.zpc(StringResolver.tuz(ConstantsHelper.occ(32984), ResourceTables.GetIntAt(1309)));
+				throw new ObjectDisposedException((string)null, StringResolver.tuz(ConstantsHelper.occ(32984), ResourceTables.GetIntAt(1309)));
 			}
 		}
 
 		private static void ThrowSeekBeforeBegin()
 		{
-			throw SingletonHolder202.wpi(StringResolver.tuz(ConstantsHelper.occ(33015), ResourceTables.GetIntAt(1310)));
+			throw new IOException(StringResolver.tuz(ConstantsHelper.occ(33015), ResourceTables.GetIntAt(1310)));
 		}
 	}
 }

@@ -32,12 +32,12 @@ namespace App.Storage
         public Byte[] Decode(string s)
         {
             if (s == null)
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(5173), ResourceTables.GetIntAt(488)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(5173), ResourceTables.GetIntAt(488)));
 
             // Rounds the length up to whole pairs, so a trailing unpaired character is padded and
             // still yields a byte.
             int result_length = (s.Length + ResourceTables.GetIntAt(1)) / ResourceTables.GetIntAt(4);
-            s = TextPadder.Pad(s, result_length * ResourceTables.GetIntAt(4), (char)ResourceTables.GetIntAt(43));
+            s = s.PadRight(result_length * ResourceTables.GetIntAt(4), (char)ResourceTables.GetIntAt(43));
 
             Byte[] result = new Byte[result_length];
 
@@ -56,7 +56,7 @@ namespace App.Storage
 		public string Encode(byte[] bs)
 		{
 			if (bs == null)
-				throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(5187), ResourceTables.GetIntAt(489)));
+				throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(5187), ResourceTables.GetIntAt(489)));
 
 			StringBuilder result = new StringBuilder(bs.Length * ResourceTables.GetIntAt(4));
 
@@ -85,7 +85,7 @@ namespace App.Storage
                 return value - ResourceTables.GetIntAt(43);
             if (value < ResourceTables.GetIntAt(226) && value > ResourceTables.GetIntAt(201))
                 return value - ResourceTables.GetIntAt(88);
-            throw InstanceHolder036.Create(StringResolver.Resolve(ConstantsHelper.GetString(5228), ResourceTables.GetIntAt(490)));
+            throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.GetString(5228), ResourceTables.GetIntAt(490)));
         }
 
         /// <summary>

@@ -23,11 +23,11 @@ namespace App.Storage {
 		public static string LoadText() {
 			// The literal is not the resource name. Each character is XORed with one constant
 			// computed by the expression below.
-			char[] cs = Escaper.ToChars("@_4_3_Pozh[sh");
+			char[] cs = "@_4_3_Pozh[sh".ToCharArray();
 			for(int i = cs.Length; --i >= 0;) {
 				cs[i] = (char)(cs[i] ^ ((((0x10000 ^ 0x4FAF + 0x0A - 1) >> 1) ^ 0x6A + (0x41A9 / 0x65) + 1) >> 4) - 1);
 			}
-			return CharText.FromChars(cs);
+			return new string(cs);
 		}
 
 		public TextCodec2() {
@@ -49,7 +49,7 @@ namespace App.Storage {
 			/// <summary>
 			/// 文字列変換用テーブル
 			/// </summary>
-			public static readonly TextCodec2.Decoder Instance = InstanceHolder23.CreateDecoder();
+			public static readonly TextCodec2.Decoder Instance = new Decoder();
 			/// <summary>
 			/// リソースから読み込んだ文字列の変換データ.
 			/// </summary>
@@ -58,7 +58,7 @@ namespace App.Storage {
 			/// コンストラクタ.
 			/// </summary>
 			internal Decoder() {
-                Stream mrs = InstanceHolder103.OpenStream(AssemblyProvider.Current(), InstanceHolder24.Invoke(TextCodec2.Decoder.loadText));
+                Stream mrs = typeof(AssemblyProvider).Assembly.GetManifestResourceStream(TextCodec2.Decoder.loadText());
 				if(mrs != null) {
 					// Here + binds tighter than <<, so the size is (9 + 1) << 4 = 160 bytes. The
 					// table is only allocated when the resource stream was found.
@@ -75,12 +75,12 @@ namespace App.Storage {
 			public string Decode(string str, int code) {
 				// A null str throws NullReferenceException here.
 				char[] chars = str.ToCharArray();
-				for(int i = LengthOf.Get(str); --i >= 0;) {
+				for(int i = str.Length; --i >= 0;) {
 					// The key is the table byte OR'd with code, and the result is cut to 16 bits.
 					// For example, table byte 0x02 with code 0x41 gives 0x43.
 					chars[i] = (char)(chars[i] ^ (table[code & 0xFF] | code));
 				}
-				return CharText.FromChars(chars);
+				return new string(chars);
 			}
 		}
 	}

@@ -5,21 +5,21 @@ namespace App.Storage
         /// <summary>
         /// One cipher instance serves every call; only the key derived per call changes.
         /// </summary>
-        private static Cipher cipher = SingletonHolder058.Invoke();
+        private static Cipher cipher = new Cipher();
 
         public static string ProtectText(this string text, string password)
         {
             if (password == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
             // A fresh hasher per call keeps digest state from leaking between calls, so the same
             // password always gives the same key.
-            Hash128Hasher hasher = SingletonHolder037.Invoke(0);
+            Hash128Hasher hasher = new Hash128Hasher(0);
             // The key passed to the cipher is the hash of the encoded password, not the password
             // itself; text protected here must be unprotected with the same password.
-            SingletonHolder038.Invoke(hasher, Encoder.GetBytes(EncodingSource.Get(), password), 0, LengthOf.Get(password));
-            return SingletonHolder349.Invoke(cipher, text, SingletonHolder039.Invoke(hasher));
+            hasher.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password), 0, password.Length);
+            return System.Convert.ToBase64String(cipher.Encrypt(System.Text.Encoding.UTF8.GetBytes(text), hasher.ToByteArray));
         }
 
         /// <summary>
@@ -30,33 +30,33 @@ namespace App.Storage
         {
             if (password == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
-            Hash128Hasher hasher = SingletonHolder037.Invoke(0);
-            SingletonHolder038.Invoke(hasher, Encoder.GetBytes(EncodingSource.Get(), password), 0, LengthOf.Get(password));
-            return SingletonHolder350.Invoke(cipher, text, SingletonHolder039.Invoke(hasher), codec);
+            Hash128Hasher hasher = new Hash128Hasher(0);
+            hasher.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password), 0, password.Length);
+            return codec.Encode(cipher.Encrypt(System.Text.Encoding.UTF8.GetBytes(text), hasher.ToByteArray));
         }
 
         public static string UnprotectText(this string text, string password)
         {
             if (password == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
-            Hash128Hasher hasher = SingletonHolder037.Invoke(0);
-            SingletonHolder038.Invoke(hasher, Encoder.GetBytes(EncodingSource.Get(), password), 0, LengthOf.Get(password));
-            return SingletonHolder351.Invoke(cipher, text, SingletonHolder039.Invoke(hasher));
+            Hash128Hasher hasher = new Hash128Hasher(0);
+            hasher.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password), 0, password.Length);
+            return System.Text.Encoding.UTF8.GetString(cipher.Decrypt(System.Convert.FromBase64String(text), hasher.ToByteArray));
         }
 
         public static string UnprotectTextWith(this string text, string password, CodecBase codec)
         {
             if (password == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
-            Hash128Hasher hasher = SingletonHolder037.Invoke(0);
-            SingletonHolder038.Invoke(hasher, Encoder.GetBytes(EncodingSource.Get(), password), 0, LengthOf.Get(password));
-            return SingletonHolder352.Invoke(cipher, text, SingletonHolder039.Invoke(hasher), codec);
+            Hash128Hasher hasher = new Hash128Hasher(0);
+            hasher.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password), 0, password.Length);
+            return System.Text.Encoding.UTF8.GetString(cipher.Decrypt(codec.Decode(text), hasher.ToByteArray));
         }
 
         /// <summary>
@@ -68,22 +68,22 @@ namespace App.Storage
             // An empty array is accepted and hashed like any other; only null is rejected.
             if (key == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
-            Hash128Hasher hasher = SingletonHolder037.Invoke(0);
-            SingletonHolder038.Invoke(hasher, key, 0, key.Length);
-            return SingletonHolder349.Invoke(cipher, text, SingletonHolder039.Invoke(hasher));
+            Hash128Hasher hasher = new Hash128Hasher(0);
+            hasher.ComputeHash(key, 0, key.Length);
+            return System.Convert.ToBase64String(cipher.Encrypt(System.Text.Encoding.UTF8.GetBytes(text), hasher.ToByteArray));
         }
 
         public static string UnprotectBytes(this string text, byte[] key)
         {
             if (key == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
-            Hash128Hasher hasher = SingletonHolder037.Invoke(0);
-            SingletonHolder038.Invoke(hasher, key, 0, key.Length);
-            return SingletonHolder351.Invoke(cipher, text, SingletonHolder039.Invoke(hasher));
+            Hash128Hasher hasher = new Hash128Hasher(0);
+            hasher.ComputeHash(key, 0, key.Length);
+            return System.Text.Encoding.UTF8.GetString(cipher.Decrypt(System.Convert.FromBase64String(text), hasher.ToByteArray));
         }
     }
 }
