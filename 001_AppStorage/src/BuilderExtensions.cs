@@ -86,7 +86,7 @@ namespace App.Storage
                 throw new ArgumentNullException("element");
             if (path == null)
                 throw new ArgumentNullException(@"path");
-            element.UserName = SingletonHolder239.wse(path, path.Length + ResourceTables.GetIntAt(13));
+            element.UserName = DataHelpers.Truncate(path, path.Length + ResourceTables.GetIntAt(13));
             return element;
         }
 
@@ -275,7 +275,7 @@ namespace App.Storage
             var record = new Document(thumbprint);
             record.Timestamp = date;
             record.Title = name;
-            SingletonHolder256.wtm(record, SingletonHolder239.wse("DefaultEntry", ResourceTables.GetIntAt(13)));
+            record.Key = DataHelpers.Truncate("DefaultEntry", ResourceTables.GetIntAt(13));
             record.Preview = extra;
 
             record.Content = data;
@@ -475,7 +475,7 @@ namespace App.Storage
             if (!(element is IPayloadSource))
                 throw new ArgumentException("Element does not support this operation.", "element");
 
-            return SingletonHolder283.wvo((IPayloadSource)element, value);
+            return ((IPayloadSource)element).ProtectText(value);
         }
 
         public static ISignable CreateItemFrom(this License3 owner, AsymmetricKey key)
@@ -688,7 +688,7 @@ namespace App.Storage
                 return existing;
 
             T0 component = new T0();
-            SingletonHolder298.wws(component, SingletonHolder239.wse("DefaultComponent", ResourceTables.GetIntAt(13)));
+            component.Label = DataHelpers.Truncate("DefaultComponent", ResourceTables.GetIntAt(13));
 
             element.Limits.Add(component);
             return component;

@@ -51,7 +51,7 @@ namespace App.Storage
         // The key and its timestamp are written under one lock. Storing the same type again
         // overwrites both and restarts its staleness clock.
         _keys[type] = key;
-        _trackings[type] = TimestampProvider.GetNow();
+        _trackings[type] = DateTime.Now;
       }
     }
 
@@ -80,14 +80,14 @@ namespace App.Storage
       if (storage == null)
         return false;
 
-      TimeSpan? interval = TimestampReader.GetInterval(storage);
+      TimeSpan? interval = storage.RefreshInterval;
       if (!interval.HasValue)
         return false;
 
       if (_trackings.TryGetValue(type, out DateTime tracked))
       {
-        interval = TimestampReader.GetInterval(storage);
-        return TimestampFormatter.Compare(tracked.Add(interval.Value), TimestampProvider.GetNow());
+        interval = storage.RefreshInterval;
+        return tracked.Add(interval.Value) < DateTime.Now;
       }
 
       return false;

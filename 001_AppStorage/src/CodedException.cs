@@ -37,12 +37,12 @@ namespace App.Storage
 		{
 		}
 
-		public CodedException(ErrorCode flag) : base(cxs.tyl(flag))
+		public CodedException(ErrorCode flag) : base(ErrorMessages.DescribeCode(flag))
 		{
 			this.m_flag = flag;
 		}
 
-		public CodedException(ErrorCode flag, Exception innerException) : base(cxs.tyl(flag), innerException)
+		public CodedException(ErrorCode flag, Exception innerException) : base(ErrorMessages.DescribeCode(flag), innerException)
 		{
 			this.m_flag = flag;
 		}

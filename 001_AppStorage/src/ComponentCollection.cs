@@ -14,7 +14,7 @@ namespace App.Storage
         public Observable FindByName(string name)
         {
             Observable result = null;
-            IDictionary<string, Observable> dictionary = DictionaryAccessor.Get(this);
+            IDictionary<string, Observable> dictionary = Lookup;
             // The lookup dictionary may be null, for example while the collection is empty. In
             // that case, or when the name is absent, this returns null instead of throwing like
             // the indexer.
@@ -22,7 +22,7 @@ namespace App.Storage
             {
                 return null;
             }
-            if (DictionaryLookup.TryGet(DictionaryAccessor.Get(this), name, ref result))
+            if (Lookup.TryGetValue(name, out result))
             {
                 return result;
             }
@@ -31,7 +31,7 @@ namespace App.Storage
 
         protected override string GetKeyForItem(Observable item)
         {
-            return InstanceHolder431.Read(item);
+            return item.Name;
         }
     }
 }

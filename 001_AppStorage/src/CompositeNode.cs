@@ -18,10 +18,10 @@ namespace App.Storage
         /// </summary>
         public CompositeNode(Algorithm first, Algorithm second, Algorithm optional) {
             if (first == null) {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(58714), ResourceTables.GetIntAt(1452)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(58714), ResourceTables.GetIntAt(1452)));
             }
             if (second == null) {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(119893), ResourceTables.GetIntAt(2057)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(119893), ResourceTables.GetIntAt(2057)));
             }
             this.first = first;
             this.second = second;
@@ -30,14 +30,14 @@ namespace App.Storage
 
         public override Descriptor2 Build() {
             var elements = new Node2[] { this.first, this.second };
-            var collection = SingletonHolder2232.CreateCollection(elements);
+            var collection = new Collection(elements);
             var optionalElement = this.optional;
             // Appended only when present, so the descriptor never holds a null entry; without it
             // the collection has exactly the two required elements.
             if (optionalElement != null) {
-                SingletonHolder2252.Append(collection, new Node2[] { this.optional });
+                collection.AddRange(new Node2[] { optional });
             }
-            return SingletonHolder3892.ToDescriptor(collection);
+            return new Reader(collection);
         }
     }
 }

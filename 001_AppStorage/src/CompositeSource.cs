@@ -19,7 +19,7 @@ namespace App.Storage {
 			parts[3] = SecondPart;
 			parts[4] = FifthPart;
 			parts[5] = SixthPart;
-			return SingletonHolder0512.CreateSequence(parts);
+			return new Reader(new Collection(parts));
 		}
 	}
 }

@@ -83,38 +83,38 @@ namespace App.Storage
 
                 // Name comes first with no prefix, then path, domain and flags, each with its own
                 // separator and prefix.
-                var l = BuilderFactory.Create();
-                StringBuilderWriter.Append(l, this._name);
+                var l = new System.Text.StringBuilder();
+                l.Append(_name);
                 // Path is left out entirely when this check passes, unlike domain and flags, which
                 // are only left out when null.
-                if (!BoolConverter.Check(this._path))
+                if (!string.IsNullOrEmpty(_path))
                 {
-                    StringBuilderWriter.Append(l, StringResolver.Resolve(ConstantsHelper.Get(41968), ResourceTables.GetIntAt(1097)));
-                    StringBuilderWriter.Append(l, StringResolver.Resolve(ConstantsHelper.Get(41993), ResourceTables.GetIntAt(1098)));
-                    StringBuilderWriter.Append(l, this._path);
+                    l.Append(StringResolver.Resolve(ConstantsHelper.Get(41968), ResourceTables.GetIntAt(1097)));
+                    l.Append(StringResolver.Resolve(ConstantsHelper.Get(41993), ResourceTables.GetIntAt(1098)));
+                    l.Append(_path);
                 }
                 if (this._domain != null)
                 {
-                    StringBuilderWriter.Append(l, StringResolver.Resolve(ConstantsHelper.Get(41968), ResourceTables.GetIntAt(1097)));
-                    StringBuilderWriter.Append(l, StringResolver.Resolve(ConstantsHelper.Get(42000), ResourceTables.GetIntAt(1099)));
+                    l.Append(StringResolver.Resolve(ConstantsHelper.Get(41968), ResourceTables.GetIntAt(1097)));
+                    l.Append(StringResolver.Resolve(ConstantsHelper.Get(42000), ResourceTables.GetIntAt(1099)));
                     // An empty domain still writes its prefix, followed by fallback text instead
                     // of nothing.
-                    StringBuilderWriter.Append(l, LengthOf.Get(this._domain) != 0
-                        ? this._domain
+                    l.Append(_domain.Length != 0
+                        ? _domain
                         : StringResolver.Resolve(ConstantsHelper.Get(42043), ResourceTables.GetIntAt(1011)));
                 }
                 if (this._flags != null)
                 {
-                    StringBuilderWriter.Append(l, StringResolver.Resolve(ConstantsHelper.Get(41968), ResourceTables.GetIntAt(1097)));
-                    StringBuilderWriter.Append(l, StringResolver.Resolve(ConstantsHelper.Get(42049), ResourceTables.GetIntAt(1100)));
+                    l.Append(StringResolver.Resolve(ConstantsHelper.Get(41968), ResourceTables.GetIntAt(1097)));
+                    l.Append(StringResolver.Resolve(ConstantsHelper.Get(42049), ResourceTables.GetIntAt(1100)));
                     // An empty flags value is handled the same way: prefix plus fallback text.
-                    StringBuilderWriter.Append(l, LengthOf.Get(this._flags) != 0
-                        ? this._flags
+                    l.Append(_flags.Length != 0
+                        ? _flags
                         : StringResolver.Resolve(ConstantsHelper.Get(19686), ResourceTables.GetIntAt(821)));
                 }
 
                 // Cached here and reused until a setter changes a field.
-                _header = BuilderResult.GetText(l);
+                _header = l.ToString();
                 return _header;
             }
         }
@@ -135,7 +135,7 @@ namespace App.Storage
             // A null name throws; an empty name is accepted.
             if (name == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(32017), ResourceTables.GetIntAt(621)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(32017), ResourceTables.GetIntAt(621)));
             }
 
             _name = name;
@@ -145,7 +145,7 @@ namespace App.Storage
         {
             if (name == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(32017), ResourceTables.GetIntAt(621)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(32017), ResourceTables.GetIntAt(621)));
             }
 
             _name = name;
@@ -159,56 +159,56 @@ namespace App.Storage
         /// <returns>A string representation of this Cookie.</returns>
         public override string ToString()
         {
-            return CookieFormatter.Format(this);
+            return Header;
         }
 
         public static Cookie Parse(string header)
         {
             if (header == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(22237), ResourceTables.GetIntAt(1026)));
+                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(22237), ResourceTables.GetIntAt(1026)));
             }
             // Empty input throws a different exception type from null input.
-            if (LengthOf.Get(header) == 0)
+            if (header.Length == 0)
             {
-                throw InstanceHolder036.Create(StringResolver.Resolve(ConstantsHelper.Get(42103), ResourceTables.GetIntAt(1101)));
+                throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(42103), ResourceTables.GetIntAt(1101)));
             }
 
-            var cookie = CookieCreator.Create();
+            var cookie = new Cookie();
             // The first part is always taken as the name, even if it contains the key separator.
-            var parts = Splitter.Split(header, new char[] { (char)ResourceTables.GetIntAt(218) });
+            var parts = header.Split(new char[] { (char)ResourceTables.GetIntAt(218) });
 
             for (var index = 0; index < parts.Length; index++)
             {
-                var part = StringCharConverter.Convert(parts[index]);
+                var part = parts[index].Trim();
                 if (index == 0)
                 {
-                    CookieNameWriter.Write(cookie, part);
+                    cookie.Name = part;
                     continue;
                 }
 
                 // Every later part must split into exactly the expected number of pieces, or the
                 // whole parse fails.
-                var pair = Splitter.Split(part, new char[] { (char)ResourceTables.GetIntAt(33) });
+                var pair = part.Split(new char[] { (char)ResourceTables.GetIntAt(33) });
                 if (pair.Length != ResourceTables.GetIntAt(4))
                 {
-                    throw InstanceHolder036.Create(StringResolver.Resolve(ConstantsHelper.Get(42217), ResourceTables.GetIntAt(1102)));
+                    throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(42217), ResourceTables.GetIntAt(1102)));
                 }
 
-                var key = SingletonHolder492.Convert(pair[0]);
+                var key = pair[0].Trim();
                 // Only three keys are recognised; parts with any other key are skipped without
                 // error.
-                if (BooleanHelper.Matches(key, StringResolver.Resolve(ConstantsHelper.Get(30168), ResourceTables.GetIntAt(672))))
+                if (string.Equals(key, StringResolver.Resolve(ConstantsHelper.Get(30168), ResourceTables.GetIntAt(672))))
                 {
-                    FirstAttributeWriter.Write(cookie, pair[1]);
+                    cookie.Path = pair[1];
                 }
-                else if (BooleanHelper.Matches(key, StringResolver.Resolve(ConstantsHelper.Get(43843), ResourceTables.GetIntAt(1058))))
+                else if (string.Equals(key, StringResolver.Resolve(ConstantsHelper.Get(43843), ResourceTables.GetIntAt(1058))))
                 {
-                    SecondAttributeWriter.Write(cookie, pair[1]);
+                    cookie.Domain = pair[1];
                 }
-                else if (BooleanHelper.Matches(key, StringResolver.Resolve(ConstantsHelper.Get(42272), ResourceTables.GetIntAt(1103))))
+                else if (string.Equals(key, StringResolver.Resolve(ConstantsHelper.Get(42272), ResourceTables.GetIntAt(1103))))
                 {
-                    ThirdAttributeWriter.Write(cookie, pair[1]);
+                    cookie.Flags = pair[1];
                 }
             }
 

@@ -23,22 +23,22 @@ namespace App.Storage
 			// credential.
 			if (issuer == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(40065), ResourceTables.GetIntAt(1355)));
+				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(40065), ResourceTables.GetIntAt(1355)));
 			}
 			if (subject == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(58649), ResourceTables.GetIntAt(1448)));
+				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(58649), ResourceTables.GetIntAt(1448)));
 			}
 			if (domain == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(40773), ResourceTables.GetIntAt(1365)));
+				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(40773), ResourceTables.GetIntAt(1365)));
 			}
 			if (scope == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(58645), ResourceTables.GetIntAt(1449)));
+				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(58645), ResourceTables.GetIntAt(1449)));
 			}
 			this.IssuerKey = issuer;
-			this.Data = SingletonHolder0862.aaxu(data);
+			this.Data = data == null ? null : (byte[])data.Clone();
 			this.SubjectKey = subject;
 			this.DomainKey = domain;
 			this.ScopeKey = scope;
@@ -78,7 +78,7 @@ namespace App.Storage
 
 		public byte[] CloneData()
 		{
-			return SingletonHolder0862.aaxu(this.Data);
+			return Data == null ? null : (byte[])Data.Clone();
 		}
 
 		public override bool Equals(object obj)
@@ -93,7 +93,7 @@ namespace App.Storage
 			{
 				return false;
 			}
-			return SingletonHolder0872.aaxw(this, other);
+			return FieldsEqual(other);
 		}
 
 		/// <summary>
@@ -102,28 +102,28 @@ namespace App.Storage
 		/// </summary>
 		internal bool FieldsEqual(Credential other)
 		{
-			if (!ArrayEquality.rxb(this.IssuerKey, other.IssuerKey))
+			if (!object.Equals(IssuerKey, other.IssuerKey))
 			{
 				return false;
 			}
-			if (!ArrayEquality.rxb(this.SubjectKey, other.SubjectKey))
+			if (!object.Equals(SubjectKey, other.SubjectKey))
 			{
 				return false;
 			}
-			if (!ArrayEquality.rxb(this.DomainKey, other.DomainKey))
+			if (!object.Equals(DomainKey, other.DomainKey))
 			{
 				return false;
 			}
-			if (!ArrayEquality.rxb(this.ScopeKey, other.ScopeKey))
+			if (!object.Equals(ScopeKey, other.ScopeKey))
 			{
 				return false;
 			}
-			return SingletonHolder0882.aaxy(this.Data, other.Data);
+			return Data == other.Data || (Data != null && other.Data != null && System.Linq.Enumerable.SequenceEqual(Data, other.Data));
 		}
 
 		public override int GetHashCode()
 		{
-			return SingletonHolder005.wae(this.IssuerKey) ^ SingletonHolder005.wae(this.SubjectKey) ^ SingletonHolder005.wae(this.DomainKey) ^ SingletonHolder005.wae(this.ScopeKey) ^ SingletonHolder0892.aaya(this.Data);
+			return (IssuerKey == null ? 0 : IssuerKey.GetHashCode()) ^ (SubjectKey == null ? 0 : SubjectKey.GetHashCode()) ^ (DomainKey == null ? 0 : DomainKey.GetHashCode()) ^ (ScopeKey == null ? 0 : ScopeKey.GetHashCode()) ^ SingletonHolder0892.aaya(this.Data);
 		}
 
 		internal ByteSource2 IssuerKey;

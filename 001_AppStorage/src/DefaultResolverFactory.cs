@@ -7,7 +7,7 @@ namespace App.Storage
         /// </summary>
         public ISignable CreateResolver()
         {
-            return fei.ylq();
+            return new XmlStore();
         }
 
         ISignable IFactory.kdv()

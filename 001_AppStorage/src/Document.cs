@@ -107,7 +107,7 @@ namespace App.Storage
 		{
 			if (name == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
 			}
 			this.name = name;
 		}
@@ -115,11 +115,11 @@ namespace App.Storage
 		{
 			if (name == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
 			}
 			if (data == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(5518), ResourceTables.GetIntAt(498)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(5518), ResourceTables.GetIntAt(498)));
 			}
 			this.name = name;
 			// The array is kept as passed, not copied, so later changes by the caller show through
@@ -134,7 +134,7 @@ namespace App.Storage
 		{
 			if (other == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(17851), ResourceTables.GetIntAt(876)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(17851), ResourceTables.GetIntAt(876)));
 			}
 			this.title = other.title;
 			this.name = other.name;
@@ -156,7 +156,7 @@ namespace App.Storage
 		{
 			if (entry == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
 			}
 			this.entries.Add(entry);
 		}
@@ -164,7 +164,7 @@ namespace App.Storage
 		{
 			if (entry == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
 			}
 			// Only the first match is removed. An entry that is not attached is ignored.
 			this.entries.Remove(entry);
@@ -181,7 +181,7 @@ namespace App.Storage
 				while (enumerator.MoveNext())
 				{
 					Entry current = enumerator.Current;
-					SingletonHolder111.wii(current, this, args);
+					current.HandleNotification(this, args);
 				}
 			}
 			finally

@@ -23,7 +23,7 @@ namespace App.Storage
 
         public override void Execute()
         {
-            var loader = (LicenseLoader)ServiceLocator.txp(ServiceCache.Instance, TypeHandleHelper.oij(typeof(LicenseLoader).TypeHandle));
+            var loader = (LicenseLoader)ServiceCache.Instance.GetService(Type.GetTypeFromHandle(typeof(LicenseLoader).TypeHandle));
             // With no loader registered, nothing is written at all, not even an empty session
             // list.
             if (loader == null)
@@ -35,16 +35,16 @@ namespace App.Storage
             WriteSessions(sessions);
             // The list is stored even when it is empty, which happens when there are no sessions
             // or every session failed.
-            InstanceHolder349.vmi(InstanceHolder344.vly(this), StringResolver.tuz(ConstantsHelper.occ(29988), ResourceTables.GetIntAt(665)), sessions);
+            Host.AddPair(StringResolver.tuz(ConstantsHelper.occ(29988), ResourceTables.GetIntAt(665)), sessions);
         }
 
         private void WriteSessions(List<PropertyList> sessions)
         {
-            foreach (SessionState session in InstanceHolder412.vre(_loader))
+            foreach (SessionState session in _loader.EntryValues)
             {
                 // The element is created outside the try so that a session that throws part-way is
                 // dropped whole rather than stored half-written.
-                var element = InstanceHolder359.vnc();
+                var element = new PropertyList();
                 try
                 {
                     WriteSession(element, session);
@@ -54,7 +54,7 @@ namespace App.Storage
                 {
                     // A failure is reported and the loop moves on, so one bad session never stops
                     // the others.
-                    InstanceHolder386.vpe(this, ex);
+                    LogException(ex);
                 }
             }
         }
@@ -63,74 +63,74 @@ namespace App.Storage
         {
             // Sessions without a licence produce no properties; their empty element is still added
             // to the list by the caller.
-            if (InstanceHolder416.vrm(session) == null)
+            if (session.License == null)
                 return;
 
-            License3 license = InstanceHolder416.vrm(session);
+            License3 license = session.License;
 
-            InstanceHolder400.vqg(element, StringResolver.tuz(ConstantsHelper.occ(30031), ResourceTables.GetIntAt(666)), ActivationDateReader.tvj(license));
-            InstanceHolder347.vme(element, StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), CompanyNameReader.tvv(license));
+            element.AddValue(StringResolver.tuz(ConstantsHelper.occ(30031), ResourceTables.GetIntAt(666)), license.ActivationDate);
+            element.AddString(StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), license.CompanyName);
             // Edition is read here but written below as its own nested element.
-            PackageManifest edition = EditionReader.twd(license);
-            InstanceHolder400.vqg(element, StringResolver.tuz(ConstantsHelper.occ(30053), ResourceTables.GetIntAt(668)), LastValidatedReader.tvz(license));
-            InstanceHolder347.vme(element, StringResolver.tuz(ConstantsHelper.occ(7961), ResourceTables.GetIntAt(255)), UserNameReader.twp(license));
+            PackageManifest edition = license.ProductEdition;
+            element.AddValue(StringResolver.tuz(ConstantsHelper.occ(30053), ResourceTables.GetIntAt(668)), license.LastValidated);
+            element.AddString(StringResolver.tuz(ConstantsHelper.occ(7961), ResourceTables.GetIntAt(255)), license.UserName);
 
             if (license != null)
             {
-                var editionElement = InstanceHolder359.vnc();
-                InstanceHolder400.vqg(editionElement, StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)), InstanceHolder417.vro(edition));
-                InstanceHolder400.vqg(editionElement, StringResolver.tuz(ConstantsHelper.occ(30089), ResourceTables.GetIntAt(669)), InstanceHolder418.vrq(edition));
-                InstanceHolder400.vqg(editionElement, StringResolver.tuz(ConstantsHelper.occ(30103), ResourceTables.GetIntAt(670)), InstanceHolder419.vrs(edition));
-                InstanceHolder400.vqg(editionElement, StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), InstanceHolder420.vru(edition));
-                InstanceHolder349.vmi(element, StringResolver.tuz(ConstantsHelper.occ(30129), ResourceTables.GetIntAt(671)), editionElement);
+                var editionElement = new PropertyList();
+                editionElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)), edition.Name);
+                editionElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(30089), ResourceTables.GetIntAt(669)), edition.Publisher);
+                editionElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(30103), ResourceTables.GetIntAt(670)), edition.Vendor);
+                editionElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), edition.Channel);
+                element.AddPair(StringResolver.tuz(ConstantsHelper.occ(30129), ResourceTables.GetIntAt(671)), editionElement);
             }
 
-            PackageInfo restrictions = RestrictionsReader.twj(license);
+            PackageInfo restrictions = license.Restrictions;
             if (restrictions != null)
             {
-                var restrictionsElement = InstanceHolder359.vnc();
-                InstanceHolder400.vqg(restrictionsElement, StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), InstanceHolder421.vrw(restrictions));
-                InstanceHolder400.vqg(restrictionsElement, StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)), InstanceHolder422.vry(restrictions));
-                InstanceHolder400.vqg(restrictionsElement, StringResolver.tuz(ConstantsHelper.occ(30168), ResourceTables.GetIntAt(672)), InstanceHolder423.vsa(restrictions));
-                InstanceHolder349.vmi(element, StringResolver.tuz(ConstantsHelper.occ(30182), ResourceTables.GetIntAt(673)), restrictionsElement);
+                var restrictionsElement = new PropertyList();
+                restrictionsElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), restrictions.Summary);
+                restrictionsElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)), restrictions.Name);
+                restrictionsElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(30168), ResourceTables.GetIntAt(672)), restrictions.Homepage);
+                element.AddPair(StringResolver.tuz(ConstantsHelper.occ(30182), ResourceTables.GetIntAt(673)), restrictionsElement);
             }
 
             // Unlike documents and modules, this collection is used without a null check, so the
             // reader must return a collection; an empty one writes no limits property.
-            ICollection<Observable> limits = LicenseLimitsReader.twn(license);
+            ICollection<Observable> limits = license.Limits;
             if (limits.Count != 0)
             {
                 var limitElements = new List<PropertyList>();
                 foreach (Observable limit in limits)
                 {
-                    var limitElement = InstanceHolder359.vnc();
+                    var limitElement = new PropertyList();
                     // Each vsm call is matched by a vta call in the finally block, so the pairing
                     // holds even when writing the element throws.
-                    InstanceHolder429.vsm(this, InstanceHolder428.vsk(limit));
+                    ApplyResolvers(limit.Listeners);
                     try
                     {
-                        InstanceHolder400.vqg(limitElement, StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), InstanceHolder430.vso(limit));
-                        InstanceHolder349.vmi(limitElement, StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)), InstanceHolder431.vsq(limit));
-                        InstanceHolder400.vqg(limitElement, StringResolver.tuz(ConstantsHelper.occ(30031), ResourceTables.GetIntAt(666)), InstanceHolder432.vss(limit));
+                        limitElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), limit.Label);
+                        limitElement.AddPair(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)), limit.Name);
+                        limitElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(30031), ResourceTables.GetIntAt(666)), limit.Timestamp);
                         // Records are looked up by the same name that was just written. Limits and
                         // documents share one option flag, and modules use another.
-                        if (InstanceHolder433.vsu(_options))
-                            WriteRecords(limitElement, InstanceHolder431.vsq(limit), InstanceHolder434.vsw(session));
+                        if (_options.Verbose)
+                            WriteRecords(limitElement, limit.Name, session.Limits);
                         // Added only after every property is written; if anything throws, the
                         // exception reaches WriteSessions and the whole session is dropped.
                         limitElements.Add(limitElement);
                     }
                     finally
                     {
-                        InstanceHolder436.vta(this, InstanceHolder428.vsk(limit));
+                        ReleaseResolvers(limit.Listeners);
                     }
                 }
 
                 if (limitElements.Count != 0)
-                    InstanceHolder349.vmi(element, StringResolver.tuz(ConstantsHelper.occ(30220), ResourceTables.GetIntAt(674)), limitElements);
+                    element.AddPair(StringResolver.tuz(ConstantsHelper.occ(30220), ResourceTables.GetIntAt(674)), limitElements);
             }
 
-            ICollection<Document> documents = ElementLookup.tvr(license);
+            ICollection<Document> documents = license.Features;
             if (documents != null)
             {
                 if (documents.Count != 0)
@@ -138,19 +138,19 @@ namespace App.Storage
                     var documentElements = new List<PropertyList>();
                     foreach (Document document in documents)
                     {
-                        var documentElement = InstanceHolder359.vnc();
-                        InstanceHolder429.vsm(this, InstanceHolder440.vti(document));
+                        var documentElement = new PropertyList();
+                        ApplyResolvers(document.Entries);
                         try
                         {
-                            InstanceHolder400.vqg(documentElement, StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), InstanceHolder441.vtk(document));
-                            InstanceHolder349.vmi(documentElement, StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)), InstanceHolder442.vtm(document));
-                            InstanceHolder400.vqg(documentElement, StringResolver.tuz(ConstantsHelper.occ(30031), ResourceTables.GetIntAt(666)), InstanceHolder443.vto(document));
-                            if (InstanceHolder433.vsu(_options))
-                                WriteRecords(documentElement, InstanceHolder442.vtm(document), InstanceHolder444.vtq(session));
+                            documentElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), document.Title);
+                            documentElement.AddPair(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)), document.Name);
+                            documentElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(30031), ResourceTables.GetIntAt(666)), document.Timestamp);
+                            if (_options.Verbose)
+                                WriteRecords(documentElement, document.Name, session.Features);
                         }
                         finally
                         {
-                            InstanceHolder436.vta(this, InstanceHolder440.vti(document));
+                            ReleaseResolvers(document.Entries);
                         }
                         // Runs after the release in finally. Because an exception skips it, only
                         // fully written documents are added.
@@ -158,11 +158,11 @@ namespace App.Storage
                     }
 
                     if (documentElements.Count != 0)
-                        InstanceHolder349.vmi(element, StringResolver.tuz(ConstantsHelper.occ(30251), ResourceTables.GetIntAt(675)), documentElements);
+                        element.AddPair(StringResolver.tuz(ConstantsHelper.occ(30251), ResourceTables.GetIntAt(675)), documentElements);
                 }
             }
 
-            ICollection<Folder> modules = LicenseModulesReader.tvt(license);
+            ICollection<Folder> modules = license.Modules;
             // Modules are the last section, so returning here only skips the modules property.
             if (modules == null)
                 return;
@@ -172,27 +172,27 @@ namespace App.Storage
             var moduleElements = new List<PropertyList>();
             foreach (Folder module in modules)
             {
-                var moduleElement = InstanceHolder359.vnc();
-                InstanceHolder429.vsm(this, InstanceHolder448.vty(module));
+                var moduleElement = new PropertyList();
+                ApplyResolvers(module.Entries);
                 try
                 {
-                    InstanceHolder400.vqg(moduleElement, StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), InstanceHolder449.vua(module));
-                    InstanceHolder349.vmi(moduleElement, StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)), InstanceHolder450.vuc(module));
+                    moduleElement.AddValue(StringResolver.tuz(ConstantsHelper.occ(30060), ResourceTables.GetIntAt(667)), module.Title);
+                    moduleElement.AddPair(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)), module.Name);
                     // The value comes from vue, passed through vug with a resource integer, not
                     // the module's raw data.
-                    InstanceHolder349.vmi(moduleElement, StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)), InstanceHolder452.vug(InstanceHolder451.vue(module), ResourceTables.GetIntAt(39)));
-                    if (InstanceHolder453.vui(_options))
-                        WriteRecords(moduleElement, InstanceHolder450.vuc(module), InstanceHolder454.vuk(session));
+                    moduleElement.AddPair(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)), DataHelpers.Truncate(module.Key, ResourceTables.GetIntAt(39)));
+                    if (_options.Recursive)
+                        WriteRecords(moduleElement, module.Name, session.Modules);
                     moduleElements.Add(moduleElement);
                 }
                 finally
                 {
-                    InstanceHolder436.vta(this, InstanceHolder448.vty(module));
+                    ReleaseResolvers(module.Entries);
                 }
             }
 
             if (moduleElements.Count != 0)
-                InstanceHolder349.vmi(element, StringResolver.tuz(ConstantsHelper.occ(30258), ResourceTables.GetIntAt(676)), moduleElements);
+                element.AddPair(StringResolver.tuz(ConstantsHelper.occ(30258), ResourceTables.GetIntAt(676)), moduleElements);
         }
 
         private void WriteRecords(PropertyList element, string name, IDictionary<KeyPair, TimedRecord> records)
@@ -202,9 +202,9 @@ namespace App.Storage
                 return;
 
             // The filter list starts empty and is filled only when the options supply one.
-            var filter = ListPool.rcm();
-            if (InstanceHolder424.vsc(_options) != null)
-                ListAppender2.rlx(filter, InstanceHolder424.vsc(_options));
+            var filter = new List<string>();
+            if (_options.Filters != null)
+                filter.AddRange(_options.Filters);
 
             var recordElements = new List<PropertyList>();
             // Record order follows the dictionary's enumeration order, which IDictionary does not
@@ -214,26 +214,26 @@ namespace App.Storage
                 KeyPair key = pair.Key;
                 // Entries for which the matcher returns true against this element's name are
                 // skipped.
-                if (NameMatcher.rnb(key.First, name))
+                if (string.Equals(key.First, name))
                     continue;
 
                 // An empty filter lets every remaining entry through; otherwise only entries whose
                 // second key is in the filter are kept.
-                if (PropertyCounter.shs(filter) != 0)
+                if (filter.Count != 0)
                 {
                     if (!filter.Contains(key.Second))
                         continue;
                 }
 
                 TimedRecord record = pair.Value;
-                var recordElement = InstanceHolder359.vnc();
+                var recordElement = new PropertyList();
                 WriteRecord(recordElement, record);
                 recordElements.Add(recordElement);
             }
 
             // No records property is written when every entry was filtered out.
             if (recordElements.Count != 0)
-                InstanceHolder349.vmi(element, StringResolver.tuz(ConstantsHelper.occ(30303), ResourceTables.GetIntAt(677)), recordElements);
+                element.AddPair(StringResolver.tuz(ConstantsHelper.occ(30303), ResourceTables.GetIntAt(677)), recordElements);
         }
 
         /// <summary>
@@ -241,11 +241,11 @@ namespace App.Storage
         /// </summary>
         private void WriteRecord(PropertyList element, TimedRecord record)
         {
-            InstanceHolder349.vmi(element, StringResolver.tuz(ConstantsHelper.occ(30309), ResourceTables.GetIntAt(678)), InstanceHolder461.vuy(record));
-            InstanceHolder349.vmi(element, StringResolver.tuz(ConstantsHelper.occ(30326), ResourceTables.GetIntAt(679)), InstanceHolder462.vva(record));
-            InstanceHolder400.vqg(element, StringResolver.tuz(ConstantsHelper.occ(30352), ResourceTables.GetIntAt(680)), InstanceHolder463.vvc(record));
-            InstanceHolder349.vmi(element, StringResolver.tuz(ConstantsHelper.occ(30385), ResourceTables.GetIntAt(681)), InstanceHolder464.vve(record));
-            InstanceHolder400.vqg(element, StringResolver.tuz(ConstantsHelper.occ(30419), ResourceTables.GetIntAt(682)), InstanceHolder465.vvg(record));
+            element.AddPair(StringResolver.tuz(ConstantsHelper.occ(30309), ResourceTables.GetIntAt(678)), record.First);
+            element.AddPair(StringResolver.tuz(ConstantsHelper.occ(30326), ResourceTables.GetIntAt(679)), record.Second);
+            element.AddValue(StringResolver.tuz(ConstantsHelper.occ(30352), ResourceTables.GetIntAt(680)), record.Count);
+            element.AddPair(StringResolver.tuz(ConstantsHelper.occ(30385), ResourceTables.GetIntAt(681)), record.FirstUsed);
+            element.AddValue(StringResolver.tuz(ConstantsHelper.occ(30419), ResourceTables.GetIntAt(682)), record.LastUsed);
         }
 
         /// <summary>
@@ -259,7 +259,7 @@ namespace App.Storage
                 if (resolver == null)
                     continue;
 
-                InstanceHolder468.vvm(resolver);
+                resolver.Activate();
             }
         }
 
@@ -275,7 +275,7 @@ namespace App.Storage
                 if (resolver == null)
                     continue;
 
-                InstanceHolder469.vvo(resolver);
+                resolver.Deactivate();
             }
         }
     }

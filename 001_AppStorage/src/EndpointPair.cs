@@ -10,11 +10,11 @@ namespace App.Storage {
         public EndpointPair(SourceStream exponents, SourceStream values) {
             // Both parts are checked before either field is assigned, so a rejected input leaves
             // no partly built pair.
-            if (SingletonHolder192.woo(exponents)) {
-                throw SingletonHolder226.wre(StringResolver.tuz(ConstantsHelper.occ(38901), ResourceTables.GetIntAt(1083)), StringResolver.tuz(ConstantsHelper.occ(59445), ResourceTables.GetIntAt(1390)));
+            if (exponents.IsPrivate) {
+                throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(38901), ResourceTables.GetIntAt(1083)), StringResolver.tuz(ConstantsHelper.occ(59445), ResourceTables.GetIntAt(1390)));
             }
-            if (!SingletonHolder192.woo(values)) {
-                throw SingletonHolder226.wre(StringResolver.tuz(ConstantsHelper.occ(59499), ResourceTables.GetIntAt(1391)), StringResolver.tuz(ConstantsHelper.occ(59556), ResourceTables.GetIntAt(1392)));
+            if (!values.IsPrivate) {
+                throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59499), ResourceTables.GetIntAt(1391)), StringResolver.tuz(ConstantsHelper.occ(59556), ResourceTables.GetIntAt(1392)));
             }
             primary = exponents;
             secondary = values;

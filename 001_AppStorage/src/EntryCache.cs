@@ -42,9 +42,9 @@ namespace App.Storage
                 {
                     return;
                 }
-                SessionState state = SingletonHolder024.wbq();
+                SessionState state = new SessionState();
                 this.states.Add(key, state);
-                SingletonHolder026.wbu(state, item);
+                state.License = item;
             }
         }
 
@@ -61,9 +61,9 @@ namespace App.Storage
                 {
                     return;
                 }
-                SessionState state = SingletonHolder024.wbq();
+                SessionState state = new SessionState();
                 this.states.Add(key, state);
-                SingletonHolder027.wbw(state, error);
+                state.Error = error;
             }
         }
 
@@ -110,12 +110,12 @@ namespace App.Storage
                 TimedRecord record = default(TimedRecord);
                 // A record is created and stored only when the pair is not found. wcm then runs on
                 // whichever record is in hand, found or new.
-                if (!SingletonHolder032.wcg(InstanceHolder454.vuk(state), pair, ref record))
+                if (!state.Modules.TryGetValue(pair, out record))
                 {
-                    record = SingletonHolder034.wck(pair.First, pair.Second);
-                    SingletonHolder033.wci(InstanceHolder454.vuk(state), pair, record);
+                    record = new TimedRecord(pair.First, pair.Second);
+                    state.Modules[pair] = record;
                 }
-                SingletonHolder035.wcm(record);
+                record.Touch();
             }
         }
 
@@ -130,12 +130,12 @@ namespace App.Storage
                 }
                 KeyPair pair = new KeyPair(first, second);
                 TimedRecord record = default(TimedRecord);
-                if (!SingletonHolder032.wcg(InstanceHolder444.vtq(state), pair, ref record))
+                if (!state.Features.TryGetValue(pair, out record))
                 {
-                    record = SingletonHolder034.wck(pair.First, pair.Second);
-                    SingletonHolder033.wci(InstanceHolder444.vtq(state), pair, record);
+                    record = new TimedRecord(pair.First, pair.Second);
+                    state.Features[pair] = record;
                 }
-                SingletonHolder035.wcm(record);
+                record.Touch();
             }
         }
 
@@ -150,12 +150,12 @@ namespace App.Storage
                 }
                 KeyPair pair = new KeyPair(first, second);
                 TimedRecord record = default(TimedRecord);
-                if (!SingletonHolder032.wcg(InstanceHolder434.vsw(state), pair, ref record))
+                if (!state.Limits.TryGetValue(pair, out record))
                 {
-                    record = SingletonHolder034.wck(pair.First, pair.Second);
-                    SingletonHolder033.wci(InstanceHolder434.vsw(state), pair, record);
+                    record = new TimedRecord(pair.First, pair.Second);
+                    state.Limits[pair] = record;
                 }
-                SingletonHolder035.wcm(record);
+                record.Touch();
             }
         }
 
@@ -180,13 +180,13 @@ namespace App.Storage
         public string ComputeHash(string text)
         {
             // Text accepted by BoolConverter.oys yields an empty string, not a hash.
-            if (BoolConverter.oys(text))
+            if (string.IsNullOrEmpty(text))
             {
                 return string.Empty;
             }
-            Hash128Hasher hasher = SingletonHolder037.wcq(0);
-            SingletonHolder038.wcs(hasher, Encoder.qpu(EncodingSource.pcy(), text), 0, LengthOf.ont(text));
-            return InstanceHolder165.uyd(SingletonHolder039.wcu(hasher));
+            Hash128Hasher hasher = new Hash128Hasher(0);
+            hasher.ComputeHash(Encoding.UTF8.GetBytes(text), 0, text.Length);
+            return BitConverter.ToString(hasher.ToByteArray).Replace("-", string.Empty);
         }
 
         private object syncRoot;

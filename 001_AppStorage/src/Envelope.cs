@@ -19,17 +19,17 @@ namespace App.Storage
             string extension = null;
             // The two paths differ in naming: one builds the name from an extension produced while
             // reading, and the other uses a fixed name.
-            if (SingletonHolder192.woo(this.source))
+            if (source.IsPrivate)
             {
-                data = SingletonHolder193.woq(this, this.source, ref extension);
-                name = NameFormatter.oxc(extension, StringResolver.tuz(ConstantsHelper.occ(16761), ResourceTables.GetIntAt(848)));
+                data = ReadData(source, out extension);
+                name = string.Concat(extension, StringResolver.tuz(ConstantsHelper.occ(16761), ResourceTables.GetIntAt(848)));
             }
             else
             {
                 name = StringResolver.tuz(ConstantsHelper.occ(16788), ResourceTables.GetIntAt(849));
-                data = InstanceHolder194.vaj(InstanceHolder193.vah(this.source));
+                data = KeyInfoCodec.PublicKeyInfo(source).GetEncoded();
             }
-            return SingletonHolder194.wos(name, data);
+            return new Result(name, data);
         }
 
         /// <summary>
@@ -39,21 +39,21 @@ namespace App.Storage
         /// </summary>
         internal byte[] ReadData(SourceStream source, out string extension)
         {
-            Envelope2 envelope = InstanceHolder195.val(source);
-            Algorithm algorithm = SingletonHolder196.wow(SingletonHolder195.wou(envelope));
-            if (ArrayEquality.rxb(algorithm, yo.nkx))
+            Envelope2 envelope = KeyInfoCodec.PrivateKeyInfo(source);
+            Algorithm algorithm = envelope.Source.Algorithm;
+            if (object.Equals(algorithm, yo.nkx))
             {
                 extension = StringResolver.tuz(ConstantsHelper.occ(5492), ResourceTables.GetIntAt(497));
             }
-            else if (ArrayEquality.rxb(algorithm, FieldKeys2.CloseKey) || ArrayEquality.rxb(algorithm, wh.ndf))
+            else if (object.Equals(algorithm, FieldKeys2.CloseKey) || object.Equals(algorithm, wh.ndf))
             {
                 extension = StringResolver.tuz(ConstantsHelper.occ(16821), ResourceTables.GetIntAt(850));
             }
             else
             {
-                throw InstanceHolder036.uof(NameFormatter.oxc(StringResolver.tuz(ConstantsHelper.occ(16818), ResourceTables.GetIntAt(851)), anf.pdk(HashResolver.pea(source))));
+                throw new System.InvalidOperationException(string.Concat(StringResolver.tuz(ConstantsHelper.occ(16818), ResourceTables.GetIntAt(851)), source.GetType().FullName));
             }
-            return InstanceHolder197.vap(InstanceHolder196.van(envelope));
+            return envelope.Owner.GetEncoded();
         }
     }
 }

@@ -15,7 +15,7 @@ namespace App.Storage
             {
                 return (Envelope2)obj;
             }
-            return InstanceHolder11.Create(ReaderFactory.Create(obj));
+            return new Envelope2(obj as Reader ?? (Reader)Descriptor2.FromBytes((byte[])obj));
         }
         public Envelope2(Context inSerializedEvent, Descriptor2 outSerializedEvent)
             : this(inSerializedEvent, outSerializedEvent, null)
@@ -29,32 +29,32 @@ namespace App.Storage
         }
         internal Envelope2(Reader reader)
         {
-            IEnumerator objects = SingletonHolder2792.GetEnumerator(reader);
-            EnumeratorMoveHelper.MoveNext(objects);
+            IEnumerator objects = reader.GetEnumerator();
+            objects.MoveNext();
             // The first element is the version and must be zero; any other value is rejected as a
             // format error before anything else is read.
-            if (NumberConverter.ToInt32(SingletonHolder0542.GetValue((NameToken)EnumeratorHelper.GetCurrent(objects))) != 0)
+            if (NumberConverter.ToInt32(((NameToken)objects.Current).Value) != 0)
             {
-                throw InstanceHolder036.CreateException(MessageResource.InvalidScriptSerializeSettingFormat);
+                throw new System.InvalidOperationException(MessageResource.InvalidScriptSerializeSettingFormat);
             }
-            EnumeratorMoveHelper.MoveNext(objects);
-            this.inSerializedEvent = SingletonHolder4762.GetContext(EnumeratorHelper.GetCurrent(objects));
+            objects.MoveNext();
+            this.inSerializedEvent = Context.FromObject(objects.Current);
             // An IOException while reading the descriptor is reported as the same format error as
             // a bad version.
             try
             {
-                EnumeratorMoveHelper.MoveNext(objects);
-                Header header = (Header)EnumeratorHelper.GetCurrent(objects);
-                this.outSerializedEvent = InstanceHolder180.GetDescriptor(HeaderConverter.GetObject(header));
+                objects.MoveNext();
+                Header header = (Header)objects.Current;
+                this.outSerializedEvent = Descriptor2.FromBytes(header.Octets);
             }
             catch (System.IO.IOException)
             {
-                throw InstanceHolder036.CreateException(MessageResource.InvalidScriptSerializeSettingFormat);
+                throw new System.InvalidOperationException(MessageResource.InvalidScriptSerializeSettingFormat);
             }
             // With no fourth element, settings stay null.
-            if (EnumeratorMoveHelper.MoveNext(objects))
+            if (objects.MoveNext())
             {
-                this.inOutSerializedEvent = SingletonHolder3102.GetSettings((ReaderBase)EnumeratorHelper.GetCurrent(objects), false);
+                this.inOutSerializedEvent = ((ReaderBase)objects.Current).mvj as Settings ?? new Settings(new Collection(new Node2[] { ((ReaderBase)objects.Current).mvj }));
             }
         }
 
@@ -77,17 +77,17 @@ namespace App.Storage
         {
             Node2[] children = new Node2[3];
             // Version zero, as the reading constructor requires.
-            children[0] = SingletonHolder4652.CreateNumber(0);
+            children[0] = new NameToken(new EntityName(0));
             children[1] = this.inSerializedEvent;
-            children[2] = InstanceHolder12.CreateCopy(this.outSerializedEvent);
-            Collection collection = SingletonHolder2232.CreateCollection(children);
+            children[2] = new Header(outSerializedEvent.GetEncoded());
+            Collection collection = new Collection(children);
             // Settings go out as a fourth element, tagged 0, only when present, matching the
             // optional fourth element the reader accepts.
             if (this.inOutSerializedEvent != null)
             {
-                SingletonHolder2252.AddRange(collection, new Node2[] { SingletonHolder2992.CreateTagged(false, 0, this.inOutSerializedEvent) });
+                collection.AddRange(new Node2[] { new ChunkReader(false, 0, inOutSerializedEvent) });
             }
-            return SingletonHolder3892.CreateDescriptor(collection);
+            return new Reader(collection);
         }
     }
 }

@@ -43,29 +43,29 @@ namespace App.Storage
         /// </summary>
         static FieldKeys2()
         {
-            ConnectKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115520), ResourceTables.GetIntAt(2025)));
-            DisconnectKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(116274), ResourceTables.GetIntAt(2038)));
-            OpenKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(116159), ResourceTables.GetIntAt(2035)));
-            CloseKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(116003), ResourceTables.GetIntAt(2033)));
-            SaveKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(116052), ResourceTables.GetIntAt(1438)));
-            LoadKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(116374), ResourceTables.GetIntAt(2040)));
-            ResetKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(116176), ResourceTables.GetIntAt(2036)));
-            ClearKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(116227), ResourceTables.GetIntAt(2037)));
-            StartKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115952), ResourceTables.GetIntAt(657)));
-            StopKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115862), ResourceTables.GetIntAt(2031)));
-            PauseKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(116108), ResourceTables.GetIntAt(2034)));
-            NextKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115764), ResourceTables.GetIntAt(2029)));
-            PreviousKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(116327), ResourceTables.GetIntAt(2039)));
-            FirstKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115905), ResourceTables.GetIntAt(2032)));
-            NameValueKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115627), ResourceTables.GetIntAt(2026)));
-            NameKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115717), ResourceTables.GetIntAt(2028)));
-            TypeKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115674), ResourceTables.GetIntAt(2027)));
-            IdKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115815), ResourceTables.GetIntAt(2030)));
-            DataValueKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115576), ResourceTables.GetIntAt(1632)));
+            ConnectKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115520), ResourceTables.GetIntAt(2025)));
+            DisconnectKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(116274), ResourceTables.GetIntAt(2038)));
+            OpenKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(116159), ResourceTables.GetIntAt(2035)));
+            CloseKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(116003), ResourceTables.GetIntAt(2033)));
+            SaveKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(116052), ResourceTables.GetIntAt(1438)));
+            LoadKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(116374), ResourceTables.GetIntAt(2040)));
+            ResetKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(116176), ResourceTables.GetIntAt(2036)));
+            ClearKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(116227), ResourceTables.GetIntAt(2037)));
+            StartKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115952), ResourceTables.GetIntAt(657)));
+            StopKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115862), ResourceTables.GetIntAt(2031)));
+            PauseKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(116108), ResourceTables.GetIntAt(2034)));
+            NextKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115764), ResourceTables.GetIntAt(2029)));
+            PreviousKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(116327), ResourceTables.GetIntAt(2039)));
+            FirstKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115905), ResourceTables.GetIntAt(2032)));
+            NameValueKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115627), ResourceTables.GetIntAt(2026)));
+            NameKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115717), ResourceTables.GetIntAt(2028)));
+            TypeKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115674), ResourceTables.GetIntAt(2027)));
+            IdKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115815), ResourceTables.GetIntAt(2030)));
+            DataValueKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115576), ResourceTables.GetIntAt(1632)));
             // Built from the same arguments as IdKey.
-            LabelKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115815), ResourceTables.GetIntAt(2030)));
+            LabelKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115815), ResourceTables.GetIntAt(2030)));
             // Built from the same arguments as DataValueKey.
-            DescriptionKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115576), ResourceTables.GetIntAt(1632)));
+            DescriptionKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115576), ResourceTables.GetIntAt(1632)));
         }
     }
 }

@@ -19,18 +19,18 @@ namespace App.Storage
             {
                 return items;
             }
-            return fej.yls(items, type);
+            return new FilteredSequence(items, type);
         }
 
         internal FilteredSequence(IEnumerable items, Type type)
         {
             if (items == null)
             {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(29988), ResourceTables.GetIntAt(665)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(29988), ResourceTables.GetIntAt(665)));
             }
             source = items;
             // The descriptor is built once here and reused for every item tested.
-            descriptor = fem.yly(fel.ylw(fek.ylu(type)));
+            descriptor = fem.yly(type.Assembly.GetName());
         }
 
         public IEnumerator<License3> GetEnumerator()
@@ -39,7 +39,7 @@ namespace App.Storage
             foreach (License3 item in source)
             {
                 // Items with no entry list or an empty one are kept untested.
-                if (LicenseKeysReader.tvf(item) == null || evy.xuw(LicenseKeysReader.tvf(item)) == 0 || !fet.ymm(this, item))
+                if (item.Keys == null || item.Keys.Count == 0 || !Matches(item))
                 {
                     yield return item;
                 }
@@ -48,7 +48,7 @@ namespace App.Storage
 
         IEnumerator IEnumerable.GetEnumerator()
         {
-            return feo.ymc(this);
+            return GetEnumerator();
         }
 
         /// <summary>
@@ -60,34 +60,34 @@ namespace App.Storage
             VersionSpec version = default(VersionSpec);
             if (assignment == null)
             {
-                throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(22110), ResourceTables.GetIntAt(1021)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(22110), ResourceTables.GetIntAt(1021)));
             }
-            IEnumerator<string> keys = SingletonHolder273.wuu(LicenseKeysReader.tvf(assignment));
+            IEnumerator<string> keys = assignment.Keys.GetEnumerator();
             try
             {
-                while (EnumeratorMoveHelper.qau(keys))
+                while (keys.MoveNext())
                 {
-                    Cookie entry = SingletonHolder237.wsa(SingletonHolder274.wuw(keys));
-                    if (!SingletonHolder347.xam(exx.xyu(descriptor), exx.xyu(entry), (StringComparison)ResourceTables.GetIntAt(13)))
+                    Cookie entry = Cookie.Parse(keys.Current);
+                    if (!string.Equals(descriptor.Name, entry.Name, (StringComparison)ResourceTables.GetIntAt(13)))
                     {
-                        if (!ezv.ycq(exx.xyu(entry)) || !fep.yme(ezw.ycs(exx.xyu(entry)), exx.xyu(descriptor)))
+                        if (!(entry.Name.IndexOfAny(new[] { '*', '?' }) >= 0) || !new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(entry.Name).Replace("\\*", ".*").Replace("\\?", ".") + "$", System.Text.RegularExpressions.RegexOptions.IgnoreCase).IsMatch(descriptor.Name))
                         {
                             continue;
                         }
                     }
                     // A null part in the entry accepts anything.
-                    if (exw.xys(entry) != null)
+                    if (entry.Domain != null)
                     {
-                        if (exw.xys(descriptor) == null || !eym.xzy(exw.xys(entry), exw.xys(descriptor), (StringComparison)ResourceTables.GetIntAt(13)))
+                        if (descriptor.Domain == null || !string.Equals(entry.Domain, descriptor.Domain, (StringComparison)ResourceTables.GetIntAt(13)))
                         {
                             continue;
                         }
                     }
-                    if (exu.xyo(entry) != null)
+                    if (entry.Path != null)
                     {
                         // The entry's text must convert to a version compatible with the
                         // descriptor's.
-                        if (exu.xyo(descriptor) == null || !feq.ymg(exu.xyo(entry), ref version) || !fer.ymi(version, exu.xyo(descriptor)))
+                        if (descriptor.Path == null || !VersionSpec.TryParse(entry.Path, out version) || !version.MatchesVersion(descriptor.Path))
                         {
                             continue;
                         }
@@ -100,7 +100,7 @@ namespace App.Storage
                 // Runs on the early return too, so the enumerator is always released.
                 if (keys != null)
                 {
-                    DisposeHelper.pbw(keys);
+                    keys.Dispose();
                 }
             }
             return false;

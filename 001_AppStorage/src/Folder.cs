@@ -63,11 +63,11 @@ namespace App.Storage
 		{
 			if (name == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
+				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
 			}
 			if (key == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
+				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
 			}
 			this.name = name;
 			this.key = key;
@@ -79,7 +79,7 @@ namespace App.Storage
 		{
 			if (name == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
+				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
 			}
 			this.name = name;
 		}
@@ -90,7 +90,7 @@ namespace App.Storage
 		{
 			if (other == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(17851), ResourceTables.GetIntAt(876)));
+				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(17851), ResourceTables.GetIntAt(876)));
 			}
 			this.title = other.title;
 			this.name = other.name;
@@ -100,7 +100,7 @@ namespace App.Storage
 		{
 			if (entry == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
+				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
 			}
 			// The same entry may be added more than once and is then notified once per addition.
 			this.entries.Add(entry);
@@ -109,7 +109,7 @@ namespace App.Storage
 		{
 			if (entry == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
+				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
 			}
 			this.entries.Remove(entry);
 		}
@@ -124,7 +124,7 @@ namespace App.Storage
 				while (enumerator.MoveNext())
 				{
 					Entry current = enumerator.Current;
-					SingletonHolder111.wii(current, this, args);
+					current.HandleNotification(this, args);
 				}
 			}
 			finally

@@ -17,7 +17,7 @@ namespace App.Storage
         /// </summary>
         static HostProbe()
         {
-            HostProbeStarter.Run();
+            HostProbe.Probe();
         }
 
         public static bool HasFlagOne
@@ -69,23 +69,23 @@ namespace App.Storage
         {
             get
             {
-                if (!Flags.IsSet())
+                if (!HostProbe.AnyFlagSet)
                 {
                     return string.Empty;
                 }
-                if (HostFlagReaderA.Read())
+                if (HostProbe.HasFlagOne)
                 {
                     return StringResolver.Resolve(ConstantsHelper.Lookup(36267), ResourceTables.GetIntAt(1233));
                 }
-                if (HostFlagReaderB.Read())
+                if (HostProbe.HasFlagFour)
                 {
                     return StringResolver.Resolve(ConstantsHelper.Lookup(36276), ResourceTables.GetIntAt(1234));
                 }
-                if (HostFlagReaderC.Read())
+                if (HostProbe.HasFlagSix)
                 {
                     return StringResolver.Resolve(ConstantsHelper.Lookup(36290), ResourceTables.GetIntAt(1235));
                 }
-                if (HostFlagReaderD.Read())
+                if (HostProbe.HasFlagThirteen)
                 {
                     return StringResolver.Resolve(ConstantsHelper.Lookup(36323), ResourceTables.GetIntAt(1236));
                 }
@@ -102,36 +102,36 @@ namespace App.Storage
         {
             try
             {
-                ManagementObjectSearcher searcher = WmiSearcherFactory.Create(StringResolver.Resolve(ConstantsHelper.Lookup(36352), ResourceTables.GetIntAt(1237)));
+                ManagementObjectSearcher searcher = new ManagementObjectSearcher(new SelectQuery(StringResolver.Resolve(ConstantsHelper.Lookup(36352), ResourceTables.GetIntAt(1237))));
                 try
                 {
-                    ManagementObjectCollection results = SingletonMarkerB.GetResults(searcher);
+                    ManagementObjectCollection results = searcher.Get();
                     ManagementObjectCollection.ManagementObjectEnumerator enumerator;
                     try
                     {
-                        enumerator = CollectionEnumeratorFactory.Create(results);
+                        enumerator = results.GetEnumerator();
                         try
                         {
                             // Each test breaks out after setting its bit, so this loop adds at
                             // most one bit. Items after the first match are never examined.
-                            while (EnumeratorMoveHelper2.MoveNext(enumerator))
+                            while (enumerator.MoveNext())
                             {
-                                ManagementBaseObject item = EnumeratorAccess.Current(enumerator);
+                                ManagementBaseObject item = enumerator.Current;
                                 // The normalized value is used only by the first two tests. The
                                 // third test reads a different property without normalizing it and
                                 // compares with a StringComparison taken from the table.
-                                string value = TextNormalizer.Normalize(BuilderResult.ToText(ObjectPropertyReader.Read(item, StringResolver.Resolve(ConstantsHelper.Lookup(31091), ResourceTables.GetIntAt(605)))));
-                                if (BooleanHelper.Matches(value, StringResolver.Resolve(ConstantsHelper.Lookup(36473), ResourceTables.GetIntAt(1238))))
+                                string value = Convert.ToString(item.GetPropertyValue(StringResolver.Resolve(ConstantsHelper.Lookup(31091), ResourceTables.GetIntAt(605)))).ToLowerInvariant();
+                                if (string.Equals(value, StringResolver.Resolve(ConstantsHelper.Lookup(36473), ResourceTables.GetIntAt(1238))))
                                 {
                                     flags |= 1;
                                     break;
                                 }
-                                if (TextComparer.Matches(value, StringResolver.Resolve(ConstantsHelper.Lookup(36537), ResourceTables.GetIntAt(1210))))
+                                if (value.Contains(StringResolver.Resolve(ConstantsHelper.Lookup(36537), ResourceTables.GetIntAt(1210))))
                                 {
                                     flags |= ResourceTables.GetIntAt(4);
                                     break;
                                 }
-                                if (SingletonHolder342.AreEqual(StringResolver.Resolve(ConstantsHelper.Lookup(36290), ResourceTables.GetIntAt(1235)), BuilderResult.ToText(ObjectPropertyReader.Read(item, StringResolver.Resolve(ConstantsHelper.Lookup(36554), ResourceTables.GetIntAt(1239)))), (StringComparison)ResourceTables.GetIntAt(13)))
+                                if (string.Equals(StringResolver.Resolve(ConstantsHelper.Lookup(36290), ResourceTables.GetIntAt(1235)), Convert.ToString(item.GetPropertyValue(StringResolver.Resolve(ConstantsHelper.Lookup(36554), ResourceTables.GetIntAt(1239)))), (StringComparison)ResourceTables.GetIntAt(13)))
                                 {
                                     flags |= ResourceTables.GetIntAt(6);
                                     break;
@@ -145,7 +145,7 @@ namespace App.Storage
                             // throws.
                             if (enumerator != null)
                             {
-                                DisposeHelper.Dispose(enumerator);
+                                enumerator.Dispose();
                             }
                         }
                     }
@@ -153,27 +153,27 @@ namespace App.Storage
                     {
                         if (results != null)
                         {
-                            DisposeHelper.Dispose(results);
+                            results.Dispose();
                         }
                     }
                     // The second query runs only when bit 1 is set. The bit it can add therefore
                     // never appears without bit 1.
                     if ((flags & 1) != 0)
                     {
-                        ManagementObjectSearcher secondSearcher = WmiSearcherFactory.Create(StringResolver.Resolve(ConstantsHelper.Lookup(36570), ResourceTables.GetIntAt(1240)));
+                        ManagementObjectSearcher secondSearcher = new ManagementObjectSearcher(new SelectQuery(StringResolver.Resolve(ConstantsHelper.Lookup(36570), ResourceTables.GetIntAt(1240))));
                         try
                         {
-                            ManagementObjectCollection secondResults = SingletonMarkerB.GetResults(secondSearcher);
+                            ManagementObjectCollection secondResults = secondSearcher.Get();
                             try
                             {
                                 // The same enumerator variable is reused for the second query. It
                                 // is only reassigned after the first one has been disposed.
-                                enumerator = CollectionEnumeratorFactory.Create(secondResults);
+                                enumerator = secondResults.GetEnumerator();
                                 try
                                 {
-                                    while (EnumeratorMoveHelper2.MoveNext(enumerator))
+                                    while (enumerator.MoveNext())
                                     {
-                                        if (TextComparer.Matches(BuilderResult.ToText(ObjectPropertyReader.Read(EnumeratorAccess.Current(enumerator), StringResolver.Resolve(ConstantsHelper.Lookup(31612), ResourceTables.GetIntAt(611)))), StringResolver.Resolve(ConstantsHelper.Lookup(36653), ResourceTables.GetIntAt(1241))))
+                                        if (Convert.ToString(enumerator.Current.GetPropertyValue(StringResolver.Resolve(ConstantsHelper.Lookup(31612), ResourceTables.GetIntAt(611)))).Contains(StringResolver.Resolve(ConstantsHelper.Lookup(36653), ResourceTables.GetIntAt(1241))))
                                         {
                                             flags |= ResourceTables.GetIntAt(5);
                                             break;
@@ -184,7 +184,7 @@ namespace App.Storage
                                 {
                                     if (enumerator != null)
                                     {
-                                        DisposeHelper.Dispose(enumerator);
+                                        enumerator.Dispose();
                                     }
                                 }
                             }
@@ -192,7 +192,7 @@ namespace App.Storage
                             {
                                 if (secondResults != null)
                                 {
-                                    DisposeHelper.Dispose(secondResults);
+                                    secondResults.Dispose();
                                 }
                             }
                         }
@@ -200,7 +200,7 @@ namespace App.Storage
                         {
                             if (secondSearcher != null)
                             {
-                                DisposeHelper.Dispose(secondSearcher);
+                                secondSearcher.Dispose();
                             }
                         }
                     }
@@ -209,7 +209,7 @@ namespace App.Storage
                 {
                     if (searcher != null)
                     {
-                        DisposeHelper.Dispose(searcher);
+                        searcher.Dispose();
                     }
                 }
             }
@@ -225,7 +225,7 @@ namespace App.Storage
         /// </summary>
         internal static int MapCode(int code)
         {
-            int state = FlagProvider.Get(119);
+            int state = ResourceTables.GetIntAt(119);
             while (true)
             {
                 switch ((state ^ ResourceTables.GetIntAt(340)) + 149)
@@ -263,12 +263,12 @@ namespace App.Storage
                             case 6:
                                 return (-ResourceTables.GetIntAt(1254) + ResourceTables.GetIntAt(1255)) >> ResourceTables.GetIntAt(79);
                         }
-                        state = FlagProvider.Get(123);
+                        state = ResourceTables.GetIntAt(123);
                         break;
                     case 3:
                         return -(~ResourceTables.GetIntAt(1260)) + ResourceTables.GetIntAt(1261);
                     default:
-                        state = FlagProvider.Get(119);
+                        state = ResourceTables.GetIntAt(119);
                         break;
                 }
             }

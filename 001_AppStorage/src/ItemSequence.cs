@@ -21,7 +21,7 @@ namespace App.Storage
     public ItemSequence(IEnumerable<ErrorInfo> items) : base((ErrorCode)ResourceTables.GetIntAt(182))
     {
       if (items == null)
-        throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(7980), ResourceTables.GetIntAt(260)));
+        throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(7980), ResourceTables.GetIntAt(260)));
 
       _items = items;
     }

@@ -72,61 +72,61 @@ namespace App.Storage
         /// </summary>
         static KeyTable()
         {
-            RootKey = SingletonHolder4692.Create(StringResolver.Resolve(ConstantsHelper.GetString(115380), ResourceTables.GetIntAt(2018)));
+            RootKey = new Algorithm(StringResolver.Resolve(ConstantsHelper.GetString(115380), ResourceTables.GetIntAt(2018)));
             // Branches from RootKey, so RootKey has to be assigned first.
-            CacheKey = SingletonHolder4692.Create(KeyPath.Branch(RootKey, StringResolver.Resolve(ConstantsHelper.GetString(88465), ResourceTables.GetIntAt(693))));
-            ModeKey = SingletonHolder4692.Create(KeyPath.Branch(RootKey, StringResolver.Resolve(ConstantsHelper.GetString(88484), ResourceTables.GetIntAt(1847))));
-            NameKey = SingletonHolder4692.Create(KeyPath.Branch(RootKey, StringResolver.Resolve(ConstantsHelper.GetString(88418), ResourceTables.GetIntAt(1844))));
-            PathKey = SingletonHolder4692.Create(KeyPath.Branch(RootKey, StringResolver.Resolve(ConstantsHelper.GetString(115477), ResourceTables.GetIntAt(2021))));
+            CacheKey = new Algorithm(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(88465), ResourceTables.GetIntAt(693))));
+            ModeKey = new Algorithm(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(88484), ResourceTables.GetIntAt(1847))));
+            NameKey = new Algorithm(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(88418), ResourceTables.GetIntAt(1844))));
+            PathKey = new Algorithm(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(115477), ResourceTables.GetIntAt(2021))));
 
-            SectionKey = SingletonHolder4692.Create(KeyPath.Branch(RootKey, StringResolver.Resolve(ConstantsHelper.GetString(67047), ResourceTables.GetIntAt(1761))));
+            SectionKey = new Algorithm(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(67047), ResourceTables.GetIntAt(1761))));
             // Uses the same segment arguments as SectionKey but branches from SectionKey. Its path
             // is SectionKey's segment repeated once under itself.
-            SubSectionKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(67047), ResourceTables.GetIntAt(1761))));
+            SubSectionKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(67047), ResourceTables.GetIntAt(1761))));
 
             // The keys from here to WidthKey all hang under SectionKey.
-            TitleKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(66970), ResourceTables.GetIntAt(514))));
-            TitleTextKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(67272), ResourceTables.GetIntAt(1770))));
+            TitleKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(66970), ResourceTables.GetIntAt(514))));
+            TitleTextKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(67272), ResourceTables.GetIntAt(1770))));
 
-            LabelKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(67265), ResourceTables.GetIntAt(1771))));
-            LabelTextKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(67294), ResourceTables.GetIntAt(1772))));
+            LabelKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(67265), ResourceTables.GetIntAt(1771))));
+            LabelTextKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(67294), ResourceTables.GetIntAt(1772))));
 
-            HeaderKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(66794), ResourceTables.GetIntAt(1754))));
-            HeaderTextKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(66787), ResourceTables.GetIntAt(1755))));
+            HeaderKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(66794), ResourceTables.GetIntAt(1754))));
+            HeaderTextKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(66787), ResourceTables.GetIntAt(1755))));
 
-            EntryKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(115496), ResourceTables.GetIntAt(1985))));
-            EntryNameKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(118584), ResourceTables.GetIntAt(1616))));
+            EntryKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(115496), ResourceTables.GetIntAt(1985))));
+            EntryNameKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(118584), ResourceTables.GetIntAt(1616))));
 
-            FooterKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(118622), ResourceTables.GetIntAt(1996))));
-            FooterTextKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(118608), ResourceTables.GetIntAt(1997))));
+            FooterKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(118622), ResourceTables.GetIntAt(1996))));
+            FooterTextKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(118608), ResourceTables.GetIntAt(1997))));
 
-            ValueKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(118676), ResourceTables.GetIntAt(1148))));
-            ValueTextKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(118702), ResourceTables.GetIntAt(2000))));
+            ValueKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(118676), ResourceTables.GetIntAt(1148))));
+            ValueTextKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(118702), ResourceTables.GetIntAt(2000))));
 
-            OptionKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(118578), ResourceTables.GetIntAt(1361))));
-            OptionTextKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(115490), ResourceTables.GetIntAt(2022))));
+            OptionKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(118578), ResourceTables.GetIntAt(1361))));
+            OptionTextKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(115490), ResourceTables.GetIntAt(2022))));
 
-            ColorKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(115508), ResourceTables.GetIntAt(2023))));
-            ColorTextKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(115534), ResourceTables.GetIntAt(2024))));
+            ColorKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(115508), ResourceTables.GetIntAt(2023))));
+            ColorTextKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(115534), ResourceTables.GetIntAt(2024))));
 
-            IconKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(115453), ResourceTables.GetIntAt(874))));
-            ToolTipKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(115447), ResourceTables.GetIntAt(1011))));
-            SizeKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(115465), ResourceTables.GetIntAt(2019))));
-            WidthKey = SingletonHolder4692.Create(KeyPath.Branch(SectionKey, StringResolver.Resolve(ConstantsHelper.GetString(115459), ResourceTables.GetIntAt(2020))));
+            IconKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(115453), ResourceTables.GetIntAt(874))));
+            ToolTipKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(115447), ResourceTables.GetIntAt(1011))));
+            SizeKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(115465), ResourceTables.GetIntAt(2019))));
+            WidthKey = new Algorithm(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(115459), ResourceTables.GetIntAt(2020))));
 
             // Uses the same segment arguments as TitleTextKey but branches from RootKey, so the
             // two keys sit at different levels. GroupKey must be set before the four keys that
             // follow.
-            GroupKey = SingletonHolder4692.Create(KeyPath.Branch(RootKey, StringResolver.Resolve(ConstantsHelper.GetString(67272), ResourceTables.GetIntAt(1770))));
+            GroupKey = new Algorithm(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(67272), ResourceTables.GetIntAt(1770))));
             // The segments under GroupKey reuse arguments from the Section branch. This one
             // matches SectionKey, and the next three match TitleKey, TitleTextKey and LabelKey.
-            GroupNameKey = SingletonHolder4692.Create(KeyPath.Branch(GroupKey, StringResolver.Resolve(ConstantsHelper.GetString(67047), ResourceTables.GetIntAt(1761))));
+            GroupNameKey = new Algorithm(GroupKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(67047), ResourceTables.GetIntAt(1761))));
 
-            SpanKey = SingletonHolder4692.Create(KeyPath.Branch(GroupKey, StringResolver.Resolve(ConstantsHelper.GetString(66970), ResourceTables.GetIntAt(514))));
+            SpanKey = new Algorithm(GroupKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(66970), ResourceTables.GetIntAt(514))));
 
-            SpanNameKey = SingletonHolder4692.Create(KeyPath.Branch(GroupKey, StringResolver.Resolve(ConstantsHelper.GetString(67272), ResourceTables.GetIntAt(1770))));
+            SpanNameKey = new Algorithm(GroupKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(67272), ResourceTables.GetIntAt(1770))));
 
-            ExtraKey = SingletonHolder4692.Create(KeyPath.Branch(GroupKey, StringResolver.Resolve(ConstantsHelper.GetString(67265), ResourceTables.GetIntAt(1771))));
+            ExtraKey = new Algorithm(GroupKey.Branch(StringResolver.Resolve(ConstantsHelper.GetString(67265), ResourceTables.GetIntAt(1771))));
         }
     }
 }

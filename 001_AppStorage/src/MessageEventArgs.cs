@@ -36,7 +36,7 @@ namespace App.Storage
 		{
 			if (message == null)
 			{
-				throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(4112), ResourceTables.GetIntAt(426)));
+				throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(4112), ResourceTables.GetIntAt(426)));
 			}
 			this.message = message;
 		}

@@ -35,7 +35,7 @@ namespace App.Storage
 		{
 			if (text == null)
 			{
-				throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(4944), ResourceTables.GetIntAt(477)));
+				throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(4944), ResourceTables.GetIntAt(477)));
 			}
 			this.text = text;
 		}

@@ -48,9 +48,9 @@ namespace App.Storage
             {
                 Observable self = this;
                 object[] args = new object[ResourceTables.GetIntAt(4)];
-                args[0] = InstanceHolder431.Read(this);
+                args[0] = Name;
                 args[1] = StringResolver.Resolve(ConstantsHelper.Lookup(47604), ResourceTables.GetIntAt(1187));
-                SingletonHolder345.Raise(self, args);
+                self.Notify(args);
                 return timestamp;
             }
             set
@@ -61,7 +61,7 @@ namespace App.Storage
 
         protected Observable()
         {
-            listeners = ListenerListFactory.Create();
+            listeners = new List<Entry>();
         }
 
         /// <summary>
@@ -71,17 +71,17 @@ namespace App.Storage
         /// </summary>
         public virtual CandidateSet Resolve(LicenseContext2 context, Type type, object instance)
         {
-            if (!InstanceHolder513.HasValue(ref timestamp))
+            if (!timestamp.HasValue)
             {
                 return (CandidateSet)0;
             }
-            ReportService service = (ReportService)ValueFallback.Resolve(context, TypeHandleHelper.ToType(typeof(ReportService).TypeHandle));
+            ReportService service = (ReportService)context.ResolveValue(Type.GetTypeFromHandle(typeof(ReportService).TypeHandle));
             string source = string.Empty;
             if (service != null)
             {
-                source = InstanceHolder345.Read(service);
+                source = service.StorePath;
             }
-            string path = Formatter.Format(source, InstanceHolder431.Read(this), InstanceHolder430.Read(this));
+            string path = string.Concat(source, Name, Label);
             // A null path becomes empty text, so Open is never called with null.
             if (path == null)
             {
@@ -89,18 +89,18 @@ namespace App.Storage
             }
             try
             {
-                EncryptedStore store = SingletonHolder418.Open(path);
-                if (SingletonHolder315.Read(context) != null && SingletonHolder419.Check(SingletonHolder315.Read(context)))
+                EncryptedStore store = new EncryptedStore(path);
+                if (context.ResolveValue(typeof(ReportService)) != null && (context.ResolveValue(typeof(ReportService)) is ReportService))
                 {
-                    ReportService current = (ReportService)ValueFallback.Resolve(context, TypeHandleHelper.ToType(typeof(ReportService).TypeHandle));
-                    if (current != null && InstanceHolder391.Check(current))
+                    ReportService current = (ReportService)context.ResolveValue(Type.GetTypeFromHandle(typeof(ReportService).TypeHandle));
+                    if (current != null && current.Revoked)
                     {
                         return (CandidateSet)ResourceTables.GetIntAt(4);
                     }
                 }
                 // Compares this object's timestamp against the one saved in the store. A positive
                 // check yields the same flagged value as the context check above.
-                if (DateOrderChecker.Check(InstanceHolder522.GetValue(ref timestamp), StoreTimestamp.Read(store)))
+                if (timestamp.Value < store.Modified)
                 {
                     return (CandidateSet)ResourceTables.GetIntAt(4);
                 }
@@ -126,18 +126,18 @@ namespace App.Storage
             // a null entry through these methods.
             if (listener == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Lookup(47637), ResourceTables.GetIntAt(1188)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Lookup(47637), ResourceTables.GetIntAt(1188)));
             }
-            ListenerListAdd.Apply(listeners, listener);
+            listeners.Add(listener);
         }
 
         public virtual void RemoveListener(Entry listener)
         {
             if (listener == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Lookup(47637), ResourceTables.GetIntAt(1188)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Lookup(47637), ResourceTables.GetIntAt(1188)));
             }
-            ListenerListRemove.Apply(listeners, listener);
+            listeners.Remove(listener);
         }
 
         /// <summary>
@@ -146,13 +146,13 @@ namespace App.Storage
         /// </summary>
         public virtual void Notify(params object[] args)
         {
-            List<Entry>.Enumerator enumerator = ListenerListEnumerator.Begin(listeners);
+            List<Entry>.Enumerator enumerator = listeners.GetEnumerator();
             try
             {
-                while (ListenerEnumeratorMove.Next(ref enumerator))
+                while (enumerator.MoveNext())
                 {
-                    Entry listener = ListenerEnumeratorCurrent.Get(ref enumerator);
-                    SingletonHolder111.Invoke(listener, this, args);
+                    Entry listener = enumerator.Current;
+                    listener.HandleNotification(this, args);
                 }
             }
             finally

@@ -83,12 +83,12 @@ namespace App.Storage
                     result = ResultFactory.Create(ResourceTables.GetIntAt(79));
                     break;
                 default:
-                    throw InstanceHolder036.CreateException(StringResolver.Resolve(ConstantsHelper.Lookup(36158), ResourceTables.GetIntAt(1232)));
+                    throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Lookup(36158), ResourceTables.GetIntAt(1232)));
             }
             // Only the newly built results reach these writes. Message and details come from the
             // observable that produced the candidates.
-            ResultMessageWriter.Write(result, InstanceHolder430.Read(observable));
-            ResultDetailsWriter.Write(result, InstanceHolder431.Read(observable));
+            result.Message = observable.Label;
+            result.Details = observable.Name;
             return result;
         }
 
@@ -97,7 +97,7 @@ namespace App.Storage
             // Code 0 is never the success code, so an error-wrapping result always reports not OK
             // from IsOk.
             OperationResult result = ResultFactory.Create(0);
-            ResultErrorWriter.Write(result, e);
+            result.Error = e;
             return result;
         }
 
@@ -108,14 +108,14 @@ namespace App.Storage
 
         public ErrorInfo BuildReport()
         {
-            string text = ResultMessageReader.Read(this);
+            string text = Message;
             // A missing message becomes empty text, so ErrorInfo never gets a null message.
             if (text == null)
             {
                 text = string.Empty;
             }
-            ErrorInfo info = ErrorInfoFactory.Create(text, ResultDescriptionReader.Read(this, null));
-            ErrorInfoDetailsWriter.Write(info, ResultDetailsReader.Read(this));
+            ErrorInfo info = new ErrorInfo(text, description ?? null);
+            info.Details = Details;
             return info;
         }
 
@@ -135,13 +135,13 @@ namespace App.Storage
         {
             if (e != null)
             {
-                return ResultExceptionFactory.Create(ResultReportReader.Read(this), e);
+                return new CodedException(BuildReport().Message, e);
             }
-            if (ResultErrorReader.Read(this) != null)
+            if (Error != null)
             {
-                return ResultExceptionFactory.Create(ResultReportReader.Read(this), ResultErrorReader.Read(this));
+                return new CodedException(BuildReport().Message, Error);
             }
-            return ResultExceptionFactory.Create(ResultReportReader.Read(this), e);
+            return new CodedException(BuildReport().Message, e);
         }
 
         /// <summary>

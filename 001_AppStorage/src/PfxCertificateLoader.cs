@@ -130,11 +130,11 @@ namespace App.Storage
         public RSACryptoServiceProvider AcquireRsaProvider(string keyContainer, string certPath, SecureString passphrase)
         {
             if (!String.IsNullOrEmpty(certPath))
-                return CspProxy.CreateFromPFX(certPath);
+                return PfxCertificateLoader.LoadFromPfx(certPath);
             if (String.IsNullOrEmpty(keyContainer))
                 throw new Exception("The CertificateProvider provides only certificates from a local PFX file and the Windows certificate store (including smart cards).");
             if (!keyContainer.StartsWith("\\\\.\\", StringComparison.OrdinalIgnoreCase))
-                return CspProxy.CreateFromStore(keyContainer);
+                return PfxCertificateLoader.LoadFromStore(keyContainer);
             if (passphrase == null)
                 throw new ArgumentException("Local certificate not found!");
             SelectCertificateFromCAPI(keyContainer, passphrase);

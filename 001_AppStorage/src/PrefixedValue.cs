@@ -10,7 +10,7 @@ namespace App.Storage {
 			Node2[] parts = new Node2[2];
 			parts[0] = header;
 			parts[1] = algorithm;
-			return SingletonHolder0512.CreateSequence(parts);
+			return new Reader(new Collection(parts));
 		}
 	}
 }

@@ -85,18 +85,12 @@ namespace App.Storage {
             protected override CacheEntryRecord CreateRule() {
                 // Three symbols in a fixed order. The first one is the same lookup as in
                 // BinaryDescriptor, so a change meant for both must be made in both.
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(72857), ResourceTables.GetIntAt(1798)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(72960), ResourceTables.GetIntAt(1799)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73099), ResourceTables.GetIntAt(1341)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(72857), ResourceTables.GetIntAt(1798)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(72960), ResourceTables.GetIntAt(1799)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73099), ResourceTables.GetIntAt(1341)), ResourceTables.GetIntAt(21)));
                 // The same sequence object is passed twice: once as the leading part and once
                 // inside Repeat with a separator symbol. Editing the sequence therefore changes
                 // both places at once. The last argument is identical in all fourteen descriptors,
                 // and every two-argument Symbol call passes the same second value.
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73202), ResourceTables.GetIntAt(1800)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73466), ResourceTables.GetIntAt(1801)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73202), ResourceTables.GetIntAt(1800)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73466), ResourceTables.GetIntAt(1801)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new TextDescriptor();
         }
@@ -106,14 +100,8 @@ namespace App.Storage {
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with TextDescriptor. Only
                 // the two later sequence symbols and the separator differ.
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(72857), ResourceTables.GetIntAt(1798)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73594), ResourceTables.GetIntAt(1802)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73725), ResourceTables.GetIntAt(1476)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(69732), ResourceTables.GetIntAt(1803)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73466), ResourceTables.GetIntAt(1801)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(72857), ResourceTables.GetIntAt(1798)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73594), ResourceTables.GetIntAt(1802)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73725), ResourceTables.GetIntAt(1476)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(69732), ResourceTables.GetIntAt(1803)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73466), ResourceTables.GetIntAt(1801)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new BinaryDescriptor();
         }
@@ -122,14 +110,8 @@ namespace App.Storage {
             }
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with IntSource.
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(69996), ResourceTables.GetIntAt(1804)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(70142), ResourceTables.GetIntAt(1805)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(70280), ResourceTables.GetIntAt(1806)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(70426), ResourceTables.GetIntAt(1807)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(70706), ResourceTables.GetIntAt(1084)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(69996), ResourceTables.GetIntAt(1804)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70142), ResourceTables.GetIntAt(1805)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70280), ResourceTables.GetIntAt(1806)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(70426), ResourceTables.GetIntAt(1807)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70706), ResourceTables.GetIntAt(1084)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new GuidDescriptor();
         }
@@ -139,14 +121,8 @@ namespace App.Storage {
             protected override CacheEntryRecord CreateRule() {
                 // Matches GuidDescriptor except for the last two sequence symbols and the
                 // separator.
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(69996), ResourceTables.GetIntAt(1804)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(70876), ResourceTables.GetIntAt(1808)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(71022), ResourceTables.GetIntAt(1809)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(71160), ResourceTables.GetIntAt(1133)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(70706), ResourceTables.GetIntAt(1084)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(69996), ResourceTables.GetIntAt(1804)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70876), ResourceTables.GetIntAt(1808)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(71022), ResourceTables.GetIntAt(1809)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(71160), ResourceTables.GetIntAt(1133)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70706), ResourceTables.GetIntAt(1084)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new IntSource();
         }
@@ -155,14 +131,8 @@ namespace App.Storage {
             }
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with TimeDescriptor.
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(71440), ResourceTables.GetIntAt(1810)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(71626), ResourceTables.GetIntAt(1811)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(92284), ResourceTables.GetIntAt(1812)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(92438), ResourceTables.GetIntAt(1813)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(92798), ResourceTables.GetIntAt(1814)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(71440), ResourceTables.GetIntAt(1810)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(71626), ResourceTables.GetIntAt(1811)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(92284), ResourceTables.GetIntAt(1812)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(92438), ResourceTables.GetIntAt(1813)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(92798), ResourceTables.GetIntAt(1814)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new DateDescriptor();
         }
@@ -170,14 +140,8 @@ namespace App.Storage {
             private TimeDescriptor() {
             }
             protected override CacheEntryRecord CreateRule() {
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(71440), ResourceTables.GetIntAt(1810)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(92944), ResourceTables.GetIntAt(1104)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(93130), ResourceTables.GetIntAt(1815)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(93308), ResourceTables.GetIntAt(1816)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(92798), ResourceTables.GetIntAt(1814)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(71440), ResourceTables.GetIntAt(1810)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(92944), ResourceTables.GetIntAt(1104)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(93130), ResourceTables.GetIntAt(1815)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(93308), ResourceTables.GetIntAt(1816)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(92798), ResourceTables.GetIntAt(1814)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new TimeDescriptor();
         }
@@ -186,14 +150,8 @@ namespace App.Storage {
             }
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with AmountDescriptor.
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(93636), ResourceTables.GetIntAt(1817)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(93830), ResourceTables.GetIntAt(1818)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(94016), ResourceTables.GetIntAt(1819)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(90114), ResourceTables.GetIntAt(1820)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(90522), ResourceTables.GetIntAt(1821)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(93636), ResourceTables.GetIntAt(1817)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(93830), ResourceTables.GetIntAt(1818)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(94016), ResourceTables.GetIntAt(1819)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(90114), ResourceTables.GetIntAt(1820)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(90522), ResourceTables.GetIntAt(1821)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new LengthDescriptor();
         }
@@ -201,14 +159,8 @@ namespace App.Storage {
             private AmountDescriptor() {
             }
             protected override CacheEntryRecord CreateRule() {
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(93636), ResourceTables.GetIntAt(1817)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(90708), ResourceTables.GetIntAt(1822)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(90902), ResourceTables.GetIntAt(1823)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(91088), ResourceTables.GetIntAt(1824)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(90522), ResourceTables.GetIntAt(1821)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(93636), ResourceTables.GetIntAt(1817)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(90708), ResourceTables.GetIntAt(1822)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(90902), ResourceTables.GetIntAt(1823)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(91088), ResourceTables.GetIntAt(1824)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(90522), ResourceTables.GetIntAt(1821)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new AmountDescriptor();
         }
@@ -217,14 +169,8 @@ namespace App.Storage {
             }
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with TagDescriptor.
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(91496), ResourceTables.GetIntAt(1825)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(91738), ResourceTables.GetIntAt(1826)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(91972), ResourceTables.GetIntAt(1827)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(96310), ResourceTables.GetIntAt(1828)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(96814), ResourceTables.GetIntAt(1829)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(91496), ResourceTables.GetIntAt(1825)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(91738), ResourceTables.GetIntAt(1826)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(91972), ResourceTables.GetIntAt(1827)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(96310), ResourceTables.GetIntAt(1828)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(96814), ResourceTables.GetIntAt(1829)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new NameDescriptor();
         }
@@ -232,14 +178,8 @@ namespace App.Storage {
             private TagDescriptor() {
             }
             protected override CacheEntryRecord CreateRule() {
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(91496), ResourceTables.GetIntAt(1825)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(97048), ResourceTables.GetIntAt(1830)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(97290), ResourceTables.GetIntAt(1831)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(97524), ResourceTables.GetIntAt(1832)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(96814), ResourceTables.GetIntAt(1829)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(91496), ResourceTables.GetIntAt(1825)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(97048), ResourceTables.GetIntAt(1830)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(97290), ResourceTables.GetIntAt(1831)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(97524), ResourceTables.GetIntAt(1832)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(96814), ResourceTables.GetIntAt(1829)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new TagDescriptor();
         }
@@ -248,14 +188,8 @@ namespace App.Storage {
             }
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with FlagListDescriptor.
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(98028), ResourceTables.GetIntAt(1833)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(94222), ResourceTables.GetIntAt(1834)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(94504), ResourceTables.GetIntAt(515)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(94793), ResourceTables.GetIntAt(1835)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(95361), ResourceTables.GetIntAt(949)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(98028), ResourceTables.GetIntAt(1833)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(94222), ResourceTables.GetIntAt(1834)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(94504), ResourceTables.GetIntAt(515)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(94793), ResourceTables.GetIntAt(1835)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(95361), ResourceTables.GetIntAt(949)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new FlagDescriptor();
         }
@@ -263,14 +197,8 @@ namespace App.Storage {
             private FlagListDescriptor() {
             }
             protected override CacheEntryRecord CreateRule() {
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(98028), ResourceTables.GetIntAt(1833)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(95651), ResourceTables.GetIntAt(1588)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(95965), ResourceTables.GetIntAt(1836)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(96255), ResourceTables.GetIntAt(1837)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(95361), ResourceTables.GetIntAt(949)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(98028), ResourceTables.GetIntAt(1833)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(95651), ResourceTables.GetIntAt(1588)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(95965), ResourceTables.GetIntAt(1836)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(96255), ResourceTables.GetIntAt(1837)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(95361), ResourceTables.GetIntAt(949)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new FlagListDescriptor();
         }
@@ -279,14 +207,8 @@ namespace App.Storage {
             }
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with RatioDescriptor.
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(84535), ResourceTables.GetIntAt(1150)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(84913), ResourceTables.GetIntAt(1838)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(85299), ResourceTables.GetIntAt(1839)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(85709), ResourceTables.GetIntAt(1403)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(82373), ResourceTables.GetIntAt(1840)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(84535), ResourceTables.GetIntAt(1150)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(84913), ResourceTables.GetIntAt(1838)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(85299), ResourceTables.GetIntAt(1839)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(85709), ResourceTables.GetIntAt(1403)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(82373), ResourceTables.GetIntAt(1840)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new RateDescriptor();
         }
@@ -294,14 +216,8 @@ namespace App.Storage {
             private RatioDescriptor() {
             }
             protected override CacheEntryRecord CreateRule() {
-                ResourceSource sequence = InstanceHolder213.Sequence(
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(84535), ResourceTables.GetIntAt(1150)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(82759), ResourceTables.GetIntAt(1841)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(83137), ResourceTables.GetIntAt(1842)), ResourceTables.GetIntAt(21)));
-                return SingletonHolder4852.Build(sequence,
-                    InstanceHolder074.Repeat(sequence, InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(83523), ResourceTables.GetIntAt(1843)))),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(82373), ResourceTables.GetIntAt(1840)), ResourceTables.GetIntAt(21)),
-                    InstanceHolder210.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(84535), ResourceTables.GetIntAt(1150)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(82759), ResourceTables.GetIntAt(1841)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(83137), ResourceTables.GetIntAt(1842)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(83523), ResourceTables.GetIntAt(1843)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(82373), ResourceTables.GetIntAt(1840)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new RatioDescriptor();
         }
@@ -349,42 +265,42 @@ namespace App.Storage {
         /// </summary>
         static FieldKeys() {
             // RootKey is the only key not built with Append; every other key descends from it.
-            RootKey = SingletonHolder4692.Intern(StringResolver.Resolve(ConstantsHelper.Lookup(88411), ResourceTables.GetIntAt(1639)));
-            ChildKeyOne = SingletonHolder4692.Intern(ElementPath.Append(RootKey, StringResolver.Resolve(ConstantsHelper.Lookup(88465), ResourceTables.GetIntAt(693))));
-            ChildKeyTwo = SingletonHolder4692.Intern(ElementPath.Append(RootKey, StringResolver.Resolve(ConstantsHelper.Lookup(88484), ResourceTables.GetIntAt(1847))));
-            ChildKeyThree = SingletonHolder4692.Intern(ElementPath.Append(RootKey, StringResolver.Resolve(ConstantsHelper.Lookup(88418), ResourceTables.GetIntAt(1844))));
-            GroupKey = SingletonHolder4692.Intern(ElementPath.Append(RootKey, StringResolver.Resolve(ConstantsHelper.Lookup(88433), ResourceTables.GetIntAt(1845))));
+            RootKey = Algorithm.Intern(StringResolver.Resolve(ConstantsHelper.Lookup(88411), ResourceTables.GetIntAt(1639)));
+            ChildKeyOne = Algorithm.Intern(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(88465), ResourceTables.GetIntAt(693))));
+            ChildKeyTwo = Algorithm.Intern(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(88484), ResourceTables.GetIntAt(1847))));
+            ChildKeyThree = Algorithm.Intern(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(88418), ResourceTables.GetIntAt(1844))));
+            GroupKey = Algorithm.Intern(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(88433), ResourceTables.GetIntAt(1845))));
             // This segment is reused for SectionKeyAlpha and SlotKey. The three keys stay distinct
             // only because their parents differ, so telling keys apart needs the whole path, not
             // the last segment.
-            GroupKeyItem = SingletonHolder4692.Intern(ElementPath.Append(GroupKey, StringResolver.Resolve(ConstantsHelper.Lookup(66970), ResourceTables.GetIntAt(514))));
-            GroupKeyAlpha = SingletonHolder4692.Intern(ElementPath.Append(GroupKey, StringResolver.Resolve(ConstantsHelper.Lookup(67272), ResourceTables.GetIntAt(1770))));
-            GroupKeyBeta = SingletonHolder4692.Intern(ElementPath.Append(GroupKey, StringResolver.Resolve(ConstantsHelper.Lookup(67265), ResourceTables.GetIntAt(1771))));
-            SectionKey = SingletonHolder4692.Intern(ElementPath.Append(RootKey, StringResolver.Resolve(ConstantsHelper.Lookup(88507), ResourceTables.GetIntAt(1848))));
-            SectionKeyItem = SingletonHolder4692.Intern(ElementPath.Append(SectionKey, StringResolver.Resolve(ConstantsHelper.Lookup(67047), ResourceTables.GetIntAt(1761))));
-            SectionKeyAlpha = SingletonHolder4692.Intern(ElementPath.Append(SectionKey, StringResolver.Resolve(ConstantsHelper.Lookup(66970), ResourceTables.GetIntAt(514))));
-            ParentKey = SingletonHolder4692.Intern(ElementPath.Append(RootKey, StringResolver.Resolve(ConstantsHelper.Lookup(88452), ResourceTables.GetIntAt(1846))));
+            GroupKeyItem = Algorithm.Intern(GroupKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(66970), ResourceTables.GetIntAt(514))));
+            GroupKeyAlpha = Algorithm.Intern(GroupKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67272), ResourceTables.GetIntAt(1770))));
+            GroupKeyBeta = Algorithm.Intern(GroupKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67265), ResourceTables.GetIntAt(1771))));
+            SectionKey = Algorithm.Intern(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(88507), ResourceTables.GetIntAt(1848))));
+            SectionKeyItem = Algorithm.Intern(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67047), ResourceTables.GetIntAt(1761))));
+            SectionKeyAlpha = Algorithm.Intern(SectionKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(66970), ResourceTables.GetIntAt(514))));
+            ParentKey = Algorithm.Intern(RootKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(88452), ResourceTables.GetIntAt(1846))));
             // ParentKeyChild, ContainerKey and BufferKey each append the same segment as
             // SectionKeyItem, one level deeper every time. Writing that segment as S, ContainerKey
             // is ParentKey then S, S, and BufferKey is ParentKey then S, S, S.
-            ParentKeyChild = SingletonHolder4692.Intern(ElementPath.Append(ParentKey, StringResolver.Resolve(ConstantsHelper.Lookup(67047), ResourceTables.GetIntAt(1761))));
-            ContainerKey = SingletonHolder4692.Intern(ElementPath.Append(ParentKeyChild, StringResolver.Resolve(ConstantsHelper.Lookup(67047), ResourceTables.GetIntAt(1761))));
-            BufferKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(67047), ResourceTables.GetIntAt(1761))));
-            SlotKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(66970), ResourceTables.GetIntAt(514))));
+            ParentKeyChild = Algorithm.Intern(ParentKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67047), ResourceTables.GetIntAt(1761))));
+            ContainerKey = Algorithm.Intern(ParentKeyChild.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67047), ResourceTables.GetIntAt(1761))));
+            BufferKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67047), ResourceTables.GetIntAt(1761))));
+            SlotKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(66970), ResourceTables.GetIntAt(514))));
             // PrimaryKey and SecondaryKey reuse the segments of GroupKeyAlpha and GroupKeyBeta
             // under a different parent, so they are distinct keys.
-            PrimaryKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(67272), ResourceTables.GetIntAt(1770))));
-            SecondaryKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(67265), ResourceTables.GetIntAt(1771))));
-            TertiaryKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(67294), ResourceTables.GetIntAt(1772))));
-            ListKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(66794), ResourceTables.GetIntAt(1754))));
-            LengthKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(66787), ResourceTables.GetIntAt(1755))));
-            AmountKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(67251), ResourceTables.GetIntAt(1769))));
-            NameKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(67333), ResourceTables.GetIntAt(1774))));
-            TagKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(67330), ResourceTables.GetIntAt(1775))));
-            FlagKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(67348), ResourceTables.GetIntAt(1776))));
-            DateKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(67220), ResourceTables.GetIntAt(1765))));
-            TimeKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(67246), ResourceTables.GetIntAt(1766))));
-            RatioKey = SingletonHolder4692.Intern(ElementPath.Append(ContainerKey, StringResolver.Resolve(ConstantsHelper.Lookup(67232), ResourceTables.GetIntAt(1767))));
+            PrimaryKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67272), ResourceTables.GetIntAt(1770))));
+            SecondaryKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67265), ResourceTables.GetIntAt(1771))));
+            TertiaryKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67294), ResourceTables.GetIntAt(1772))));
+            ListKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(66794), ResourceTables.GetIntAt(1754))));
+            LengthKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(66787), ResourceTables.GetIntAt(1755))));
+            AmountKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67251), ResourceTables.GetIntAt(1769))));
+            NameKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67333), ResourceTables.GetIntAt(1774))));
+            TagKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67330), ResourceTables.GetIntAt(1775))));
+            FlagKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67348), ResourceTables.GetIntAt(1776))));
+            DateKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67220), ResourceTables.GetIntAt(1765))));
+            TimeKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67246), ResourceTables.GetIntAt(1766))));
+            RatioKey = Algorithm.Intern(ContainerKey.Branch(StringResolver.Resolve(ConstantsHelper.Lookup(67232), ResourceTables.GetIntAt(1767))));
         }
     }
 }

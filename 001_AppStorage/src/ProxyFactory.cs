@@ -12,32 +12,32 @@ namespace App.Storage
         public override License3 ResolveLicense(string name, LicenseContext2 context, Type type, object instance)
         {
             LicenseLoader loader = null;
-            ResourceCache cache = CacheFactory.Create();
-            int state = ConstantSource2.Next(ResourceTables.GetIntAt(326));
+            ResourceCache cache = new ResourceCache();
+            int state = ResourceTables.GetIntAt(326);
             while (true)
             {
                 switch ((state ^ ResourceTables.GetIntAt(394)) - ResourceTables.GetIntAt(409))
                 {
                     case 0:
-                        loader = (LicenseLoader)ServiceLocator.Resolve(ServiceCache.Instance, TypeHandleHelper.ToType(typeof(LicenseLoader).TypeHandle));
+                        loader = (LicenseLoader)ServiceCache.Instance.GetService(Type.GetTypeFromHandle(typeof(LicenseLoader).TypeHandle));
                         state = ResourceTables.GetIntAt(129);
                         break;
                     case 1:
                         if (loader == null)
                         {
-                            CacheNameWriter.Write(cache, ResolverNameReader.Read(this));
-                            return CacheLicenseLoader.Load(cache, name, type, instance);
+                            cache.Source = ResolverContext;
+                            return cache.LoadResource(name, type, instance);
                         }
                         state = ResourceTables.GetIntAt(62);
                         break;
                     case 2:
-                        CacheContextWriter.Write(cache, context);
-                        state = Digits.Next(ResourceTables.GetIntAt(273));
+                        cache.Storage = context;
+                        state = ResourceTables.GetIntAt(273);
                         break;
                     case 3:
-                        return CachedLicenseLoader.Load(this, cache, loader, name, type, instance);
+                        return LoadCached(cache, loader, name, type, instance);
                     default:
-                        state = ConstantSource2.Next(ResourceTables.GetIntAt(326));
+                        state = ResourceTables.GetIntAt(326);
                         break;
                 }
             }
@@ -49,14 +49,14 @@ namespace App.Storage
         /// </summary>
         internal License3 LoadCached(ResourceCache cache, LicenseLoader loader, string name, Type type, object instance)
         {
-            string key = LoaderKeyBuilder.Build(loader, name);
-            CacheNameWriter.Write(cache, NameCombiner.Combine(ResolverNameReader.Read(this), key));
+            string key = loader.ComputeHash(name);
+            cache.Source = new ScopeResolver(ResolverContext, key);
             try
             {
-                License3 license = CacheLicenseLoader.Load(cache, name, type, instance);
+                License3 license = cache.LoadResource(name, type, instance);
                 if (license != null)
                 {
-                    LoaderStore.Store(loader, key, license);
+                    loader.AddEntry(key, license);
                 }
                 return license;
             }
@@ -64,7 +64,7 @@ namespace App.Storage
             {
                 // The loader is told about the failure before the exception is rethrown. A bare
                 // throw keeps the original stack trace.
-                LoaderFailure.Report(loader, key, exception);
+                loader.AddError(key, exception);
                 throw;
             }
         }

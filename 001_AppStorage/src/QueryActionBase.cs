@@ -59,7 +59,7 @@ namespace App.Storage
 
             // Null or empty rows are skipped. Each kept row holds only the requested columns, in
             // lower case, and a missing column is left out rather than stored.
-            foreach (Dictionary<string, object> row in InstanceHolder357.vmy(query))
+            foreach (Dictionary<string, object> row in WmiQueries.QueryRecords(query))
             {
                 IDictionary<string, object> values = row;
                 if (values == null)

@@ -11,11 +11,11 @@ namespace App.Storage {
 		/// </summary>
 		public override Descriptor2 GetParts() {
 			Node2[] parts = new Node2[4];
-			parts[0] = SingletonHolder4652.FromInt(number);
+			parts[0] = new NameToken(new EntityName(number));
 			parts[1] = start;
 			parts[2] = middle;
 			parts[3] = end;
-			return SingletonHolder0512.CreateSequence(parts);
+			return new Reader(new Collection(parts));
 		}
 	}
 }

@@ -79,7 +79,7 @@ namespace App.Storage {
 		protected bool MatchesKey(ReferenceBase reference) {
 			// Subclasses compare their own field first and then call this, so equality needs the
 			// key and ExplicitEquality to agree.
-			return object.Equals(this.key, reference.key) && ExplicitEquality.AreEqual(this, reference);
+			return object.Equals(this.key, reference.key) && (IsPrivate == reference.IsPrivate);
 		}
 
 		public override int GetHashCode() {
@@ -92,7 +92,7 @@ namespace App.Storage {
 		/// differ from the sourceId passed in. The error message quotes the raw sourceId.
 		/// </summary>
 		private string NormalizeName(string sourceId) {
-			string normalized = SingletonHolder0922.Normalize(sourceId);
+			string normalized = sourceId.ToUpperInvariant();
 			if (normalized == StringResolver.Resolve(ConstantsHelper.GetString(16821), ResourceTables.GetIntAt(850))
 				|| normalized == StringResolver.Resolve(ConstantsHelper.GetString(4421), ResourceTables.GetIntAt(438))
 				|| normalized == StringResolver.Resolve(ConstantsHelper.GetString(58758), ResourceTables.GetIntAt(1453))
@@ -103,7 +103,7 @@ namespace App.Storage {
 			}
 			else {
 				throw new ArgumentException(
-					NameFormatter.Format(StringResolver.Resolve(ConstantsHelper.GetString(58805), ResourceTables.GetIntAt(1455)), sourceId),
+					string.Concat(StringResolver.Resolve(ConstantsHelper.GetString(58805), ResourceTables.GetIntAt(1455)), sourceId),
 					StringResolver.Resolve(ConstantsHelper.GetString(58641), ResourceTables.GetIntAt(1450)));
 			}
 		}
@@ -115,12 +115,12 @@ namespace App.Storage {
 
 			// A directly registered key wins, and the cache entry is consulted only when this
 			// returns null.
-			Credential key = SingletonHolder0932.GetKey(algorithm);
+			Credential key = Registry2.GetValue(algorithm);
 			if (key != null) {
 				return key;
 			}
 
-			CacheEntryRecord record = CacheEntryLookup.Find(algorithm);
+			CacheEntryRecord record = ProviderRegistry.Find(algorithm);
 			if (record == null) {
 				// Neither lookup found anything for this algorithm.
 				throw new ArgumentException(
@@ -128,12 +128,7 @@ namespace App.Storage {
 					StringResolver.Resolve(ConstantsHelper.GetString(58714), ResourceTables.GetIntAt(1452)));
 			}
 
-			return CredentialFactory.Create(
-				InstanceHolder214.Get(record),
-				InstanceHolder215.Get(record),
-				InstanceHolder216.Get(record),
-				InstanceHolder217.Get(record),
-				CacheEntryFields.Get(record));
+			return new Credential(record.Curve, record.Point, record.Order, record.Cofactor, record.Seed);
 		}
 		
 	}

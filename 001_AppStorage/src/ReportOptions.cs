@@ -39,7 +39,7 @@ namespace App.Storage
         {
             // Runs before callers can assign properties, so it receives this instance while its
             // fields are still null or zero.
-            InstanceHolder276.vgs(this, ResourceTables.GetIntAt(14));
+            RetryCount = ResourceTables.GetIntAt(14);
         }
     }
 }

@@ -8,7 +8,7 @@ namespace App.Storage {
 		/// The base receives the credential encoded and wrapped, while Handle keeps the credential
 		/// object as passed.
 		/// </summary>
-		public ResolvedReference(Credential credential, ByteSink sink) : base(sink, InstanceHolder202.Wrap(CredentialEncoder.Encode(credential))) {
+		public ResolvedReference(Credential credential, ByteSink sink) : base(sink, credential.Domain.BitLength) {
 			this.handle = credential;
 		}
 

@@ -49,7 +49,7 @@ namespace App.Storage
 				bool flag = this.storage == null;
 				if (flag)
 				{
-					this.storage = ContextSource.tyz(ServiceCache.Instance);
+					this.storage = ServiceCache.Instance.Context;
 				}
 				return this.storage;
 			}
@@ -78,38 +78,38 @@ namespace App.Storage
 			bool flag = e == null;
 			if (flag)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(25763), ResourceTables.GetIntAt(535)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(25763), ResourceTables.GetIntAt(535)));
 			}
-			ConfigXmlReader reader = fdz.yky(new ResourceBinder(this, o, @as));
-			fec.yle(reader, e);
+			ConfigXmlReader reader = new ConfigXmlReader(new ResourceBinder(this, o, @as));
+			reader.Read(e);
 			AsymmetricKey descriptor = this.Descriptor;
 			bool flag2 = descriptor == null;
 			if (flag2)
 			{
-				descriptor = fed.ylg(reader);
+				descriptor = reader.Key;
 			}
 			bool flag3 = descriptor == null;
 			if (flag3)
 			{
-				throw SingletonHolder364.xbu(ResultCatalog.Cancelled, null);
+				throw ResultCatalog.Cancelled.Unwrap(null);
 			}
-			this.Descriptor = fed.ylg(reader);
-			byte[] hash = ffb.ync(fcs.yik(), e);
-			SingletonHolder365.xbw(descriptor, o);
-			bool flag4 = !SingletonHolder368.xcc(descriptor, hash, fee.yli(reader));
+			this.Descriptor = reader.Key;
+			byte[] hash = System.Text.Encoding.UTF8.GetBytes(e);
+			LicenseResolver2.ApplyLicenseBlob(descriptor, o);
+			bool flag4 = !descriptor.Verify(hash, reader.Data);
 			if (flag4)
 			{
-				throw SingletonHolder364.xbu(ResultCatalog.Timeout, null);
+				throw ResultCatalog.Timeout.Unwrap(null);
 			}
 			LicenseContext2 context = this.Storage;
 			List<OperationResult> failures = new List<OperationResult>();
-			using (IEnumerator<License3> enumerator = SingletonHolder372.xck(fea.yla(reader), o).GetEnumerator())
+			using (IEnumerator<License3> enumerator = FilteredSequence.Filter(reader.Items, o).GetEnumerator())
 			{
 				while (enumerator.MoveNext())
 				{
 					License2 license = (License2)enumerator.Current;
-					OperationResult item = SingletonHolder375.xcq(license, context, o, @as);
-					bool flag5 = !SingletonHolder376.xcs(item);
+					OperationResult item = LicenseResolver2.ResolveSafely(license, context, o, @as);
+					bool flag5 = !item.IsOk();
 					if (flag5)
 					{
 						failures.Add(item);
@@ -124,14 +124,14 @@ namespace App.Storage
 			bool flag6 = failures.Count == 1;
 			if (flag6)
 			{
-				throw SingletonHolder364.xbu(failures[0], null);
+				throw failures[0].Unwrap(null);
 			}
 			bool flag7 = failures.Count > 1;
 			if (flag7)
 			{
-				throw SingletonHolder380.xda(failures);
+				throw LicenseResolver2.CombineErrors(failures);
 			}
-			throw SingletonHolder364.xbu(ResultCatalog.Failed, null);
+			throw ResultCatalog.Failed.Unwrap(null);
 		}
 
 		private LicenseContext2 storage;
@@ -143,7 +143,7 @@ namespace App.Storage
 				bool flag = e == null;
 				if (flag)
 				{
-					throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(23758), ResourceTables.GetIntAt(906)));
+					throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(23758), ResourceTables.GetIntAt(906)));
 				}
 				this.owner = e;
 				this.targetType = o;
@@ -157,7 +157,7 @@ namespace App.Storage
 				Observable result;
 				if (flag)
 				{
-					result = SingletonHolder103.whs(source, e);
+					result = source.ResolveFallbackElement(e);
 				}
 				else
 				{
@@ -166,7 +166,7 @@ namespace App.Storage
 				bool flag2 = result == null;
 				if (flag2)
 				{
-					result = SingletonHolder522.xny(this, e);
+					result = ManifestResolver.SharedElement(e);
 				}
 				bool flag3 = result == null;
 				if (flag3)
@@ -174,7 +174,7 @@ namespace App.Storage
 					bool flag4 = NullCheck.yni(this.targetType, null);
 					if (flag4)
 					{
-						return ffg.ynm(o, fff.ynk(this.owner), this.targetType, this.arguments);
+						return TypeCache.ResolveObject(o, owner.Storage, targetType, arguments);
 					}
 				}
 				return result;
@@ -182,9 +182,9 @@ namespace App.Storage
 
 			public override Observable ResolveFallbackElement(string e)
 			{
-				MessageEventArgs args = SingletonHolder382.xde(e);
+				MessageEventArgs args = new MessageEventArgs(e);
 				this.owner.RaiseSaving(args);
-				return SingletonHolder384.xdi(args);
+				return args.Payload;
 			}
 
 			public override AsymmetricKey ResolveFallbackDocument(string e)
@@ -194,14 +194,14 @@ namespace App.Storage
 				bool flag = source != null;
 				if (flag)
 				{
-					result = SingletonHolder106.why(source, e);
+					result = source.ResolveFallbackDocument(e);
 				}
 				bool flag2 = result == null;
 				if (flag2)
 				{
-					ChangedEventArgs args = SingletonHolder385.xdk(e);
+					ChangedEventArgs args = new ChangedEventArgs(e);
 					this.owner.RaiseChanged(args);
-					result = SingletonHolder387.xdo(args);
+					result = args.Result;
 				}
 				return result;
 			}
@@ -213,11 +213,11 @@ namespace App.Storage
 				Document result;
 				if (flag)
 				{
-					result = SingletonHolder097.whg(source, e);
+					result = source.ResolveAttribute(e);
 				}
 				else
 				{
-					result = SingletonHolder098.whi(this, e);
+					result = ManifestResolver.SharedAttribute(e);
 				}
 				return result;
 			}
@@ -229,11 +229,11 @@ namespace App.Storage
 				Folder result;
 				if (flag)
 				{
-					result = SingletonHolder100.whm(source, e);
+					result = source.ResolveValue(e);
 				}
 				else
 				{
-					result = SingletonHolder101.who(this, e);
+					result = ManifestResolver.SharedValue(e);
 				}
 				return result;
 			}

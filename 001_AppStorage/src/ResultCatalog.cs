@@ -31,9 +31,9 @@ namespace App.Storage
         /// </summary>
         public static void Require(OperationResult e)
         {
-            if (!SingletonHolder376.Check(e))
+            if (!e.IsOk())
             {
-                throw SingletonHolder364.CreateException(e, null);
+                throw e.Unwrap(null);
             }
         }
 

@@ -9,7 +9,7 @@ namespace App.Storage
         /// </summary>
         public ISignable CreateDescriptor()
         {
-            return SingletonHolder353.Invoke();
+            return new SignedPayload();
         }
 
         ISignable IFactory.kdv()

@@ -27,7 +27,7 @@ namespace App.Storage
                 // GenerateKeyPair.
                 if (value < 2048)
                 {
-                    throw InstanceHolder125.Invoke("Legacy key size must be greater than or equal to 2048.");
+                    throw new ArgumentOutOfRangeException(null, "Legacy key size must be greater than or equal to 2048.");
                 }
                 m_RSAKeySize = value;
             }
@@ -69,7 +69,7 @@ namespace App.Storage
             {
                 if (value == null)
                 {
-                    throw ExceptionFactory.Create("A key must be provided.");
+                    throw new ArgumentNullException("A key must be provided.");
                 }
 
                 // Every import failure is replaced by one exception, and the original cause is not
@@ -80,7 +80,7 @@ namespace App.Storage
                 }
                 catch (Exception)
                 {
-                    throw InstanceHolder036.Invoke(StringResolver.Resolve(ConstantsHelper.GetString(5369), ResourceTables.GetIntAt(493)));
+                    throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.GetString(5369), ResourceTables.GetIntAt(493)));
                 }
             }
         }
@@ -99,13 +99,11 @@ namespace App.Storage
         {
             if (key == null)
             {
-                throw ExceptionFactory.Create("A key must be provided.");
+                throw new ArgumentNullException("A key must be provided.");
             }
-            KeyBlob blob = InstanceHolder130.Invoke(key);
+            KeyBlob blob = new KeyBlob(key);
             // Only the public half is built, so the result never has a private key.
-            return new RsaKey(new KeyPairData(InstanceHolder134.Invoke(false,
-                InstanceHolder132.Invoke(1, InstanceHolder131.Invoke(blob)),
-                InstanceHolder132.Invoke(1, InstanceHolder133.Invoke(blob)))));
+            return new RsaKey(new KeyPairData(new RsaPublicKey(false, InstanceHolder132.Invoke(1, blob.KeyBody), InstanceHolder132.Invoke(1, blob.KeyTail))));
         }
 
         public RsaKey(System.Security.Cryptography.RSA key)
@@ -127,7 +125,7 @@ namespace App.Storage
         {
             if (blockSizeInBits < 0)
             {
-                throw InstanceHolder125.Invoke("Legacy key size must be greater than or equal to 2048.");
+                throw new ArgumentOutOfRangeException(null, "Legacy key size must be greater than or equal to 2048.");
             }
 
             m_RSAKeySize = blockSizeInBits;
@@ -143,7 +141,7 @@ namespace App.Storage
         {
             if (key == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(5473), ResourceTables.GetIntAt(496)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(5473), ResourceTables.GetIntAt(496)));
             }
             m_Key = key;
             // The size is derived from the key's modulus rather than given by the caller.
@@ -163,29 +161,29 @@ namespace App.Storage
         /// </summary>
         public void GenerateKeyPair()
         {
-            var generator = InstanceHolder140.Invoke();
+            var generator = new KeyContext();
             var parameters = InstanceHolder145.Invoke(
-                InstanceHolder143.Invoke(ResourceTables.GetIntAt(14)),
-                InstanceHolder144.Invoke(),
+                new EntityName(ResourceTables.GetIntAt(14)),
+                new ByteSink(),
                 m_RSAKeySize,
                 ResourceTables.GetIntAt(159));
-            InstanceHolder146.Invoke(generator, parameters);
+            generator.Init(parameters);
             // Replaces any existing key, including one that was imported.
-            m_Key = new KeyPairData(InstanceHolder141.Invoke(generator));
+            m_Key = new KeyPairData(generator.GenerateKeyPair());
         }
 
         public byte[] Encrypt(byte[] data)
         {
             if (data == null)
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(5518), ResourceTables.GetIntAt(498)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(5518), ResourceTables.GetIntAt(498)));
             // Requires the private key; a public-only key throws before any work is done.
             if (m_Key == null || m_Key.PrivateKey == null)
-                throw CryptoExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(4437), ResourceTables.GetIntAt(439)));
+                throw new CryptographicException(StringResolver.Resolve(ConstantsHelper.GetString(4437), ResourceTables.GetIntAt(439)));
 
-            var signer = InstanceHolder147.Invoke(InstanceHolder084.Invoke());
-            InstanceHolder148.Invoke(signer, true, m_Key.PrivateKey);
-            InstanceHolder149.Invoke(signer, data, 0, data.Length);
-            return InstanceHolder150.Invoke(signer);
+            var signer = new RsaSigner(new Mac());
+            signer.Init(true, m_Key.PrivateKey);
+            signer.BlockUpdate(data, 0, data.Length);
+            return signer.GenerateSignature();
         }
 
         /// <summary>
@@ -197,17 +195,17 @@ namespace App.Storage
         public bool Verify(byte[] data, byte[] signature)
         {
             if (data == null)
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(5518), ResourceTables.GetIntAt(498)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(5518), ResourceTables.GetIntAt(498)));
             if (signature == null)
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(5533), ResourceTables.GetIntAt(499)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(5533), ResourceTables.GetIntAt(499)));
             // Only the public key is needed, so public-only instances can verify.
             if (m_Key == null || m_Key.PublicKey == null)
-                throw CryptoExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(4603), ResourceTables.GetIntAt(440)));
+                throw new CryptographicException(StringResolver.Resolve(ConstantsHelper.GetString(4603), ResourceTables.GetIntAt(440)));
 
-            var signer = InstanceHolder147.Invoke(InstanceHolder084.Invoke());
-            InstanceHolder148.Invoke(signer, false, m_Key.PublicKey);
-            InstanceHolder149.Invoke(signer, data, 0, data.Length);
-            return InstanceHolder151.Invoke(signer, signature);
+            var signer = new RsaSigner(new Mac());
+            signer.Init(false, m_Key.PublicKey);
+            signer.BlockUpdate(data, 0, data.Length);
+            return signer.VerifySignature(signature);
         }
 
         /// <summary>
@@ -315,11 +313,11 @@ namespace App.Storage
         {
             if (path == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(4811), ResourceTables.GetIntAt(443)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(4811), ResourceTables.GetIntAt(443)));
             }
             if (path.Length == 0)
             {
-                throw InstanceHolder036.Invoke(StringResolver.Resolve(ConstantsHelper.GetString(5583), ResourceTables.GetIntAt(502)));
+                throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.GetString(5583), ResourceTables.GetIntAt(502)));
             }
 
             using (StreamWriter writer = new StreamWriter(path))
@@ -335,7 +333,7 @@ namespace App.Storage
         {
             if (stream == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(4830), ResourceTables.GetIntAt(444)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(4830), ResourceTables.GetIntAt(444)));
             }
 
             // Disposing the writer also closes the caller's stream.
@@ -347,19 +345,19 @@ namespace App.Storage
 
         private void WritePem(TextWriter writer, bool publicOnly)
         {
-            var pemWriter = InstanceHolder071.Invoke(writer);
+            var pemWriter = new KeyTextWriter(writer);
             // With publicOnly false the private part is written.
             if (publicOnly)
             {
-                InstanceHolder079.Invoke(pemWriter, InstanceHolder078.Invoke(m_Key.PublicKey));
+                pemWriter.Write(new Envelope(m_Key.PublicKey));
                 return;
             }
-            InstanceHolder079.Invoke(pemWriter, InstanceHolder078.Invoke(m_Key.PrivateKey));
+            pemWriter.Write(new Envelope(m_Key.PrivateKey));
         }
 
         public XmlSignature ToXml()
         {
-            return InstanceHolder168.Invoke(InstanceHolder167.Invoke(this));
+            return new XmlSignature(ToRsa());
         }
 
         /// <summary>
@@ -376,7 +374,7 @@ namespace App.Storage
         public void ImportBase64(string value)
         {
             if (value == null)
-                throw ExceptionFactory.Create("A key must be provided.");
+                throw new ArgumentNullException("A key must be provided.");
 
             try
             {
@@ -385,7 +383,7 @@ namespace App.Storage
             }
             catch (Exception)
             {
-                throw CryptoExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(5676), ResourceTables.GetIntAt(504)));
+                throw new CryptographicException(StringResolver.Resolve(ConstantsHelper.GetString(5676), ResourceTables.GetIntAt(504)));
             }
         }
 
@@ -397,17 +395,17 @@ namespace App.Storage
         {
             if (key == null)
             {
-                throw ExceptionFactory.Create("RSA key is malformed.");
+                throw new ArgumentNullException("RSA key is malformed.");
             }
             // If the first conversion throws CryptographicException, the second is tried. Any
             // other exception propagates and leaves m_Key unchanged.
             try
             {
-                m_Key = new KeyPairData(InstanceHolder169.Invoke(key));
+                m_Key = new KeyPairData(new EndpointPair(new RsaPublicKey(key), new RsaPrivateKey(key.ExportParameters(true))));
             }
             catch (System.Security.Cryptography.CryptographicException)
             {
-                m_Key = new KeyPairData(InstanceHolder170.Invoke(key));
+                m_Key = new KeyPairData(new RsaPublicKey(key));
             }
             // The size is taken from the RSA object rather than derived from the converted key.
             m_RSAKeySize = key.KeySize;
@@ -434,13 +432,13 @@ namespace App.Storage
         {
             if (path == null)
             {
-                throw ExceptionFactory.Create("Path cannot be null.");
+                throw new ArgumentNullException("Path cannot be null.");
             }
 
             // The loader is disposed only after the key has been built from it.
             using (var loader = new PfxCertificateLoader())
             {
-                return InstanceHolder177.Invoke(InstanceHolder176.Invoke(loader, path, null, password));
+                return new RsaKey(loader.AcquireRsaProvider(null, path, password));
             }
         }
 
@@ -451,12 +449,12 @@ namespace App.Storage
         {
             if (certificate == null)
             {
-                throw ExceptionFactory.Create("Path cannot be null.");
+                throw new ArgumentNullException("Path cannot be null.");
             }
 
             using (var loader = new PfxCertificateLoader())
             {
-                return InstanceHolder177.Invoke(InstanceHolder176.Invoke(loader, null, certificate, null));
+                return new RsaKey(loader.AcquireRsaProvider(certificate, null, null));
             }
         }
 
@@ -479,33 +477,28 @@ namespace App.Storage
 
         private void ImportPublicKey(byte[] value)
         {
-            RsaPublicKey publicKey = (RsaPublicKey)InstanceHolder179.Invoke(value);
+            RsaPublicKey publicKey = (RsaPublicKey)KeyInfoCodec.ReadPublicKey(value);
             m_Key = new KeyPairData(publicKey);
             m_RSAKeySize = m_Key.ToParameters();
         }
 
         private void ImportPrivateKey(byte[] value)
         {
-            Reader sequence = (Reader)InstanceHolder180.Invoke(value);
+            Reader sequence = (Reader)Descriptor2.FromBytes(value);
             // The sequence must have exactly the expected number of elements; otherwise this
             // throws, and ImportKeyBlob then retries the same bytes as a public key.
-            if (InstanceHolder181.Invoke(sequence) != ResourceTables.GetIntAt(59))
+            if (sequence.Count != ResourceTables.GetIntAt(59))
             {
-                throw CryptoExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(5763), ResourceTables.GetIntAt(508)));
+                throw new CryptographicException(StringResolver.Resolve(ConstantsHelper.GetString(5763), ResourceTables.GetIntAt(508)));
             }
-            var keyParameters = InstanceHolder182.Invoke(sequence);
+            var keyParameters = sequence;
 
             // The public key is rebuilt from the first two sequence values, the same two that
             // start the private key, so both halves always match.
-            SourceStream publicKey = InstanceHolder134.Invoke(false,
-                InstanceHolder183.Invoke(keyParameters), InstanceHolder184.Invoke(keyParameters));
-            SourceStream privateKey = InstanceHolder191.Invoke(
-                InstanceHolder183.Invoke(keyParameters), InstanceHolder184.Invoke(keyParameters),
-                InstanceHolder185.Invoke(keyParameters), InstanceHolder186.Invoke(keyParameters),
-                InstanceHolder187.Invoke(keyParameters), InstanceHolder188.Invoke(keyParameters),
-                InstanceHolder189.Invoke(keyParameters), InstanceHolder190.Invoke(keyParameters));
+            SourceStream publicKey = new RsaPublicKey(false, ((NameToken)keyParameters[1]).Value, ((NameToken)keyParameters[2]).Value);
+            SourceStream privateKey = new RsaPrivateKey(((NameToken)keyParameters[1]).Value, ((NameToken)keyParameters[2]).Value, ((NameToken)keyParameters[3]).Value, ((NameToken)keyParameters[4]).Value, ((NameToken)keyParameters[5]).Value, ((NameToken)keyParameters[6]).Value, ((NameToken)keyParameters[7]).Value, ((NameToken)keyParameters[8]).Value);
 
-            m_Key = new KeyPairData(InstanceHolder192.Invoke(publicKey, privateKey));
+            m_Key = new KeyPairData(new EndpointPair(publicKey, privateKey));
             m_RSAKeySize = m_Key.ToParameters();
         }
 
@@ -513,7 +506,7 @@ namespace App.Storage
         {
             if (m_Key == null || m_Key.PublicKey == null)
             {
-                throw CryptoExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(5829), ResourceTables.GetIntAt(509)));
+                throw new CryptographicException(StringResolver.Resolve(ConstantsHelper.GetString(5829), ResourceTables.GetIntAt(509)));
             }
         }
 
@@ -526,13 +519,13 @@ namespace App.Storage
             EnsureKey();
             if (publicOnly)
             {
-                return InstanceHolder194.Invoke(InstanceHolder193.Invoke(m_Key.PublicKey));
+                return KeyInfoCodec.PublicKeyInfo(m_Key.PublicKey).GetEncoded();
             }
             if (m_Key.PrivateKey == null)
             {
-                throw CryptoExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.GetString(5863), ResourceTables.GetIntAt(510)));
+                throw new CryptographicException(StringResolver.Resolve(ConstantsHelper.GetString(5863), ResourceTables.GetIntAt(510)));
             }
-            return InstanceHolder197.Invoke(InstanceHolder196.Invoke(InstanceHolder195.Invoke(m_Key.PrivateKey)));
+            return KeyInfoCodec.PrivateKeyInfo(m_Key.PrivateKey).Owner.GetEncoded();
         }
 
         /// <summary>
@@ -543,9 +536,9 @@ namespace App.Storage
             EnsureKey();
             if (m_Key.PrivateKey != null)
             {
-                return InstanceHolder197.Invoke(InstanceHolder196.Invoke(InstanceHolder195.Invoke(m_Key.PrivateKey)));
+                return KeyInfoCodec.PrivateKeyInfo(m_Key.PrivateKey).Owner.GetEncoded();
             }
-            return InstanceHolder194.Invoke(InstanceHolder193.Invoke(m_Key.PublicKey));
+            return KeyInfoCodec.PublicKeyInfo(m_Key.PublicKey).GetEncoded();
         }
 
         /// <summary>
@@ -577,8 +570,8 @@ namespace App.Storage
 
             public KeyPairData(EndpointPair keyPair)
             {
-                PublicKey = (RsaPublicKey)InstanceHolder198.Invoke(keyPair);
-                PrivateKey = (RsaPrivateKey)InstanceHolder199.Invoke(keyPair);
+                PublicKey = (RsaPublicKey)keyPair.Primary;
+                PrivateKey = (RsaPrivateKey)keyPair.Secondary;
             }
 
             /// <summary>
@@ -587,7 +580,7 @@ namespace App.Storage
             /// </summary>
             public KeyPairData(RsaPrivateKey key)
             {
-                PublicKey = InstanceHolder134.Invoke(false, InstanceHolder200.Invoke(key), InstanceHolder201.Invoke(key));
+                PublicKey = new RsaPublicKey(false, key.Modulus, key.PublicExponent);
                 PrivateKey = key;
             }
 
@@ -608,13 +601,13 @@ namespace App.Storage
                 EntityName modulus = null;
                 if (PrivateKey != null)
                 {
-                    modulus = InstanceHolder200.Invoke(PrivateKey);
+                    modulus = PrivateKey.Modulus;
                 }
                 else if (PublicKey != null)
                 {
-                    modulus = InstanceHolder200.Invoke(PublicKey);
+                    modulus = PublicKey.Modulus;
                 }
-                return InstanceHolder202.Invoke(modulus);
+                return modulus.BitLength;
             }
         }
     }

@@ -29,11 +29,11 @@ namespace App.Storage
             Document result = null;
             if (source != null)
             {
-                result = SingletonHolder097.whg(source, key);
+                result = source.ResolveAttribute(key);
             }
             if (result == null)
             {
-                result = SingletonHolder098.whi(this, key);
+                result = ManifestResolver.SharedAttribute(key);
             }
             // This step runs even when both lookups yield null.
             SingletonHolder099.whk(result, this);
@@ -46,11 +46,11 @@ namespace App.Storage
             Folder result = null;
             if (source != null)
             {
-                result = SingletonHolder100.whm(source, key);
+                result = source.ResolveValue(key);
             }
             if (result == null)
             {
-                result = SingletonHolder101.who(this, key);
+                result = ManifestResolver.SharedValue(key);
             }
             SingletonHolder102.whq(result, this);
             return result;
@@ -62,16 +62,16 @@ namespace App.Storage
             Observable result = null;
             if (source != null)
             {
-                result = SingletonHolder103.whs(source, key);
+                result = source.ResolveFallbackElement(key);
             }
             if (result == null)
             {
-                result = SingletonHolder104.whu(this, key);
+                result = ManifestResolver.SharedElement(key);
             }
             // Unlike documents and folders, a null observable skips the follow-up step.
             if (result != null)
             {
-                SingletonHolder105.whw(result, this);
+                result.AddListener(this);
             }
             return result;
         }
@@ -82,14 +82,14 @@ namespace App.Storage
             AsymmetricKey result = null;
             if (source != null)
             {
-                result = SingletonHolder106.why(source, key);
+                result = source.ResolveFallbackDocument(key);
             }
             // A key from the outer context is returned as is, with no follow-up step.
             if (result != null)
             {
                 return result;
             }
-            return SingletonHolder107.wia(this, key);
+            return ManifestResolver.SharedDocument(key);
         }
 
         public void Activate()
@@ -112,16 +112,16 @@ namespace App.Storage
             {
                 return;
             }
-            LicenseLoader loader = (LicenseLoader)ServiceLocator.txp(ServiceCache.Instance, TypeHandleHelper.oij(typeof(LicenseLoader).TypeHandle));
+            LicenseLoader loader = (LicenseLoader)ServiceCache.Instance.GetService(System.Type.GetTypeFromHandle(typeof(LicenseLoader).TypeHandle));
             if (loader == null)
             {
                 return;
             }
-            List<object> args = SingletonHolder109.wie(o);
+            List<object> args = new List<object>(o);
             // One more item derived from this resolver is added to the caller's arguments before
             // they are forwarded.
-            bbq.qgg(args, SingletonHolder108.wic(this));
-            SingletonHolder111.wii(loader, e, SingletonHolder110.wig(args));
+            args.Add(Name);
+            loader.HandleNotification(e, args.ToArray());
         }
     }
 }

@@ -73,7 +73,7 @@ namespace App.Storage
             {
                 // Created on first read when unset; assigning null makes the next read create a
                 // new one.
-                return this.store ?? (this.store = ContextSource.Create(ServiceCache.Instance));
+                return this.store ?? (this.store = ServiceCache.Instance.Context);
             }
             set
             {
@@ -88,7 +88,7 @@ namespace App.Storage
         {
             try
             {
-                return SingletonHolder358.Invoke(this, name, type, state) != null;
+                return Resolve(name, type, state) != null;
             }
             catch (Exception)
             {
@@ -100,43 +100,43 @@ namespace App.Storage
         {
             if (name == null)
             {
-                throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(7923), ResourceTables.GetIntAt(253)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(7923), ResourceTables.GetIntAt(253)));
             }
-            BinaryRecord record = SingletonHolder360.Invoke(SingletonHolder359.Invoke(this, type, state));
-            SingletonHolder361.Invoke(record, name);
+            BinaryRecord record = new BinaryRecord(new ServiceBinding(this, type, state));
+            record.Load(name);
             // The container's own key takes precedence; the record's key is used only when none
             // comes from here.
-            AsymmetricKey key = SingletonHolder362.Invoke(this);
+            AsymmetricKey key = Fallback;
             if (key == null)
             {
-                key = SingletonHolder363.Invoke(record);
+                key = record.Key;
             }
             if (key == null)
             {
-                throw SingletonHolder364.Invoke(ResultCatalog.Cancelled, null);
+                throw ResultCatalog.Cancelled.Unwrap(null);
             }
             // Fallback is overwritten with the record's key on every call that gets this far, even
             // when a different key was used.
-            this.fallback = SingletonHolder363.Invoke(record);
+            this.fallback = record.Key;
             // The record must verify against the chosen key before any candidate is tried.
-            if (!SingletonHolder368.Invoke(key, SingletonHolder366.Invoke(record), SingletonHolder367.Invoke(record)))
+            if (!key.Verify(record.Data, record.Signature))
             {
-                throw SingletonHolder364.Invoke(ResultCatalog.Timeout, null);
+                throw ResultCatalog.Timeout.Unwrap(null);
             }
-            SingletonHolder365.Invoke(key, type);
-            LicenseContext2 context = SingletonHolder369.Invoke(this);
+            LicenseResolver2.ApplyLicenseBlob(key, type);
+            LicenseContext2 context = Store;
             List<OperationResult> failures = new List<OperationResult>();
             // Candidates are tried in order and the first one that passes is returned; the rest
             // are not checked.
-            IEnumerator<License3> enumerator = SingletonHolder373.Invoke(SingletonHolder372.Invoke(SingletonHolder371.Invoke(record), type));
+            IEnumerator<License3> enumerator = FilteredSequence.Filter(record.Items, type).GetEnumerator();
             try
             {
                 while (enumerator.MoveNext())
                 {
                     // The cast throws if a candidate is not a License4.
                     License4 license = (License4)enumerator.Current;
-                    OperationResult result = SingletonHolder375.Invoke(license, context, type, state);
-                    if (SingletonHolder376.Invoke(result))
+                    OperationResult result = LicenseResolver2.ResolveSafely(license, context, type, state);
+                    if (result.IsOk())
                     {
                         return license;
                     }
@@ -155,13 +155,13 @@ namespace App.Storage
             // give Failed.
             if (failures.Count == 1)
             {
-                throw SingletonHolder364.Invoke(failures[0], null);
+                throw failures[0].Unwrap(null);
             }
             if (failures.Count > 1)
             {
-                throw SingletonHolder380.Invoke(failures);
+                throw LicenseResolver2.CombineErrors(failures);
             }
-            throw SingletonHolder364.Invoke(ResultCatalog.Failed, null);
+            throw ResultCatalog.Failed.Unwrap(null);
         }
 
         internal sealed class ServiceBinding : ManifestResolver
@@ -174,7 +174,7 @@ namespace App.Storage
             {
                 if (container == null)
                 {
-                    throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(23758), ResourceTables.GetIntAt(906)));
+                    throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23758), ResourceTables.GetIntAt(906)));
                 }
                 this.container = container;
                 // Type and state may be null; only the container is required.
@@ -185,10 +185,10 @@ namespace App.Storage
             public override Observable ResolveFallbackElement(string name)
             {
                 Observable result = null;
-                LicenseSource source = SingletonHolder381.Invoke(this.container);
+                LicenseSource source = container.Provider;
                 if (source != null)
                 {
-                    result = SingletonHolder103.Invoke(source, name);
+                    result = source.ResolveFallbackElement(name);
                 }
                 // Reached with null when there is no provider or the provider has nothing for this
                 // name.
@@ -198,27 +198,27 @@ namespace App.Storage
                 }
                 // The container is notified with the name, and whatever the args hold afterwards
                 // is returned, so a handler can supply the value.
-                MessageEventArgs args = SingletonHolder382.Invoke(name);
-                SingletonHolder383.Invoke(this.container, args);
-                return SingletonHolder384.Invoke(args);
+                MessageEventArgs args = new MessageEventArgs(name);
+                container.RaiseStateChanged(args);
+                return args.Payload;
             }
 
             public override AsymmetricKey ResolveFallbackDocument(string name)
             {
                 AsymmetricKey result = null;
-                LicenseSource source = SingletonHolder381.Invoke(this.container);
+                LicenseSource source = container.Provider;
                 if (source != null)
                 {
-                    result = SingletonHolder106.Invoke(source, name);
+                    result = source.ResolveFallbackDocument(name);
                 }
                 if (result != null)
                 {
                     return result;
                 }
                 // Same fallback as ResolveFallbackElement, but through the error notification.
-                ChangedEventArgs args = SingletonHolder385.Invoke(name);
-                SingletonHolder386.Invoke(this.container, args);
-                return SingletonHolder387.Invoke(args);
+                ChangedEventArgs args = new ChangedEventArgs(name);
+                container.RaiseErrorRaised(args);
+                return args.Result;
             }
         }
     }

@@ -23,38 +23,38 @@ namespace App.Storage
 		/// </summary>
 		public static SignedDocument Open(string publicKey, string privateKey = null)
 		{
-			bool noPublicKey = BoolConverter.IsNullOrEmpty(publicKey);
+			bool noPublicKey = string.IsNullOrEmpty(publicKey);
 			// An empty public key with a null private key fails here. An empty but non-null
 			// private key gets past this check and fails at the next one.
 			if (noPublicKey && privateKey == null)
 			{
-				throw InstanceHolder036.Invoke(StringResolver.Resolve(ConstantsHelper.Get(4222), ResourceTables.GetIntAt(435)));
+				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4222), ResourceTables.GetIntAt(435)));
 			}
-			bool noPrivateKey = BoolConverter.IsNullOrEmpty(privateKey);
+			bool noPrivateKey = string.IsNullOrEmpty(privateKey);
 			if (noPublicKey & noPrivateKey)
 			{
-				throw InstanceHolder036.Invoke(StringResolver.Resolve(ConstantsHelper.Get(4274), ResourceTables.GetIntAt(436)));
+				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4274), ResourceTables.GetIntAt(436)));
 			}
-			Base64Codec codec = InstanceHolder037.Invoke();
+			Base64Codec codec = new Base64Codec();
 			IDecodedBlock publicBlock = null;
 			if (!noPublicKey)
 			{
-				publicBlock = InstanceHolder039.Invoke(InstanceHolder038.Invoke(codec, publicKey));
+				publicBlock = KeyBlock.FromPublicKey(codec.Decode(publicKey));
 			}
 			IDecodedBlock privateBlock = null;
 			if (!noPrivateKey)
 			{
-				privateBlock = InstanceHolder040.Invoke(InstanceHolder038.Invoke(codec, privateKey));
+				privateBlock = KeyBlock.FromPrivateKey(codec.Decode(privateKey));
 			}
 			// A pair whose blocks report different kinds is rejected rather than silently mixed.
-			if (privateBlock != null && publicBlock != null && InstanceHolder041.Invoke(privateBlock) != InstanceHolder041.Invoke(publicBlock))
+			if (privateBlock != null && publicBlock != null && privateBlock.Kind != publicBlock.Kind)
 			{
-				throw InstanceHolder036.Invoke(StringResolver.Resolve(ConstantsHelper.Get(4360), ResourceTables.GetIntAt(437)));
+				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4360), ResourceTables.GetIntAt(437)));
 			}
-			SignedDocument document = InstanceHolder042.Invoke(privateBlock != null ? privateBlock : publicBlock);
+			SignedDocument document = new SignedDocument(privateBlock != null ? privateBlock : publicBlock);
 			// The raw key strings are stored as given, including null or empty.
-			InstanceHolder043.Invoke(document, publicKey);
-			InstanceHolder044.Invoke(document, privateKey);
+			document.Title = publicKey;
+			document.Subject = privateKey;
 			return document;
 		}
 
@@ -62,7 +62,7 @@ namespace App.Storage
 		{
 			get
 			{
-				return InstanceHolder041.Invoke(InstanceHolder045.Invoke(channel));
+				return channel.Source.Kind;
 			}
 		}
 
@@ -116,14 +116,14 @@ namespace App.Storage
 
 		public SignedDocument(BlockKind kind)
 		{
-			channel = InstanceHolder047.Invoke(InstanceHolder046.Invoke(kind));
-			InstanceHolder048.Invoke(this, true);
+			channel = new SecureChannel(new KeyBlock(kind));
+			Enabled = true;
 		}
 
 		internal SignedDocument(IDecodedBlock block)
 		{
-			channel = InstanceHolder047.Invoke(block);
-			InstanceHolder048.Invoke(this, true);
+			channel = new SecureChannel(block);
+			Enabled = true;
 		}
 
 		public string FormatName
@@ -140,31 +140,31 @@ namespace App.Storage
 		/// </summary>
 		public void LoadMetadata()
 		{
-			KeyPair pair = InstanceHolder049.Invoke(channel);
+			KeyPair pair = channel.BuildKeyPair();
 			subject = pair.First;
 			title = pair.Second;
 		}
 
 		public byte[] Encrypt(byte[] data)
 		{
-			string key = InstanceHolder050.Invoke(this);
+			string key = Subject;
 			// The key string must be non-empty. Otherwise an error is raised before the channel is
 			// used.
-			if (BoolConverter.IsNullOrEmpty(key))
+			if (string.IsNullOrEmpty(key))
 			{
-				throw ErrorFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(4437), ResourceTables.GetIntAt(439)));
+				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4437), ResourceTables.GetIntAt(439)));
 			}
-			return InstanceHolder051.Invoke(channel, key, data);
+			return channel.Decrypt(key, data);
 		}
 
 		public bool Verify(byte[] data, byte[] signature)
 		{
-			string key = InstanceHolder052.Invoke(this);
-			if (BoolConverter.IsNullOrEmpty(key))
+			string key = Title;
+			if (string.IsNullOrEmpty(key))
 			{
-				throw ErrorFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(4603), ResourceTables.GetIntAt(440)));
+				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4603), ResourceTables.GetIntAt(440)));
 			}
-			return InstanceHolder053.Invoke(channel, key, data, signature);
+			return channel.VerifySignature(key, data, signature);
 		}
 
 		/// <summary>
@@ -176,48 +176,48 @@ namespace App.Storage
 			XmlReader reader = source as XmlReader;
 			if (reader != null)
 			{
-				InstanceHolder054.Invoke(this, (XmlReader)source);
+				ReadXml((XmlReader)source);
 				return;
 			}
 			if (source is BinaryReader)
 			{
-				InstanceHolder055.Invoke(this, (BinaryReader)source);
+				ReadBinary((BinaryReader)source);
 			}
 		}
 
 		internal void ReadBinary(BinaryReader reader)
 		{
-			string value = InstanceHolder056.Invoke(reader);
+			string value = reader.ReadString();
 			// A zero-length value leaves the document unchanged, which matches the empty string
 			// WriteBinary writes.
-			if (LengthOf.Get(value) > 0)
+			if (value.Length > 0)
 			{
-				InstanceHolder057.Invoke(this, value);
+				ApplyKey(value);
 			}
 		}
 
 		internal void ReadXml(XmlReader reader)
 		{
-			while (InstanceHolder060.Invoke(reader))
+			while (reader.Read())
 			{
-				if (InstanceHolder058.Invoke(reader) != XmlNodeType.Element)
+				if (reader.NodeType != XmlNodeType.Element)
 				{
 					continue;
 				}
 				// On the key element the reader advances once, and the value at that position is
 				// applied as the key. Elements other than the key and subject elements are
 				// skipped.
-				if (BooleanHelper.AreEqual(InstanceHolder059.Invoke(reader), StringResolver.Resolve(ConstantsHelper.Get(4742), ResourceTables.GetIntAt(441))))
+				if (string.Equals(reader.Name, StringResolver.Resolve(ConstantsHelper.Get(4742), ResourceTables.GetIntAt(441))))
 				{
-					if (InstanceHolder060.Invoke(reader))
+					if (reader.Read())
 					{
-						string value = InstanceHolder061.Invoke(reader);
-						InstanceHolder057.Invoke(this, value);
+						string value = reader.Value;
+						ApplyKey(value);
 					}
 				}
-				else if (BooleanHelper.AreEqual(InstanceHolder059.Invoke(reader), StringResolver.Resolve(ConstantsHelper.Get(4778), ResourceTables.GetIntAt(442))) && InstanceHolder060.Invoke(reader))
+				else if (string.Equals(reader.Name, StringResolver.Resolve(ConstantsHelper.Get(4778), ResourceTables.GetIntAt(442))) && reader.Read())
 				{
-					subject = InstanceHolder061.Invoke(reader);
+					subject = reader.Value;
 				}
 			}
 		}
@@ -227,12 +227,12 @@ namespace App.Storage
 			XmlWriter writer = target as XmlWriter;
 			if (writer != null)
 			{
-				InstanceHolder062.Invoke(this, (XmlWriter)target);
+				WriteXml((XmlWriter)target);
 				return;
 			}
 			if (target is BinaryWriter)
 			{
-				InstanceHolder063.Invoke(this, (BinaryWriter)target);
+				WriteBinary((BinaryWriter)target);
 			}
 		}
 
@@ -240,27 +240,27 @@ namespace App.Storage
 		{
 			// Exactly one string is always written, possibly empty, so ReadBinary always has
 			// something to read.
-			if (InstanceHolder064.Invoke(this))
+			if (!string.IsNullOrEmpty(Title))
 			{
-				string key = InstanceHolder052.Invoke(this);
-				InstanceHolder065.Invoke(writer, key);
+				string key = Title;
+				writer.Write(key);
 				return;
 			}
-			InstanceHolder065.Invoke(writer, string.Empty);
+			writer.Write(string.Empty);
 		}
 
 		internal void WriteXml(XmlWriter writer)
 		{
-			if (!InstanceHolder064.Invoke(this))
+			if (!(!string.IsNullOrEmpty(Title)))
 			{
 				return;
 			}
-			string key = InstanceHolder052.Invoke(this);
+			string key = Title;
 			// The element name matches the one ReadXml looks for, so a written key can be read
 			// back.
-			if (!InstanceHolder066.Invoke(key))
+			if (!string.IsNullOrEmpty(key))
 			{
-				InstanceHolder067.Invoke(writer, StringResolver.Resolve(ConstantsHelper.Get(4742), ResourceTables.GetIntAt(441)), key);
+				writer.WriteElementString(StringResolver.Resolve(ConstantsHelper.Get(4742), ResourceTables.GetIntAt(441)), key);
 			}
 		}
 
@@ -268,12 +268,12 @@ namespace App.Storage
 		{
 			if (path == null)
 			{
-				throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(4811), ResourceTables.GetIntAt(443)));
+				throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(4811), ResourceTables.GetIntAt(443)));
 			}
-			StreamWriter writer = InstanceHolder068.Invoke(path);
+			StreamWriter writer = new StreamWriter(path);
 			try
 			{
-				InstanceHolder069.Invoke(this, writer, publicOnly);
+				WriteKey(writer, publicOnly);
 			}
 			finally
 			{
@@ -281,7 +281,7 @@ namespace App.Storage
 				{
 					// Disposal runs even if writing throws. A StreamWriter also disposes its
 					// underlying stream unless it was created to leave it open.
-					DisposeHelper.Dispose(writer);
+					writer.Dispose();
 				}
 			}
 		}
@@ -290,18 +290,18 @@ namespace App.Storage
 		{
 			if (stream == null)
 			{
-				throw ExceptionFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(4830), ResourceTables.GetIntAt(444)));
+				throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(4830), ResourceTables.GetIntAt(444)));
 			}
-			StreamWriter writer = InstanceHolder070.Invoke(stream);
+			StreamWriter writer = new StreamWriter(stream);
 			try
 			{
-				InstanceHolder069.Invoke(this, writer, publicOnly);
+				WriteKey(writer, publicOnly);
 			}
 			finally
 			{
 				if (writer != null)
 				{
-					DisposeHelper.Dispose(writer);
+					writer.Dispose();
 				}
 			}
 		}
@@ -312,35 +312,35 @@ namespace App.Storage
 		/// </summary>
 		internal void WriteKey(TextWriter writer, bool publicOnly)
 		{
-			KeyTextWriter keyWriter = InstanceHolder071.Invoke(writer);
+			KeyTextWriter keyWriter = new KeyTextWriter(writer);
 			if (publicOnly)
 			{
-				if (BoolConverter.IsNullOrEmpty(InstanceHolder052.Invoke(this)))
+				if (string.IsNullOrEmpty(Title))
 				{
-					throw ErrorFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(4843), ResourceTables.GetIntAt(445)));
+					throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4843), ResourceTables.GetIntAt(445)));
 				}
-				Base64Codec codec = InstanceHolder037.Invoke();
-				IDecodedBlock block = InstanceHolder045.Invoke(InstanceHolder077.Invoke(this));
-				ProviderReference reference = InstanceHolder076.Invoke(InstanceHolder074.Invoke(InstanceHolder073.Invoke(block), InstanceHolder038.Invoke(codec, InstanceHolder052.Invoke(this))), InstanceHolder075.Invoke(block));
-				InstanceHolder079.Invoke(keyWriter, InstanceHolder078.Invoke(reference));
+				Base64Codec codec = new Base64Codec();
+				IDecodedBlock block = Data.Source;
+				ProviderReference reference = new ProviderReference(block.Domain.Issuer.DecodePoint(codec.Decode(Title)), block.Domain);
+				keyWriter.Write(new Envelope(reference));
 				return;
 			}
-			if (BoolConverter.IsNullOrEmpty(InstanceHolder050.Invoke(this)))
+			if (string.IsNullOrEmpty(Subject))
 			{
-				throw ErrorFactory.Create(StringResolver.Resolve(ConstantsHelper.Get(4909), ResourceTables.GetIntAt(446)));
+				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4909), ResourceTables.GetIntAt(446)));
 			}
-			Base64Codec privateCodec = InstanceHolder037.Invoke();
-			IDecodedBlock privateBlock = InstanceHolder045.Invoke(InstanceHolder077.Invoke(this));
-			ModelReference model = InstanceHolder081.Invoke(InstanceHolder080.Invoke(InstanceHolder038.Invoke(privateCodec, InstanceHolder050.Invoke(this))), InstanceHolder075.Invoke(privateBlock));
-			InstanceHolder079.Invoke(keyWriter, InstanceHolder078.Invoke(model));
+			Base64Codec privateCodec = new Base64Codec();
+			IDecodedBlock privateBlock = Data.Source;
+			ModelReference model = new ModelReference(new EntityName(privateCodec.Decode(Subject)), privateBlock.Domain);
+			keyWriter.Write(new Envelope(model));
 		}
 
 		internal void ApplyKey(string key)
 		{
-			Base64Codec codec = InstanceHolder037.Invoke();
+			Base64Codec codec = new Base64Codec();
 			// The raw key text becomes the title until LoadMetadata replaces it.
 			title = key;
-			channel = InstanceHolder047.Invoke(InstanceHolder039.Invoke(InstanceHolder038.Invoke(codec, key)));
+			channel = new SecureChannel(KeyBlock.FromPublicKey(codec.Decode(key)));
 		}
 	}
 }

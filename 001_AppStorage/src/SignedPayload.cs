@@ -37,7 +37,7 @@ namespace App.Storage
 		{
 			if (initialKey == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(20834), ResourceTables.GetIntAt(993)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(20834), ResourceTables.GetIntAt(993)));
 			}
 			Initialize(initialKey);
 		}
@@ -91,7 +91,7 @@ namespace App.Storage
 		{
 			if (format == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(20879), ResourceTables.GetIntAt(994)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(20879), ResourceTables.GetIntAt(994)));
 			}
 			// An empty format is not an error and gives the same text as ToString.
 			if (format == string.Empty)
@@ -99,33 +99,33 @@ namespace App.Storage
 				return ToString();
 			}
 			CodecBase codec = null;
-			string normalized = SingletonHolder492.xlq(format);
+			string normalized = format.Trim().ToUpperInvariant();
 			if (normalized == StringResolver.tuz(ConstantsHelper.occ(20804), ResourceTables.GetIntAt(992)))
 			{
-				codec = InstanceHolder037.uoh();
+				codec = new Base64Codec();
 			}
 			else if (normalized == StringResolver.tuz(ConstantsHelper.occ(20788), ResourceTables.GetIntAt(991)))
 			{
-				codec = SingletonHolder493.xls();
+				codec = new Base32Codec();
 			}
 			else
 			{
 				// Any format other than the two recognised names throws.
-				throw InstanceHolder036.uof(StringResolver.tuz(ConstantsHelper.occ(20888), ResourceTables.GetIntAt(995)));
+				throw new InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(20888), ResourceTables.GetIntAt(995)));
 			}
 			byte[] payload = GetPayload();
-			return SingletonHolder394.xec(codec, payload);
+			return codec.Encode(payload);
 		}
 
 		public override string ToString()
 		{
 			byte[] payload = GetPayload();
 			// A result of 1 selects the xls codec. Any other value uses the uoh codec.
-			if ((int)SingletonHolder495.xlw(this) == 1)
+			if ((int)(content.Length > 0 ? content[0] : 0) == 1)
 			{
-				return SingletonHolder496.xly(SingletonHolder493.xls(), payload);
+				return new Base32Codec().Encode(payload);
 			}
-			return SingletonHolder497.xma(InstanceHolder037.uoh(), payload);
+			return new Base64Codec().Encode(payload);
 		}
 
 		public IEnumerable<License3> GetCertificates()
@@ -137,7 +137,7 @@ namespace App.Storage
 		{
 			if (stream == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(4830), ResourceTables.GetIntAt(444)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(4830), ResourceTables.GetIntAt(444)));
 			}
 			// Disposing the reader also closes the caller's stream, so the stream cannot be reused
 			// afterwards.
@@ -151,45 +151,45 @@ namespace App.Storage
 		{
 			if (reader == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(20942), ResourceTables.GetIntAt(996)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(20942), ResourceTables.GetIntAt(996)));
 			}
 			string text = reader.ReadToEnd();
-			BinaryRecord record = SingletonHolder360.xbm(SingletonHolder501.xmi(this));
+			BinaryRecord record = new BinaryRecord(new PayloadResolver(this));
 			// The record is read with the current content length, so SetBufferSize must come
 			// before loading.
-			SingletonHolder499.xme(record, content.Length);
-			SingletonHolder361.xbo(record, text);
-			certificates = SingletonHolder500.xmg(SingletonHolder371.xci(record));
+			record.SetBufferSize(content.Length);
+			record.Load(text);
+			certificates = new List<License3>(record.Items);
 			// A key that is already set wins over the one stored in the record.
 			if (key == null)
 			{
-				key = SingletonHolder363.xbs(record);
+				key = record.Key;
 			}
 			content = record.Content;
-			signingData = SingletonHolder366.xby(record);
-			signature = SingletonHolder482.xkw(record);
+			signingData = record.Data;
+			signature = record.Signature;
 		}
 
 		public void LoadFromPath(string path)
 		{
-			BinaryRecord record = SingletonHolder360.xbm(SingletonHolder501.xmi(this));
-			SingletonHolder499.xme(record, content.Length);
-			SingletonHolder361.xbo(record, path);
-			certificates = SingletonHolder500.xmg(SingletonHolder371.xci(record));
+			BinaryRecord record = new BinaryRecord(new PayloadResolver(this));
+			record.SetBufferSize(content.Length);
+			record.Load(path);
+			certificates = new List<License3>(record.Items);
 			if (key == null)
 			{
-				key = SingletonHolder363.xbs(record);
+				key = record.Key;
 			}
 			content = record.Content;
-			signingData = SingletonHolder366.xby(record);
-			signature = SingletonHolder482.xkw(record);
+			signingData = record.Data;
+			signature = record.Signature;
 		}
 
 		public void SaveToStream(Stream stream)
 		{
 			if (stream == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(4830), ResourceTables.GetIntAt(444)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(4830), ResourceTables.GetIntAt(444)));
 			}
 			// Disposing the writer closes the caller's stream as well.
 			using (StreamWriter writer = new StreamWriter(stream))
@@ -202,7 +202,7 @@ namespace App.Storage
 		{
 			if (writer == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(25865), ResourceTables.GetIntAt(537)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(25865), ResourceTables.GetIntAt(537)));
 			}
 			writer.Write(ToString());
 		}
@@ -211,7 +211,7 @@ namespace App.Storage
 		{
 			if (size < 0)
 			{
-				throw InstanceHolder125.uvb(StringResolver.tuz(ConstantsHelper.occ(20955), ResourceTables.GetIntAt(997)));
+				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(20955), ResourceTables.GetIntAt(997)));
 			}
 			// Zero is allowed and gives an empty, zero-filled buffer.
 			content = new byte[size];
@@ -222,7 +222,7 @@ namespace App.Storage
 		{
 			if (data == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(20974), ResourceTables.GetIntAt(998)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(20974), ResourceTables.GetIntAt(998)));
 			}
 			// The array is kept by reference, so later edits by the caller change the content.
 			content = data;
@@ -233,7 +233,7 @@ namespace App.Storage
 		{
 			if (certificate == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(7923), ResourceTables.GetIntAt(253)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(7923), ResourceTables.GetIntAt(253)));
 			}
 			// A match is replaced in place and keeps its position, so duplicates are never
 			// appended.
@@ -255,7 +255,7 @@ namespace App.Storage
 		{
 			if (certificate == null)
 			{
-				throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(7923), ResourceTables.GetIntAt(253)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(7923), ResourceTables.GetIntAt(253)));
 			}
 			int index = IndexOfCertificate(certificate);
 			if (index == -1)
@@ -274,13 +274,13 @@ namespace App.Storage
 			byte[] data = GetSigningData();
 			try
 			{
-				signature = SingletonHolder510.xna(signingKey, data);
+				signature = signingKey.Encrypt(data);
 			}
 			catch (Exception ex)
 			{
 				// Every signing failure is rethrown as one exception type, with the cause kept as
 				// the inner exception.
-				throw SingletonHolder050.wdq(StringResolver.tuz(ConstantsHelper.occ(20989), ResourceTables.GetIntAt(999)), ex);
+				throw new System.Security.Cryptography.CryptographicException(StringResolver.tuz(ConstantsHelper.occ(20989), ResourceTables.GetIntAt(999)), ex);
 			}
 		}
 
@@ -288,7 +288,7 @@ namespace App.Storage
 		{
 			AsymmetricKey signingKey = GetKey();
 			byte[] data = GetSigningData();
-			return SingletonHolder368.xcc(signingKey, data, signature);
+			return signingKey.Verify(data, signature);
 		}
 
 		bool ISignable.CanSign()
@@ -300,7 +300,7 @@ namespace App.Storage
 		{
 			if (key == null)
 			{
-				throw amx.pcw(StringResolver.tuz(ConstantsHelper.occ(21071), ResourceTables.GetIntAt(265)));
+				throw new InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(21071), ResourceTables.GetIntAt(265)));
 			}
 			return key;
 		}
@@ -326,13 +326,13 @@ namespace App.Storage
 			{
 				return index;
 			}
-			if (CompanyNameReader.tvv(certificate) == null)
+			if (certificate.CompanyName == null)
 			{
 				return index;
 			}
 			for (int i = 0; i < certificates.Count; i++)
 			{
-				if (CompanyNameReader.tvv(certificates[i]) == CompanyNameReader.tvv(certificate))
+				if (certificates[i].CompanyName == certificate.CompanyName)
 				{
 					return i;
 				}
@@ -350,25 +350,25 @@ namespace App.Storage
 			}
 			// The write order (content, then xno(this), then certificates) fixes the bytes that
 			// get signed, so changing it makes existing signatures fail to verify.
-			PackageWriter writer = SingletonHolder511.xnk();
-			SingletonHolder512.xnm(writer, content);
-			SingletonHolder514.xnq(writer, SingletonHolder513.xno(this));
-			SingletonHolder510.xni(writer, certificates);
-			signingData = SingletonHolder515.xns(writer);
+			PackageWriter writer = new PackageWriter();
+			writer.WriteBlock(content);
+			writer.WriteFlag(Signer != null);
+			writer.WriteLicenses(certificates);
+			signingData = writer.Data;
 			return signingData;
 		}
 
 		private byte[] GetPayload()
 		{
-			PackageWriter writer = SingletonHolder511.xnk();
-			SingletonHolder512.xnm(writer, content);
+			PackageWriter writer = new PackageWriter();
+			writer.WriteBlock(content);
 			// Unlike the signing data, the payload puts the signature between content and the
 			// xno(this) block.
-			SingletonHolder516.xnu(writer, signature);
-			SingletonHolder514.xnq(writer, SingletonHolder513.xno(this));
-			SingletonHolder510.xni(writer, certificates);
-			signingData = SingletonHolder515.xns(writer);
-			return SingletonHolder517.xnw(writer);
+			writer.WriteSignature(signature);
+			writer.WriteFlag(Signer != null);
+			writer.WriteLicenses(certificates);
+			signingData = writer.Data;
+			return writer.ToArray();
 		}
 	
 		/// <summary>
@@ -383,7 +383,7 @@ namespace App.Storage
 			{
 				if (payload == null)
 				{
-					throw ExceptionFactory.tvb(StringResolver.tuz(ConstantsHelper.occ(23758), ResourceTables.GetIntAt(906)));
+					throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(23758), ResourceTables.GetIntAt(906)));
 				}
 				this.owner = payload;
 			}
@@ -396,16 +396,16 @@ namespace App.Storage
 
 			public override Observable ResolveFallbackElement(string name)
 			{
-				MessageEventArgs args = SingletonHolder382.xde(name);
+				MessageEventArgs args = new MessageEventArgs(name);
 				owner.RaiseSigning(args);
-				return SingletonHolder384.xdi(args);
+				return args.Payload;
 			}
 
 			public override AsymmetricKey ResolveFallbackDocument(string name)
 			{
-				ChangedEventArgs args = SingletonHolder385.xdk(name);
+				ChangedEventArgs args = new ChangedEventArgs(name);
 				owner.RaiseSigned(args);
-				return SingletonHolder387.xdo(args);
+				return args.Result;
 			}
 		}
 	}

@@ -182,7 +182,7 @@ namespace App.Storage
                 lookahead = -1;
                 return value;
             }
-            return ByteReader.ReadByte(this);
+            return Inner.ReadByte();
         }
 
         public override int Read(byte[] buffer, int offset, int count)
@@ -202,7 +202,7 @@ namespace App.Storage
                         case 0:
                             if (count <= ResourceTables.GetIntAt(0))
                             {
-                                return BufferReader.Read(this, buffer, offset, count);
+                                return Inner.Read(buffer, offset, count);
                             }
                             state = ResourceTables.GetIntAt(0);
                             break;
@@ -229,7 +229,7 @@ namespace App.Storage
                     }
                 }
             }
-            return BufferReader.Read(this, buffer, offset, count);
+            return Inner.Read(buffer, offset, count);
         }
     }
 }
@@ -267,7 +267,7 @@ namespace App.Storage
             {
                 return ResourceTables.GetIntAt(0) != 0;
             }
-            return ObjectEquality.Compare(this, other);
+            return MatchesKey(other);
         }
 
         internal bool MatchesKey(TaggedValue other)
@@ -275,7 +275,7 @@ namespace App.Storage
             int mismatch;
             // ExplicitEquality is consulted only after the keys compare equal. A key mismatch
             // returns straight away.
-            if (KeyEquality.Compare(key, other.key))
+            if (object.Equals(key, other.key))
             {
                 mismatch = 0;
             }
@@ -286,7 +286,7 @@ namespace App.Storage
 
             if (mismatch == 0)
             {
-                return ExplicitEquality.Compare(this, other);
+                return IsPrivate == other.IsPrivate;
             }
             return ResourceTables.GetIntAt(0) != 0;
         }
@@ -297,13 +297,13 @@ namespace App.Storage
         /// </summary>
         public override int GetHashCode()
         {
-            int hash = SingletonHolder0732.GetHash(this);
+            int hash = IsPrivate ? 1 : 0;
 
             // A null key adds nothing, so two instances that differ only by one having a null key
             // can share a hash.
             if (key != null)
             {
-                hash ^= SingletonHolder005.GetHash(key);
+                hash ^= key == null ? 0 : key.GetHashCode();
             }
 
             return hash;
@@ -343,14 +343,14 @@ namespace App.Storage
             {
                 return ResourceTables.GetIntAt(0) != 0;
             }
-            return SequenceEquality.Compare(this, other);
+            return MatchesPayload(other);
         }
 
         internal bool MatchesPayload(ExplicitTagged other)
         {
             int mismatch;
             // The base-level comparison runs only when the payload arrays compare equal.
-            if (ArrayEquality.Compare(payload, other.payload))
+            if (object.Equals(payload, other.payload))
             {
                 mismatch = 0;
             }
@@ -361,7 +361,7 @@ namespace App.Storage
 
             if (mismatch == 0)
             {
-                return ObjectEquality.Compare(this, other);
+                return MatchesKey(other);
             }
             return ResourceTables.GetIntAt(0) != 0;
         }
@@ -369,7 +369,7 @@ namespace App.Storage
         public override int GetHashCode()
         {
             // The payload hash and the instance hash are joined by XOR, so both feed the result.
-            return SingletonHolder005.GetHash(payload) ^ SingletonHolder0752.GetHash(this);
+            return (payload == null ? 0 : payload.GetHashCode()) ^ ((Key == null ? 0 : Key.GetHashCode()) ^ (IsPrivate ? 1 : 0));
         }
     }
 }
@@ -404,14 +404,14 @@ namespace App.Storage
                 return ResourceTables.GetIntAt(0) != 0;
             }
             // Uses SetEquality rather than the sequence comparison used by ExplicitTagged.
-            return SetEquality.Compare(this, other);
+            return MatchesContent(other);
         }
 
         internal bool MatchesContent(ImplicitTagged other)
         {
             int mismatch;
             // The base-level comparison runs only when the content arrays compare equal.
-            if (ArrayEquality.Compare(content, other.content))
+            if (object.Equals(content, other.content))
             {
                 mismatch = 0;
             }
@@ -422,14 +422,14 @@ namespace App.Storage
 
             if (mismatch == 0)
             {
-                return ObjectEquality.Compare(this, other);
+                return MatchesKey(other);
             }
             return ResourceTables.GetIntAt(0) != 0;
         }
 
         public override int GetHashCode()
         {
-            return SingletonHolder005.GetHash(content) ^ SingletonHolder0752.GetHash(this);
+            return (content == null ? 0 : content.GetHashCode()) ^ ((Key == null ? 0 : Key.GetHashCode()) ^ (IsPrivate ? 1 : 0));
         }
     }
 }
@@ -450,7 +450,7 @@ namespace App.Storage
             if (present == 0)
             {
                 // Null is encoded with WriteNull and never reaches the type tests.
-                SingletonHolder2712.WriteNull(this);
+                WriteNull();
                 return;
             }
 
@@ -461,7 +461,7 @@ namespace App.Storage
             // and is never converted.
             if ((missing != 0 ? ResourceTables.GetIntAt(1) : ResourceTables.GetIntAt(0)) == 0)
             {
-                SingletonHolder2722.Write((Descriptor2) obj, this);
+                ((Descriptor2) obj).LoadSection(this);
                 return;
             }
 
@@ -471,12 +471,12 @@ namespace App.Storage
             {
                 // A Node2 is turned into something SingletonHolder2722.Write accepts before it is
                 // written.
-                SingletonHolder2722.Write(SingletonHolder217.Convert((Node2) obj), this);
+                ((Node2) obj).Build().LoadSection(this);
                 return;
             }
 
             // Every type not matched above ends here, so nothing is written for it.
-            throw SingletonHolder202.CreateException(StringResolver.Resolve(ConstantsHelper.GetString(63076), ResourceTables.GetIntAt(1607)));
+            throw new System.IO.IOException(StringResolver.Resolve(ConstantsHelper.GetString(63076), ResourceTables.GetIntAt(1607)));
         }
     }
 }
