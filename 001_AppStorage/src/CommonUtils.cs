@@ -46,8 +46,6 @@ namespace App.Storage
     internal static class ProductNameGetter
     {
         public static string GetProductName() { return Application.ProductName; }
-
-        public static string rnh() { return GetProductName(); }
     }
 
     internal static class ExecutingLocation
@@ -71,8 +69,6 @@ namespace App.Storage
 
     internal static class ImageLoader
     {
-        public static Color rot() { return Color.Transparent; }
-
         /// <summary>
         /// The program ships no background picture.
         /// </summary>

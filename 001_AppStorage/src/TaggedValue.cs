@@ -43,12 +43,10 @@ namespace App.Storage
     internal sealed class InstanceHolder11
     {
         public static InstanceHolder11 Instance;
-        internal static Envelope2 Create(Reader reader) { return new Envelope2(reader); }
     }
     internal sealed class InstanceHolder12
     {
         public static InstanceHolder12 Instance;
-        internal static Node2 CreateCopy(Descriptor2 value) { return new Header(value.GetEncoded()); }
     }
     internal sealed class InstanceHolder13
     {
@@ -93,12 +91,10 @@ namespace App.Storage
     internal sealed class InstanceHolder23
     {
         public static InstanceHolder23 Instance;
-        internal static TextCodec2.Decoder CreateDecoder() { return new TextCodec2.Decoder(); }
     }
     internal sealed class InstanceHolder24
     {
         internal static InstanceHolder24 Instance;
-        internal static string Invoke(TextCodec2.ResourceProvider provider) { return provider(); }
     }
     internal sealed class InstanceHolder25
     {

@@ -58,7 +58,7 @@ namespace App.Storage {
 			/// コンストラクタ.
 			/// </summary>
 			internal Decoder() {
-                Stream mrs = typeof(AssemblyProvider).Assembly.GetManifestResourceStream(TextCodec2.Decoder.loadText());
+                Stream mrs = typeof(TextCodec2).Assembly.GetManifestResourceStream(TextCodec2.Decoder.loadText());
 				if(mrs != null) {
 					// Here + binds tighter than <<, so the size is (9 + 1) << 4 = 160 bytes. The
 					// table is only allocated when the resource stream was found.

@@ -4,29 +4,14 @@ using System.Text;
 
 namespace App.Storage
 {
-	internal static class BooleanHelper
-	{
-		internal static bool ozi(string a, string b) { return string.Equals(a, b); }
-
-		internal static bool AreEqual(string a, string b) { return string.Equals(a, b); }
-
-		internal static bool Matches(string a, string b) { return string.Equals(a, b); }
-	}
-
 	internal static class BuilderResult
 	{
 		internal static string pge(object value) { return value.ToString(); }
-
-		internal static string ToText(object value) { return Convert.ToString(value); }
-
-		internal static string GetText(StringBuilder builder) { return builder.ToString(); }
 	}
 
 	internal static class EncodingSource
 	{
 		internal static Encoding pcy() { return Encoding.UTF8; }
-
-		internal static Encoding Get() { return Encoding.UTF8; }
 	}
 
 	internal static class ExceptionMessageBuilder
@@ -41,31 +26,16 @@ namespace App.Storage
 	internal static class FileChecker
 	{
 		internal static bool Exists(string path) { return File.Exists(path); }
-
-		internal static bool oyu(string path) { return File.Exists(path); }
-	}
-
-	internal static class Formatter
-	{
-		internal static string onv(string a, string b, string c) { return string.Concat(a, b, c); }
-
-		internal static string Format(string a, string b, string c) { return string.Concat(a, b, c); }
-
-		internal static string oib(IFormatProvider provider, string format, object[] args) { return string.Format(provider, format, args); }
 	}
 
 	internal static class Formatter2
 	{
 		internal static string oxa(string format, object arg) { return string.Format(format, arg); }
-
-		internal static string Format(string format, object arg) { return string.Format(format, arg); }
 	}
 
 	internal static class NameFormatter
 	{
 		internal static string oxc(string a, string b) { return string.Concat(a, b); }
-
-		internal static string Format(string a, string b) { return string.Concat(a, b); }
 
 		internal static string Concat(string a, string b) { return string.Concat(a, b); }
 	}
@@ -75,13 +45,6 @@ namespace App.Storage
 		internal static bool rnb(string a, string b) { return string.Equals(a, b); }
 	}
 
-	internal static class ValueSlicer
-	{
-		internal static string pju(string text, int start) { return text.Substring(start); }
-
-		internal static string Slice(string text, int start) { return text.Substring(start); }
-	}
-
 	internal static class ala
 	{
 		internal static bool ozc(string text, string part) { return text.Contains(part); }
@@ -89,26 +52,7 @@ namespace App.Storage
 
 	internal static class ArrayEquality
 	{
-		internal static bool rxb(object a, object b) { return object.Equals(a, b); }
-
 		internal static bool rxb(byte[] a, byte[] b) { return a == b || (a != null && b != null && System.Linq.Enumerable.SequenceEqual(a, b)); }
-
-		internal static bool Compare(object a, object b) { return object.Equals(a, b); }
-	}
-
-	internal static class StringEqualityHelper
-	{
-		internal static bool oza(string a, string b) { return string.Equals(a, b); }
-	}
-
-	internal static class CharSequenceConverter
-	{
-		internal static string ozg(string text) { return text.ToUpper(); }
-	}
-
-	internal static class Joiner
-	{
-		internal static string qqs(string text, string oldValue, string newValue) { return text.Replace(oldValue, newValue); }
 	}
 
 	internal static class aso
@@ -125,29 +69,21 @@ namespace App.Storage
 	{
 		internal static ArgumentNullException tvb(string paramName) { return new ArgumentNullException(paramName); }
 
-		internal static ArgumentNullException Create(string paramName) { return new ArgumentNullException(paramName); }
-
 		internal static ArgumentNullException CreateArgumentNull(string paramName) { return new ArgumentNullException(paramName); }
 	}
 
 	internal static class NumberConverter
 	{
 		internal static int ToInt32(System.Numerics.BigInteger value) { return (int)value; }
-
-		internal static int rrd(string text, int fromBase) { return Convert.ToInt32(text, fromBase); }
 	}
 
 	internal static class StringCharConverter
 	{
 		internal static string phs(string text) { return text.Trim(); }
-
-		internal static string Convert(string text) { return text.Trim(); }
 	}
 
 	internal static class StringBuilderWriter
 	{
 		internal static StringBuilder qoo(StringBuilder builder, string text) { return builder.Append(text); }
-
-		internal static StringBuilder Append(StringBuilder builder, string text) { return builder.Append(text); }
 	}
 }

@@ -8,20 +8,7 @@ namespace App.Storage
 	{
 		internal static InvalidOperationException uof(string message) { return new InvalidOperationException(message); }
 
-		internal static InvalidOperationException Create(string message) { return new InvalidOperationException(message); }
-
-		internal static InvalidOperationException CreateException(string message) { return new InvalidOperationException(message); }
-
-		internal static InvalidOperationException Invoke(string message) { return new InvalidOperationException(message); }
-
 		internal static ArgumentException CreateArgumentException(string message) { return new ArgumentException(message); }
-	}
-
-	internal static class InstanceHolder125
-	{
-		internal static ArgumentOutOfRangeException uvb(string paramName) { return new ArgumentOutOfRangeException(paramName); }
-
-		internal static ArgumentOutOfRangeException Invoke(string message) { return new ArgumentOutOfRangeException(null, message); }
 	}
 
 	internal static class amx

@@ -3,16 +3,6 @@ using System.Reflection;
 
 namespace App.Storage
 {
-	internal static class ResourceStreams
-	{
-		internal static Stream oeo(Stream stream) { return stream; }
-	}
-
-	internal static class AssemblyProvider
-	{
-		internal static Assembly Current() { return typeof(AssemblyProvider).Assembly; }
-	}
-
 	internal static class InstanceHolder103
 	{
 		internal static Stream OpenStream(Assembly assembly, string name) { return assembly.GetManifestResourceStream(name); }

@@ -6,6 +6,5 @@ namespace App.Storage
     internal static class TagCollectionProvider
     {
         public static BindingList<TagData> GetTags(TagRepository repository) => repository.Tags;
-        public static BindingList<TagData> pzy(TagRepository repository) => GetTags(repository);
     }
 }

@@ -6,41 +6,34 @@ namespace App.Storage
 {
 	// WmiQueries, HostProbe and CodeFormatter.
 
-
 	internal static class WmiSearcherFactory
 	{
 		internal static ManagementObjectSearcher qpq(string classOrQuery) { return new ManagementObjectSearcher(new SelectQuery(classOrQuery)); }
-		internal static ManagementObjectSearcher Create(string classOrQuery) { return new ManagementObjectSearcher(new SelectQuery(classOrQuery)); }
 	}
 
 	internal static class SingletonMarkerB
 	{
 		internal static ManagementObjectCollection zdi(ManagementObjectSearcher searcher) { return searcher.Get(); }
-		internal static ManagementObjectCollection GetResults(ManagementObjectSearcher searcher) { return searcher.Get(); }
 	}
 
 	internal static class CollectionEnumeratorFactory
 	{
 		internal static ManagementObjectCollection.ManagementObjectEnumerator qpi(ManagementObjectCollection results) { return results.GetEnumerator(); }
-		internal static ManagementObjectCollection.ManagementObjectEnumerator Create(ManagementObjectCollection results) { return results.GetEnumerator(); }
 	}
 
 	internal static class EnumeratorMoveHelper2
 	{
 		internal static bool qpo(ManagementObjectCollection.ManagementObjectEnumerator enumerator) { return enumerator.MoveNext(); }
-		internal static bool MoveNext(ManagementObjectCollection.ManagementObjectEnumerator enumerator) { return enumerator.MoveNext(); }
 	}
 
 	internal static class EnumeratorAccess
 	{
 		internal static ManagementBaseObject qpk(ManagementObjectCollection.ManagementObjectEnumerator enumerator) { return enumerator.Current; }
-		internal static ManagementBaseObject Current(ManagementObjectCollection.ManagementObjectEnumerator enumerator) { return enumerator.Current; }
 	}
 
 	internal static class ObjectPropertyReader
 	{
 		internal static object qpm(ManagementBaseObject item, string name) { return item.GetPropertyValue(name); }
-		internal static object Read(ManagementBaseObject item, string name) { return item.GetPropertyValue(name); }
 	}
 
 	internal static class ListAddHelper
@@ -93,65 +86,5 @@ namespace App.Storage
 	internal static class SingletonHolder054
 	{
 		internal static void wdy(IDictionary<string, object> record, string name, object value) { record[name] = value; }
-	}
-
-	internal static class HostProbeStarter
-	{
-		internal static void Run() { HostProbe.Probe(); }
-	}
-
-	internal static class Flags
-	{
-		internal static bool IsSet() { return HostProbe.AnyFlagSet; }
-	}
-
-	internal static class HostFlagReaderA
-	{
-		internal static bool Read() { return HostProbe.HasFlagOne; }
-	}
-
-	internal static class HostFlagReaderB
-	{
-		internal static bool Read() { return HostProbe.HasFlagFour; }
-	}
-
-	internal static class HostFlagReaderC
-	{
-		internal static bool Read() { return HostProbe.HasFlagSix; }
-	}
-
-	internal static class HostFlagReaderD
-	{
-		internal static bool Read() { return HostProbe.HasFlagThirteen; }
-	}
-
-	internal static class TextNormalizer
-	{
-		internal static string Normalize(string text) { return text.ToLowerInvariant(); }
-	}
-
-	internal static class TextComparer
-	{
-		internal static bool Matches(string text, string part) { return text.Contains(part); }
-	}
-
-	internal static class SingletonHolder342
-	{
-		internal static bool AreEqual(string a, string b, StringComparison comparison) { return string.Equals(a, b, comparison); }
-	}
-
-	internal static class FlagProvider
-	{
-		internal static int Get(int index) { return ResourceTables.GetIntAt(index); }
-	}
-
-	internal static class aph
-	{
-		internal static int pho(string text) { return int.Parse(text); }
-	}
-
-	internal static class aky
-	{
-		internal static string oyy(string text) { return text.ToLowerInvariant(); }
 	}
 }
