@@ -178,7 +178,7 @@ namespace App.Storage {
         public override int FlushBlockInto(byte[] o, int outOff) {
             try {
                 if (BlockPosition != 0) {
-                    // A partial block is accepted only when SingletonHolder0082.aaro allows it for
+                    // A partial block is accepted only when IsPartialBlockOkay allows it for
                     // Context; otherwise this throws.
                     if (!Context.IsPartialBlockOkay) {
                         throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59783), ResourceTables.GetIntAt(1395)));

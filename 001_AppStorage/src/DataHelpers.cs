@@ -69,7 +69,7 @@ namespace App.Storage
 
         public static void WriteBytes(BinaryWriter writer, byte[] data)
         {
-            // The transform runs on the value from ArrayCloner.Clone, not on data itself.
+            // The transform runs on the value from data.Clone(), not on data itself.
             byte[] copy = (byte[])data.Clone();
             Array.Reverse(copy);
             writer.Write(copy);
@@ -91,8 +91,7 @@ namespace App.Storage
         }
 
         /// <summary>
-        /// The buffer is filled by ByteSinkWriter from the source returned by
-        /// InstanceHolder144.Get.
+        /// The buffer is filled by a new ByteSink.
         /// </summary>
         public static byte[] CreateRandomBytes(int length)
         {
@@ -406,8 +405,8 @@ namespace App.Storage
         }
 
         /// <summary>
-        /// Empty text gives null, not an empty array. The separator passes through Escaper.Wrap
-        /// before splitting.
+        /// Empty text gives null, not an empty array. The text is split at a single
+        /// separator.
         /// </summary>
         private static string[] SplitLines(string text)
         {

@@ -99,7 +99,7 @@ namespace App.Storage
                 TagData data = tagSource.Tags[e.ListSourceRowIndex];
                 if (e.IsGetData)
                 {
-                    // Cells stay empty until the source has a non-null object that passes csm.tny.
+                    // Cells stay empty until the source has a non-null Watch object.
                     if (tagSource.Watch == null)
                     {
                         return;
@@ -205,7 +205,7 @@ namespace App.Storage
                 e.RepositoryItem = this.textEditRepository;
                 return;
             }
-            // Tags where atg.ppm returns 1 or less are edited as plain text and written in
+            // Tags whose NumberOfArray is 1 or less are edited as plain text and written in
             // OnCustomColumnData. Larger ones use the popup editor and are written in
             // OnQueryResultValue.
             if (data.NumberOfArray <= 1)
@@ -254,7 +254,7 @@ namespace App.Storage
 
         private void SelectRowAndColumn(int index)
         {
-            // The index is first mapped through ctg.tpm to a list index and then to a row handle.
+            // The index is first mapped through tagSource.GetIndex to a list index and then to a row handle.
             // It is not used as a row handle directly.
             int tagIndex = tagSource.GetIndex(index);
             int rowHandle = gridView.GetRowHandle(tagIndex);

@@ -67,7 +67,7 @@ namespace App.Storage
         private void InitializeFormState()
         {
             // The window title is built from the form's own text, a constant and the product name.
-            // Further constants are appended when RuntimeInfo.ozk() returns 8 and outside debug
+            // Further constants are appended when IntPtr.Size is 8 and outside debug
             // mode.
             Text = string.Concat(Text, ConstantsHelper.occ(2743), ProductNameGetter.GetProductName());
             if (IntPtr.Size == 8)
@@ -120,8 +120,8 @@ namespace App.Storage
                         editor.EnableApplyButton();
                         break;
                 }
-                // Processing of the entry stops here when buy.rsv is true for the editor or
-                // buz.rsx is false for the entry.
+                // Processing of the entry stops here when the editor has pending changes or
+                // the entry has no value.
                 if (editor.HasPendingChanges)
                     continue;
                 if (!item.HasValue)
@@ -218,7 +218,7 @@ namespace App.Storage
             saveFileDialog.Filter = Messages.ScriptFilter;
             if (saveFileDialog.ShowDialog() != DialogResult.OK)
                 return;
-            // The chosen file must pass bwc.rvd before the external editor starts.
+            // The chosen file must exist before the external editor starts.
             if (!System.IO.File.Exists(saveFileDialog.FileName))
             {
                 MessageBox.Show(Messages.ScriptFileMissing, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -308,7 +308,7 @@ namespace App.Storage
             var varForm = new ScriptSettingsForm();
             try
             {
-                // Settings are passed to aly.pay only when the dialog returns OK. The dialog is
+                // Settings are saved only when the dialog returns OK. The dialog is
                 // disposed either way.
                 if (varForm.ShowDialog() == DialogResult.OK)
                 {
@@ -391,7 +391,7 @@ namespace App.Storage
             UpdateMenuState();
             AppBootstrap.UserSettings.LastPath = System.IO.Path.GetDirectoryName(e);
             AppBootstrap.ShowSplash();
-            // The index Count - 1 relies on bvk.rtt having appended the page last. UpdateMenuState
+            // The index Count - 1 relies on TabPages.Add having appended the page last. UpdateMenuState
             // runs before this step, so the per-editor state set on selection wins over the
             // tab-count state.
             TabControl_Selected(tabControl1, new TabPageEventArgs(xtraTabPage, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
@@ -485,7 +485,7 @@ namespace App.Storage
 
         /// <summary>
         /// rtb selects the editor to save; null means the selected tab's editor. The method returns
-        /// true only when bwx.rwt succeeds for the existing path.
+        /// true only when the editor's Save succeeds for the existing path.
         /// </summary>
         private bool SaveTab(TagEditorControl rtb = null)
         {
@@ -513,7 +513,7 @@ namespace App.Storage
             if (!reliableRichEditor.Save((string)reliableRichEditor.FilePath))
                 return false;
             // The changed marker is stripped from the saved editor's own tab title, and the title
-            // is then copied to bwp.rwd, as every title change in this form does.
+            // is then copied to the tab's tooltip, as every title change in this form does.
             page.Text = page.Text.Replace(ConstantsHelper.occ(3365), string.Empty);
             page.Tooltip = page.Text;
             AppBootstrap.UserSettings.LastPath = System.IO.Path.GetDirectoryName((string)reliableRichEditor.FilePath);
@@ -568,7 +568,7 @@ namespace App.Storage
                 return string.Concat(title, ConstantsHelper.occ(3367));
             }
             // With two or more matches, the constants are stripped from each title and the rest is
-            // parsed as a number, with 0 as the default. The new suffix is bxc.rxd of those
+            // parsed as a number, with 0 as the default. The new suffix is the largest of those
             // numbers plus one. The page being renamed is not excluded here.
             int number = samePages
                 .Select(p => p.Text.Replace(ConstantsHelper.occ(3320), string.Empty))
@@ -602,7 +602,7 @@ namespace App.Storage
             {
                 var editor = page.Controls[0] as TagEditorControl;
                 // Backup tabs and never-saved editors are never matched. Both paths go through
-                // CharSequenceConverter.ozg before they are compared.
+                // ToString before they are compared.
                 if (editor == null || page.Text.Contains(ConstantsHelper.occ(3371)))
                     continue;
                 if (string.Equals(editor.FilePath.ToString(), ConstantsHelper.occ(3320)))
@@ -741,8 +741,8 @@ namespace App.Storage
                     return;
                 }
 
-                // This runs only after the user answered Yes to the second prompt. Editors for
-                // which buy.rsv is true are left alone.
+                // This runs only after the user answered Yes to the second prompt. Editors with
+                // pending changes are left alone.
                 for (int i = 0; i < tabControl1.TabPages.Count; i++)
                 {
                     TagEditorControl rtb = (TagEditorControl)tabControl1.TabPages[i].Controls[0];
@@ -761,7 +761,7 @@ namespace App.Storage
             if (o.Page.Controls.Count == 0) return;
             if (!(o.Page.Controls[0] is TagEditorControl)) return;
             var rtb = o.Page.Controls[0] as TagEditorControl;
-            // Save, Save As and the script menu are enabled only when bxj.rxr(rtb) is 0. This
+            // Save, Save As and the script menu are enabled only when rtb.Mode is 0. This
             // overrides what UpdateMenuState set from the tab count.
             saveAsMenuItem.Enabled = (int)rtb.Mode == 0;
             saveAsButton.Enabled = (int)rtb.Mode == 0;

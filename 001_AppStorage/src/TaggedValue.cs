@@ -465,7 +465,7 @@ namespace App.Storage
 
             if (notNode == 0)
             {
-                // A Node2 is turned into something SingletonHolder2722.Write accepts before it is
+                // A Node2 is turned into something LoadSection accepts before it is
                 // written.
                 ((Node2) obj).Build().LoadSection(this);
                 return;
