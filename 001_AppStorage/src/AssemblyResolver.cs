@@ -1,3 +1,5 @@
+using System.IO;
+
 namespace App.Storage
 {
 	internal class AssemblyResolver
@@ -106,7 +108,7 @@ namespace App.Storage
 
 		private static System.Reflection.Assembly LoadEmbeddedAssembly(System.IO.Stream source)
 		{
-			System.IO.BinaryReader binaryReader = new System.IO.BinaryReader(source);
+			BinaryReader binaryReader = new BinaryReader(source);
 			// The bundle holds a name count XORed with a key, then that many length-prefixed
 			// strings with each char XORed, then a byte length XORed with a key, then the assembly
 			// image.

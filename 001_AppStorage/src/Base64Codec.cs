@@ -1,3 +1,5 @@
+using System;
+
 namespace App.Storage
 {
     internal sealed class Base64Codec : CodecBase
@@ -9,7 +11,7 @@ namespace App.Storage
         {
             if (value == null)
             {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Fetch(5173), ResourceTables.GetIntAt(488)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Fetch(5173), ResourceTables.GetIntAt(488)));
             }
             for (int i = 0; i < value.Length; i++)
             {
@@ -41,7 +43,7 @@ namespace App.Storage
             {
                 return code - ResourceTables.GetIntAt(55);
             }
-            throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Fetch(42496), ResourceTables.GetIntAt(1137)));
+            throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Fetch(42496), ResourceTables.GetIntAt(1137)));
         }
 
         /// <summary>
@@ -58,7 +60,7 @@ namespace App.Storage
             {
                 return (char)(value + ResourceTables.GetIntAt(27));
             }
-            throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Fetch(42496), ResourceTables.GetIntAt(1137)));
+            throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Fetch(42496), ResourceTables.GetIntAt(1137)));
         }
 
         /// <summary>

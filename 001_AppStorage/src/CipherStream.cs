@@ -1,3 +1,5 @@
+using System;
+
 namespace App.Storage {
     internal class CipherStream : CipherStreamBase {
         internal byte[] BlockBuffer;
@@ -52,7 +54,7 @@ namespace App.Storage {
             BlockBuffer[BlockPosition++] = input;
             if (BlockPosition == BlockBuffer.Length) {
                 if (outOff + BlockBuffer.Length > outArray.Length) {
-                    throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59607), ResourceTables.GetIntAt(1393)));
+                    throw new ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59607), ResourceTables.GetIntAt(1393)));
                 }
                 BlockPosition = 0;
                 return Context.ProcessBlock(BlockBuffer, 0, outArray, outOff);
@@ -68,7 +70,7 @@ namespace App.Storage {
             int pos = ProcessByte(input, array, 0);
             if (outLength > 0 && pos < outLength) {
                 byte[] shorter = new byte[pos];
-                System.Array.Copy(array, 0, shorter, 0, pos);
+                Array.Copy(array, 0, shorter, 0, pos);
                 array = shorter;
             }
             return array;
@@ -76,7 +78,7 @@ namespace App.Storage {
 
         public override byte[] TransformFinalBlock(byte[] input, int inOff, int length) {
             if (input == null) {
-                throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
             }
             // Returns null, not an empty array, for zero or negative length.
             if (length < 1) {
@@ -87,7 +89,7 @@ namespace App.Storage {
             int pos = TransformBlock(input, inOff, length, array, 0);
             if (outLength > 0 && pos < outLength) {
                 byte[] shorter = new byte[pos];
-                System.Array.Copy(array, 0, shorter, 0, pos);
+                Array.Copy(array, 0, shorter, 0, pos);
                 array = shorter;
             }
             return array;
@@ -97,7 +99,7 @@ namespace App.Storage {
             // Zero length is a no-op returning 0; negative length throws.
             if (length < 1) {
                 if (length < 0) {
-                    throw new System.InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(59693), ResourceTables.GetIntAt(1394)));
+                    throw new InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(59693), ResourceTables.GetIntAt(1394)));
                 }
                 return 0;
             }
@@ -106,14 +108,14 @@ namespace App.Storage {
             // The whole output range is checked before any byte is buffered or transformed, so a
             // throw here leaves the buffer untouched.
             if (outLength > 0 && outOff + outLength > output.Length) {
-                throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59607), ResourceTables.GetIntAt(1393)));
+                throw new ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59607), ResourceTables.GetIntAt(1393)));
             }
             int resultLen = 0;
             // Example: block 16, position 10, length 40. Six bytes complete the buffer, two blocks
             // go straight from input, two bytes stay buffered; 48 bytes are written.
             int gapLen = BlockBuffer.Length - BlockPosition;
             if (length > gapLen) {
-                System.Array.Copy(input, inOff, BlockBuffer, BlockPosition, gapLen);
+                Array.Copy(input, inOff, BlockBuffer, BlockPosition, gapLen);
                 resultLen += Context.ProcessBlock(BlockBuffer, 0, output, outOff);
                 BlockPosition = 0;
                 length -= gapLen;
@@ -126,7 +128,7 @@ namespace App.Storage {
                     inOff += blockSize;
                 }
             }
-            System.Array.Copy(input, inOff, BlockBuffer, BlockPosition, length);
+            Array.Copy(input, inOff, BlockBuffer, BlockPosition, length);
             BlockPosition += length;
             if (BlockPosition == BlockBuffer.Length) {
                 resultLen += Context.ProcessBlock(BlockBuffer, 0, output, outOff + resultLen);
@@ -145,7 +147,7 @@ namespace App.Storage {
                 int pos = FlushBlockInto(array, 0);
                 if (pos < array.Length) {
                     byte[] shorter = new byte[pos];
-                    System.Array.Copy(array, 0, shorter, 0, pos);
+                    Array.Copy(array, 0, shorter, 0, pos);
                     array = shorter;
                 }
             } else {
@@ -156,7 +158,7 @@ namespace App.Storage {
 
         public override byte[] FlushBlock(byte[] input, int inOff, int length) {
             if (input == null) {
-                throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
+                throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(36669), ResourceTables.GetIntAt(1262)));
             }
             int outLength = OffsetFrom(length);
             byte[] array = CipherStreamBase.EmptyResult;
@@ -166,7 +168,7 @@ namespace App.Storage {
                 pos += FlushBlockInto(array, pos);
                 if (pos < array.Length) {
                     byte[] shorter = new byte[pos];
-                    System.Array.Copy(array, 0, shorter, 0, pos);
+                    Array.Copy(array, 0, shorter, 0, pos);
                     array = shorter;
                 }
             } else {
@@ -181,15 +183,15 @@ namespace App.Storage {
                     // A partial block is accepted only when IsPartialBlockOkay allows it for
                     // Context; otherwise this throws.
                     if (!Context.IsPartialBlockOkay) {
-                        throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59783), ResourceTables.GetIntAt(1395)));
+                        throw new ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59783), ResourceTables.GetIntAt(1395)));
                     }
                     if (outOff + BlockPosition > o.Length) {
-                        throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59857), ResourceTables.GetIntAt(1396)));
+                        throw new ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59857), ResourceTables.GetIntAt(1396)));
                     }
                     // The partial block is transformed in place, and only BlockPosition bytes are
                     // copied out.
                     Context.ProcessBlock(BlockBuffer, 0, BlockBuffer, 0);
-                    System.Array.Copy(BlockBuffer, 0, o, outOff, BlockPosition);
+                    Array.Copy(BlockBuffer, 0, o, outOff, BlockPosition);
                 }
                 return BlockPosition;
             } finally {
@@ -198,7 +200,7 @@ namespace App.Storage {
         }
 
         public override void Clear() {
-            System.Array.Clear(BlockBuffer, 0, BlockBuffer.Length);
+            Array.Clear(BlockBuffer, 0, BlockBuffer.Length);
             // The next byte starts a fresh block.
             BlockPosition = 0;
             Context.Reset();

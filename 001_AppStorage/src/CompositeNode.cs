@@ -1,3 +1,5 @@
+using System;
+
 namespace App.Storage
 {
     internal sealed class CompositeNode : Node2 {
@@ -18,10 +20,10 @@ namespace App.Storage
         /// </summary>
         public CompositeNode(Algorithm first, Algorithm second, Algorithm optional) {
             if (first == null) {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(58714), ResourceTables.GetIntAt(1452)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(58714), ResourceTables.GetIntAt(1452)));
             }
             if (second == null) {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(119893), ResourceTables.GetIntAt(2057)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(119893), ResourceTables.GetIntAt(2057)));
             }
             this.first = first;
             this.second = second;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using System.Threading;
@@ -271,7 +272,7 @@ namespace App.Storage
                 text.AppendFormat((outgoing ? ConstantsHelper.occ(11846) : ConstantsHelper.occ(11851)) + ConstantsHelper.occ(11869), frame.Count);
                 text.AppendFormat(ConstantsHelper.occ(11891), hexText.ToString());
                 text.AppendFormat(ConstantsHelper.occ(11909), charText.ToString());
-                string line = string.Format(ConstantsHelper.occ(11862), now.ToString(ConstantsHelper.occ(11883), System.Globalization.CultureInfo.CurrentCulture), text.ToString());
+                string line = string.Format(ConstantsHelper.occ(11862), now.ToString(ConstantsHelper.occ(11883), CultureInfo.CurrentCulture), text.ToString());
                 File.AppendAllText(logPath, line, Encoding.UTF8);
             }
             catch
@@ -326,7 +327,7 @@ namespace App.Storage
                 RotateLogFiles();
                 string logPath = Path.Combine(Options.LogDirectory, Options.LogFileName + ConstantsHelper.occ(11835));
                 DateTime now = DateTime.Now;
-                string line = string.Format(ConstantsHelper.occ(11862), now.ToString(ConstantsHelper.occ(11883), System.Globalization.CultureInfo.CurrentCulture), message);
+                string line = string.Format(ConstantsHelper.occ(11862), now.ToString(ConstantsHelper.occ(11883), CultureInfo.CurrentCulture), message);
                 File.AppendAllText(logPath, line, Encoding.UTF8);
             }
             catch

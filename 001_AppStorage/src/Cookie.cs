@@ -1,3 +1,6 @@
+using System;
+using System.Text;
+
 namespace App.Storage
 {
     /// <summary>
@@ -83,7 +86,7 @@ namespace App.Storage
 
                 // Name comes first with no prefix, then path, domain and flags, each with its own
                 // separator and prefix.
-                var l = new System.Text.StringBuilder();
+                var l = new StringBuilder();
                 l.Append(_name);
                 // Path is left out entirely when this check passes, unlike domain and flags, which
                 // are only left out when null.
@@ -135,7 +138,7 @@ namespace App.Storage
             // A null name throws; an empty name is accepted.
             if (name == null)
             {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(32017), ResourceTables.GetIntAt(621)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(32017), ResourceTables.GetIntAt(621)));
             }
 
             _name = name;
@@ -145,7 +148,7 @@ namespace App.Storage
         {
             if (name == null)
             {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(32017), ResourceTables.GetIntAt(621)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(32017), ResourceTables.GetIntAt(621)));
             }
 
             _name = name;
@@ -166,12 +169,12 @@ namespace App.Storage
         {
             if (header == null)
             {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(22237), ResourceTables.GetIntAt(1026)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(22237), ResourceTables.GetIntAt(1026)));
             }
             // Empty input throws a different exception type from null input.
             if (header.Length == 0)
             {
-                throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(42103), ResourceTables.GetIntAt(1101)));
+                throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(42103), ResourceTables.GetIntAt(1101)));
             }
 
             var cookie = new Cookie();
@@ -192,7 +195,7 @@ namespace App.Storage
                 var pair = part.Split(new char[] { (char)ResourceTables.GetIntAt(33) });
                 if (pair.Length != ResourceTables.GetIntAt(4))
                 {
-                    throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(42217), ResourceTables.GetIntAt(1102)));
+                    throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(42217), ResourceTables.GetIntAt(1102)));
                 }
 
                 var key = pair[0].Trim();

@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+
 namespace App.Storage
 {
 	internal sealed class Credential
@@ -23,19 +26,19 @@ namespace App.Storage
 			// credential.
 			if (issuer == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(40065), ResourceTables.GetIntAt(1355)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(40065), ResourceTables.GetIntAt(1355)));
 			}
 			if (subject == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(58649), ResourceTables.GetIntAt(1448)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(58649), ResourceTables.GetIntAt(1448)));
 			}
 			if (domain == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(40773), ResourceTables.GetIntAt(1365)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(40773), ResourceTables.GetIntAt(1365)));
 			}
 			if (scope == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(58645), ResourceTables.GetIntAt(1449)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(58645), ResourceTables.GetIntAt(1449)));
 			}
 			this.IssuerKey = issuer;
 			this.Data = data == null ? null : (byte[])data.Clone();
@@ -118,7 +121,7 @@ namespace App.Storage
 			{
 				return false;
 			}
-			return Data == other.Data || (Data != null && other.Data != null && System.Linq.Enumerable.SequenceEqual(Data, other.Data));
+			return Data == other.Data || (Data != null && other.Data != null && Enumerable.SequenceEqual(Data, other.Data));
 		}
 
 		public override int GetHashCode()

@@ -4,7 +4,9 @@ using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Text.RegularExpressions;
+using System.Xml;
 using System.Xml.Linq;
 
 namespace App.Storage
@@ -175,7 +177,7 @@ namespace App.Storage
         public static Guid ToGuid(string text)
         {
             Hash128Hasher hasher = new Hash128Hasher(text.GetHashCode());
-            byte[] bytes = System.Text.Encoding.UTF8.GetBytes(text);
+            byte[] bytes = Encoding.UTF8.GetBytes(text);
             hasher.ComputeHash(bytes, ResourceTables.GetIntAt(0), bytes.Length);
             return hasher.ToGuid();
         }
@@ -192,7 +194,7 @@ namespace App.Storage
             }
             for (int index = ResourceTables.GetIntAt(0); index < text.Length; index += ResourceTables.GetIntAt(1))
             {
-                if (!System.Xml.XmlConvert.IsXmlChar(text[index]))
+                if (!XmlConvert.IsXmlChar(text[index]))
                 {
                     return false;
                 }

@@ -1,3 +1,5 @@
+using System;
+
 namespace App.Storage {
     /// <summary>
     /// Holds two required key parts; the constructor refuses to build a pair when either one is
@@ -11,10 +13,10 @@ namespace App.Storage {
             // Both parts are checked before either field is assigned, so a rejected input leaves
             // no partly built pair.
             if (exponents.IsPrivate) {
-                throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(38901), ResourceTables.GetIntAt(1083)), StringResolver.tuz(ConstantsHelper.occ(59445), ResourceTables.GetIntAt(1390)));
+                throw new ArgumentException(StringResolver.tuz(ConstantsHelper.occ(38901), ResourceTables.GetIntAt(1083)), StringResolver.tuz(ConstantsHelper.occ(59445), ResourceTables.GetIntAt(1390)));
             }
             if (!values.IsPrivate) {
-                throw new System.ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59499), ResourceTables.GetIntAt(1391)), StringResolver.tuz(ConstantsHelper.occ(59556), ResourceTables.GetIntAt(1392)));
+                throw new ArgumentException(StringResolver.tuz(ConstantsHelper.occ(59499), ResourceTables.GetIntAt(1391)), StringResolver.tuz(ConstantsHelper.occ(59556), ResourceTables.GetIntAt(1392)));
             }
             primary = exponents;
             secondary = values;

@@ -1,3 +1,5 @@
+using System;
+
 namespace App.Storage
 {
     /// <summary>
@@ -51,7 +53,7 @@ namespace App.Storage
             }
             else
             {
-                throw new System.InvalidOperationException(string.Concat(StringResolver.tuz(ConstantsHelper.occ(16818), ResourceTables.GetIntAt(851)), source.GetType().FullName));
+                throw new InvalidOperationException(string.Concat(StringResolver.tuz(ConstantsHelper.occ(16818), ResourceTables.GetIntAt(851)), source.GetType().FullName));
             }
             return envelope.Owner.GetEncoded();
         }

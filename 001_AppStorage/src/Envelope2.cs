@@ -1,3 +1,4 @@
+using System;
 using System.Collections;
 using System.Collections.Generic;
 namespace App.Storage
@@ -35,7 +36,7 @@ namespace App.Storage
             // format error before anything else is read.
             if (NumberConverter.ToInt32(((NameToken)objects.Current).Value) != 0)
             {
-                throw new System.InvalidOperationException(MessageResource.InvalidScriptSerializeSettingFormat);
+                throw new InvalidOperationException(MessageResource.InvalidScriptSerializeSettingFormat);
             }
             objects.MoveNext();
             this.inSerializedEvent = Context.FromObject(objects.Current);
@@ -49,7 +50,7 @@ namespace App.Storage
             }
             catch (System.IO.IOException)
             {
-                throw new System.InvalidOperationException(MessageResource.InvalidScriptSerializeSettingFormat);
+                throw new InvalidOperationException(MessageResource.InvalidScriptSerializeSettingFormat);
             }
             // With no fourth element, settings stay null.
             if (objects.MoveNext())

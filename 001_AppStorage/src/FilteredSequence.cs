@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 
 namespace App.Storage
 {
@@ -70,7 +71,7 @@ namespace App.Storage
                     Cookie entry = Cookie.Parse(keys.Current);
                     if (!string.Equals(descriptor.Name, entry.Name, (StringComparison)ResourceTables.GetIntAt(13)))
                     {
-                        if (!(entry.Name.IndexOfAny(new[] { '*', '?' }) >= 0) || !new System.Text.RegularExpressions.Regex("^" + System.Text.RegularExpressions.Regex.Escape(entry.Name).Replace("\\*", ".*").Replace("\\?", ".") + "$", System.Text.RegularExpressions.RegexOptions.IgnoreCase).IsMatch(descriptor.Name))
+                        if (!(entry.Name.IndexOfAny(new[] { '*', '?' }) >= 0) || !new Regex("^" + Regex.Escape(entry.Name).Replace("\\*", ".*").Replace("\\?", ".") + "$", RegexOptions.IgnoreCase).IsMatch(descriptor.Name))
                         {
                             continue;
                         }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 namespace App.Storage
 {
@@ -63,11 +64,11 @@ namespace App.Storage
 		{
 			if (name == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
 			}
 			if (key == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(5270), ResourceTables.GetIntAt(491)));
 			}
 			this.name = name;
 			this.key = key;
@@ -79,7 +80,7 @@ namespace App.Storage
 		{
 			if (name == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(32017), ResourceTables.GetIntAt(621)));
 			}
 			this.name = name;
 		}
@@ -90,7 +91,7 @@ namespace App.Storage
 		{
 			if (other == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(17851), ResourceTables.GetIntAt(876)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(17851), ResourceTables.GetIntAt(876)));
 			}
 			this.title = other.title;
 			this.name = other.name;
@@ -100,7 +101,7 @@ namespace App.Storage
 		{
 			if (entry == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
 			}
 			// The same entry may be added more than once and is then notified once per addition.
 			this.entries.Add(entry);
@@ -109,7 +110,7 @@ namespace App.Storage
 		{
 			if (entry == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
+				throw new ArgumentNullException(StringResolver.tuz(ConstantsHelper.occ(47637), ResourceTables.GetIntAt(1188)));
 			}
 			this.entries.Remove(entry);
 		}

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace App.Storage
@@ -21,7 +22,7 @@ namespace App.Storage
     public ItemSequence(IEnumerable<ErrorInfo> items) : base((ErrorCode)ResourceTables.GetIntAt(182))
     {
       if (items == null)
-        throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(7980), ResourceTables.GetIntAt(260)));
+        throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.GetString(7980), ResourceTables.GetIntAt(260)));
 
       _items = items;
     }

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.Win32.SafeHandles;
+using System.Threading;
 
 namespace App.Storage
 {
@@ -221,7 +222,7 @@ namespace App.Storage
 					{
 						throw new IOException(NativeMethods2.GetErrorMessage(error), NativeMethods2.ApplyErrorFacility(error));
 					}
-					System.Threading.Thread.Sleep(delay);
+					Thread.Sleep(delay);
 					delay *= ResourceTables.GetIntAt(4);
 					if (attempts-- <= 0)
 					{

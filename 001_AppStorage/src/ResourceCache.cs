@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
 
 namespace App.Storage
 {
@@ -94,7 +95,7 @@ namespace App.Storage
 				throw ResultCatalog.Cancelled.Unwrap(null);
 			}
 			this.Descriptor = reader.Key;
-			byte[] hash = System.Text.Encoding.UTF8.GetBytes(e);
+			byte[] hash = Encoding.UTF8.GetBytes(e);
 			LicenseResolver2.ApplyLicenseBlob(descriptor, o);
 			bool flag4 = !descriptor.Verify(hash, reader.Data);
 			if (flag4)

@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+
 namespace App.Storage
 {
     /// <summary>
@@ -21,7 +24,7 @@ namespace App.Storage
         {
             int read;
 
-            var ms = new System.IO.MemoryStream();
+            var ms = new MemoryStream();
             for (read = 0; read < seeds.Length; read++)
             {
                 var seed = seeds[read];
@@ -33,7 +36,7 @@ namespace App.Storage
                 {
                     // A write failure is rethrown through InstanceHolder036, and the partly filled
                     // stream is dropped.
-                    throw new System.InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(44993), ResourceTables.GetIntAt(1083)));
+                    throw new InvalidOperationException(StringResolver.tuz(ConstantsHelper.occ(44993), ResourceTables.GetIntAt(1083)));
                 }
             }
 
@@ -42,12 +45,12 @@ namespace App.Storage
         public override void NextBytes(byte[] @bytes)
         {
             // The position only ever advances, so no byte is handed out twice.
-            System.Array.Copy(data, position, @bytes, 0, @bytes.Length);
+            Array.Copy(data, position, @bytes, 0, @bytes.Length);
             position += @bytes.Length;
         }
         public override void NextBytes(byte[] @bytes, int offset, int length)
         {
-            System.Array.Copy(data, position, @bytes, offset, length);
+            Array.Copy(data, position, @bytes, offset, length);
             position += length;
         }
     }

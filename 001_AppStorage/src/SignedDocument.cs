@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Xml;
 
@@ -28,12 +29,12 @@ namespace App.Storage
 			// private key gets past this check and fails at the next one.
 			if (noPublicKey && privateKey == null)
 			{
-				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4222), ResourceTables.GetIntAt(435)));
+				throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4222), ResourceTables.GetIntAt(435)));
 			}
 			bool noPrivateKey = string.IsNullOrEmpty(privateKey);
 			if (noPublicKey & noPrivateKey)
 			{
-				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4274), ResourceTables.GetIntAt(436)));
+				throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4274), ResourceTables.GetIntAt(436)));
 			}
 			Base64Codec codec = new Base64Codec();
 			IDecodedBlock publicBlock = null;
@@ -49,7 +50,7 @@ namespace App.Storage
 			// A pair whose blocks report different kinds is rejected rather than silently mixed.
 			if (privateBlock != null && publicBlock != null && privateBlock.Kind != publicBlock.Kind)
 			{
-				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4360), ResourceTables.GetIntAt(437)));
+				throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4360), ResourceTables.GetIntAt(437)));
 			}
 			SignedDocument document = new SignedDocument(privateBlock != null ? privateBlock : publicBlock);
 			// The raw key strings are stored as given, including null or empty.
@@ -152,7 +153,7 @@ namespace App.Storage
 			// used.
 			if (string.IsNullOrEmpty(key))
 			{
-				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4437), ResourceTables.GetIntAt(439)));
+				throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4437), ResourceTables.GetIntAt(439)));
 			}
 			return channel.Decrypt(key, data);
 		}
@@ -162,7 +163,7 @@ namespace App.Storage
 			string key = Title;
 			if (string.IsNullOrEmpty(key))
 			{
-				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4603), ResourceTables.GetIntAt(440)));
+				throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4603), ResourceTables.GetIntAt(440)));
 			}
 			return channel.VerifySignature(key, data, signature);
 		}
@@ -268,7 +269,7 @@ namespace App.Storage
 		{
 			if (path == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(4811), ResourceTables.GetIntAt(443)));
+				throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(4811), ResourceTables.GetIntAt(443)));
 			}
 			StreamWriter writer = new StreamWriter(path);
 			try
@@ -290,7 +291,7 @@ namespace App.Storage
 		{
 			if (stream == null)
 			{
-				throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(4830), ResourceTables.GetIntAt(444)));
+				throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(4830), ResourceTables.GetIntAt(444)));
 			}
 			StreamWriter writer = new StreamWriter(stream);
 			try
@@ -317,7 +318,7 @@ namespace App.Storage
 			{
 				if (string.IsNullOrEmpty(Title))
 				{
-					throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4843), ResourceTables.GetIntAt(445)));
+					throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4843), ResourceTables.GetIntAt(445)));
 				}
 				Base64Codec codec = new Base64Codec();
 				IDecodedBlock block = Data.Source;
@@ -327,7 +328,7 @@ namespace App.Storage
 			}
 			if (string.IsNullOrEmpty(Subject))
 			{
-				throw new System.InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4909), ResourceTables.GetIntAt(446)));
+				throw new InvalidOperationException(StringResolver.Resolve(ConstantsHelper.Get(4909), ResourceTables.GetIntAt(446)));
 			}
 			Base64Codec privateCodec = new Base64Codec();
 			IDecodedBlock privateBlock = Data.Source;

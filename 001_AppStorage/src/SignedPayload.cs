@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Security.Cryptography;
 
 namespace App.Storage
 {		
@@ -280,7 +281,7 @@ namespace App.Storage
 			{
 				// Every signing failure is rethrown as one exception type, with the cause kept as
 				// the inner exception.
-				throw new System.Security.Cryptography.CryptographicException(StringResolver.tuz(ConstantsHelper.occ(20989), ResourceTables.GetIntAt(999)), ex);
+				throw new CryptographicException(StringResolver.tuz(ConstantsHelper.occ(20989), ResourceTables.GetIntAt(999)), ex);
 			}
 		}
 

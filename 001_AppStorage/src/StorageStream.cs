@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.InteropServices;
 
 namespace App.Storage
 {
@@ -143,20 +144,20 @@ namespace App.Storage
 			{
 				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
 			}
-			int size = System.Runtime.InteropServices.Marshal.SizeOf(Type.GetTypeFromHandle(typeof(T).TypeHandle));
+			int size = Marshal.SizeOf(Type.GetTypeFromHandle(typeof(T).TypeHandle));
 			if (store.Length - offset < size)
 			{
 				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
 			}
-			IntPtr buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(size);
+			IntPtr buffer = Marshal.AllocHGlobal(size);
 			try
 			{
 				store.ReadPointer(offset, buffer, size);
-				value = (T)System.Runtime.InteropServices.Marshal.PtrToStructure(buffer, Type.GetTypeFromHandle(typeof(T).TypeHandle));
+				value = (T)Marshal.PtrToStructure(buffer, Type.GetTypeFromHandle(typeof(T).TypeHandle));
 			}
 			finally
 			{
-				System.Runtime.InteropServices.Marshal.FreeHGlobal(buffer);
+				Marshal.FreeHGlobal(buffer);
 			}
 			return size;
 		}
@@ -172,12 +173,12 @@ namespace App.Storage
 			{
 				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(32862), ResourceTables.GetIntAt(1305)));
 			}
-			int size = System.Runtime.InteropServices.Marshal.SizeOf(Type.GetTypeFromHandle(typeof(T).TypeHandle));
+			int size = Marshal.SizeOf(Type.GetTypeFromHandle(typeof(T).TypeHandle));
 			if (store.Length - offset < size)
 			{
 				throw new ArgumentOutOfRangeException(StringResolver.tuz(ConstantsHelper.occ(36773), ResourceTables.GetIntAt(662)));
 			}
-			IntPtr buffer = System.Runtime.InteropServices.Marshal.AllocHGlobal(size);
+			IntPtr buffer = Marshal.AllocHGlobal(size);
 			try
 			{
 				ProcessInfoSetter.png(value, buffer, true);
@@ -185,7 +186,7 @@ namespace App.Storage
 			}
 			finally
 			{
-				System.Runtime.InteropServices.Marshal.FreeHGlobal(buffer);
+				Marshal.FreeHGlobal(buffer);
 			}
 		}
 

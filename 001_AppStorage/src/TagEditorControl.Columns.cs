@@ -6,6 +6,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using NorneZo.Data;
+using System.Drawing;
 
 namespace App.Storage
 {
@@ -166,7 +167,7 @@ namespace App.Storage
                 if (IsEnabled)
                 {
                     // All three message arguments use the same table entry.
-                    e.AppearanceCell.BackColor = System.Drawing.Color.FromArgb(ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249));
+                    e.AppearanceCell.BackColor = Color.FromArgb(ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249));
                 }
                 else
                 {

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.LookAndFeel;
@@ -219,19 +221,19 @@ namespace App.Storage
             if (saveFileDialog.ShowDialog() != DialogResult.OK)
                 return;
             // The chosen file must exist before the external editor starts.
-            if (!System.IO.File.Exists(saveFileDialog.FileName))
+            if (!File.Exists(saveFileDialog.FileName))
             {
                 MessageBox.Show(Messages.ScriptFileMissing, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            var startInfo = new System.Diagnostics.ProcessStartInfo();
+            var startInfo = new ProcessStartInfo();
             startInfo.FileName = AppBootstrap.UserSettings.ScriptEditor;
             startInfo.Arguments = AppBootstrap.UserSettings.ScriptEditorArgs;
             // The configured arguments are rewritten with the chosen path only when they are
             // non-empty.
             if (startInfo.Arguments.Length > 0)
                 startInfo.Arguments = startInfo.Arguments.Replace(AppConstants.CompanyName, saveFileDialog.FileName);
-            System.Diagnostics.Process.Start(startInfo);
+            Process.Start(startInfo);
         }
 
         #region новая вкладка
@@ -269,24 +271,24 @@ namespace App.Storage
         #region примеры скриптов
         private void UserGuideMenuItem_Click(object sender, EventArgs e)
         {
-            var opentagManagerScriptsFilePath = System.IO.Path.Combine(ExecutingLocation.GetPath(), AppConstants.ProductName, ConstantsHelper.occ(3341));
+            var opentagManagerScriptsFilePath = Path.Combine(ExecutingLocation.GetPath(), AppConstants.ProductName, ConstantsHelper.occ(3341));
             // A help file that does not exist is skipped without a message.
-            if (System.IO.File.Exists(opentagManagerScriptsFilePath))
-                System.Diagnostics.Process.Start(opentagManagerScriptsFilePath);
+            if (File.Exists(opentagManagerScriptsFilePath))
+                Process.Start(opentagManagerScriptsFilePath);
         }
 
         private void TagListExamplesMenuItem_Click(object sender, EventArgs e)
         {
-            var openTagListExamples = System.IO.Path.Combine(ExecutingLocation.GetPath(), AppConstants.ProductName, ConstantsHelper.occ(3334));
-            if (System.IO.File.Exists(openTagListExamples))
-                System.Diagnostics.Process.Start(openTagListExamples);
+            var openTagListExamples = Path.Combine(ExecutingLocation.GetPath(), AppConstants.ProductName, ConstantsHelper.occ(3334));
+            if (File.Exists(openTagListExamples))
+                Process.Start(openTagListExamples);
         }
 
         private void ScriptExamplesMenuItem_Click(object sender, EventArgs e)
         {
-            var wiwExamples = System.IO.Path.Combine(ExecutingLocation.GetPath(), AppConstants.ProductName, ConstantsHelper.occ(3350));
-            if (System.IO.File.Exists(wiwExamples))
-                System.Diagnostics.Process.Start(wiwExamples);
+            var wiwExamples = Path.Combine(ExecutingLocation.GetPath(), AppConstants.ProductName, ConstantsHelper.occ(3350));
+            if (File.Exists(wiwExamples))
+                Process.Start(wiwExamples);
         }
         #endregion
 
@@ -380,7 +382,7 @@ namespace App.Storage
                 MessageBox.Show(exception.Message, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return null;
             }
-            var xtraTabPage = tabControl1.TabPages.Add(GetUniqueTitle(System.IO.Path.GetFileNameWithoutExtension(e), null));
+            var xtraTabPage = tabControl1.TabPages.Add(GetUniqueTitle(Path.GetFileNameWithoutExtension(e), null));
             xtraTabPage.ShowCloseButton = DefaultBoolean.True;
             xtraTabPage.Tooltip = xtraTabPage.Text;
             tm.Dock = DockStyle.Fill;
@@ -389,7 +391,7 @@ namespace App.Storage
             tm.SearchText = Text;
             tabControl1.SelectedTabPage = xtraTabPage;
             UpdateMenuState();
-            AppBootstrap.UserSettings.LastPath = System.IO.Path.GetDirectoryName(e);
+            AppBootstrap.UserSettings.LastPath = Path.GetDirectoryName(e);
             AppBootstrap.ShowSplash();
             // The index Count - 1 relies on TabPages.Add having appended the page last. UpdateMenuState
             // runs before this step, so the per-editor state set on selection wins over the
@@ -425,7 +427,7 @@ namespace App.Storage
                 MessageBox.Show(exception.Message, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return null;
             }
-            var page = tabControl1.TabPages.Add(GetUniqueTitle(System.IO.Path.GetFileNameWithoutExtension(tPath), null));
+            var page = tabControl1.TabPages.Add(GetUniqueTitle(Path.GetFileNameWithoutExtension(tPath), null));
             page.ShowCloseButton = DefaultBoolean.True;
             page.Tooltip = page.Text;
             page.Text = string.Concat(ConstantsHelper.occ(3371), page.Text);
@@ -435,7 +437,7 @@ namespace App.Storage
             tm.SearchText = Text;
             tabControl1.SelectedTabPage = page;
             UpdateMenuState();
-            AppBootstrap.UserSettings.LastPath = System.IO.Path.GetDirectoryName(tPath);
+            AppBootstrap.UserSettings.LastPath = Path.GetDirectoryName(tPath);
             AppBootstrap.ShowSplash();
             return page;
         }
@@ -452,7 +454,7 @@ namespace App.Storage
             openFileDialog2.InitialDirectory = initialDirectory;
             if (openFileDialog2.ShowDialog() != DialogResult.OK) return;
             var fileName = openFileDialog2.FileName;
-            var page = tabControl1.TabPages.Add(GetUniqueTitle(System.IO.Path.GetFileNameWithoutExtension(fileName), null));
+            var page = tabControl1.TabPages.Add(GetUniqueTitle(Path.GetFileNameWithoutExtension(fileName), null));
             page.ShowCloseButton = DefaultBoolean.True;
             var editor = new TagEditorControl();
             editor.LoadTags(fileName);
@@ -516,7 +518,7 @@ namespace App.Storage
             // is then copied to the tab's tooltip, as every title change in this form does.
             page.Text = page.Text.Replace(ConstantsHelper.occ(3365), string.Empty);
             page.Tooltip = page.Text;
-            AppBootstrap.UserSettings.LastPath = System.IO.Path.GetDirectoryName((string)reliableRichEditor.FilePath);
+            AppBootstrap.UserSettings.LastPath = Path.GetDirectoryName((string)reliableRichEditor.FilePath);
             AppBootstrap.ShowSplash();
             return true;
         }
@@ -545,7 +547,7 @@ namespace App.Storage
             reliableRichEditor.FilePath = saveFileDialog.FileName;
             // The current page is passed so that a lone match with its own old title keeps the
             // plain name. Replacing the title also drops any changed marker.
-            tabControl1.SelectedTabPage.Text = GetUniqueTitle(System.IO.Path.GetFileNameWithoutExtension(saveFileDialog.FileName), tabControl1.SelectedTabPage);
+            tabControl1.SelectedTabPage.Text = GetUniqueTitle(Path.GetFileNameWithoutExtension(saveFileDialog.FileName), tabControl1.SelectedTabPage);
             tabControl1.SelectedTabPage.Tooltip = tabControl1.SelectedTabPage.Text;
         }
 
@@ -752,7 +754,7 @@ namespace App.Storage
             }
             // This is reached only when no prompt cancelled the close, because every cancel path
             // returns first.
-            System.Diagnostics.Trace.WriteLine(ConstantsHelper.occ(3382));
+            Trace.WriteLine(ConstantsHelper.occ(3382));
         }
 
         internal void TabControl_Selected(object e, TabPageEventArgs o)
@@ -784,7 +786,7 @@ namespace App.Storage
             var _Paths = (string[])o.Data.GetData(DataFormats.FileDrop, false);
             for (var i = 0; i < _Paths.Length; i++)
             {
-                if (string.Equals(System.IO.Path.GetExtension(_Paths[i]).ToUpper(), ConstantsHelper.occ(3423)))
+                if (string.Equals(Path.GetExtension(_Paths[i]).ToUpper(), ConstantsHelper.occ(3423)))
                     return;
             }
             o.Effect = DragDropEffects.Copy;
@@ -816,7 +818,7 @@ namespace App.Storage
         /// </summary>
         private void InitializeComponent()
         {
-            components = new System.ComponentModel.Container();
+            components = new Container();
             ComponentResourceManager resources = new ComponentResourceManager(typeof(TagListForm));
             tabControl1 = new XtraTabControl();
             menuStrip1 = new MenuStrip();

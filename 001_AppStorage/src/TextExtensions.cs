@@ -1,3 +1,6 @@
+using System;
+using System.Text;
+
 namespace App.Storage
 {
     internal static class TextExtensions
@@ -11,15 +14,15 @@ namespace App.Storage
         {
             if (password == null)
             {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
             // A fresh hasher per call keeps digest state from leaking between calls, so the same
             // password always gives the same key.
             Hash128Hasher hasher = new Hash128Hasher(0);
             // The key passed to the cipher is the hash of the encoded password, not the password
             // itself; text protected here must be unprotected with the same password.
-            hasher.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password), 0, password.Length);
-            return System.Convert.ToBase64String(cipher.Encrypt(System.Text.Encoding.UTF8.GetBytes(text), hasher.ToByteArray));
+            hasher.ComputeHash(Encoding.UTF8.GetBytes(password), 0, password.Length);
+            return Convert.ToBase64String(cipher.Encrypt(Encoding.UTF8.GetBytes(text), hasher.ToByteArray));
         }
 
         /// <summary>
@@ -30,33 +33,33 @@ namespace App.Storage
         {
             if (password == null)
             {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
             Hash128Hasher hasher = new Hash128Hasher(0);
-            hasher.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password), 0, password.Length);
-            return codec.Encode(cipher.Encrypt(System.Text.Encoding.UTF8.GetBytes(text), hasher.ToByteArray));
+            hasher.ComputeHash(Encoding.UTF8.GetBytes(password), 0, password.Length);
+            return codec.Encode(cipher.Encrypt(Encoding.UTF8.GetBytes(text), hasher.ToByteArray));
         }
 
         public static string UnprotectText(this string text, string password)
         {
             if (password == null)
             {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
             Hash128Hasher hasher = new Hash128Hasher(0);
-            hasher.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password), 0, password.Length);
-            return System.Text.Encoding.UTF8.GetString(cipher.Decrypt(System.Convert.FromBase64String(text), hasher.ToByteArray));
+            hasher.ComputeHash(Encoding.UTF8.GetBytes(password), 0, password.Length);
+            return Encoding.UTF8.GetString(cipher.Decrypt(Convert.FromBase64String(text), hasher.ToByteArray));
         }
 
         public static string UnprotectTextWith(this string text, string password, CodecBase codec)
         {
             if (password == null)
             {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
             Hash128Hasher hasher = new Hash128Hasher(0);
-            hasher.ComputeHash(System.Text.Encoding.UTF8.GetBytes(password), 0, password.Length);
-            return System.Text.Encoding.UTF8.GetString(cipher.Decrypt(codec.Decode(text), hasher.ToByteArray));
+            hasher.ComputeHash(Encoding.UTF8.GetBytes(password), 0, password.Length);
+            return Encoding.UTF8.GetString(cipher.Decrypt(codec.Decode(text), hasher.ToByteArray));
         }
 
         /// <summary>
@@ -68,22 +71,22 @@ namespace App.Storage
             // An empty array is accepted and hashed like any other; only null is rejected.
             if (key == null)
             {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
             Hash128Hasher hasher = new Hash128Hasher(0);
             hasher.ComputeHash(key, 0, key.Length);
-            return System.Convert.ToBase64String(cipher.Encrypt(System.Text.Encoding.UTF8.GetBytes(text), hasher.ToByteArray));
+            return Convert.ToBase64String(cipher.Encrypt(Encoding.UTF8.GetBytes(text), hasher.ToByteArray));
         }
 
         public static string UnprotectBytes(this string text, byte[] key)
         {
             if (key == null)
             {
-                throw new System.ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
+                throw new ArgumentNullException(StringResolver.Resolve(ConstantsHelper.Get(23719), ResourceTables.GetIntAt(905)));
             }
             Hash128Hasher hasher = new Hash128Hasher(0);
             hasher.ComputeHash(key, 0, key.Length);
-            return System.Text.Encoding.UTF8.GetString(cipher.Decrypt(System.Convert.FromBase64String(text), hasher.ToByteArray));
+            return Encoding.UTF8.GetString(cipher.Decrypt(Convert.FromBase64String(text), hasher.ToByteArray));
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
@@ -63,7 +64,7 @@ namespace App.Storage
                     {
                         if (current.IsAtomic)
                         {
-                            throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20065), ResourceTables.GetIntAt(837)), index));
+                            throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20065), ResourceTables.GetIntAt(837)), index));
                         }
                         current.Add(propertyList);
                     }
@@ -94,7 +95,7 @@ namespace App.Storage
                     }
                     else
                     {
-                        throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20169), ResourceTables.GetIntAt(838)), index));
+                        throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20169), ResourceTables.GetIntAt(838)), index));
                     }
                     buffer.Length = 0;
                     current = list;
@@ -109,27 +110,27 @@ namespace App.Storage
                     // nor a value is rejected.
                     if (stack.Count == 0)
                     {
-                        throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20236), ResourceTables.GetIntAt(839)), index));
+                        throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20236), ResourceTables.GetIntAt(839)), index));
                     }
                     KeyValueNode keyValue = current as KeyValueNode;
                     if (buffer.Length != 0)
                     {
                         if (keyValue == null)
                         {
-                            throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", string.Format(StringResolver.tuz(ConstantsHelper.occ(20260), ResourceTables.GetIntAt(840)), buffer), index));
+                            throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", string.Format(StringResolver.tuz(ConstantsHelper.occ(20260), ResourceTables.GetIntAt(840)), buffer), index));
                         }
                         keyValue.Value = TextParser2.ConvertValue(buffer, quoted);
                     }
                     else if (keyValue != null && keyValue.Value == null)
                     {
-                        throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20321), ResourceTables.GetIntAt(841)), index));
+                        throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20321), ResourceTables.GetIntAt(841)), index));
                     }
                     // The node taken from the stack must be a property list, otherwise the closer
                     // does not match its opener.
                     current = stack.Pop() as PropertyList;
                     if (current == null)
                     {
-                        throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20065), ResourceTables.GetIntAt(837)), index));
+                        throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20065), ResourceTables.GetIntAt(837)), index));
                     }
                     buffer.Length = 0;
                 }
@@ -137,7 +138,7 @@ namespace App.Storage
                 {
                     if (stack.Count == 0)
                     {
-                        throw new System.FormatException(StringResolver.tuz(ConstantsHelper.occ(20236), ResourceTables.GetIntAt(839)));
+                        throw new FormatException(StringResolver.tuz(ConstantsHelper.occ(20236), ResourceTables.GetIntAt(839)));
                     }
                     // Trailing text before a list closer is added as the last item only when the
                     // current node is a list.
@@ -154,11 +155,11 @@ namespace App.Storage
                     // inside a property list.
                     if (buffer.Length == 0)
                     {
-                        throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20169), ResourceTables.GetIntAt(838)), index));
+                        throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(20169), ResourceTables.GetIntAt(838)), index));
                     }
                     if (!quoted)
                     {
-                        throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", string.Format(StringResolver.tuz(ConstantsHelper.occ(20386), ResourceTables.GetIntAt(842)), buffer), index));
+                        throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", string.Format(StringResolver.tuz(ConstantsHelper.occ(20386), ResourceTables.GetIntAt(842)), buffer), index));
                     }
                     string key = buffer.ToString();
                     buffer.Length = 0;
@@ -167,7 +168,7 @@ namespace App.Storage
                     PropertyList propertyList = current as PropertyList;
                     if (!(current is PropertyList))
                     {
-                        throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(16401), ResourceTables.GetIntAt(843)), index));
+                        throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(16401), ResourceTables.GetIntAt(843)), index));
                     }
                     propertyList.Add(keyValue);
                     current = keyValue;
@@ -204,7 +205,7 @@ namespace App.Storage
                         // Text before a separator needs a node that can take a value.
                         if (current == null || current.IsAtomic)
                         {
-                            throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(16495), ResourceTables.GetIntAt(844)), index));
+                            throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(16495), ResourceTables.GetIntAt(844)), index));
                         }
                         current.Add(TextParser2.ConvertValue(buffer, quoted));
                         buffer.Length = 0;
@@ -217,7 +218,7 @@ namespace App.Storage
                     {
                         if (stack.Count == 0)
                         {
-                            throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(16539), ResourceTables.GetIntAt(845)), index));
+                            throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(16539), ResourceTables.GetIntAt(845)), index));
                         }
                         current = stack.Peek();
                     }
@@ -234,7 +235,7 @@ namespace App.Storage
             // Here index equals the text length, so the error points just past the end.
             if (stack.Count != 0)
             {
-                throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(16586), ResourceTables.GetIntAt(846)), index));
+                throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(16586), ResourceTables.GetIntAt(846)), index));
             }
             return current;
         }
@@ -312,7 +313,7 @@ namespace App.Storage
                     buffer.Append(c);
                 }
             }
-            throw new System.FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(16632), ResourceTables.GetIntAt(847)), index));
+            throw new FormatException(string.Format(CultureInfo.InvariantCulture, "{0} ({1})", StringResolver.tuz(ConstantsHelper.occ(16632), ResourceTables.GetIntAt(847)), index));
         }
     }
 }
