@@ -194,7 +194,7 @@ namespace App.Storage
             return Base32Codec.IsCodeChar(@char);
         }
 
-        internal static bool IsCodeChar(char @char)
+        private static bool IsCodeChar(char @char)
         {
             if (@char < ResourceTables.GetIntAt(105) || @char > ResourceTables.GetIntAt(380))
             {
@@ -204,7 +204,7 @@ namespace App.Storage
             return true;
         }
 
-        internal static void AppendBlock(StringBuilder @to, uint @in, int @as)
+        private static void AppendBlock(StringBuilder @to, uint @in, int @as)
         {
             var @out = new char[ResourceTables.GetIntAt(13)];
 
@@ -224,7 +224,7 @@ namespace App.Storage
             @to.Append(@out);
         }
 
-        internal static void WriteBlock(Stream @to, uint @in, int @as)
+        private static void WriteBlock(Stream @to, uint @in, int @as)
         {
             @to.WriteByte((byte)(@in >> ResourceTables.GetIntAt(27)));
             if (@as == ResourceTables.GetIntAt(14))

@@ -47,7 +47,7 @@ namespace App.Storage
             this.leaveOpen = leaveOpen;
         }
 
-        internal void Dispose(bool disposing)
+        protected void Dispose(bool disposing)
         {
             if (disposing)
             {
@@ -254,7 +254,7 @@ namespace App.Storage
             }
         }
 
-        internal void FillBuffer(int bitCount)
+        private void FillBuffer(int bitCount)
         {
             bool hasPartialByte = (uint)this.bitPosition > (uint)ResourceTables.GetIntAt(0);
             int available = hasPartialByte ? ResourceTables.GetIntAt(6) - this.bitPosition : ResourceTables.GetIntAt(0);
@@ -288,7 +288,7 @@ namespace App.Storage
         /// upward, then the leading bits of one trailing byte. That trailing byte is copied to
         /// buffer[0], so the next read resumes inside it at bitPosition.
         /// </summary>
-        internal long ReadBits(int bitCount)
+        private long ReadBits(int bitCount)
         {
             int available = ResourceTables.GetIntAt(6) - this.bitPosition;
             if (bitCount < available)
@@ -324,7 +324,7 @@ namespace App.Storage
             return result;
         }
 
-        internal int ExtractBits(int index, int bitOffset, int bitCount)
+        private int ExtractBits(int index, int bitOffset, int bitCount)
         {
             int shift = ResourceTables.GetIntAt(6) - bitCount;
             // Shifts the wanted bits down to the bottom and masks off everything above bitCount

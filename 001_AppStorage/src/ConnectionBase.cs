@@ -315,7 +315,7 @@ namespace App.Storage
             }
         }
 
-        protected internal void WriteLog(string message)
+        protected void WriteLog(string message)
         {
             if (!Options.LogEnabled)
             {

@@ -100,7 +100,7 @@ namespace App.Storage
 		/// Compares the same five parts that GetHashCode combines; add or drop a part in both
 		/// places, or equal credentials could hash apart.
 		/// </summary>
-		internal bool FieldsEqual(Credential other)
+		protected bool FieldsEqual(Credential other)
 		{
 			if (!object.Equals(IssuerKey, other.IssuerKey))
 			{

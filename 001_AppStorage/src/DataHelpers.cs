@@ -40,7 +40,7 @@ namespace App.Storage
         /// Values in the lower range are offset by one fixed base. Other values are rebased, then
         /// offset by one of two bases chosen by lowerCase.
         /// </summary>
-        internal static char ToHexChar(int value, bool lowerCase)
+        private static char ToHexChar(int value, bool lowerCase)
         {
             if (ResourceTables.GetIntAt(0) <= value && value <= ResourceTables.GetIntAt(59))
             {
@@ -294,7 +294,7 @@ namespace App.Storage
             return null;
         }
 
-        internal static bool HasKeyLength(byte[] data)
+        private static bool HasKeyLength(byte[] data)
         {
             if (data == null)
             {

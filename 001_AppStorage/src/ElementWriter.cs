@@ -251,7 +251,7 @@ namespace App.Storage
         /// <summary>
         /// Only ScopeResolver entries are acted on; all other entry types are ignored.
         /// </summary>
-        internal void ApplyResolvers(IEnumerable<Entry> entries)
+        private void ApplyResolvers(IEnumerable<Entry> entries)
         {
             foreach (Entry entry in entries)
             {
@@ -267,7 +267,7 @@ namespace App.Storage
         /// Mirrors ApplyResolvers over the same kind of sequence; non-ScopeResolver entries are
         /// again skipped.
         /// </summary>
-        internal void ReleaseResolvers(IEnumerable<Entry> entries)
+        private void ReleaseResolvers(IEnumerable<Entry> entries)
         {
             foreach (Entry entry in entries)
             {

@@ -37,7 +37,7 @@ namespace App.Storage
         /// extension. Any other algorithm throws with a value derived from the source, so extension
         /// is set on every path that returns.
         /// </summary>
-        internal byte[] ReadData(SourceStream source, out string extension)
+        private byte[] ReadData(SourceStream source, out string extension)
         {
             Envelope2 envelope = KeyInfoCodec.PrivateKeyInfo(source);
             Algorithm algorithm = envelope.Source.Algorithm;

@@ -27,7 +27,7 @@ namespace App.Storage
             this.inOutSerializedEvent = inOutSerializedEvent;
             this.inSerializedEvent = inSerializedEvent;
         }
-        internal Envelope2(Reader reader)
+        Envelope2(Reader reader)
         {
             IEnumerator objects = reader.GetEnumerator();
             objects.MoveNext();

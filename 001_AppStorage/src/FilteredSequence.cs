@@ -22,7 +22,7 @@ namespace App.Storage
             return new FilteredSequence(items, type);
         }
 
-        internal FilteredSequence(IEnumerable items, Type type)
+        private FilteredSequence(IEnumerable items, Type type)
         {
             if (items == null)
             {
@@ -55,7 +55,7 @@ namespace App.Storage
         /// An entry matches on name or secondary name; any part it sets must also be present and
         /// agree in the descriptor.
         /// </summary>
-        internal bool Matches(License3 assignment)
+        private bool Matches(License3 assignment)
         {
             VersionSpec version = default(VersionSpec);
             if (assignment == null)

@@ -68,7 +68,7 @@ namespace App.Storage {
         /// inputs. Each full 16-byte block is read as two 64-bit words, and the remaining bytes go
         /// through the tail switch. The arithmetic relies on unchecked wrap-around modulo 2^64.
         /// </summary>
-        internal void HashCore(byte[] data, int offset, int length) {
+        private void HashCore(byte[] data, int offset, int length) {
             int blocks = length / 16;
             this.state1 = this.seed;
             this.state2 = this.seed;
@@ -172,7 +172,7 @@ namespace App.Storage {
             this.state2 += this.state1;
         }
 
-        internal static ulong MixFinal(ulong value) {
+        private static ulong MixFinal(ulong value) {
             value ^= value >> ResourceTables.GetIntAt(105);
             value *= (ulong) ResourceTables.GetLongAt(0);
             value ^= value >> ResourceTables.GetIntAt(105);

@@ -98,7 +98,7 @@ namespace App.Storage
         /// Bits already set stay set, and a host that cannot be queried looks the same as one with
         /// no flags.
         /// </summary>
-        internal static void Probe()
+        private static void Probe()
         {
             try
             {

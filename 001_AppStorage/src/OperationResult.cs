@@ -8,7 +8,7 @@ namespace App.Storage
 
         private string message;
 
-        internal string description;
+        private string description;
 
         private string details;
 

@@ -47,7 +47,7 @@ namespace App.Storage
         /// The cache name combines the resolver name with the loader's key, so each loader and name
         /// pair is looked up separately. Only a non-null license is stored back.
         /// </summary>
-        internal License3 LoadCached(ResourceCache cache, LicenseLoader loader, string name, Type type, object instance)
+        private License3 LoadCached(ResourceCache cache, LicenseLoader loader, string name, Type type, object instance)
         {
             string key = loader.ComputeHash(name);
             cache.Source = new ScopeResolver(ResolverContext, key);

@@ -41,7 +41,7 @@ namespace App.Storage
         /// <summary>
         /// Stores the exception as a result row and swallows any failure, so logging never throws.
         /// </summary>
-        protected internal void LogException(Exception e)
+        protected void LogException(Exception e)
         {
             try
             {

@@ -9,7 +9,7 @@ namespace App.Storage
         private byte[] data;
         private int position;
 
-        internal SeededRandom(byte[] @bytes)
+        private SeededRandom(byte[] @bytes)
         {
             this.data = @bytes;
         }

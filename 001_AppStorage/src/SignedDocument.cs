@@ -120,7 +120,7 @@ namespace App.Storage
 			Enabled = true;
 		}
 
-		internal SignedDocument(IDecodedBlock block)
+		private SignedDocument(IDecodedBlock block)
 		{
 			channel = new SecureChannel(block);
 			Enabled = true;
@@ -185,7 +185,7 @@ namespace App.Storage
 			}
 		}
 
-		internal void ReadBinary(BinaryReader reader)
+		private void ReadBinary(BinaryReader reader)
 		{
 			string value = reader.ReadString();
 			// A zero-length value leaves the document unchanged, which matches the empty string
@@ -196,7 +196,7 @@ namespace App.Storage
 			}
 		}
 
-		internal void ReadXml(XmlReader reader)
+		private void ReadXml(XmlReader reader)
 		{
 			while (reader.Read())
 			{
@@ -236,7 +236,7 @@ namespace App.Storage
 			}
 		}
 
-		internal void WriteBinary(BinaryWriter writer)
+		private void WriteBinary(BinaryWriter writer)
 		{
 			// Exactly one string is always written, possibly empty, so ReadBinary always has
 			// something to read.
@@ -249,7 +249,7 @@ namespace App.Storage
 			writer.Write(string.Empty);
 		}
 
-		internal void WriteXml(XmlWriter writer)
+		private void WriteXml(XmlWriter writer)
 		{
 			if (!(!string.IsNullOrEmpty(Title)))
 			{
@@ -310,7 +310,7 @@ namespace App.Storage
 		/// The publicOnly path writes data built from the other key string together with the
 		/// channel's block. Each path throws if its own key string is empty.
 		/// </summary>
-		internal void WriteKey(TextWriter writer, bool publicOnly)
+		private void WriteKey(TextWriter writer, bool publicOnly)
 		{
 			KeyTextWriter keyWriter = new KeyTextWriter(writer);
 			if (publicOnly)
@@ -335,7 +335,7 @@ namespace App.Storage
 			keyWriter.Write(new Envelope(model));
 		}
 
-		internal void ApplyKey(string key)
+		private void ApplyKey(string key)
 		{
 			Base64Codec codec = new Base64Codec();
 			// The raw key text becomes the title until LoadMetadata replaces it.

@@ -755,7 +755,7 @@ namespace App.Storage
             System.Diagnostics.Trace.WriteLine(ConstantsHelper.occ(3382));
         }
 
-        internal void TabControl_Selected(object e, TabPageEventArgs o)
+        private void TabControl_Selected(object e, TabPageEventArgs o)
         {
             // Pages without controls, or without an editor first, leave the menu state unchanged.
             if (o.Page.Controls.Count == 0) return;

@@ -266,7 +266,7 @@ namespace App.Storage
             return MatchesKey(other);
         }
 
-        internal bool MatchesKey(TaggedValue other)
+        protected bool MatchesKey(TaggedValue other)
         {
             int mismatch;
             // ExplicitEquality is consulted only after the keys compare equal. A key mismatch
@@ -342,7 +342,7 @@ namespace App.Storage
             return MatchesPayload(other);
         }
 
-        internal bool MatchesPayload(ExplicitTagged other)
+        protected bool MatchesPayload(ExplicitTagged other)
         {
             int mismatch;
             // The base-level comparison runs only when the payload arrays compare equal.
@@ -403,7 +403,7 @@ namespace App.Storage
             return MatchesContent(other);
         }
 
-        internal bool MatchesContent(ImplicitTagged other)
+        protected bool MatchesContent(ImplicitTagged other)
         {
             int mismatch;
             // The base-level comparison runs only when the content arrays compare equal.

@@ -36,7 +36,7 @@ namespace App.Storage {
 		/// <summary>
 		/// デリゲート
 		/// </summary>
-		internal delegate string ResourceProvider();
+		private delegate string ResourceProvider();
 
 		/// <summary>
 		/// リソースから読み込むデータのクラス.
@@ -57,7 +57,7 @@ namespace App.Storage {
 			/// <summary>
 			/// コンストラクタ.
 			/// </summary>
-			internal Decoder() {
+			private Decoder() {
                 Stream mrs = typeof(TextCodec2).Assembly.GetManifestResourceStream(TextCodec2.Decoder.loadText());
 				if(mrs != null) {
 					// Here + binds tighter than <<, so the size is (9 + 1) << 4 = 160 bytes. The

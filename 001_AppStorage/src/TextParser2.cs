@@ -244,7 +244,7 @@ namespace App.Storage
         /// For example, "42" gives an int, "3000000000" is above the int maximum of 2147483647 and
         /// gives a long, and "1.5" gives a double.
         /// </summary>
-        internal static object ConvertValue(StringBuilder buffer, bool quoted)
+        private static object ConvertValue(StringBuilder buffer, bool quoted)
         {
             int intValue = 0;
             long longValue = 0;
@@ -273,7 +273,7 @@ namespace App.Storage
         /// Start is the index of the opening quote. Returns the index of the closing quote, and
         /// throws with index equal to the text length when none is found.
         /// </summary>
-        internal static int ReadQuotedString(StringBuilder buffer, int start, string text)
+        private static int ReadQuotedString(StringBuilder buffer, int start, string text)
         {
             int index;
             for (index = start + 1; index < text.Length; index++)
