@@ -122,7 +122,7 @@ namespace App.Storage
 		{
 			byte[] payload = GetPayload();
 			// A result of 1 selects the xls codec. Any other value uses the uoh codec.
-			if ((int)(content.Length > 0 ? content[0] : 0) == 1)
+			if ((content.Length > 0 ? content[0] : 0) == 1)
 			{
 				return new Base32Codec().Encode(payload);
 			}

@@ -512,13 +512,13 @@ namespace App.Storage
                 SaveTabAs();
                 return false;
             }
-            if (!reliableRichEditor.Save((string)reliableRichEditor.FilePath))
+            if (!reliableRichEditor.Save(reliableRichEditor.FilePath))
                 return false;
             // The changed marker is stripped from the saved editor's own tab title, and the title
             // is then copied to the tab's tooltip, as every title change in this form does.
             page.Text = page.Text.Replace(ConstantsHelper.occ(3365), string.Empty);
             page.Tooltip = page.Text;
-            AppBootstrap.UserSettings.LastPath = Path.GetDirectoryName((string)reliableRichEditor.FilePath);
+            AppBootstrap.UserSettings.LastPath = Path.GetDirectoryName(reliableRichEditor.FilePath);
             AppBootstrap.ShowSplash();
             return true;
         }
@@ -620,7 +620,7 @@ namespace App.Storage
             if (!(sender is XtraTabControl))
                 return;
             var tabPageView = e as ClosePageButtonEventArgs;
-            var tabPage = (XtraTabPage)tabPageView.Page;
+            var tabPage = tabPageView.Page;
             var rtb = (TagEditorControl)tabPage.Controls[0];
             // A tab in this state cannot be closed on its own. Form closing instead asks once
             // whether to go on for all such tabs.
@@ -644,7 +644,7 @@ namespace App.Storage
                 else if (dialogResult == DialogResult.Cancel)
                     return;
             }
-            CloseTab((XtraTabPage)tabPageView.Page);
+            CloseTab(tabPageView.Page);
         }
 
         private void CloseTab(XtraTabPage e)
