@@ -261,9 +261,9 @@ namespace App.Storage
                 MessageBox.Show(Messages.NoTagListOpen, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            var richEditor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
-            if (!richEditor.ValidateSyntax()) return;
-            if (!richEditor.SetViewLevel(t))
+            var editor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
+            if (!editor.ValidateSyntax()) return;
+            if (!editor.SetViewLevel(t))
                 MessageBox.Show(Messages.ViewLevelNotChanged, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
         #endregion
@@ -286,9 +286,9 @@ namespace App.Storage
 
         private void ScriptExamplesMenuItem_Click(object sender, EventArgs e)
         {
-            var wiwExamples = Path.Combine(ExecutingLocation.GetPath(), AppConstants.ProductName, ConstantsHelper.occ(3350));
-            if (File.Exists(wiwExamples))
-                Process.Start(wiwExamples);
+            var scriptExamples = Path.Combine(ExecutingLocation.GetPath(), AppConstants.ProductName, ConstantsHelper.occ(3350));
+            if (File.Exists(scriptExamples))
+                Process.Start(scriptExamples);
         }
         #endregion
 
@@ -307,97 +307,97 @@ namespace App.Storage
 
         private void ScriptSettingsMenuItem_Click(object sender, EventArgs e)
         {
-            var varForm = new ScriptSettingsForm();
+            var settingsForm = new ScriptSettingsForm();
             try
             {
                 // Settings are saved only when the dialog returns OK. The dialog is
                 // disposed either way.
-                if (varForm.ShowDialog() == DialogResult.OK)
+                if (settingsForm.ShowDialog() == DialogResult.OK)
                 {
                     AppBootstrap.ShowSplash();
                 }
             }
             finally
             {
-                varForm?.Dispose();
+                settingsForm?.Dispose();
             }
         }
 
         #endregion
 
         #region вкладки
-        private XtraTabPage CreateTab(string e = DefaultTagListName)
+        private XtraTabPage CreateTab(string name = DefaultTagListName)
         {
-            var xtraTabPage = tabControl1.TabPages.Add(GetUniqueTitle(e, null));
-            xtraTabPage.Tooltip = xtraTabPage.Text;
-            var itemize = new TagEditorControl();
-            itemize.RefreshTags();
-            itemize.Dock = DockStyle.Fill;
+            var page = tabControl1.TabPages.Add(GetUniqueTitle(name, null));
+            page.Tooltip = page.Text;
+            var editor = new TagEditorControl();
+            editor.RefreshTags();
+            editor.Dock = DockStyle.Fill;
             // The editor's path is set to the tab name. Callers pass the placeholder constant,
             // which makes SaveTab ask for a file.
-            itemize.FilePath = e;
-            itemize.SearchText = Text;
-            itemize.SelectTabPage();
-            xtraTabPage.Controls.Add(itemize);
-            tabControl1.SelectedTabPage = xtraTabPage;
+            editor.FilePath = name;
+            editor.SearchText = Text;
+            editor.SelectTabPage();
+            page.Controls.Add(editor);
+            tabControl1.SelectedTabPage = page;
             UpdateMenuState();
-            TabControl_Selected(tabControl1, new TabPageEventArgs(xtraTabPage, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
-            return xtraTabPage;
+            TabControl_Selected(tabControl1, new TabPageEventArgs(page, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
+            return page;
         }
 
-        private XtraTabPage OpenTagList(string e = null)
+        private XtraTabPage OpenTagList(string path = null)
         {
-            if (e == null)
+            if (path == null)
             {
-                var openFileDialog2 = new OpenFileDialog();
-                openFileDialog2.Filter = Messages.TagListFilter;
+                var openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = Messages.TagListFilter;
                 string initialDirectory;
                 if (!string.Equals(AppBootstrap.UserSettings.LastPath, string.Empty))
                     initialDirectory = AppBootstrap.UserSettings.LastPath;
                 else
                     initialDirectory = ExecutingLocation.GetPath();
-                openFileDialog2.InitialDirectory = initialDirectory;
-                if (openFileDialog2.ShowDialog() != DialogResult.OK) return null;
-                e = openFileDialog2.FileName;
+                openFileDialog.InitialDirectory = initialDirectory;
+                if (openFileDialog.ShowDialog() != DialogResult.OK) return null;
+                path = openFileDialog.FileName;
             }
             // A path that is already open only brings that tab forward and returns null.
             // Command-line entries and dropped files therefore never open a second copy, and Load
             // runs no action for such an entry.
-            var existingTag = FindOpenTab(e);
+            var existingTag = FindOpenTab(path);
             if (existingTag != null)
             {
                 tabControl1.SelectedTabPage = existingTag;
                 return null;
             }
-            var tm = new TagEditorControl();
+            var editor = new TagEditorControl();
             try
             {
-                tm.LoadFile(e);
+                editor.LoadFile(path);
             }
             catch (Exception exception)
             {
                 // The editor was never added to a page, so it is released here. No tab is created
                 // and LastPath stays unchanged.
-                tm.Dispose();
+                editor.Dispose();
                 MessageBox.Show(exception.Message, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return null;
             }
-            var xtraTabPage = tabControl1.TabPages.Add(GetUniqueTitle(Path.GetFileNameWithoutExtension(e), null));
-            xtraTabPage.ShowCloseButton = DefaultBoolean.True;
-            xtraTabPage.Tooltip = xtraTabPage.Text;
-            tm.Dock = DockStyle.Fill;
-            xtraTabPage.Controls.Add(tm);
-            tm.FilePath = e;
-            tm.SearchText = Text;
-            tabControl1.SelectedTabPage = xtraTabPage;
+            var page = tabControl1.TabPages.Add(GetUniqueTitle(Path.GetFileNameWithoutExtension(path), null));
+            page.ShowCloseButton = DefaultBoolean.True;
+            page.Tooltip = page.Text;
+            editor.Dock = DockStyle.Fill;
+            page.Controls.Add(editor);
+            editor.FilePath = path;
+            editor.SearchText = Text;
+            tabControl1.SelectedTabPage = page;
             UpdateMenuState();
-            AppBootstrap.UserSettings.LastPath = Path.GetDirectoryName(e);
+            AppBootstrap.UserSettings.LastPath = Path.GetDirectoryName(path);
             AppBootstrap.ShowSplash();
             // The index Count - 1 relies on TabPages.Add having appended the page last. UpdateMenuState
             // runs before this step, so the per-editor state set on selection wins over the
             // tab-count state.
-            TabControl_Selected(tabControl1, new TabPageEventArgs(xtraTabPage, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
-            return xtraTabPage;
+            TabControl_Selected(tabControl1, new TabPageEventArgs(page, tabControl1.TabPages.Count - 1, TabControlAction.Selected));
+            return page;
         }
 
         /// <summary>
@@ -405,55 +405,55 @@ namespace App.Storage
         /// callers raise it. The title gets the backup constant, which FindOpenTab uses to skip
         /// backup tabs.
         /// </summary>
-        private XtraTabPage OpenBackup(string tPath = null)
+        private XtraTabPage OpenBackup(string path = null)
         {
-            if (tPath == null)
+            if (path == null)
             {
-                var openFileDialog2 = new OpenFileDialog();
-                openFileDialog2.Filter = Messages.TagListFilter;
-                openFileDialog2.InitialDirectory = !string.Equals(AppBootstrap.UserSettings.LastPath, string.Empty) ? AppBootstrap.UserSettings.LastPath : ExecutingLocation.GetPath();
-                if (openFileDialog2.ShowDialog() != DialogResult.OK) return null;
-                tPath = openFileDialog2.FileName;
+                var openFileDialog = new OpenFileDialog();
+                openFileDialog.Filter = Messages.TagListFilter;
+                openFileDialog.InitialDirectory = !string.Equals(AppBootstrap.UserSettings.LastPath, string.Empty) ? AppBootstrap.UserSettings.LastPath : ExecutingLocation.GetPath();
+                if (openFileDialog.ShowDialog() != DialogResult.OK) return null;
+                path = openFileDialog.FileName;
             }
 
-            var tm = TagEditorControl.Create();
+            var editor = TagEditorControl.Create();
             try
             {
-                tm.LoadFile(tPath);
+                editor.LoadFile(path);
             }
             catch (Exception exception)
             {
-                tm.Dispose();
+                editor.Dispose();
                 MessageBox.Show(exception.Message, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return null;
             }
-            var page = tabControl1.TabPages.Add(GetUniqueTitle(Path.GetFileNameWithoutExtension(tPath), null));
+            var page = tabControl1.TabPages.Add(GetUniqueTitle(Path.GetFileNameWithoutExtension(path), null));
             page.ShowCloseButton = DefaultBoolean.True;
             page.Tooltip = page.Text;
             page.Text = string.Concat(ConstantsHelper.occ(3371), page.Text);
-            tm.Dock = DockStyle.Fill;
-            page.Controls.Add(tm);
-            tm.FilePath = tPath;
-            tm.SearchText = Text;
+            editor.Dock = DockStyle.Fill;
+            page.Controls.Add(editor);
+            editor.FilePath = path;
+            editor.SearchText = Text;
             tabControl1.SelectedTabPage = page;
             UpdateMenuState();
-            AppBootstrap.UserSettings.LastPath = Path.GetDirectoryName(tPath);
+            AppBootstrap.UserSettings.LastPath = Path.GetDirectoryName(path);
             AppBootstrap.ShowSplash();
             return page;
         }
 
         private void ImportFile()
         {
-            var openFileDialog2 = new OpenFileDialog();
-            openFileDialog2.Filter = Messages.TagListFilter;
+            var openFileDialog = new OpenFileDialog();
+            openFileDialog.Filter = Messages.TagListFilter;
             string initialDirectory;
             if (!string.Equals(AppBootstrap.UserSettings.LastPath, string.Empty))
                 initialDirectory = AppBootstrap.UserSettings.LastPath;
             else
                 initialDirectory = ExecutingLocation.GetPath();
-            openFileDialog2.InitialDirectory = initialDirectory;
-            if (openFileDialog2.ShowDialog() != DialogResult.OK) return;
-            var fileName = openFileDialog2.FileName;
+            openFileDialog.InitialDirectory = initialDirectory;
+            if (openFileDialog.ShowDialog() != DialogResult.OK) return;
+            var fileName = openFileDialog.FileName;
             var page = tabControl1.TabPages.Add(GetUniqueTitle(Path.GetFileNameWithoutExtension(fileName), null));
             page.ShowCloseButton = DefaultBoolean.True;
             var editor = new TagEditorControl();
@@ -476,49 +476,49 @@ namespace App.Storage
                 MessageBox.Show(Messages.NoTagListOpen, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            var reliableRichEditor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
-            if (!reliableRichEditor.ValidateSyntax()) return;
+            var editor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
+            if (!editor.ValidateSyntax()) return;
             var saveFileDialog = new SaveFileDialog();
             saveFileDialog.Filter = Messages.TagListFilter;
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
-                reliableRichEditor.Save(saveFileDialog.FileName);
+                editor.Save(saveFileDialog.FileName);
         }
         #endregion
 
         /// <summary>
-        /// rtb selects the editor to save; null means the selected tab's editor. The method returns
+        /// editorToSave selects the editor to save; null means the selected tab's editor. The method returns
         /// true only when the editor's Save succeeds for the existing path.
         /// </summary>
-        private bool SaveTab(TagEditorControl rtb = null)
+        private bool SaveTab(TagEditorControl editorToSave = null)
         {
             if (tabControl1.TabPages.Count == 0)
             {
                 MessageBox.Show(Messages.NoTagListOpen, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }
-            TagEditorControl reliableRichEditor = rtb;
-            if (rtb == null)
-                reliableRichEditor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
-            if (!reliableRichEditor.ValidateSyntax())
+            TagEditorControl editor = editorToSave;
+            if (editorToSave == null)
+                editor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
+            if (!editor.ValidateSyntax())
                 return false;
-            var page = (XtraTabPage)reliableRichEditor.Parent;
+            var page = (XtraTabPage)editor.Parent;
             // An editor whose path equals the placeholder constant (the name given to new and
             // imported tabs) has never been saved, so its tab is selected and this goes to Save As.
             // It returns false whatever Save As does. Callers that check the result (closing a tab
             // or the form) stop there.
-            if (string.Equals(reliableRichEditor.FilePath.ToString(), ConstantsHelper.occ(3320)))
+            if (string.Equals(editor.FilePath.ToString(), ConstantsHelper.occ(3320)))
             {
                 tabControl1.SelectedTabPage = page;
                 SaveTabAs();
                 return false;
             }
-            if (!reliableRichEditor.Save(reliableRichEditor.FilePath))
+            if (!editor.Save(editor.FilePath))
                 return false;
             // The changed marker is stripped from the saved editor's own tab title, and the title
             // is then copied to the tab's tooltip, as every title change in this form does.
             page.Text = page.Text.Replace(ConstantsHelper.occ(3365), string.Empty);
             page.Tooltip = page.Text;
-            AppBootstrap.UserSettings.LastPath = Path.GetDirectoryName(reliableRichEditor.FilePath);
+            AppBootstrap.UserSettings.LastPath = Path.GetDirectoryName(editor.FilePath);
             AppBootstrap.ShowSplash();
             return true;
         }
@@ -531,8 +531,8 @@ namespace App.Storage
                 MessageBox.Show(Messages.NoTagListOpen, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            var reliableRichEditor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
-            if (!reliableRichEditor.ValidateSyntax()) return;
+            var editor = tabControl1.SelectedTabPage.Controls[0] as TagEditorControl;
+            if (!editor.ValidateSyntax()) return;
             var saveFileDialog = new SaveFileDialog();
             saveFileDialog.Filter = Messages.TagListFilter;
             if (saveFileDialog.ShowDialog() != DialogResult.OK) return;
@@ -542,9 +542,9 @@ namespace App.Storage
                 MessageBox.Show(Messages.TagListAlreadyOpen, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            if (!reliableRichEditor.Save(saveFileDialog.FileName))
+            if (!editor.Save(saveFileDialog.FileName))
                 return;
-            reliableRichEditor.FilePath = saveFileDialog.FileName;
+            editor.FilePath = saveFileDialog.FileName;
             // The current page is passed so that a lone match with its own old title keeps the
             // plain name. Replacing the title also drops any changed marker.
             tabControl1.SelectedTabPage.Text = GetUniqueTitle(Path.GetFileNameWithoutExtension(saveFileDialog.FileName), tabControl1.SelectedTabPage);
@@ -621,10 +621,10 @@ namespace App.Storage
                 return;
             var tabPageView = e as ClosePageButtonEventArgs;
             var tabPage = tabPageView.Page;
-            var rtb = (TagEditorControl)tabPage.Controls[0];
+            var editor = (TagEditorControl)tabPage.Controls[0];
             // A tab in this state cannot be closed on its own. Form closing instead asks once
             // whether to go on for all such tabs.
-            if (!rtb.HasPendingChanges && (int)rtb.Mode != 1)
+            if (!editor.HasPendingChanges && (int)editor.Mode != 1)
             {
                 MessageBox.Show(Messages.EditorBusy, Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
@@ -647,19 +647,19 @@ namespace App.Storage
             CloseTab(tabPageView.Page);
         }
 
-        private void CloseTab(XtraTabPage e)
+        private void CloseTab(XtraTabPage page)
         {
-            if (e == null)
+            if (page == null)
                 return;
             // Both calls take Controls[0], so the page must hold its editor as its first control.
-            ((TagEditorControl)e.Controls[0]).ReleaseResources();
-            e.Controls[0].Dispose();
+            ((TagEditorControl)page.Controls[0]).ReleaseResources();
+            page.Controls[0].Dispose();
             // The index must be read before the page is removed. Afterwards the previous tab is
             // selected, or the first one when the closed tab was first. Example: closing index 2
             // of 4 selects index 1. Closing index 0 of 3 selects the old second tab, now at index
             // 0. Closing the last remaining tab gives -1, and nothing is selected.
-            int compTabIndex = tabControl1.TabPages.IndexOf(e);
-            tabControl1.TabPages.Remove(e);
+            int compTabIndex = tabControl1.TabPages.IndexOf(page);
+            tabControl1.TabPages.Remove(page);
             compTabIndex -= 1;
             if (compTabIndex < 0 && tabControl1.TabPages.Count > 0)
                 compTabIndex = 0;
@@ -696,7 +696,7 @@ namespace App.Storage
         /// second pass looks for editors in the state that also blocks closing a single tab, and
         /// asks one Yes/No for all of them.
         /// </summary>
-        private void TagListForm_FormClosing(object e, FormClosingEventArgs o)
+        private void TagListForm_FormClosing(object sender, FormClosingEventArgs e)
         {
             bool unsaved = false;
             int k = 0;
@@ -711,13 +711,13 @@ namespace App.Storage
                     {
                         if (!SaveTab((TagEditorControl)page.Controls[0]))
                         {
-                            o.Cancel = true;
+                            e.Cancel = true;
                             return;
                         }
                     }
                     else if (result == DialogResult.Cancel)
                     {
-                        o.Cancel = true;
+                        e.Cancel = true;
                         return;
                     }
                 }
@@ -727,8 +727,8 @@ namespace App.Storage
 
             for (int i = 0; i < tabControl1.TabPages.Count; i++)
             {
-                TagEditorControl rtb = (TagEditorControl)tabControl1.TabPages[i].Controls[0];
-                if (!rtb.HasPendingChanges && (int)rtb.Mode != 1)
+                TagEditorControl editor = (TagEditorControl)tabControl1.TabPages[i].Controls[0];
+                if (!editor.HasPendingChanges && (int)editor.Mode != 1)
                 {
                     unsaved = true;
                     break;
@@ -739,7 +739,7 @@ namespace App.Storage
                 if (MessageBox.Show(Messages.StopRunningEditors, Messages.Caption, MessageBoxButtons.YesNo, MessageBoxIcon.Warning) ==
                     DialogResult.No)
                 {
-                    o.Cancel = true;
+                    e.Cancel = true;
                     return;
                 }
 
@@ -747,9 +747,9 @@ namespace App.Storage
                 // pending changes are left alone.
                 for (int i = 0; i < tabControl1.TabPages.Count; i++)
                 {
-                    TagEditorControl rtb = (TagEditorControl)tabControl1.TabPages[i].Controls[0];
-                    if (!rtb.HasPendingChanges)
-                        rtb.UpdateButtonStates();
+                    TagEditorControl editor = (TagEditorControl)tabControl1.TabPages[i].Controls[0];
+                    if (!editor.HasPendingChanges)
+                        editor.UpdateButtonStates();
                 }
             }
             // This is reached only when no prompt cancelled the close, because every cancel path
@@ -757,19 +757,19 @@ namespace App.Storage
             Trace.WriteLine(ConstantsHelper.occ(3382));
         }
 
-        private void TabControl_Selected(object e, TabPageEventArgs o)
+        private void TabControl_Selected(object sender, TabPageEventArgs e)
         {
             // Pages without controls, or without an editor first, leave the menu state unchanged.
-            if (o.Page.Controls.Count == 0) return;
-            if (!(o.Page.Controls[0] is TagEditorControl)) return;
-            var rtb = o.Page.Controls[0] as TagEditorControl;
-            // Save, Save As and the script menu are enabled only when rtb.Mode is 0. This
+            if (e.Page.Controls.Count == 0) return;
+            if (!(e.Page.Controls[0] is TagEditorControl)) return;
+            var editor = e.Page.Controls[0] as TagEditorControl;
+            // Save, Save As and the script menu are enabled only when editor.Mode is 0. This
             // overrides what UpdateMenuState set from the tab count.
-            saveAsMenuItem.Enabled = (int)rtb.Mode == 0;
-            saveAsButton.Enabled = (int)rtb.Mode == 0;
-            scriptMenuItem.Enabled = (int)rtb.Mode == 0;
-            saveButton.Enabled = (int)rtb.Mode == 0;
-            saveMenuItem.Enabled = (int)rtb.Mode == 0;
+            saveAsMenuItem.Enabled = (int)editor.Mode == 0;
+            saveAsButton.Enabled = (int)editor.Mode == 0;
+            scriptMenuItem.Enabled = (int)editor.Mode == 0;
+            saveButton.Enabled = (int)editor.Mode == 0;
+            saveMenuItem.Enabled = (int)editor.Mode == 0;
         }
 
         #region drag and drop
@@ -778,28 +778,28 @@ namespace App.Storage
         /// The effect starts as None. A drag without files, or with any file whose converted
         /// extension matches the constant, is refused as a whole.
         /// </summary>
-        private void TagListForm_DragEnter(object e, DragEventArgs o)
+        private void TagListForm_DragEnter(object sender, DragEventArgs e)
         {
-            o.Effect = DragDropEffects.None;
-            if (!o.Data.GetDataPresent(DataFormats.FileDrop))
+            e.Effect = DragDropEffects.None;
+            if (!e.Data.GetDataPresent(DataFormats.FileDrop))
                 return;
-            var _Paths = (string[])o.Data.GetData(DataFormats.FileDrop, false);
+            var _Paths = (string[])e.Data.GetData(DataFormats.FileDrop, false);
             for (var i = 0; i < _Paths.Length; i++)
             {
                 if (string.Equals(Path.GetExtension(_Paths[i]).ToUpper(), ConstantsHelper.occ(3423)))
                     return;
             }
-            o.Effect = DragDropEffects.Copy;
+            e.Effect = DragDropEffects.Copy;
         }
 
-        private void TagListForm_DragDrop(object e, DragEventArgs o)
+        private void TagListForm_DragDrop(object sender, DragEventArgs e)
         {
-            var files = (string[])o.Data.GetData(DataFormats.FileDrop, false);
+            var files = (string[])e.Data.GetData(DataFormats.FileDrop, false);
             // Each file goes through OpenTagList, so files that are already open are only brought
             // forward, and load errors are reported one by one.
-            foreach (var tPath in files)
+            foreach (var path in files)
             {
-                OpenTagList(tPath);
+                OpenTagList(path);
             }
         }
         #endregion
