@@ -15,7 +15,7 @@ namespace App.Storage
 				writer.WriteEncoded(ResourceTables.GetIntAt(110), TagNumber, new byte[ResourceTables.GetIntAt(0)]);
 				return;
 			}
-			byte[] o = mvj.GetEncoded();
+			byte[] o = Value.GetEncoded();
 			if (IsExplicit)
 			{
 				// An explicit element keeps its nested encoding whole.

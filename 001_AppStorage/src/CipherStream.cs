@@ -26,7 +26,7 @@ namespace App.Storage {
             Context.Init(forEncryption, param);
         }
 
-        public override int __nc1f947181590251bdde34357() {
+        public override int GetBlockSize() {
             return Context.GetBlockSize();
         }
 
@@ -103,7 +103,7 @@ namespace App.Storage {
                 }
                 return 0;
             }
-            int blockSize = __nc1f947181590251bdde34357();
+            int blockSize = GetBlockSize();
             int outLength = RoundDownToBlock(length);
             // The whole output range is checked before any byte is buffered or transformed, so a
             // throw here leaves the buffer untouched.

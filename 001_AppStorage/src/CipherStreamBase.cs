@@ -12,7 +12,7 @@ namespace App.Storage
 
         public abstract void Finish(bool forEncryption, ICipherParameters param);
 
-        public abstract int __nc1f947181590251bdde34357();
+        public abstract int GetBlockSize();
 
         public abstract int RoundDownToBlock(int len);
 

@@ -55,7 +55,7 @@ namespace App.Storage
             // With no fourth element, settings stay null.
             if (objects.MoveNext())
             {
-                this.inOutSerializedEvent = ((ReaderBase)objects.Current).mvj as Settings ?? new Settings(new Collection(new Node2[] { ((ReaderBase)objects.Current).mvj }));
+                this.inOutSerializedEvent = ((ReaderBase)objects.Current).Value as Settings ?? new Settings(new Collection(new Node2[] { ((ReaderBase)objects.Current).Value }));
             }
         }
 

@@ -1,13 +1,13 @@
 namespace App.Storage
 {
     /// <summary>
-    /// A context-tagged ASN.1 value: tag number TagNumber, explicit flag IsExplicit and the tagged value mvj.
+    /// A context-tagged ASN.1 value: its TagNumber, the IsExplicit flag and the tagged Value.
     /// </summary>
     internal abstract class ReaderBase : Descriptor2
     {
         internal readonly int TagNumber;
         internal readonly bool IsExplicit;
-        internal readonly Node2 mvj;
+        internal readonly Node2 Value;
 
         protected ReaderBase(int tag, Node2 value) : this(true, tag, value)
         {
@@ -17,12 +17,12 @@ namespace App.Storage
         {
             TagNumber = tag;
             IsExplicit = isExplicit;
-            mvj = value;
+            Value = value;
         }
 
         public bool IsEmpty
         {
-            get { return mvj == null; }
+            get { return Value == null; }
         }
     }
 }
