@@ -21,10 +21,10 @@ namespace App.Storage
             public RepositoryItemComboBox ComboEditor;
             public TagEditorControl Owner;
 
-            internal void SetupComboColumn(GridColumn e)
+            internal void SetupComboColumn(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(7832);
-                e.ColumnEdit = ComboEditor;
+                column.Caption = ConstantsHelper.GetString(7832);
+                column.ColumnEdit = ComboEditor;
             }
 
             internal void ConvertEditValue(object sender, ConvertEditValueEventArgs e)
@@ -64,91 +64,91 @@ namespace App.Storage
             public static Func<TagRecord, int> ColumnIndexSelector;
             public static readonly ColumnHandlers Default = new ColumnHandlers();
 
-            internal void ApplyDefaultCaption(GridColumn e)
+            internal void ApplyDefaultCaption(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(8457);
+                column.Caption = ConstantsHelper.GetString(8457);
             }
 
-            internal void ApplyUnboundColumnType(GridColumn e)
+            internal void ApplyUnboundColumnType(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(7844);
+                column.Caption = ConstantsHelper.GetString(7844);
                 // The unbound type comes from a resource table entry rather than a literal.
                 // ApplyUnboundColumnTypeAlt uses the same entry and differs only in caption.
-                e.UnboundType = (UnboundColumnType)ResourceTables.GetIntAt(42);
+                column.UnboundType = (UnboundColumnType)ResourceTables.GetIntAt(42);
                 // This is the flag ColumnOptionsApplier writes as !IsEnabled, so false here
                 // matches its enabled case.
-                e.OptionsColumn.AllowEdit = false;
+                column.OptionsColumn.AllowEdit = false;
             }
 
-            internal void ApplyUnboundColumnTypeAlt(GridColumn e)
+            internal void ApplyUnboundColumnTypeAlt(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(7863);
-                e.UnboundType = (UnboundColumnType)ResourceTables.GetIntAt(42);
-                e.OptionsColumn.AllowEdit = false;
+                column.Caption = ConstantsHelper.GetString(7863);
+                column.UnboundType = (UnboundColumnType)ResourceTables.GetIntAt(42);
+                column.OptionsColumn.AllowEdit = false;
             }
 
-            internal void ApplyHeaderText(GridColumn e)
+            internal void ApplyHeaderText(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(8432);
+                column.Caption = ConstantsHelper.GetString(8432);
             }
 
-            internal void ApplyToolTipText(GridColumn e)
+            internal void ApplyToolTipText(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(8445);
+                column.Caption = ConstantsHelper.GetString(8445);
             }
 
-            internal void ApplyFilterText(GridColumn e)
+            internal void ApplyFilterText(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(8426);
+                column.Caption = ConstantsHelper.GetString(8426);
             }
 
-            internal void ApplySortText(GridColumn e)
+            internal void ApplySortText(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(7873);
+                column.Caption = ConstantsHelper.GetString(7873);
             }
 
-            internal void ApplyGroupText(GridColumn e)
+            internal void ApplyGroupText(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(7895);
+                column.Caption = ConstantsHelper.GetString(7895);
             }
 
-            internal void ApplyWidthText(GridColumn e)
+            internal void ApplyWidthText(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(7913);
+                column.Caption = ConstantsHelper.GetString(7913);
             }
 
-            internal void ApplyFormatText(GridColumn e)
+            internal void ApplyFormatText(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(7904);
+                column.Caption = ConstantsHelper.GetString(7904);
             }
 
-            internal void ApplyEditText(GridColumn e)
+            internal void ApplyEditText(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(8404);
-                e.Width = ResourceTables.GetIntAt(248);
+                column.Caption = ConstantsHelper.GetString(8404);
+                column.Width = ResourceTables.GetIntAt(248);
             }
 
-            internal void ApplyFixedStyle(GridColumn e)
+            internal void ApplyFixedStyle(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(7928);
-                e.Width = ResourceTables.GetIntAt(110);
+                column.Caption = ConstantsHelper.GetString(7928);
+                column.Width = ResourceTables.GetIntAt(110);
                 // The column is pinned after its caption and settings are applied, so it stays in
                 // view while the grid scrolls horizontally.
-                e.Fixed = FixedStyle.Left;
+                column.Fixed = FixedStyle.Left;
             }
 
-            internal void ApplyAlignment(GridColumn e)
+            internal void ApplyAlignment(GridColumn column)
             {
-                e.Caption = ConstantsHelper.GetString(7419);
-                e.Width = ResourceTables.GetIntAt(19);
+                column.Caption = ConstantsHelper.GetString(7419);
+                column.Width = ResourceTables.GetIntAt(19);
                 // Near is written into the text options of the column's appearance, which puts the
                 // text at the leading edge of the cell.
-                e.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Near;
+                column.AppearanceCell.TextOptions.HAlignment = HorzAlignment.Near;
             }
 
-            internal int GetColumnIndex(TagRecord e)
+            internal int GetColumnIndex(TagRecord record)
             {
-                return e.TagId;
+                return record.TagId;
             }
         }
 
@@ -160,19 +160,19 @@ namespace App.Storage
         {
             public bool IsEnabled;
 
-            internal void ApplyOptions(GridColumn e)
+            internal void ApplyOptions(GridColumn column)
             {
-                OptionsColumn options = e.OptionsColumn;
+                OptionsColumn options = column.OptionsColumn;
                 options.AllowEdit = !IsEnabled;
                 if (IsEnabled)
                 {
                     // All three message arguments use the same table entry.
-                    e.AppearanceCell.BackColor = Color.FromArgb(ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249));
+                    column.AppearanceCell.BackColor = Color.FromArgb(ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249), ResourceTables.GetIntAt(249));
                 }
                 else
                 {
                     // Disabled columns get their tag reset instead of a message being applied.
-                    e.AppearanceCell.Reset();
+                    column.AppearanceCell.Reset();
                 }
             }
         }
@@ -185,9 +185,9 @@ namespace App.Storage
         {
             public int TagId;
 
-            internal bool Matches(TagData e)
+            internal bool Matches(TagData tag)
             {
-                return e.TagId == TagId;
+                return tag.TagId == TagId;
             }
         }
 

@@ -345,12 +345,12 @@ namespace App.Storage
             }
         }
 
-        private void ApplyReadOnlyMode(bool e)
+        private void ApplyReadOnlyMode(bool readOnly)
         {
             var applier = new ColumnOptionsApplier();
-            applier.IsEnabled = e;
+            applier.IsEnabled = readOnly;
 
-            // When e is true, adding and removing tags is disabled.
+            // When readOnly is true, adding and removing tags is disabled.
             ButtonRemoveTag.Enabled = !applier.IsEnabled;
             ButtonAddTag.Enabled = !applier.IsEnabled;
 
@@ -367,7 +367,7 @@ namespace App.Storage
             columns.Add(ColumnFormat);
             columns.Add(ColumnComment);
 
-            // The tag name is editable only when e is true and the mode is not View.
+            // The tag name is editable only when readOnly is true and the mode is not View.
             if (applier.IsEnabled && Mode != EditMode.View)
                 ColumnTagName.OptionsColumn.AllowEdit = true;
             else

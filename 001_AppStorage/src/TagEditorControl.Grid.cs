@@ -32,15 +32,15 @@ namespace App.Storage
             // early when the lookup returns the end value.
             foreach (int i in Enumerable.Range(0, ResourceTables.GetIntAt(8)))
             {
-                int iRow = gridView.GetVisibleRowHandle(gridView.TopRowIndex + i);
+                int rowHandle = gridView.GetVisibleRowHandle(gridView.TopRowIndex + i);
 
-                if (iRow == ResourceTables.GetIntAt(229))
+                if (rowHandle == ResourceTables.GetIntAt(229))
                 {
                     break;
                 }
 
-                gridView.RefreshRowCell(iRow, ColumnTagName);
-                gridView.RefreshRowCell(iRow, actionColumn);
+                gridView.RefreshRowCell(rowHandle, ColumnTagName);
+                gridView.RefreshRowCell(rowHandle, actionColumn);
             }
         }
 
@@ -171,20 +171,20 @@ namespace App.Storage
         /// </summary>
         private string GetPlcCodeText(SwPlcCode code)
         {
-            string str = string.Empty;
+            string text = string.Empty;
             if ((int)code == ResourceTables.GetIntAt(16))
             {
-                str = ConstantsHelper.occ(1844);
+                text = ConstantsHelper.occ(1844);
             }
             else if ((int)code == ResourceTables.GetIntAt(18))
             {
-                str = ConstantsHelper.occ(11637);
+                text = ConstantsHelper.occ(11637);
             }
             else
             {
-                str = ConstantsHelper.occ(12557);
+                text = ConstantsHelper.occ(12557);
             }
-            return str;
+            return text;
         }
 
         private void OnCustomRowCellEdit(object sender, DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventArgs e)

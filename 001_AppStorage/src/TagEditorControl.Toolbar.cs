@@ -46,8 +46,8 @@ namespace App.Storage
         public bool ValidateTagData(string name)
         {
             string result = string.Empty;
-            bool flag = TagValidator.Validate(name, tagSource.Tags.ToList(), out result);
-            if (!flag)
+            bool valid = TagValidator.Validate(name, tagSource.Tags.ToList(), out result);
+            if (!valid)
             {
                 StringBuilder builder = new StringBuilder(string.Concat(Resources.TagDataInvalid, ConstantsHelper.GetStringAt(3069)));
                 builder.Append(result);
@@ -55,7 +55,7 @@ namespace App.Storage
                 MessageBox.Show(builder.ToString(), Resources.MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
-            return flag;
+            return valid;
         }
 
         public void EnableActionButton(string text = null)
@@ -113,8 +113,8 @@ namespace App.Storage
         public bool ValidateSyntax()
         {
             string result;
-            bool flag = tagSource.Validate(out result);
-            if (!flag)
+            bool valid = tagSource.Validate(out result);
+            if (!valid)
             {
                 StringBuilder builder = new StringBuilder(string.Concat(Resources.ValidationFailed, ConstantsHelper.GetStringAt(3069)));
                 builder.Append(result);
@@ -122,14 +122,14 @@ namespace App.Storage
                 MessageBox.Show(builder.ToString(), Resources.MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
-            return flag;
+            return valid;
         }
 
         public bool ValidateSemantics()
         {
             string result;
-            bool flag = tagSource.ValidateContext(out result);
-            if (!flag)
+            bool valid = tagSource.ValidateContext(out result);
+            if (!valid)
             {
                 StringBuilder builder = new StringBuilder(string.Concat(Resources.ValidationFailed, ConstantsHelper.GetStringAt(3069)));
                 builder.Append(result);
@@ -137,14 +137,14 @@ namespace App.Storage
                 MessageBox.Show(builder.ToString(), Resources.MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
-            return flag;
+            return valid;
         }
 
         public bool ValidateReferences()
         {
             string result;
-            bool flag = tagSource.ValidateAccess(out result);
-            if (!flag)
+            bool valid = tagSource.ValidateAccess(out result);
+            if (!valid)
             {
                 StringBuilder builder = new StringBuilder(string.Concat(Resources.ValidationFailed, ConstantsHelper.GetStringAt(3069)));
                 builder.Append(result);
@@ -152,7 +152,7 @@ namespace App.Storage
                 MessageBox.Show(builder.ToString(), Resources.MessageCaption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
 
-            return flag;
+            return valid;
         }
 
         public void UpdateStatusLabel()

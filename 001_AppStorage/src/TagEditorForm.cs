@@ -112,7 +112,7 @@ namespace App.Storage
         /// </summary>
         private bool ValidateValues()
         {
-            int rowOn;
+            int address;
 
             if (string.IsNullOrWhiteSpace(_addressTextBox.Text))
             {
@@ -120,19 +120,19 @@ namespace App.Storage
                 _addressTextBox.Focus();
                 return false;
             }
-            if (!int.TryParse(_addressTextBox.Text, out rowOn))
+            if (!int.TryParse(_addressTextBox.Text, out address))
             {
                 MessageBox.Show(Resources.InvalidNumber, MainForm.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 _addressTextBox.Focus();
                 return false;
             }
-            if (rowOn < 0)
+            if (address < 0)
             {
                 MessageBox.Show(Resources.InvalidNumber, MainForm.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 _addressTextBox.Focus();
                 return false;
             }
-            Address = rowOn;
+            Address = address;
             if (string.IsNullOrWhiteSpace(_sizeTextBox.Text))
             {
                 MessageBox.Show(Resources.ValueRequired, MainForm.AppName, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -147,10 +147,10 @@ namespace App.Storage
                 return false;
             }
             Size = size;
-            int row = rowOn;
+            int row = address;
             // Every register from the address through address + Size - 1 must be free. For
             // example, address 10 with Size 3 tests rows 10, 11 and 12.
-            while (row < rowOn + Size)
+            while (row < address + Size)
             {
                 if (tags.Where(tag => tag.TagId == row).Count() > 0)
                 {
