@@ -159,8 +159,8 @@ namespace App.Storage
         /// <summary>
         /// XMLエレメントをマップする
         /// </summary>
-        /// <param name="e">XMLエレメント</param>
-        public void ReadXml(XElement e)
+        /// <param name="element">XMLエレメント</param>
+        public void ReadXml(XElement element)
         {
             // Only Tags is reset. A Settings field whose element is absent keeps its previous
             // value, so reading merges into the current settings rather than replacing them.
@@ -168,7 +168,7 @@ namespace App.Storage
             tagDataList.Clear();
 
             {
-                var x = e.Element(XmlName.PortName);
+                var x = element.Element(XmlName.PortName);
                 if (x != null)
                 {
                     Settings.DeviceName = x.Value;
@@ -176,7 +176,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.LibName);
+                var x = element.Element(XmlName.LibName);
                 if (x != null)
                 {
                     Settings.LibName = x.Value;
@@ -184,7 +184,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.Type);
+                var x = element.Element(XmlName.Type);
                 if (x != null)
                 {
                     // The stored integer is cast straight to TagKind with no range check.
@@ -193,7 +193,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.Parameter);
+                var x = element.Element(XmlName.Parameter);
                 if (x != null)
                 {
                     Settings.Parameter = x.Value;
@@ -201,7 +201,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.Option);
+                var x = element.Element(XmlName.Option);
                 if (x != null)
                 {
                     Settings.Option = x.Value;
@@ -209,7 +209,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.MonitorInterval);
+                var x = element.Element(XmlName.MonitorInterval);
                 if (x != null)
                 {
                     Settings.MonitorInterval = x.Value.ToInt(ResourceTables.GetIntAt(19));
@@ -218,7 +218,7 @@ namespace App.Storage
 
             // Each direct Tag child is read in document order, starting from TagItem2's defaults;
             // Tag elements nested deeper are not found.
-            foreach (var tagElement in e.Elements(XmlName.Tag))
+            foreach (var tagElement in element.Elements(XmlName.Tag))
             {
                 var tagData = new TagItem2();
                 tagData.ReadXml(tagElement);
@@ -227,7 +227,7 @@ namespace App.Storage
 
             // Address and Port sit under a ServerSettings child, not the root; Port is kept as a
             // string.
-            var serverElement = e.Element(XmlName.ServerSettings);
+            var serverElement = element.Element(XmlName.ServerSettings);
             if (serverElement != null)
             {
                 var address = serverElement.Element(XmlName.Address);
@@ -273,31 +273,31 @@ namespace App.Storage
         /// <summary>
         /// XMLエレメントへマップする
         /// </summary>
-        /// <param name="e">マップ先エレメント</param>
-        public void WriteXml(XElement e)
+        /// <param name="element">マップ先エレメント</param>
+        public void WriteXml(XElement element)
         {
             // Every field is written even when empty. Enums are stored as integers so ReadXml can
             // cast them back.
-            e.Add(new XElement(XmlName.PortName, Settings.DeviceName));
-            e.Add(new XElement(XmlName.LibName, Settings.LibName));
-            e.Add(new XElement(XmlName.Type, (int)Settings.Kind));
-            e.Add(new XElement(XmlName.Parameter, Settings.Parameter));
-            e.Add(new XElement(XmlName.Option, Settings.Option));
-            e.Add(new XElement(XmlName.MonitorInterval, Settings.MonitorInterval));
+            element.Add(new XElement(XmlName.PortName, Settings.DeviceName));
+            element.Add(new XElement(XmlName.LibName, Settings.LibName));
+            element.Add(new XElement(XmlName.Type, (int)Settings.Kind));
+            element.Add(new XElement(XmlName.Parameter, Settings.Parameter));
+            element.Add(new XElement(XmlName.Option, Settings.Option));
+            element.Add(new XElement(XmlName.MonitorInterval, Settings.MonitorInterval));
 
             var serverElement = new XElement(XmlName.ServerSettings);
-            e.Add(serverElement);
+            element.Add(serverElement);
             serverElement.Add(new XElement(XmlName.Address, Settings.Address));
             serverElement.Add(new XElement(XmlName.Port, Settings.Port));
 
-            // Children are appended to e; writing twice into one element duplicates them, and
+            // Children are appended to element; writing twice into one element duplicates them, and
             // ReadXml then uses only the first settings element of each name but every Tag.
             foreach (var tag in Tags)
             {
                 var tagElement = new XElement(XmlName.Tag);
                 tag.WriteXml(tagElement);
 
-                e.Add(tagElement);
+                element.Add(tagElement);
             }
         }
     }

@@ -54,12 +54,12 @@ namespace App.Storage
         /// <summary>
         /// TagDataから新規インスタンスを作る
         /// </summary>
-        /// <param name="e">TagData</param>
-        public TagItem2(TagData e)
+        /// <param name="tagData">TagData</param>
+        public TagItem2(TagData tagData)
         {
             // Wraps the given instance without copying it, so changes through this item also reach
             // the caller's TagData.
-            TagData = e;
+            TagData = tagData;
         }
 
         /// <summary>
@@ -68,21 +68,21 @@ namespace App.Storage
         /// <returns>this の複製</returns>
         public TagItem2 Clone()
         {
-            var newTagData = new TagItem2();
+            var clone = new TagItem2();
             // The constructor's defaults are discarded; the new item holds the result of
             // TagData.Clone().
-            newTagData.TagData = this.TagData.Clone();
-            return newTagData;
+            clone.TagData = this.TagData.Clone();
+            return clone;
         }
 
         /// <summary>
         /// 読み込み
         /// </summary>
-        /// <param name="e"></param>
-        public void ReadXml(XElement e)
+        /// <param name="element"></param>
+        public void ReadXml(XElement element)
         {
             {
-                var x = e.Element(XmlName.DataNumerical);
+                var x = element.Element(XmlName.DataNumerical);
                 if (x != null)
                 {
                     // When HasStringValue is false the value becomes 0 and ToInt is not called.
@@ -91,7 +91,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.DisplayFormat);
+                var x = element.Element(XmlName.DisplayFormat);
                 if (x != null)
                 {
                     // Any integer is cast to the enum as is; values without a named member are
@@ -101,7 +101,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.DeviceName);
+                var x = element.Element(XmlName.DeviceName);
                 if (x != null)
                 {
                     TagData.Device = x.Value.ToString();
@@ -109,7 +109,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.Address);
+                var x = element.Element(XmlName.Address);
                 if (x != null)
                 {
                     TagData.Address = x.Value.ToString();
@@ -117,7 +117,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.DataType);
+                var x = element.Element(XmlName.DataType);
                 if (x != null)
                 {
                     TagData.DataType = (TagDataType)x.Value.ToInt();
@@ -125,7 +125,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.Count);
+                var x = element.Element(XmlName.Count);
                 if (x != null)
                 {
                     TagData.NumberOfArray = x.Value.ToInt();
@@ -133,7 +133,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.Monitor);
+                var x = element.Element(XmlName.Monitor);
                 if (x != null)
                 {
                     // Any nonzero integer reads as true, matching the 1 or 0 that WriteXml writes.
@@ -142,7 +142,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.Notify);
+                var x = element.Element(XmlName.Notify);
                 if (x != null)
                 {
                     TagData.IsNotify = x.Value.ToInt() == 0 ? false : true;
@@ -150,7 +150,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.Name);
+                var x = element.Element(XmlName.Name);
                 if (x != null)
                 {
                     TagData.TagName = x.Value.ToString();
@@ -158,7 +158,7 @@ namespace App.Storage
             }
 
             {
-                var x = e.Element(XmlName.Comment);
+                var x = element.Element(XmlName.Comment);
                 if (x != null)
                 {
                     TagData.Comment = x.Value.ToString();
@@ -169,13 +169,13 @@ namespace App.Storage
         /// <summary>
         /// 書き込み
         /// </summary>
-        /// <param name="e"></param>
-        public void WriteXml(XElement e)
+        /// <param name="element"></param>
+        public void WriteXml(XElement element)
         {
             // Enums are written as integers and booleans as 1 or 0 so ReadXml's integer parsing
             // restores them; element order does not matter to ReadXml, which looks each one up by
             // name.
-            e.Add(
+            element.Add(
                 new XElement(XmlName.DataNumerical, TagData.TagId),
                 new XElement(XmlName.DisplayFormat, (int)TagData.DisplayFormat),
                 new XElement(XmlName.DeviceName, TagData.Device),

@@ -153,7 +153,7 @@ namespace App.Storage
         {
             errorMessage = String.Empty;
 
-            var tagIdMap = new Dictionary<int, TagData>(this.tagList.Count);
+            var seenTags = new Dictionary<int, TagData>(this.tagList.Count);
 
             for (var i = 0; i < this.tagList.Count; ++i)
             {
@@ -165,7 +165,7 @@ namespace App.Storage
                     return false;
                 }
 
-                if (tagIdMap.ContainsKey(tagData.TagId) == true)
+                if (seenTags.ContainsKey(tagData.TagId) == true)
                 {
                     errorMessage = string.Format(GlobalString.OverlapTagId, tagData.TagId);
                     return false;
@@ -173,7 +173,7 @@ namespace App.Storage
 
                 // The id is recorded before the name check, so a later tag with the same id is
                 // reported as a duplicate.
-                tagIdMap.Add(tagData.TagId, tagData);
+                seenTags.Add(tagData.TagId, tagData);
 
                 if (string.IsNullOrWhiteSpace(tagData.TagName) == true)
                 {
@@ -248,16 +248,16 @@ namespace App.Storage
 
 	    public List<SwPlcTag> ToPlcTags()
         {
-            var tagList = new List<SwPlcTag>();
+            var plcTags = new List<SwPlcTag>();
 
             foreach(var tagData in this.tagList)
             {
                 // The cast assumes DataType holds a value of SwPlcDataType. Output keeps the order
                 // of Tags.
-                tagList.Add(new SwPlcTag(tagData.TagId, tagData.Device, tagData.ParseBitNumber(), (SwPlcDataType)tagData.DataType, tagData.NumberOfArray, tagData.IsMonitor, tagData.IsNotify));
+                plcTags.Add(new SwPlcTag(tagData.TagId, tagData.Device, tagData.ParseBitNumber(), (SwPlcDataType)tagData.DataType, tagData.NumberOfArray, tagData.IsMonitor, tagData.IsNotify));
             }
 
-            return tagList;
+            return plcTags;
         }
 
 

@@ -14,16 +14,16 @@ namespace App.Storage
     internal class TagSession2 : ThreadWorker
     {
         private TagDefinition definition;
-        private TagRepository connection;
+        private TagRepository repository;
         private NotifyContext context;
         private SwPlcDriver driver;
         private Queue<MessageDispatcher> messages;
         private bool isOnline;
 
-        public TagSession2(TagDefinition definition, TagRepository connection, NotifyContext context)
+        public TagSession2(TagDefinition definition, TagRepository repository, NotifyContext context)
         {
             this.definition = definition;
-            this.connection = connection;
+            this.repository = repository;
             this.context = context;
             this.driver = new SwPlcDriver();
             this.messages = new Queue<MessageDispatcher>();
@@ -31,7 +31,7 @@ namespace App.Storage
             this.workerThread.IsBackground = true;
             this.startSignal = new ManualResetEvent(false);
             this.stopSignal = new ManualResetEvent(false);
-            this.waitTimeout = Math.Max(connection.Context.Settings.MonitorInterval, 1);
+            this.waitTimeout = Math.Max(repository.Context.Settings.MonitorInterval, 1);
         }
 
         /// <summary>
@@ -65,7 +65,7 @@ namespace App.Storage
         {
             try
             {
-                foreach (SwPlcTag tag in this.connection.ToPlcTags())
+                foreach (SwPlcTag tag in this.repository.ToPlcTags())
                 {
                     PlcErrors.ThrowIfError(this.driver.AddTag(tag.TagId, tag.Device, tag.Address, (SwPlcDataType)tag.DataType, tag.Count, tag.Monitor != 0));
                 }

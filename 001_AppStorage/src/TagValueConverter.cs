@@ -18,10 +18,10 @@ namespace App.Storage
 		/// minus sign on an unsigned type throw and return false. Null integer text gives 0 and
 		/// true.
 		/// </summary>
-		public static bool TryParseTagValue(TagDataType dt, string value, TagDataDisplayFormat tmpfmt, out object outval) {
+		public static bool TryParseTagValue(TagDataType dt, string value, TagDataDisplayFormat format, out object outval) {
 			// A type not listed leaves this as boxed int 0 and still returns true.
 			outval = 0;
-			int fmtbase = (tmpfmt == TagDataDisplayFormat.HexadecimalReadable) ? 16 : 10;
+			int fmtbase = (format == TagDataDisplayFormat.HexadecimalReadable) ? 16 : 10;
 			try {
 				switch (dt) {
 		case TagDataType.Byte:
@@ -70,28 +70,28 @@ namespace App.Storage
 		/// <summary>
 		/// Types not listed return boxed int 0.
 		/// </summary>
-		public static object GetFieldValue(TagDataType dt, TagTable.TagValue tmp) {
+		public static object GetFieldValue(TagDataType dt, TagTable.TagValue value) {
 			switch (dt) {
 		case TagDataType.Int16:
-			return tmp.ShortValue;
+			return value.ShortValue;
 		case TagDataType.UInt16:
-			return tmp.UShortValue;
+			return value.UShortValue;
 		case TagDataType.Int32:
-			return tmp.IntValue;
+			return value.IntValue;
 		case TagDataType.UInt32:
-			return tmp.UIntValue;
+			return value.UIntValue;
 		case TagDataType.Int64:
-			return tmp.LongValue;
+			return value.LongValue;
 		case TagDataType.UInt64:
-			return tmp.ULongValue;
+			return value.ULongValue;
 		case TagDataType.Float:
-			return tmp.FloatValue;
+			return value.FloatValue;
 		case TagDataType.Double:
-			return tmp.DoubleValue;
+			return value.DoubleValue;
 		case TagDataType.Byte:
-			return tmp.ByteValue;
+			return value.ByteValue;
 		case TagDataType.String:
-			return tmp.ByteValue;
+			return value.ByteValue;
 		}
 		return 0;
 		}
@@ -99,100 +99,100 @@ namespace App.Storage
 		/// Returns null for no values, a bare scalar for one, and a typed array for more, so
 		/// callers must handle all three shapes.
 		/// </summary>
-		public static object BuildTagValueArray(TagDataType dt, TagTable.TagValue[] tmp) {
-			int n = tmp.Length;
+		public static object BuildTagValueArray(TagDataType dt, TagTable.TagValue[] values) {
+			int n = values.Length;
 			if (n <= 0)
 			    return null;
 			
 			switch (dt) {
 		case TagDataType.Int16:
 			if (n == 1)
-				return tmp[0].ShortValue;
+				return values[0].ShortValue;
 			else {
 				short[] outval = new short[n];
 				for (int i = 0; i < outval.Length; i++) {
-					outval[i] = tmp[i].ShortValue;
+					outval[i] = values[i].ShortValue;
 				}
 				return outval;
 			}
 		case TagDataType.UInt16:
 			if (n == 1)
-				return tmp[0].UShortValue;
+				return values[0].UShortValue;
 			else {
 				ushort[] outval = new ushort[n];
 				for (int i = 0; i < outval.Length; i++) {
-					outval[i] = tmp[i].UShortValue;
+					outval[i] = values[i].UShortValue;
 				}
 				return outval;
 			}
 		case TagDataType.Int32:
 			if (n == 1)
-				return tmp[0].IntValue;
+				return values[0].IntValue;
 			else {
 				int[] outval = new int[n];
 				for (int i = 0; i < outval.Length; i++) {
-					outval[i] = tmp[i].IntValue;
+					outval[i] = values[i].IntValue;
 				}
 				return outval;
 			}
 		case TagDataType.UInt32:
 			if (n == 1)
-				return tmp[0].UIntValue;
+				return values[0].UIntValue;
 			else {
 				uint[] outval = new uint[n];
 				for (int i = 0; i < outval.Length; i++) {
-					outval[i] = tmp[i].UIntValue;
+					outval[i] = values[i].UIntValue;
 				}
 				return outval;
 			}
 		case TagDataType.Int64:
 			if (n == 1)
-				return tmp[0].LongValue;
+				return values[0].LongValue;
 			else {
 				long[] outval = new long[n];
 				for (int i = 0; i < outval.Length; i++) {
-					outval[i] = tmp[i].LongValue;
+					outval[i] = values[i].LongValue;
 				}
 				return outval;
 			}
 		case TagDataType.UInt64:
 			if (n == 1)
-				return tmp[0].ULongValue;
+				return values[0].ULongValue;
 			else {
 				ulong[] outval = new ulong[n];
 				for (int i = 0; i < outval.Length; i++) {
-					outval[i] = tmp[i].ULongValue;
+					outval[i] = values[i].ULongValue;
 				}
 				return outval;
 			}
 		case TagDataType.Float:
 			if (n == 1)
-				return tmp[0].FloatValue;
+				return values[0].FloatValue;
 			else {
 				float[] outval = new float[n];
 				for (int i = 0; i < outval.Length; i++) {
-					outval[i] = tmp[i].FloatValue;
+					outval[i] = values[i].FloatValue;
 				}
 				return outval;
 			}
 		case TagDataType.Double:
 			if (n == 1)
-				return tmp[0].DoubleValue;
+				return values[0].DoubleValue;
 			else {
 				double[] outval = new double[n];
 				for (int i = 0; i < outval.Length; i++) {
-					outval[i] = tmp[i].DoubleValue;
+					outval[i] = values[i].DoubleValue;
 				}
 				return outval;
 			}
 		case TagDataType.Byte:
 		case TagDataType.String:
 			if (n == 1)
-				return tmp[0].ByteValue;
+				return values[0].ByteValue;
 			else {
 				byte[] outval = new byte[n];
 				for (int i = 0; i < outval.Length; i++) {
-					outval[i] = tmp[i].ByteValue;
+					outval[i] = values[i].ByteValue;
 				}
 				return outval;
 			}
