@@ -15,36 +15,36 @@ namespace App.Storage
 {
     internal class RemoteScriptHost : MarshalByRefObject
     {
-        private string _name;
+        private string _sourceCode;
         private AppDomain _domain;
-        string _txt;
+        string _scriptPath;
         private PlcScriptBase _script;
         private IGridContainer parent;
-        private Control _parent;
+        private Control _parentControl;
 
-        private Dictionary<int, NativeResource> _statii = new Dictionary<int, NativeResource>();
+        private Dictionary<int, NativeResource> _resources = new Dictionary<int, NativeResource>();
         public RemoteScriptHost(IGridContainer parent)
         {
             this.parent = parent;
-            _txt = parent.ScriptName;
-            _parent = parent as Control;
+            _scriptPath = parent.ScriptName;
+            _parentControl = parent as Control;
         }
 
         public string ScriptName
         {
-            get { return _name; }
-            set { _name = value; }
+            get { return _sourceCode; }
+            set { _sourceCode = value; }
         }
 
         public bool HasScript { get { return _script != null; } }
 
-        public Dictionary<int, NativeResource> Resources { get { return _statii; } }
+        public Dictionary<int, NativeResource> Resources { get { return _resources; } }
 
 
         public void NotifyScript(ScriptNotifyCode code, object p1 = null, object p2 = null)
         {
-            var nsa = new ScriptMessage() { Script = this, NotifyCode = code, Data = p1, Argument = p2 };
-            _parent.BeginInvoke(new NotifyScriptDelegate(parent.__NotifyScript), nsa);
+            var message = new ScriptMessage() { Script = this, NotifyCode = code, Data = p1, Argument = p2 };
+            _parentControl.BeginInvoke(new NotifyScriptDelegate(parent.__NotifyScript), message);
         }
 
         public void Connect()
@@ -85,31 +85,31 @@ namespace App.Storage
                 return;
             }
 
-            _domain = AppDomain.CreateDomain(_txt);
+            _domain = AppDomain.CreateDomain(_scriptPath);
 
             Compiler compiler = null;
             Task.Factory.StartNew(() => compiler = _domain.CreateInstanceAndUnwrap(GetType().Assembly.FullName, ConstantsHelper.occ(8776)) as Compiler).Wait();
             if (compiler == null)
                 return;
 
-            List<TagItem> l = new List<TagItem>();
+            List<TagItem> items = new List<TagItem>();
 
             foreach (var tag in parent.Tags.Cast<TagData>())
             {
-                TagItem data = new TagItem();
+                TagItem item = new TagItem();
 
-                data.TagId = tag.TagId;
-                data.Name = tag.TagName;
-                data.Comment = tag.Comment;
-                data.Device = tag.Device;
-                data.Address = tag.Address;
-                data.DataType = (int)tag.DataType;
-                data.Count = tag.NumberOfArray;
+                item.TagId = tag.TagId;
+                item.Name = tag.TagName;
+                item.Comment = tag.Comment;
+                item.Device = tag.Device;
+                item.Address = tag.Address;
+                item.DataType = (int)tag.DataType;
+                item.Count = tag.NumberOfArray;
 
-                l.Add(data);
+                items.Add(item);
             }
 
-            if (!compiler.Compile(_name, NorneZo.Properties.Settings.Default.ScriptAssemblies.Cast<string>().ToArray()))
+            if (!compiler.Compile(_sourceCode, NorneZo.Properties.Settings.Default.ScriptAssemblies.Cast<string>().ToArray()))
             {
                 if (compiler.Errors.Count > 0)
                 {
@@ -130,7 +130,7 @@ namespace App.Storage
             Type type = _script.GetType();
             const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 
-            type.GetMethod(ConstantsHelper.occ(8524), flags).Invoke(_script, new object[] { l.ToArray() });
+            type.GetMethod(ConstantsHelper.occ(8524), flags).Invoke(_script, new object[] { items.ToArray() });
             type.GetMethod(ConstantsHelper.occ(8455), flags).Invoke(_script, new object[] { ConstantsHelper.occ(8567), new Action<int, int>(CopySection) });
             type.GetMethod(ConstantsHelper.occ(8455), flags).Invoke(_script, new object[] { ConstantsHelper.occ(8551), new Action<int>(StatusChanged) });
             type.GetMethod(ConstantsHelper.occ(8455), flags).Invoke(_script, new object[] { ConstantsHelper.occ(8485), new Func<PlcData, bool>(OnValidateTagRead) });
@@ -174,23 +174,23 @@ namespace App.Storage
 
         void CopySection(int from, int to)
         {
-            if (_statii.ContainsKey(from))
+            if (_resources.ContainsKey(from))
             {
-                _statii[from].Stop();
+                _resources[from].Stop();
             }
             else
             {
-                _statii.Add(from, new NativeResource());
+                _resources.Add(from, new NativeResource());
             }
 
-            _statii[from].Start(to);
+            _resources[from].Start(to);
         }
         void StatusChanged(int index)
         {
-            if (_statii.ContainsKey(index))
+            if (_resources.ContainsKey(index))
             {
-                _statii[index].Stop();
-                _statii.Remove(index);
+                _resources[index].Stop();
+                _resources.Remove(index);
             }
         }
 
@@ -242,18 +242,18 @@ namespace App.Storage
 
             try
             {
-                MethodInfo mi = _script.GetType().GetMethod("InvokeMethod", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-                return mi.Invoke(_script, new object[] { name, args });
+                MethodInfo method = _script.GetType().GetMethod("InvokeMethod", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
+                return method.Invoke(_script, new object[] { name, args });
             }
             catch (TargetInvocationException tie)
             {
                 NotifyWarningFormat(Strings.InvokeMethodException, name);
-                var ie = tie.InnerException;
-                while (ie != null)
+                var inner = tie.InnerException;
+                while (inner != null)
                 {
-                    if (tie.InnerException != ie || !(ie is TargetInvocationException))
-                        NotifyWarningFormat(Strings.CalledStackTrace, ie.ToString());
-                    ie = ie.InnerException;
+                    if (tie.InnerException != inner || !(inner is TargetInvocationException))
+                        NotifyWarningFormat(Strings.CalledStackTrace, inner.ToString());
+                    inner = inner.InnerException;
                 }
             }
             catch (Exception ex)

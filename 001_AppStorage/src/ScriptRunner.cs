@@ -36,7 +36,7 @@ namespace App.Storage
         /// <summary>
         /// Object for synhronization purposes.
         /// </summary>
-        private readonly object _synchronizeFanction = new object();
+        private readonly object _queueLock = new object();
 
         /// <summary>
         /// Contains work items describing what should be done by a thread.
@@ -123,11 +123,11 @@ namespace App.Storage
             // The thread ends first, so no work item runs while the script domain is unloaded.
             base.Stop();
             // Copied to a local so the null check and the calls act on the same reference.
-            RemoteScriptHost tmp = _body;
-            if (tmp != null)
+            RemoteScriptHost host = _body;
+            if (host != null)
             {
-                tmp.OnStopped();
-                tmp.Disconnect();
+                host.OnStopped();
+                host.Disconnect();
             }
             GC.SuppressFinalize(this);
         }
@@ -137,9 +137,9 @@ namespace App.Storage
 
         public void RequestStart()
         {
-            var messages = new WorkItem();
-            messages.Action = WorkItem.WorkAction.Start;
-            Dispatch(messages);
+            var message = new WorkItem();
+            message.Action = WorkItem.WorkAction.Start;
+            Dispatch(message);
         }
 
         public void WaitStarted()
@@ -162,7 +162,7 @@ namespace App.Storage
         {
             try
             {
-                WorkItem messages = null;
+                WorkItem message = null;
 
                 // A pass takes one item, so resources are polled only while the queue is empty;
                 // queuing one item per elapsed resource on every pass would fill the queue and make
@@ -181,19 +181,19 @@ namespace App.Storage
 
                 // Only the head item is removed, so queued Process items wait behind earlier
                 // requests.
-                lock (_synchronizeFanction)
+                lock (_queueLock)
                 {
                     if (_messages.Count > 0)
                     {
-                        messages = _messages[0];
+                        message = _messages[0];
                         _messages.RemoveAt(0);
                     }
                 }
 
-                if (messages == null)
+                if (message == null)
                     return;
 
-                switch (messages.Action)
+                switch (message.Action)
                 {
                     case WorkItem.WorkAction.Initialize:
                         try
@@ -222,21 +222,21 @@ namespace App.Storage
 
                     case WorkItem.WorkAction.Process:
                     {
-                        if (messages.Results.Count < 1)
+                        if (message.Results.Count < 1)
                             ReportError("Missing work item argument.");
 
-                        int id = (int)messages.Results[0];
+                        int id = (int)message.Results[0];
                         _body.OnTagChanged(id);
                         break;
                     }
 
                     case WorkItem.WorkAction.Notify:
                     {
-                        if (messages.Results.Count < 2)
+                        if (message.Results.Count < 2)
                             ReportError("Missing notify arguments.");
 
-                        int code = (int)messages.Results[0];
-                        object data = messages.Results[1];
+                        int code = (int)message.Results[0];
+                        object data = message.Results[1];
                         _body.OnTagValueChanged(code, data);
                         break;
                     }
@@ -262,21 +262,21 @@ namespace App.Storage
             _body.NotifyWarning(message);
         }
 
-        public void Dispatch(WorkItem e)
+        public void Dispatch(WorkItem item)
         {
-            lock (_synchronizeFanction)
+            lock (_queueLock)
             {
                 // Priority is always overwritten, so the queue is plain FIFO whatever the caller
                 // set.
-                e.Priority = WorkItem.WorkPriority.Normal;
+                item.Priority = WorkItem.WorkPriority.Normal;
 
                 // With 100 items queued, the next Dispatch throws instead of waiting.
                 if (_messages.Count >= MaxQueuedItems)
                     throw new InvalidOperationException("The work queue is full.");
 
                 // Reset so the item reads as pending again, even if it was queued before.
-                e.Done.Reset();
-                _messages.Add(e);
+                item.Done.Reset();
+                _messages.Add(item);
             }
         }
 
