@@ -28,7 +28,7 @@ namespace App.Storage
 
         public static string GetErrorMessage(SwPlcCode code)
         {
-            string r = string.Empty;
+            string message = string.Empty;
 
             // Undefined enum values get the generic message before any range check, so the offset
             // arithmetic only sees defined codes.
@@ -42,31 +42,31 @@ namespace App.Storage
                 switch (code)
                 {
                     case SwPlcCode.ERR_FEATURE_APP_EXIT_NEEDED:
-                        r = Messages.ID_11273;
+                        message = Messages.ID_11273;
                         break;
                     case SwPlcCode.ERR_FEATURE_DRIVERSET_EXIT_NEEDED:
-                        r = Messages.ID_11298;
+                        message = Messages.ID_11298;
                         break;
                     case SwPlcCode.ERR_FEATURE_OTHERSET_EXIT_NEEDED:
-                        r = Messages.ID_11334;
+                        message = Messages.ID_11334;
                         break;
                     case SwPlcCode.ERR_NETWORK_RECONNECTED_BY_NEW_CHANGED:
-                        r = Messages.ID_11367;
+                        message = Messages.ID_11367;
                         break;
                     case SwPlcCode.ERR_DRIVER_COMM_TEST_NOT_YET:
-                        r = Messages.ID_11406;
+                        message = Messages.ID_11406;
                         break;
                     case SwPlcCode.ERR_DRIVER_COMM_TEST_PLC_TYPE_IS_MISMATCHED:
-                        r = Messages.ID_11412;
+                        message = Messages.ID_11412;
                         break;
                     case SwPlcCode.ERR_DRIVER_COMM_TEST_ETHERNET_IP_ADDRESS_IS_ALREADY_USED:
-                        r = Messages.ID_11455;
+                        message = Messages.ID_11455;
                         break;
                     case SwPlcCode.ERR_DRIVER_COMM_TEST_NAME_IS_MISMATCHED:
-                        r = Messages.ID_11482;
+                        message = Messages.ID_11482;
                         break;
                     default:
-                        r = Messages.ID_10407;
+                        message = Messages.ID_10407;
                         break;
                 }
             }
@@ -78,58 +78,58 @@ namespace App.Storage
                 switch ((int)code - ResourceTables.GetIntAt(12))
                 {
                     case 0:
-                        r = Messages.ID_10416;
+                        message = Messages.ID_10416;
                         break;
                     case 1:
-                        r = Messages.ID_10450;
+                        message = Messages.ID_10450;
                         break;
                     case 2:
-                        r = Messages.ID_10490;
+                        message = Messages.ID_10490;
                         break;
                     case 3:
-                        r = Messages.ID_10483;
+                        message = Messages.ID_10483;
                         break;
                     case 4:
-                        r = Messages.ID_10499;
+                        message = Messages.ID_10499;
                         break;
                     case 5:
-                        r = Messages.ID_10545;
+                        message = Messages.ID_10545;
                         break;
                     case 6:
-                        r = Messages.ID_10622;
+                        message = Messages.ID_10622;
                         break;
                     case 7:
-                        r = Messages.ID_10645;
+                        message = Messages.ID_10645;
                         break;
                     case 8:
-                        r = Messages.ID_10699;
+                        message = Messages.ID_10699;
                         break;
                     case 9:
-                        r = Messages.ID_10746;
+                        message = Messages.ID_10746;
                         break;
                     case 10:
-                        r = Messages.ID_10779;
+                        message = Messages.ID_10779;
                         break;
                     case 11:
-                        r = Messages.ID_10826;
+                        message = Messages.ID_10826;
                         break;
                     case 12:
-                        r = Messages.ID_10917;
+                        message = Messages.ID_10917;
                         break;
                     case 13:
-                        r = Messages.ID_10958;
+                        message = Messages.ID_10958;
                         break;
                     case 14:
-                        r = Messages.ID_10983;
+                        message = Messages.ID_10983;
                         break;
                     case 15:
-                        r = Messages.ID_11010;
+                        message = Messages.ID_11010;
                         break;
                     case 16:
-                        r = Messages.ID_11068;
+                        message = Messages.ID_11068;
                         break;
                     case 17:
-                        r = Messages.ID_11162;
+                        message = Messages.ID_11162;
                         break;
                     default:
                         // A code outside the first block is tried against a second base that has
@@ -138,23 +138,23 @@ namespace App.Storage
                         switch ((int)code - ResourceTables.GetIntAt(8))
                         {
                             case 0:
-                                r = Messages.ID_11185;
+                                message = Messages.ID_11185;
                                 break;
                             case 1:
-                                r = Messages.ID_11231;
+                                message = Messages.ID_11231;
                                 break;
                             case 2:
-                                r = Messages.ID_11237;
+                                message = Messages.ID_11237;
                                 break;
                             default:
-                                r = Messages.ID_10407;
+                                message = Messages.ID_10407;
                                 break;
                         }
                         break;
                 }
             }
 
-            return r;
+            return message;
         }
     }
 
@@ -190,16 +190,16 @@ namespace App.Storage
 
         public void Add(int id, object value)
         {
-            TagRecord temp = new TagRecord();
-            temp.TagId = id;
+            TagRecord record = new TagRecord();
+            record.TagId = id;
 
             // The value is deep-cloned so later changes by the caller do not alter the queued
             // request.
-            temp.Value = ConversionExtensions.DeepClone<object>(value);
+            record.Value = ConversionExtensions.DeepClone<object>(value);
 
-            temp.ValueKind = TagRecord.AccessMode.Write;
+            record.ValueKind = TagRecord.AccessMode.Write;
 
-            this.Results.Add(temp);
+            this.Results.Add(record);
         }
 
         /// <summary>
@@ -207,11 +207,11 @@ namespace App.Storage
         /// </summary>
         public void Add(int id)
         {
-            TagRecord temp = new TagRecord();
-            temp.TagId = id;
-            temp.ValueKind = TagRecord.AccessMode.Read;
+            TagRecord record = new TagRecord();
+            record.TagId = id;
+            record.ValueKind = TagRecord.AccessMode.Read;
             
-            this.Results.Add(temp);
+            this.Results.Add(record);
         }
     }
 
@@ -253,62 +253,62 @@ namespace App.Storage
 
     internal class ArgumentParser
     {
-        private bool _body;
-        private System.Collections.Generic.List<ArgumentParser.ArgumentItem> _members;
-        public ArgumentParser(string[] props)
+        private bool _isValid;
+        private System.Collections.Generic.List<ArgumentParser.ArgumentItem> _entries;
+        public ArgumentParser(string[] args)
         {
-            this._members = new System.Collections.Generic.List<ArgumentItem>(5);
+            this._entries = new System.Collections.Generic.List<ArgumentItem>(5);
 
-            this._body = this._Translate(props);
+            this._isValid = this._Translate(args);
         }
 
-        public bool IsValid { get { return this._body; } }
-        public int Count { get { return this._members.Count; } }
-        public System.Collections.Generic.List<ArgumentParser.ArgumentItem> Entries { get { return this._members; } }
-        private bool _Translate(string[] props)
+        public bool IsValid { get { return this._isValid; } }
+        public int Count { get { return this._entries.Count; } }
+        public System.Collections.Generic.List<ArgumentParser.ArgumentItem> Entries { get { return this._entries; } }
+        private bool _Translate(string[] args)
         {
             // Element 0 is the program path, so fewer than two elements means no user arguments.
             // In that case IsValid is false and Entries is empty.
-            if (props.Length < 2)
+            if (args.Length < 2)
                 return false;
 
-            bool b = true;
-            ArgumentParser.ArgumentItem m = new ArgumentParser.ArgumentItem("");
+            bool valid = true;
+            ArgumentParser.ArgumentItem item = new ArgumentParser.ArgumentItem("");
 
             // The first element is the program's own path.
-            for (int i = 1; i < props.Length; i++)
+            for (int i = 1; i < args.Length; i++)
             {
                 // Tokens keep filling the current item until one is rejected: a second key, a
                 // second value, or an option after a key. The rejected token then starts the next
                 // item.
-                if (m.TryAddToken(props[i]))
+                if (item.TryAddToken(args[i]))
                     continue;
 
                 // A finished item is kept only if its key names an existing file. Otherwise it is
                 // dropped and the parse is marked invalid, but the remaining tokens are still
                 // parsed.
-                if (m.HasKey)
-                    this._members.Add(m);
+                if (item.HasKey)
+                    this._entries.Add(item);
                 else
-                    b = false;
+                    valid = false;
 
                 // new instance
-                m = new ArgumentParser.ArgumentItem(props[i]);
+                item = new ArgumentParser.ArgumentItem(args[i]);
             }
 
             // The last item is never closed inside the loop, so it is flushed here under the same
             // rule.
-            if (m.HasKey)
-                this._members.Add(m);
+            if (item.HasKey)
+                this._entries.Add(item);
             else
-                b = false;
+                valid = false;
 
-            return b;
+            return valid;
         }
 
         internal class ArgumentItem
         {
-            private ArgumentParser.ArgumentItem.ArgumentKind _type;
+            private ArgumentParser.ArgumentItem.ArgumentKind _kind;
             private string _key;
             private string _value;
 
@@ -317,14 +317,14 @@ namespace App.Storage
                 this._key = string.Empty;
                 this._value = string.Empty;
 
-                this._type = ArgumentParser.ArgumentItem.ArgumentKind.None;
+                this._kind = ArgumentParser.ArgumentItem.ArgumentKind.None;
 
                 this.TryAddToken(data);
             }
 
             public string Key { get { return this._key; } }
             public string Value { get { return this._value; } }
-            public ArgumentParser.ArgumentItem.ArgumentKind Kind { get { return this._type; } }
+            public ArgumentParser.ArgumentItem.ArgumentKind Kind { get { return this._kind; } }
             /// <summary>
             /// HasValue and HasKey check the disk on every call, so the result can change between
             /// reads.
@@ -402,23 +402,23 @@ namespace App.Storage
 
                 if (body == Messages.ID_11534)
                 {
-                    this._type = ArgumentParser.ArgumentItem.ArgumentKind.Flag;
+                    this._kind = ArgumentParser.ArgumentItem.ArgumentKind.Flag;
                     return;
                 }
 
                 if (body == Messages.ID_11531)
                 {
-                    this._type = ArgumentParser.ArgumentItem.ArgumentKind.Short;
+                    this._kind = ArgumentParser.ArgumentItem.ArgumentKind.Short;
                     return;
                 }
 
                 if (body == Messages.ID_11524)
                 {
-                    this._type = ArgumentParser.ArgumentItem.ArgumentKind.Long;
+                    this._kind = ArgumentParser.ArgumentItem.ArgumentKind.Long;
                     return;
                 }
 
-                this._type = ArgumentParser.ArgumentItem.ArgumentKind.None;
+                this._kind = ArgumentParser.ArgumentItem.ArgumentKind.None;
             }
 
             public enum ArgumentKind { None = 0, Short = 1, Long = 2, Flag = 3, Save = Short, Compile = Long, Backup = Flag }

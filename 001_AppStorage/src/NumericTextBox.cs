@@ -96,13 +96,13 @@ namespace App.Storage
         // Custom formatting
         private String Double2String(double d)
         {
-            String strd = "0";
+            String format = "0";
 
             // With 2 decimals the format is "0.00", so 3.14159 shows as "3.14".
             if (_decimals > 0)
-                strd += "." + new string('0', _decimals);
+                format += "." + new string('0', _decimals);
 
-            return d.ToString(strd);
+            return d.ToString(format);
         }
     }
 }

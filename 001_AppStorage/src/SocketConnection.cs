@@ -21,7 +21,7 @@ namespace App.Storage
         bool _isPermitted;
         bool _isEstablished;
         TimeoutWatch _receiveWatch;
-        public SocketConnection(RetryMode e) : base(e)
+        public SocketConnection(RetryMode mode) : base(mode)
         {
             waitTimeout = 1;
             _action = CheckState;
@@ -232,7 +232,7 @@ namespace App.Storage
                 WriteLog(string.Format(ConstantsHelper.GetString(12262), ex.Message));
             }
         }
-        protected virtual void OnConnected(Socket s)
+        protected virtual void OnConnected(Socket socket)
         {
         }
         public override void Connect()
