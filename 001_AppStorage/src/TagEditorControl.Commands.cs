@@ -27,13 +27,13 @@ namespace App.Storage
                 return;
             }
 
-            if (column == ColumnTagName)
+            if (column == ColumnLiveValue)
             {
                 SendTagValues();
                 return;
             }
 
-            if (column == ColumnDeviceName || column == ColumnGroupName)
+            if (column == ColumnTagId || column == ColumnAddress)
             {
                 MessageBox.Show(string.Format(Messages.ColumnNotEditable, column.Caption), Messages.Caption, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
@@ -54,21 +54,21 @@ namespace App.Storage
                 int index = gridView.GetDataSourceRowIndex(rowHandle);
                 TagData target = tagSource.Tags[index];
 
-                if (column == ColumnAlias)
+                if (column == ColumnDisplayFormat)
                     target.DisplayFormat = source.DisplayFormat;
-                else if (column == ColumnDataType)
+                else if (column == ColumnDevice)
                     target.Device = source.Device;
-                else if (column == ColumnMinValue)
+                else if (column == ColumnDataType)
                     target.DataType = source.DataType;
-                else if (column == ColumnMaxValue)
+                else if (column == ColumnNumberOfArray)
                     target.NumberOfArray = source.NumberOfArray;
-                else if (column == ColumnDescription)
+                else if (column == ColumnMonitor)
                     target.IsMonitor = source.IsMonitor;
-                else if (column == ColumnUnit)
-                    target.Comment = source.Comment;
-                else if (column == ColumnFormat)
-                    target.IsNotify = source.IsNotify;
                 else if (column == ColumnComment)
+                    target.Comment = source.Comment;
+                else if (column == ColumnNotify)
+                    target.IsNotify = source.IsNotify;
+                else if (column == ColumnTagName)
                     target.TagName = source.TagName;
             }
 
@@ -83,7 +83,7 @@ namespace App.Storage
         {
             GridView view = gridControl.MainView as GridView;
 
-            if (view.FocusedColumn != ColumnTagName)
+            if (view.FocusedColumn != ColumnLiveValue)
                 return;
 
             // A multi-word tag's value can be an array. Only its first element seeds the dialog.
@@ -260,9 +260,9 @@ namespace App.Storage
             if (!Enum.IsDefined(typeof(ViewLevel), level))
                 return false;
 
-            foreach (GridColumn column in new[] { ColumnAlias, ColumnDescription, ColumnFormat })
+            foreach (GridColumn column in new[] { ColumnDisplayFormat, ColumnMonitor, ColumnNotify })
                 column.Visible = level != ViewLevel.standard;
-            ColumnUnit.Visible = level == ViewLevel.tagList;
+            ColumnComment.Visible = level == ViewLevel.tagList;
             return true;
         }
 
@@ -279,9 +279,9 @@ namespace App.Storage
             bool valueColumn = false;
             bool lockedColumn = false;
 
-            if (column == ColumnTagName || column == ColumnAlias)
+            if (column == ColumnLiveValue || column == ColumnDisplayFormat)
                 valueColumn = true;
-            else if (column == ColumnDeviceName || column == ColumnGroupName)
+            else if (column == ColumnTagId || column == ColumnAddress)
                 lockedColumn = true;
 
             // Any one of read-only, busy or View mode locks the editing commands.
@@ -289,7 +289,7 @@ namespace App.Storage
 
             if (valueColumn)
             {
-                if (column == ColumnTagName && Mode == EditMode.View)
+                if (column == ColumnLiveValue && Mode == EditMode.View)
                     MenuCopy.Enabled = false;
                 else
                     MenuCopy.Enabled = locked;
@@ -354,24 +354,24 @@ namespace App.Storage
             ButtonRemoveTag.Enabled = !applier.IsEnabled;
             ButtonAddTag.Enabled = !applier.IsEnabled;
 
-            // The applier's options go to these columns only. ColumnTagName is set apart below,
-            // and ColumnAlias is not touched here.
+            // The applier's options go to these columns only. ColumnLiveValue is set apart below,
+            // and ColumnDisplayFormat is not touched here.
             var columns = new List<GridColumn>();
-            columns.Add(ColumnDeviceName);
+            columns.Add(ColumnTagId);
+            columns.Add(ColumnDevice);
+            columns.Add(ColumnAddress);
             columns.Add(ColumnDataType);
-            columns.Add(ColumnGroupName);
-            columns.Add(ColumnMinValue);
-            columns.Add(ColumnMaxValue);
-            columns.Add(ColumnUnit);
-            columns.Add(ColumnDescription);
-            columns.Add(ColumnFormat);
+            columns.Add(ColumnNumberOfArray);
             columns.Add(ColumnComment);
+            columns.Add(ColumnMonitor);
+            columns.Add(ColumnNotify);
+            columns.Add(ColumnTagName);
 
             // The tag name is editable only when readOnly is true and the mode is not View.
             if (applier.IsEnabled && Mode != EditMode.View)
-                ColumnTagName.OptionsColumn.AllowEdit = true;
+                ColumnLiveValue.OptionsColumn.AllowEdit = true;
             else
-                ColumnTagName.OptionsColumn.AllowEdit = false;
+                ColumnLiveValue.OptionsColumn.AllowEdit = false;
 
             columns.ForEach(applier.ApplyOptions);
         }

@@ -36,18 +36,18 @@ namespace App.Storage
             this.MenuImport = new ToolStripMenuItem();
             this.MenuRefresh = new ToolStripMenuItem();
             this.gridView = new GridView();
-            this.ColumnDeviceName = new GridColumn();
-            this.ColumnTagName = new GridColumn();
-            this.actionColumn = new GridColumn();
+            this.ColumnTagId = new GridColumn();
+            this.ColumnLiveValue = new GridColumn();
+            this.ColumnLiveStatus = new GridColumn();
+            this.ColumnDevice = new GridColumn();
+            this.ColumnAddress = new GridColumn();
             this.ColumnDataType = new GridColumn();
-            this.ColumnGroupName = new GridColumn();
-            this.ColumnMinValue = new GridColumn();
-            this.ColumnMaxValue = new GridColumn();
-            this.ColumnUnit = new GridColumn();
-            this.ColumnDescription = new GridColumn();
-            this.ColumnFormat = new GridColumn();
+            this.ColumnNumberOfArray = new GridColumn();
             this.ColumnComment = new GridColumn();
-            this.ColumnAlias = new GridColumn();
+            this.ColumnMonitor = new GridColumn();
+            this.ColumnNotify = new GridColumn();
+            this.ColumnTagName = new GridColumn();
+            this.ColumnDisplayFormat = new GridColumn();
             this.detailView = new GridView();
             this.scriptButton = new CheckButton();
             this.revertButton = new CheckButton();
@@ -170,18 +170,18 @@ namespace App.Storage
             // gridView
             // 
             this.gridView.Columns.AddRange(new GridColumn[] {
-            this.ColumnDeviceName,
-            this.ColumnAlias,
+            this.ColumnTagId,
+            this.ColumnDisplayFormat,
+            this.ColumnDevice,
+            this.ColumnAddress,
             this.ColumnDataType,
-            this.ColumnGroupName,
-            this.ColumnMinValue,
-            this.ColumnMaxValue,
-            this.ColumnTagName,
-            this.actionColumn,
-            this.ColumnDescription,
-            this.ColumnFormat,
-            this.ColumnUnit,
-            this.ColumnComment});
+            this.ColumnNumberOfArray,
+            this.ColumnLiveValue,
+            this.ColumnLiveStatus,
+            this.ColumnMonitor,
+            this.ColumnNotify,
+            this.ColumnComment,
+            this.ColumnTagName});
             this.gridView.GridControl = this.gridControl;
             this.gridView.Name = "gridView";
             this.gridView.OptionsBehavior.AutoPopulateColumns = false;
@@ -195,101 +195,101 @@ namespace App.Storage
             this.gridView.ValidatingEditor += this.OnValidateEditor;
             this.gridView.KeyDown += new KeyEventHandler(this.OnGridKeyDown);
             // 
-            // ColumnDeviceName
+            // ColumnTagId
             // 
-            this.ColumnDeviceName.FieldName = "TagId";
-            this.ColumnDeviceName.Name = "ColumnDeviceName";
-            this.ColumnDeviceName.Visible = true;
-            this.ColumnDeviceName.VisibleIndex = 0;
-            this.ColumnDeviceName.Width = 50;
+            this.ColumnTagId.FieldName = "TagId";
+            this.ColumnTagId.Name = "ColumnTagId";
+            this.ColumnTagId.Visible = true;
+            this.ColumnTagId.VisibleIndex = 0;
+            this.ColumnTagId.Width = 50;
             // 
-            // ColumnAlias
+            // ColumnDisplayFormat
             // 
-            this.ColumnAlias.FieldName = "DisplayFormatString";
-            this.ColumnAlias.Name = "ColumnAlias";
-            this.ColumnAlias.Visible = true;
-            this.ColumnAlias.VisibleIndex = 1;
-            this.ColumnAlias.Width = 60;
+            this.ColumnDisplayFormat.FieldName = "DisplayFormatString";
+            this.ColumnDisplayFormat.Name = "ColumnDisplayFormat";
+            this.ColumnDisplayFormat.Visible = true;
+            this.ColumnDisplayFormat.VisibleIndex = 1;
+            this.ColumnDisplayFormat.Width = 60;
+            // 
+            // ColumnDevice
+            // 
+            this.ColumnDevice.FieldName = "Device";
+            this.ColumnDevice.Name = "ColumnDevice";
+            this.ColumnDevice.Visible = true;
+            this.ColumnDevice.VisibleIndex = 2;
+            this.ColumnDevice.Width = 60;
+            // 
+            // ColumnAddress
+            // 
+            this.ColumnAddress.FieldName = "Address";
+            this.ColumnAddress.Name = "ColumnAddress";
+            this.ColumnAddress.Visible = true;
+            this.ColumnAddress.VisibleIndex = 3;
+            this.ColumnAddress.Width = 70;
             // 
             // ColumnDataType
             // 
-            this.ColumnDataType.FieldName = "Device";
+            this.ColumnDataType.FieldName = "DataType";
             this.ColumnDataType.Name = "ColumnDataType";
             this.ColumnDataType.Visible = true;
-            this.ColumnDataType.VisibleIndex = 2;
-            this.ColumnDataType.Width = 60;
+            this.ColumnDataType.VisibleIndex = 4;
+            this.ColumnDataType.Width = 70;
             // 
-            // ColumnGroupName
+            // ColumnNumberOfArray
             // 
-            this.ColumnGroupName.FieldName = "Address";
-            this.ColumnGroupName.Name = "ColumnGroupName";
-            this.ColumnGroupName.Visible = true;
-            this.ColumnGroupName.VisibleIndex = 3;
-            this.ColumnGroupName.Width = 70;
+            this.ColumnNumberOfArray.FieldName = "NumberOfArray";
+            this.ColumnNumberOfArray.Name = "ColumnNumberOfArray";
+            this.ColumnNumberOfArray.Visible = true;
+            this.ColumnNumberOfArray.VisibleIndex = 5;
+            this.ColumnNumberOfArray.Width = 50;
             // 
-            // ColumnMinValue
+            // ColumnLiveValue
             // 
-            this.ColumnMinValue.FieldName = "DataType";
-            this.ColumnMinValue.Name = "ColumnMinValue";
-            this.ColumnMinValue.Visible = true;
-            this.ColumnMinValue.VisibleIndex = 4;
-            this.ColumnMinValue.Width = 70;
+            this.ColumnLiveValue.FieldName = "LiveValue";
+            this.ColumnLiveValue.Name = "ColumnLiveValue";
+            this.ColumnLiveValue.Visible = true;
+            this.ColumnLiveValue.VisibleIndex = 6;
+            this.ColumnLiveValue.Width = 120;
             // 
-            // ColumnMaxValue
+            // ColumnLiveStatus
             // 
-            this.ColumnMaxValue.FieldName = "NumberOfArray";
-            this.ColumnMaxValue.Name = "ColumnMaxValue";
-            this.ColumnMaxValue.Visible = true;
-            this.ColumnMaxValue.VisibleIndex = 5;
-            this.ColumnMaxValue.Width = 50;
+            this.ColumnLiveStatus.FieldName = "LiveStatus";
+            this.ColumnLiveStatus.Name = "ColumnLiveStatus";
+            this.ColumnLiveStatus.Visible = true;
+            this.ColumnLiveStatus.VisibleIndex = 7;
+            this.ColumnLiveStatus.Width = 60;
             // 
-            // ColumnTagName
+            // ColumnMonitor
             // 
-            this.ColumnTagName.FieldName = "LiveValue";
-            this.ColumnTagName.Name = "ColumnTagName";
-            this.ColumnTagName.Visible = true;
-            this.ColumnTagName.VisibleIndex = 6;
-            this.ColumnTagName.Width = 120;
+            this.ColumnMonitor.FieldName = "IsMonitor";
+            this.ColumnMonitor.Name = "ColumnMonitor";
+            this.ColumnMonitor.Visible = true;
+            this.ColumnMonitor.VisibleIndex = 8;
+            this.ColumnMonitor.Width = 50;
             // 
-            // actionColumn
+            // ColumnNotify
             // 
-            this.actionColumn.FieldName = "LiveStatus";
-            this.actionColumn.Name = "actionColumn";
-            this.actionColumn.Visible = true;
-            this.actionColumn.VisibleIndex = 7;
-            this.actionColumn.Width = 60;
-            // 
-            // ColumnDescription
-            // 
-            this.ColumnDescription.FieldName = "IsMonitor";
-            this.ColumnDescription.Name = "ColumnDescription";
-            this.ColumnDescription.Visible = true;
-            this.ColumnDescription.VisibleIndex = 8;
-            this.ColumnDescription.Width = 50;
-            // 
-            // ColumnFormat
-            // 
-            this.ColumnFormat.FieldName = "IsNotify";
-            this.ColumnFormat.Name = "ColumnFormat";
-            this.ColumnFormat.Visible = true;
-            this.ColumnFormat.VisibleIndex = 9;
-            this.ColumnFormat.Width = 50;
-            // 
-            // ColumnUnit
-            // 
-            this.ColumnUnit.FieldName = "Comment";
-            this.ColumnUnit.Name = "ColumnUnit";
-            this.ColumnUnit.Visible = true;
-            this.ColumnUnit.VisibleIndex = 10;
-            this.ColumnUnit.Width = 120;
+            this.ColumnNotify.FieldName = "IsNotify";
+            this.ColumnNotify.Name = "ColumnNotify";
+            this.ColumnNotify.Visible = true;
+            this.ColumnNotify.VisibleIndex = 9;
+            this.ColumnNotify.Width = 50;
             // 
             // ColumnComment
             // 
-            this.ColumnComment.FieldName = "TagName";
+            this.ColumnComment.FieldName = "Comment";
             this.ColumnComment.Name = "ColumnComment";
             this.ColumnComment.Visible = true;
-            this.ColumnComment.VisibleIndex = 11;
+            this.ColumnComment.VisibleIndex = 10;
             this.ColumnComment.Width = 120;
+            // 
+            // ColumnTagName
+            // 
+            this.ColumnTagName.FieldName = "TagName";
+            this.ColumnTagName.Name = "ColumnTagName";
+            this.ColumnTagName.Visible = true;
+            this.ColumnTagName.VisibleIndex = 11;
+            this.ColumnTagName.Width = 120;
             // 
             // detailView
             // 
@@ -300,7 +300,7 @@ namespace App.Storage
             // 
             this.scriptButton.Enabled = false;
             this.scriptButton.Location = new Point(3, 3);
-            this.scriptButton.Name = "saveButton";
+            this.scriptButton.Name = "scriptButton";
             this.scriptButton.Size = new Size(75, 23);
             this.scriptButton.Text = "Script";
             this.scriptButton.TabIndex = 1;

@@ -39,8 +39,8 @@ namespace App.Storage
                     break;
                 }
 
-                gridView.RefreshRowCell(rowHandle, ColumnTagName);
-                gridView.RefreshRowCell(rowHandle, actionColumn);
+                gridView.RefreshRowCell(rowHandle, ColumnLiveValue);
+                gridView.RefreshRowCell(rowHandle, ColumnLiveStatus);
             }
         }
 
@@ -94,7 +94,7 @@ namespace App.Storage
         private void OnCustomColumnData(object sender, DevExpress.XtraGrid.Views.Base.CustomColumnDataEventArgs e)
         {
             GridColumn column = e.Column;
-            if (column == this.ColumnTagName)
+            if (column == this.ColumnLiveValue)
             {
                 TagData data = tagSource.Tags[e.ListSourceRowIndex];
                 if (e.IsGetData)
@@ -145,7 +145,7 @@ namespace App.Storage
             }
 
             // The action column is read-only: only reads are answered, and writes are ignored.
-            if (e.Column != this.actionColumn)
+            if (e.Column != this.ColumnLiveStatus)
             {
                 return;
             }
@@ -190,7 +190,7 @@ namespace App.Storage
         private void OnCustomRowCellEdit(object sender, DevExpress.XtraGrid.Views.Grid.CustomRowCellEditEventArgs e)
         {
             TagData data = default(TagData);
-            if (e.Column != this.ColumnTagName)
+            if (e.Column != this.ColumnLiveValue)
             {
                 return;
             }
@@ -258,15 +258,15 @@ namespace App.Storage
             // It is not used as a row handle directly.
             int tagIndex = tagSource.GetIndex(index);
             int rowHandle = gridView.GetRowHandle(tagIndex);
-            gridView.RefreshRowCell(rowHandle, ColumnTagName);
-            gridView.RefreshRowCell(rowHandle, actionColumn);
+            gridView.RefreshRowCell(rowHandle, ColumnLiveValue);
+            gridView.RefreshRowCell(rowHandle, ColumnLiveStatus);
         }
 
         private void OnValidateEditor(object sender, DevExpress.XtraEditors.Controls.BaseContainerValidateEditorEventArgs e)
         {
             int rowIndex = gridView.GetDataSourceRowIndex(gridView.FocusedRowHandle);
 
-            if (this.gridView.FocusedColumn == this.ColumnDeviceName)
+            if (this.gridView.FocusedColumn == this.ColumnTagId)
             {
                 TagIdMatcher matcher = new TagIdMatcher();
                 matcher.TagId = e.Value.ToString().ParseIntOrDefault(0);
@@ -286,7 +286,7 @@ namespace App.Storage
                 return;
             }
 
-            if (this.gridView.FocusedColumn == this.ColumnGroupName)
+            if (this.gridView.FocusedColumn == this.ColumnAddress)
             {
                 string text = (string)e.Value;
                 // An empty group address is accepted without any parsing.
@@ -339,7 +339,7 @@ namespace App.Storage
                 return;
             }
 
-            if (this.gridView.FocusedColumn == this.ColumnDataType)
+            if (this.gridView.FocusedColumn == this.ColumnDevice)
             {
                 // The error text includes the length limit, so the user sees the allowed maximum.
                 if (e.Value.ToString().Length > ResourceTables.GetIntAt(26))

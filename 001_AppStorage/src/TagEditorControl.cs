@@ -36,23 +36,23 @@ namespace App.Storage
         private IContainer components;
         private GridControl gridControl;
         private GridView gridView;
-        private GridColumn ColumnDeviceName;
-        private GridColumn ColumnTagName;
+        private GridColumn ColumnTagId;
+        private GridColumn ColumnLiveValue;
+        private GridColumn ColumnDevice;
+        private GridColumn ColumnAddress;
         private GridColumn ColumnDataType;
-        private GridColumn ColumnGroupName;
-        private GridColumn ColumnMinValue;
-        private GridColumn ColumnMaxValue;
-        private GridColumn ColumnUnit;
-        private GridColumn ColumnDescription;
-        private GridColumn ColumnFormat;
+        private GridColumn ColumnNumberOfArray;
         private GridColumn ColumnComment;
+        private GridColumn ColumnMonitor;
+        private GridColumn ColumnNotify;
+        private GridColumn ColumnTagName;
         private CheckButton scriptButton;
         private CheckButton revertButton;
         private CheckButton actionButton;
         private SimpleButton addButton;
         private SimpleButton ButtonAddTag;
         private SimpleButton ButtonRemoveTag;
-        private GridColumn ColumnAlias;
+        private GridColumn ColumnDisplayFormat;
         private GridView detailView;
         private SimpleButton moveUpButton;
         private SimpleButton moveDownButton;
@@ -84,7 +84,7 @@ namespace App.Storage
         private ToolStripMenuItem copyLogMenuItem;
         private ToolStripMenuItem selectAllMenuItem;
         private ToolStripMenuItem exportLogMenuItem;
-        private GridColumn actionColumn;
+        private GridColumn ColumnLiveStatus;
 
         #region Public Properties
 
@@ -248,18 +248,18 @@ namespace App.Storage
             handler.ComboEditor = combo;
             handler.ComboEditor.Items.AddRange(TagData.GetFormatLabels());
 
-            ConversionExtensions.Apply<GridColumn>(this.ColumnDeviceName, ColumnHandlers.Default.ApplyDefaultCaption);
-            ConversionExtensions.Apply<GridColumn>(this.ColumnTagName, ColumnHandlers.Default.ApplyUnboundColumnType);
-            ConversionExtensions.Apply<GridColumn>(this.ColumnAlias, handler.SetupComboColumn);
-            ConversionExtensions.Apply<GridColumn>(this.actionColumn, ColumnHandlers.Default.ApplyUnboundColumnTypeAlt);
-            ConversionExtensions.Apply<GridColumn>(this.ColumnDataType, ColumnHandlers.Default.ApplyHeaderText);
-            ConversionExtensions.Apply<GridColumn>(this.ColumnGroupName, ColumnHandlers.Default.ApplyToolTipText);
-            ConversionExtensions.Apply<GridColumn>(this.ColumnMinValue, ColumnHandlers.Default.ApplyFilterText);
-            ConversionExtensions.Apply<GridColumn>(this.ColumnMaxValue, ColumnHandlers.Default.ApplySortText);
-            ConversionExtensions.Apply<GridColumn>(this.ColumnUnit, ColumnHandlers.Default.ApplyGroupText);
-            ConversionExtensions.Apply<GridColumn>(this.ColumnDescription, ColumnHandlers.Default.ApplyWidthText);
-            ConversionExtensions.Apply<GridColumn>(this.ColumnFormat, ColumnHandlers.Default.ApplyFormatText);
-            ConversionExtensions.Apply<GridColumn>(this.ColumnComment, ColumnHandlers.Default.ApplyEditText);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnTagId, ColumnHandlers.Default.ApplyDefaultCaption);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnLiveValue, ColumnHandlers.Default.ApplyUnboundColumnType);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnDisplayFormat, handler.SetupComboColumn);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnLiveStatus, ColumnHandlers.Default.ApplyUnboundColumnTypeAlt);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnDevice, ColumnHandlers.Default.ApplyHeaderText);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnAddress, ColumnHandlers.Default.ApplyToolTipText);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnDataType, ColumnHandlers.Default.ApplyFilterText);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnNumberOfArray, ColumnHandlers.Default.ApplySortText);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnComment, ColumnHandlers.Default.ApplyGroupText);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnMonitor, ColumnHandlers.Default.ApplyWidthText);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnNotify, ColumnHandlers.Default.ApplyFormatText);
+            ConversionExtensions.Apply<GridColumn>(this.ColumnTagName, ColumnHandlers.Default.ApplyEditText);
 
             this.textEditRepository = new RepositoryItemTextEdit();
             // Typed text is converted by the handler before it reaches the bound value.

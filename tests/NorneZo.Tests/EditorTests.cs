@@ -86,7 +86,7 @@ namespace NorneZo.Tests
         public void InsertPutsTheNewTagsBeforeTheSelectedRow()
         {
             AddRange("10", "100", "2", TagDataType.Int16);
-            Select(Column("ColumnUnit"), 1);
+            Select(Column("ColumnComment"), 1);
 
             AddRange("20", "200", "1", TagDataType.Int16, "InsertTags");
 
@@ -97,7 +97,7 @@ namespace NorneZo.Tests
         public void DeleteRemovesTheSelectedTagsOnlyAfterYes()
         {
             AddRange("10", "100", "3", TagDataType.Int16);
-            Select(Column("ColumnUnit"), 0, 2);
+            Select(Column("ColumnComment"), 0, 2);
 
             FormDriver.Answer(() => Click(editor, "OnDeleteClick"), f => FormDriver.Press(f, DialogResult.No));
             Assert.Equal(3, Tags.Count);
@@ -125,7 +125,7 @@ namespace NorneZo.Tests
         {
             AddRange("10", "100", "3", TagDataType.Int16);
             AddRange("20", "200", "1", TagDataType.String);
-            Select(Column("ColumnUnit"), 0, 2, 3);
+            Select(Column("ColumnComment"), 0, 2, 3);
 
             FormDriver.Answer(() => Click(editor, "EditSelectedRows"), f =>
             {
@@ -143,9 +143,9 @@ namespace NorneZo.Tests
         public void CopiedTagsArePastedBeforeTheSelectedRow()
         {
             AddRange("10", "100", "2", TagDataType.Int16);
-            Select(Column("ColumnUnit"), 0);
+            Select(Column("ColumnComment"), 0);
             Click(editor, "CopyTagsToClipboard");
-            Select(Column("ColumnUnit"), 1);
+            Select(Column("ColumnComment"), 1);
 
             Click(editor, "PasteTagsFromClipboard");
 
@@ -156,7 +156,7 @@ namespace NorneZo.Tests
         public void CtrlKeyCopiesTheFocusedValue()
         {
             AddRange("10", "100", "1", TagDataType.Int16);
-            Select(Column("ColumnGroupName"), 0);
+            Select(Column("ColumnAddress"), 0);
             var e = new KeyEventArgs(Keys.Control | (Keys)ResourceTables.GetIntAt(210));
 
             FormDriver.Call(editor, "OnGridKeyDown", View, e);
@@ -262,7 +262,7 @@ namespace NorneZo.Tests
         public void IdCellRefusesNegativeAndUsedIds()
         {
             AddRange("10", "100", "1", TagDataType.Int16);
-            Select(Column("ColumnDeviceName"), 0);
+            Select(Column("ColumnTagId"), 0);
             Func<string, bool> valid = text =>
             {
                 var e = new BaseContainerValidateEditorEventArgs(text);

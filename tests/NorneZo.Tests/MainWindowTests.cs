@@ -260,9 +260,9 @@ namespace NorneZo.Tests
             Assert.Equal(1, Run("tagListViewMenuItem", answer: DialogResult.OK));
             Run("newTagListMenuItem");
             Assert.Equal(0, Run("tagListViewMenuItem"));
-            Assert.True(FormDriver.Field<GridColumn>(Editor, "ColumnUnit").Visible);
+            Assert.True(FormDriver.Field<GridColumn>(Editor, "ColumnComment").Visible);
             Run("standardViewMenuItem");
-            Assert.False(FormDriver.Field<GridColumn>(Editor, "ColumnUnit").Visible);
+            Assert.False(FormDriver.Field<GridColumn>(Editor, "ColumnComment").Visible);
         }
 
         [Fact]
