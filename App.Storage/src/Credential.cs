@@ -126,7 +126,7 @@ namespace App.Storage
 
 		public override int GetHashCode()
 		{
-			return (IssuerKey == null ? 0 : IssuerKey.GetHashCode()) ^ (SubjectKey == null ? 0 : SubjectKey.GetHashCode()) ^ (DomainKey == null ? 0 : DomainKey.GetHashCode()) ^ (ScopeKey == null ? 0 : ScopeKey.GetHashCode()) ^ SingletonHolder0892.aaya(this.Data);
+			return (IssuerKey == null ? 0 : IssuerKey.GetHashCode()) ^ (SubjectKey == null ? 0 : SubjectKey.GetHashCode()) ^ (DomainKey == null ? 0 : DomainKey.GetHashCode()) ^ (ScopeKey == null ? 0 : ScopeKey.GetHashCode()) ^ ByteArrayHash.Compute(this.Data);
 		}
 
 		internal ByteSource2 IssuerKey;

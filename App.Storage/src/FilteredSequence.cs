@@ -31,7 +31,7 @@ namespace App.Storage
             }
             source = items;
             // The descriptor is built once here and reused for every item tested.
-            descriptor = fem.yly(type.Assembly.GetName());
+            descriptor = AssemblyCookie.FromName(type.Assembly.GetName());
         }
 
         public IEnumerator<License3> GetEnumerator()

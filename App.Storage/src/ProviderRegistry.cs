@@ -90,7 +90,7 @@ namespace App.Storage {
                 // inside Repeat with a separator symbol. Editing the sequence therefore changes
                 // both places at once. The last argument is identical in all fourteen descriptors,
                 // and every two-argument Symbol call passes the same second value.
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(73202), ResourceTables.GetIntAt(1800)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73466), ResourceTables.GetIntAt(1801)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73202), ResourceTables.GetIntAt(1800)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73466), ResourceTables.GetIntAt(1801)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new TextDescriptor();
         }
@@ -101,7 +101,7 @@ namespace App.Storage {
                 // Shares its first symbol and its third Build argument with TextDescriptor. Only
                 // the two later sequence symbols and the separator differ.
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(72857), ResourceTables.GetIntAt(1798)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73594), ResourceTables.GetIntAt(1802)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73725), ResourceTables.GetIntAt(1476)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(69732), ResourceTables.GetIntAt(1803)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73466), ResourceTables.GetIntAt(1801)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(69732), ResourceTables.GetIntAt(1803)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73466), ResourceTables.GetIntAt(1801)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new BinaryDescriptor();
         }
@@ -111,7 +111,7 @@ namespace App.Storage {
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with IntSource.
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(69996), ResourceTables.GetIntAt(1804)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70142), ResourceTables.GetIntAt(1805)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70280), ResourceTables.GetIntAt(1806)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(70426), ResourceTables.GetIntAt(1807)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70706), ResourceTables.GetIntAt(1084)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70426), ResourceTables.GetIntAt(1807)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70706), ResourceTables.GetIntAt(1084)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new GuidDescriptor();
         }
@@ -122,7 +122,7 @@ namespace App.Storage {
                 // Matches GuidDescriptor except for the last two sequence symbols and the
                 // separator.
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(69996), ResourceTables.GetIntAt(1804)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70876), ResourceTables.GetIntAt(1808)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(71022), ResourceTables.GetIntAt(1809)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(71160), ResourceTables.GetIntAt(1133)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70706), ResourceTables.GetIntAt(1084)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(71160), ResourceTables.GetIntAt(1133)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(70706), ResourceTables.GetIntAt(1084)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new IntSource();
         }
@@ -132,7 +132,7 @@ namespace App.Storage {
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with TimeDescriptor.
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(71440), ResourceTables.GetIntAt(1810)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(71626), ResourceTables.GetIntAt(1811)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(92284), ResourceTables.GetIntAt(1812)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(92438), ResourceTables.GetIntAt(1813)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(92798), ResourceTables.GetIntAt(1814)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(92438), ResourceTables.GetIntAt(1813)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(92798), ResourceTables.GetIntAt(1814)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new DateDescriptor();
         }
@@ -141,7 +141,7 @@ namespace App.Storage {
             }
             protected override CacheEntryRecord CreateRule() {
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(71440), ResourceTables.GetIntAt(1810)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(92944), ResourceTables.GetIntAt(1104)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(93130), ResourceTables.GetIntAt(1815)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(93308), ResourceTables.GetIntAt(1816)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(92798), ResourceTables.GetIntAt(1814)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(93308), ResourceTables.GetIntAt(1816)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(92798), ResourceTables.GetIntAt(1814)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new TimeDescriptor();
         }
@@ -151,7 +151,7 @@ namespace App.Storage {
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with AmountDescriptor.
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(93636), ResourceTables.GetIntAt(1817)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(93830), ResourceTables.GetIntAt(1818)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(94016), ResourceTables.GetIntAt(1819)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(90114), ResourceTables.GetIntAt(1820)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(90522), ResourceTables.GetIntAt(1821)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(90114), ResourceTables.GetIntAt(1820)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(90522), ResourceTables.GetIntAt(1821)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new LengthDescriptor();
         }
@@ -160,7 +160,7 @@ namespace App.Storage {
             }
             protected override CacheEntryRecord CreateRule() {
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(93636), ResourceTables.GetIntAt(1817)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(90708), ResourceTables.GetIntAt(1822)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(90902), ResourceTables.GetIntAt(1823)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(91088), ResourceTables.GetIntAt(1824)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(90522), ResourceTables.GetIntAt(1821)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(91088), ResourceTables.GetIntAt(1824)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(90522), ResourceTables.GetIntAt(1821)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new AmountDescriptor();
         }
@@ -170,7 +170,7 @@ namespace App.Storage {
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with TagDescriptor.
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(91496), ResourceTables.GetIntAt(1825)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(91738), ResourceTables.GetIntAt(1826)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(91972), ResourceTables.GetIntAt(1827)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(96310), ResourceTables.GetIntAt(1828)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(96814), ResourceTables.GetIntAt(1829)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(96310), ResourceTables.GetIntAt(1828)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(96814), ResourceTables.GetIntAt(1829)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new NameDescriptor();
         }
@@ -179,7 +179,7 @@ namespace App.Storage {
             }
             protected override CacheEntryRecord CreateRule() {
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(91496), ResourceTables.GetIntAt(1825)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(97048), ResourceTables.GetIntAt(1830)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(97290), ResourceTables.GetIntAt(1831)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(97524), ResourceTables.GetIntAt(1832)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(96814), ResourceTables.GetIntAt(1829)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(97524), ResourceTables.GetIntAt(1832)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(96814), ResourceTables.GetIntAt(1829)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new TagDescriptor();
         }
@@ -189,7 +189,7 @@ namespace App.Storage {
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with FlagListDescriptor.
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(98028), ResourceTables.GetIntAt(1833)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(94222), ResourceTables.GetIntAt(1834)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(94504), ResourceTables.GetIntAt(515)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(94793), ResourceTables.GetIntAt(1835)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(95361), ResourceTables.GetIntAt(949)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(94793), ResourceTables.GetIntAt(1835)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(95361), ResourceTables.GetIntAt(949)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new FlagDescriptor();
         }
@@ -198,7 +198,7 @@ namespace App.Storage {
             }
             protected override CacheEntryRecord CreateRule() {
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(98028), ResourceTables.GetIntAt(1833)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(95651), ResourceTables.GetIntAt(1588)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(95965), ResourceTables.GetIntAt(1836)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(96255), ResourceTables.GetIntAt(1837)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(95361), ResourceTables.GetIntAt(949)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(96255), ResourceTables.GetIntAt(1837)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(95361), ResourceTables.GetIntAt(949)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new FlagListDescriptor();
         }
@@ -208,7 +208,7 @@ namespace App.Storage {
             protected override CacheEntryRecord CreateRule() {
                 // Shares its first symbol and its third Build argument with RatioDescriptor.
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(84535), ResourceTables.GetIntAt(1150)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(84913), ResourceTables.GetIntAt(1838)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(85299), ResourceTables.GetIntAt(1839)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(85709), ResourceTables.GetIntAt(1403)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(82373), ResourceTables.GetIntAt(1840)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(85709), ResourceTables.GetIntAt(1403)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(82373), ResourceTables.GetIntAt(1840)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new RateDescriptor();
         }
@@ -217,7 +217,7 @@ namespace App.Storage {
             }
             protected override CacheEntryRecord CreateRule() {
                 ResourceSource sequence = new ResourceSource(EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(84535), ResourceTables.GetIntAt(1150)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(82759), ResourceTables.GetIntAt(1841)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(83137), ResourceTables.GetIntAt(1842)), ResourceTables.GetIntAt(21)));
-                return new CacheEntryRecord(sequence, sequence.DecodePoint(InstanceHolder211.Symbol(StringResolver.Resolve(ConstantsHelper.Lookup(83523), ResourceTables.GetIntAt(1843)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(82373), ResourceTables.GetIntAt(1840)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
+                return new CacheEntryRecord(sequence, sequence.DecodePoint(HexBytes.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(83523), ResourceTables.GetIntAt(1843)))), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(82373), ResourceTables.GetIntAt(1840)), ResourceTables.GetIntAt(21)), EntityName.Parse(StringResolver.Resolve(ConstantsHelper.Lookup(73597), ResourceTables.GetIntAt(899)), ResourceTables.GetIntAt(21)));
             }
             internal static readonly RuleDescriptor Instance = new RatioDescriptor();
         }

@@ -172,7 +172,7 @@ namespace App.Storage
 				bool flag3 = result == null;
 				if (flag3)
 				{
-					bool flag4 = NullCheck.yni(this.targetType, null);
+					bool flag4 = this.targetType == null;
 					if (flag4)
 					{
 						return TypeCache.ResolveObject(o, owner.Storage, targetType, arguments);

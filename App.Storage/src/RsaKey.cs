@@ -88,7 +88,7 @@ namespace App.Storage
         public static RsaKey FromXmlString(string xml)
         {
             RsaKey key = new RsaKey();
-            InstanceHolder129.Invoke(key, xml);
+            RsaKeyXml.Import(key, xml);
             return key;
         }
 
@@ -103,7 +103,7 @@ namespace App.Storage
             }
             KeyBlob blob = new KeyBlob(key);
             // Only the public half is built, so the result never has a private key.
-            return new RsaKey(new KeyPairData(new RsaPublicKey(false, InstanceHolder132.Invoke(1, blob.KeyBody), InstanceHolder132.Invoke(1, blob.KeyTail))));
+            return new RsaKey(new KeyPairData(new RsaPublicKey(false, SignedInteger.FromMagnitude(1, blob.KeyBody), SignedInteger.FromMagnitude(1, blob.KeyTail))));
         }
 
         public RsaKey(System.Security.Cryptography.RSA key)
@@ -162,7 +162,7 @@ namespace App.Storage
         public void GenerateKeyPair()
         {
             var generator = new KeyContext();
-            var parameters = InstanceHolder145.Invoke(
+            var parameters = KeyGenerationParameters.Create(
                 new EntityName(ResourceTables.GetIntAt(14)),
                 new ByteSink(),
                 m_RSAKeySize,
@@ -420,9 +420,9 @@ namespace App.Storage
             EnsureKey();
             if (m_Key.PrivateKey != null)
             {
-                return InstanceHolder173.Invoke(m_Key.PrivateKey);
+                return RsaFactory.FromPrivateKey(m_Key.PrivateKey);
             }
-            return InstanceHolder174.Invoke(m_Key.PublicKey);
+            return RsaFactory.FromPublicKey(m_Key.PublicKey);
         }
 
         /// <summary>

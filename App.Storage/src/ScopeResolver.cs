@@ -36,7 +36,7 @@ namespace App.Storage
                 result = ManifestResolver.SharedAttribute(key);
             }
             // This step runs even when both lookups yield null.
-            SingletonHolder099.whk(result, this);
+            result?.AddEntry(this);
             return result;
         }
 
@@ -52,7 +52,7 @@ namespace App.Storage
             {
                 result = ManifestResolver.SharedValue(key);
             }
-            SingletonHolder102.whq(result, this);
+            result?.AddEntry(this);
             return result;
         }
 

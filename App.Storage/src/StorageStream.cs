@@ -181,7 +181,7 @@ namespace App.Storage
 			IntPtr buffer = Marshal.AllocHGlobal(size);
 			try
 			{
-				ProcessInfoSetter.png(value, buffer, true);
+				Marshal.StructureToPtr(value, buffer, true);
 				store.WritePointer(offset, buffer, size);
 			}
 			finally

@@ -4,9 +4,9 @@ using System.IO;
 
 namespace App.Storage
 {
-	internal static class InstanceHolder211
+	internal static class HexBytes
 	{
-		internal static byte[] Symbol(string hex) { byte[] bytes = new byte[hex.Length / 2]; for (int i = 0; i < bytes.Length; i++) bytes[i] = Convert.ToByte(hex.Substring(2 * i, 2), 16); return bytes; }
+		internal static byte[] Parse(string hex) { byte[] bytes = new byte[hex.Length / 2]; for (int i = 0; i < bytes.Length; i++) bytes[i] = Convert.ToByte(hex.Substring(2 * i, 2), 16); return bytes; }
 	}
 
 	internal static class InstanceHolder074
@@ -20,9 +20,9 @@ namespace App.Storage
 		internal static int GetHash(object value) { return value == null ? 0 : value.GetHashCode(); }
 	}
 
-	internal static class SingletonHolder0892
+	internal static class ByteArrayHash
 	{
-		internal static int aaya(byte[] data) { int hash = data == null ? 0 : data.Length; if (data != null) foreach (byte b in data) hash = hash * 31 + b; return hash; }
+		internal static int Compute(byte[] data) { int hash = data == null ? 0 : data.Length; if (data != null) foreach (byte b in data) hash = hash * 31 + b; return hash; }
 	}
 
 	internal static class EnumeratorMoveHelper

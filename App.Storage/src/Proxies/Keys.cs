@@ -198,19 +198,19 @@ namespace App.Storage
 
 	// RsaKey
 
-	internal static class InstanceHolder129
+	internal static class RsaKeyXml
 	{
-		internal static void Invoke(RsaKey key, string xml) { using (var rsa = new RSACryptoServiceProvider()) { rsa.PersistKeyInCsp = false; rsa.FromXmlString(xml); key.ImportRsa(rsa); } }
+		internal static void Import(RsaKey key, string xml) { using (var rsa = new RSACryptoServiceProvider()) { rsa.PersistKeyInCsp = false; rsa.FromXmlString(xml); key.ImportRsa(rsa); } }
 	}
 
-	internal static class InstanceHolder132
+	internal static class SignedInteger
 	{
-		internal static EntityName Invoke(int sign, byte[] magnitude) { EntityName value = new EntityName(magnitude); return sign < 0 ? new EntityName(-value.Value) : value; }
+		internal static EntityName FromMagnitude(int sign, byte[] magnitude) { EntityName value = new EntityName(magnitude); return sign < 0 ? new EntityName(-value.Value) : value; }
 	}
 
-	internal static class InstanceHolder145
+	internal static class KeyGenerationParameters
 	{
-		internal static SinkReference Invoke(EntityName publicExponent, ByteSink random, int strength, int certainty) { return new SinkReference(random, strength); }
+		internal static SinkReference Create(EntityName publicExponent, ByteSink random, int strength, int certainty) { return new SinkReference(random, strength); }
 	}
 
 	internal static class InstanceHolder169
@@ -218,14 +218,11 @@ namespace App.Storage
 		internal static EndpointPair Invoke(RSA rsa) { return new EndpointPair(new RsaPublicKey(rsa), new RsaPrivateKey(rsa.ExportParameters(true))); }
 	}
 
-	internal static class InstanceHolder173
+	internal static class RsaFactory
 	{
-		internal static RSA Invoke(RsaPrivateKey key) { RSA rsa = RSA.Create(); rsa.ImportParameters(key.ToParameters()); return rsa; }
-	}
+		internal static RSA FromPrivateKey(RsaPrivateKey key) { RSA rsa = RSA.Create(); rsa.ImportParameters(key.ToParameters()); return rsa; }
 
-	internal static class InstanceHolder174
-	{
-		internal static RSA Invoke(RsaPublicKey key) { RSA rsa = RSA.Create(); rsa.ImportParameters(key.ToParameters()); return rsa; }
+		internal static RSA FromPublicKey(RsaPublicKey key) { RSA rsa = RSA.Create(); rsa.ImportParameters(key.ToParameters()); return rsa; }
 	}
 
 	internal static class anf

@@ -590,15 +590,7 @@ namespace App.Storage
 		internal static void zay(LicenseLoader loader, string key, Exception error) { loader.AddError(key, error); }
 	}
 
-	internal static class SingletonHolder099
-	{
-		internal static void whk(Document item, Entry entry) { item?.AddEntry(entry); }
-	}
 
-	internal static class SingletonHolder102
-	{
-		internal static void whq(Folder item, Entry entry) { item?.AddEntry(entry); }
-	}
 
 	internal static class Compression
 	{
@@ -724,9 +716,9 @@ namespace App.Storage
 		internal static void yzu(IKeyExport target, byte[] data) { Registered.Add(target, data); }
 	}
 
-	internal static class fem
+	internal static class AssemblyCookie
 	{
-		internal static Cookie yly(AssemblyName name) { return new Cookie(name.Name, name.Version != null ? name.Version.ToString() : null); }
+		internal static Cookie FromName(AssemblyName name) { return new Cookie(name.Name, name.Version != null ? name.Version.ToString() : null); }
 	}
 
 	internal static class ObjectCopier

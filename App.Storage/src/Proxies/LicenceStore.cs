@@ -88,10 +88,6 @@ namespace App.Storage
 		internal static void pcq(Mutex mutex) { mutex.ReleaseMutex(); }
 	}
 
-	internal static class ProcessInfoSetter
-	{
-		internal static void png(object value, IntPtr buffer, bool deleteOld) { Marshal.StructureToPtr(value, buffer, deleteOld); }
-	}
 
 	internal static class AssemblyLocator
 	{
