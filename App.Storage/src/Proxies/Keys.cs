@@ -7,8 +7,8 @@ using System.Xml;
 
 namespace App.Storage
 {
-	// Keys, signatures and their text forms (SignedDocument, SecureChannel, SignatureVerifier,
-	// RsaKey, XmlSignature, Envelope, SeededRandom, PfxCertificateLoader).
+	// Keys, signatures and their text forms (SecureChannel, SignatureVerifier, RsaKey, XmlSignature,
+	// Envelope, the licence providers and resolvers).
 
 	internal static class InstanceHolder037
 	{

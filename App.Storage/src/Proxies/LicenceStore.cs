@@ -12,7 +12,7 @@ using System.Threading;
 
 namespace App.Storage
 {
-	// Forwards called by LicenseState, MutexGuardedValue, MappedFileStream, StorageStream and Class1.
+	// Forwards called by LicenseState, MutexGuardedValue, HardwareInfo and the licence providers.
 
 	internal static class InstanceHolder410
 	{

@@ -4,7 +4,7 @@ using System.Management;
 
 namespace App.Storage
 {
-	// WmiQueries, HostProbe and CodeFormatter.
+	// WmiQueries and EmbeddedLicenseProvider2.
 
 	internal static class WmiSearcherFactory
 	{
