@@ -15,10 +15,6 @@ namespace App.Storage
 		internal static CertificateInfo urd(ByteSource2 curve, byte[] encoded) { return curve.DecodePoint(encoded); }
 	}
 
-	internal static class SingletonHolder005
-	{
-		internal static int GetHash(object value) { return value == null ? 0 : value.GetHashCode(); }
-	}
 
 	internal static class ByteArrayHash
 	{
@@ -30,10 +26,6 @@ namespace App.Storage
 		internal static bool qau(IEnumerator enumerator) { return enumerator.MoveNext(); }
 	}
 
-	internal static class SingletonHolder0732
-	{
-		internal static int GetHash(SourceStream key) { return key.IsPrivate ? 1 : 0; }
-	}
 
 	internal static class MessageResource
 	{

@@ -50,10 +50,6 @@ namespace App.Storage
 		internal static bool ozc(string text, string part) { return text.Contains(part); }
 	}
 
-	internal static class ArrayEquality
-	{
-		internal static bool rxb(byte[] a, byte[] b) { return a == b || (a != null && b != null && System.Linq.Enumerable.SequenceEqual(a, b)); }
-	}
 
 	internal static class aso
 	{
